@@ -1,0 +1,1552 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+namespace BlossomTales2
+{
+	public class Dialoguer
+	{
+		public List<DialogueLine> DLines;
+
+		private List<string> CurrentLines;
+
+		private int currentLine = 0;
+
+		private int printLineLength = 1;
+
+		private int topLine = 0;
+
+		private bool CloseBox;
+
+		private float typingTimer;
+
+		public float offsetY;
+
+		private int choiceX;
+
+		private int choiceXMAX = 400;
+
+		private bool choiceMode;
+
+		private int choices_Selected;
+
+		private List<string> choices_Names;
+
+		private List<ColorWord> colourWords;
+
+		private List<ColorWord> breakList;
+
+		private List<Color> nameColours;
+		/// <summary>
+		/// All lists are created empty here and are never null afterwards. nameColours is kept
+		/// parallel to DLines, with one colour per queued line and index 0 belonging to the line on
+		/// screen.
+		/// </summary>
+		public Dialoguer()
+		{
+			this.DLines = new List<DialogueLine>();
+			this.CurrentLines = new List<string>();
+			this.choices_Names = new List<string>();
+			this.colourWords = new List<ColorWord>();
+			this.breakList = new List<ColorWord>();
+			this.nameColours = new List<Color>();
+		}
+		/// <summary>
+		/// Empties the queue without touching the wrapped rows, the typing state or the box offset.
+		/// </summary>
+		public void ClearStuff()
+		{
+			this.choices_Names.Clear();
+			this.colourWords.Clear();
+			this.breakList.Clear();
+			this.nameColours.Clear();
+			this.DLines.Clear();
+		}
+		/// <summary>
+		/// Queues a speaker line written as "Name: text" or "Name：text". A line without a colon is
+		/// spoken by "Lily". A colour passed as e.g. "&lt;R" overrides the name colour, using its
+		/// second character.
+		/// </summary>
+		public void AddLine(string line, string flag = "", string[] thequestions = null, string color = "")
+		{
+			// Default speaker for lines that have no colon.
+			string text = "Lily";
+			// Keeps the untranslated text so the speaker name used for colour and sound is the
+			// source-language name, even when the shown name is translated.
+			string text2 = line;
+			bool flag2 = Game1.Language != Game1.Languages.English;
+			if (flag2)
+			{
+				line = TranslationLibrary.translate(line);
+			}
+			// The full-width colon is checked on the translated text. The untranslated name is
+			// then cut at whichever colon it contains.
+			bool flag3 = line.IndexOf('：') > -1;
+			if (flag3)
+			{
+				bool flag4 = text2.IndexOf('：') > -1;
+				if (flag4)
+				{
+					text2 = text2.Substring(0, text2.IndexOf('：'));
+				}
+				else
+				{
+					bool flag5 = text2.IndexOf(':') > -1;
+					if (flag5)
+					{
+						text2 = text2.Substring(0, text2.IndexOf(':'));
+					}
+				}
+				text = line.Substring(0, line.IndexOf('：'));
+				line = line.Substring(line.IndexOf('：') + 1);
+			}
+			else
+			{
+				bool flag6 = line.IndexOf(':') > -1;
+				if (flag6)
+				{
+					text2 = text2.Substring(0, text2.IndexOf(':'));
+					text = line.Substring(0, line.IndexOf(':'));
+					// The ASCII colon form skips the colon and one more character, expecting
+					// "Name: text" with a single space.
+					line = line.Substring(line.IndexOf(':') + 2);
+				}
+			}
+			bool flag7 = color != "";
+			if (flag7)
+			{
+				this.nameColours.Add(Globaler.ReturnColour(color.Substring(1, 1)));
+			}
+			else
+			{
+				// A name that begins with '<' carries its own colour. The tag takes three
+				// characters, so the name starts at index 3. An empty name here throws.
+				bool flag8 = text.Substring(0, 1) == "<";
+				if (flag8)
+				{
+					string color2 = text.Substring(1, 1);
+					this.nameColours.Add(Globaler.ReturnColour(color2));
+					text = text.Substring(3);
+				}
+				else
+				{
+					this.processName(text2);
+				}
+			}
+			string line2 = line;
+			// Only the first queued line is formatted at once. Later lines are formatted when they
+			// reach the head of the queue in Update.
+			bool flag9 = this.DLines.Count < 1;
+			if (flag9)
+			{
+				this.FormatAndAdd(line);
+			}
+			bool flag10 = Game1.Language != Game1.Languages.English && thequestions != null;
+			if (flag10)
+			{
+				for (int i = 0; i < thequestions.Length; i++)
+				{
+					thequestions[i] = TranslationLibrary.translate(thequestions[i]);
+				}
+			}
+			// Reads the colour added just above, so every path through this method must add
+			// exactly one entry to nameColours.
+			Game1.Globals.LogSomething(text, line2, this.nameColours[this.nameColours.Count - 1]);
+			this.DLines.Add(new DialogueLine(text, line2, flag, thequestions));
+		}
+		/// <summary>
+		/// The action goes into DialogLibrary.completion, and the line gets the flag "f", which
+		/// LineTrigger receives when the line ends.
+		/// </summary>
+		public void AddLine(string line, Action action)
+		{
+			DialogLibrary.completion = action;
+			this.AddLine(line, "f", null, "");
+		}
+		/// <summary>
+		/// Splits one spoken line into the display rows in CurrentLines and records where coloured
+		/// words and pauses fall, as (row, column) pairs counted in the text that is actually
+		/// drawn. Each call clears the previous line's colour words and breaks, so it is run only
+		/// for the line at the head of DLines.
+		/// </summary>
+		private void FormatAndAdd(string line)
+		{
+			float num = 1f;
+			this.colourWords.Clear();
+			this.breakList.Clear();
+			// Each pass handles one tag or break and then rescans the whole string. The loop ends
+			// only once no '<' or '@' is left, so every '<' must begin a tag the inner loop can
+			// close, or the loop never finishes.
+			while (line.IndexOf('<') > -1 || line.IndexOf('@') > -1)
+			{
+				ColorWord item = new ColorWord("", Color.White, 0, 0);
+				int num2 = 0;
+				int num3 = 1;
+				string text = "";
+				for (int i = 0; i < line.Length; i++)
+				{
+					bool flag = line[i] == '@';
+					if (flag)
+					{
+						// A break is stored as a character position with the '@' removed. Stepping
+						// i back re-reads the character that has moved into that slot.
+						this.breakList.Add(new ColorWord("", Color.White, 0, i));
+						line = line.Substring(0, i) + line.Substring(i + 1);
+						i--;
+					}
+					else
+					{
+						bool flag2 = line[i] == '<';
+						if (flag2)
+						{
+							num2 = i;
+							num3 = 2;
+							item.Colour = Globaler.ReturnColour(line[i + 1].ToString());
+							// A colour tag is three characters: '<', a colour letter read by
+							// Globaler.ReturnColour, and one more. All three are removed from the
+							// line, and this copy is kept so the tag can be written back in after
+							// a hyphen.
+							text = line.Substring(i, 3);
+							bool flag3 = Game1.Language == Game1.Languages.Japanese;
+							if (flag3)
+							{
+								item.StartInt = num2;
+								item.Word = line.Substring(num2 + 3, 1);
+								item.Length = item.Word.Length;
+								this.colourWords.Add(item);
+								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								break;
+							}
+						}
+						// Only characters after the tag's own '<' can end the word.
+						bool flag4 = num3 == 2 && num2 != i;
+						if (flag4)
+						{
+							bool flag5 = line[i] == '-';
+							if (flag5)
+							{
+								item.StartInt = num2;
+								item.Word = line.Substring(num2 + 3, i - (num2 + 3) + 1);
+								item.Length = item.Word.Length;
+								this.colourWords.Add(item);
+								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								// Reads the character right after the coloured word, so a hyphen
+								// cannot be the last character of the line.
+								bool flag6 = line.Substring(num2 + item.Length, 1) != "<";
+								if (flag6)
+								{
+									line = line.Insert(num2 + item.Length, text);
+								}
+								break;
+							}
+							// A space, punctuation or the next '<' ends the word without being
+							// coloured. A word that runs to the end of the line hits none of
+							// these, and the for loop then ends without removing the tag.
+							bool flag7 = line[i] == ' ' || line[i] == ' ' || line[i] == ' ' || line[i] == '!' || line[i] == '.' || line[i] == ',' || line[i] == '?' || line[i] == '<' || line[i] == '\u00A0' || line[i] == '?';
+							if (flag7)
+							{
+								item.StartInt = num2;
+								item.Word = line.Substring(num2 + 3, i - (num2 + 3));
+								item.Length = item.Word.Length;
+								this.colourWords.Add(item);
+								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								break;
+							}
+						}
+					}
+				}
+			}
+			this.currentLine = 0;
+			this.printLineLength = 0;
+			this.topLine = 0;
+			this.CurrentLines.Clear();
+			string text2 = "";
+			int num4 = 0;
+			bool flag9 = false;
+			// 840 is the text width in pixels that fits inside the box. A line that fits is kept
+			// whole as a single row.
+			bool flag8 = Game1.fontPS18.MeasureString(line).X * num > 840f;
+			if (flag8)
+			{
+				flag9 = true;
+			}
+			else
+			{
+				this.CurrentLines.Add(line);
+			}
+			while (flag9)
+			{
+				// Adds characters until the row is at least 840 px wide or the line runs out. The
+				// row therefore ends one character past the fit.
+				while (Game1.fontPS18.MeasureString(text2).X * num < 840f)
+				{
+					text2 += line[num4].ToString();
+					num4++;
+					bool flag10 = num4 >= line.Length;
+					if (flag10)
+					{
+						break;
+					}
+				}
+				bool flag11 = Game1.Language == Game1.Languages.Japanese;
+				if (flag11)
+				{
+					// In Japanese, where there are no spaces, the row breaks right before the
+					// character that overflowed.
+					text2 = text2.Substring(0, text2.Length - 1);
+					num4--;
+				}
+				else
+				{
+					// In other languages the row backs up to the last space or hyphen, so words
+					// are not split. A row with neither is cut back to nothing.
+					while (text2[text2.Length - 1] != ' ' && text2[text2.Length - 1] != '-')
+					{
+						text2 = text2.Substring(0, text2.Length - 1);
+						num4--;
+						bool flag12 = text2.Length < 1;
+						if (flag12)
+						{
+							break;
+						}
+					}
+				}
+				bool flag13 = Game1.Language == Game1.Languages.Japanese;
+				if (flag13)
+				{
+					text2 = text2.Substring(0, text2.Length);
+				}
+				else
+				{
+					// Drops the trailing space from the row. num4 still counts that space, so the
+					// next row starts after it. As a result, every wrap outside Japanese removes
+					// exactly one character from the drawn text. After a hyphen, the hyphen itself
+					// is dropped instead.
+					text2 = text2.Substring(0, text2.Length - 1);
+				}
+				// Strips a leading space left by double spacing, but only on rows longer than two
+				// characters.
+				bool flag14 = text2.Length > 2 && text2[0] == ' ';
+				if (flag14)
+				{
+					text2 = text2.Substring(1);
+				}
+				this.CurrentLines.Add(text2);
+				text2 = "";
+				flag9 = false;
+				line = line.Substring(num4);
+				num4 = 0;
+				bool flag15 = Game1.fontPS18.MeasureString(line).X * num > 840f;
+				if (flag15)
+				{
+					flag9 = true;
+				}
+				else
+				{
+					this.CurrentLines.Add(line);
+				}
+			}
+			// Converts each coloured word's offset in the unwrapped text into a row and a column.
+			for (int j = 0; j < this.colourWords.Count; j++)
+			{
+				int num5 = 0;
+				bool flag16 = Game1.Language == Game1.Languages.Japanese;
+				if (flag16)
+				{
+					// Japanese rows lose no characters at a wrap, so the plain row lengths are
+					// subtracted.
+					while (this.colourWords[j].StartInt - num5 >= this.CurrentLines[num5].Length)
+					{
+						this.colourWords[j].StartInt -= this.CurrentLines[num5].Length;
+						num5++;
+					}
+					this.colourWords[j].Line = num5;
+				}
+				else
+				{
+					// Outside Japanese, each earlier row also lost its trailing space, so one more
+					// character is removed per row passed. For example, with rows of 30 and 25
+					// characters, offset 40 gives 40 - 30 = 10, minus 1 = column 9 of row 1.
+					while (this.colourWords[j].StartInt - num5 > this.CurrentLines[num5].Length)
+					{
+						this.colourWords[j].StartInt -= this.CurrentLines[num5].Length;
+						num5++;
+					}
+					this.colourWords[j].StartInt -= num5;
+					bool flag17 = this.colourWords[j].StartInt < 0;
+					// A word that started on the dropped space ends up at -1. It is moved back to
+					// the end of the previous row.
+					if (flag17)
+					{
+						this.colourWords[j].StartInt += this.CurrentLines[num5 - 1].Length + 1;
+						this.colourWords[j].Line = num5 - 1;
+					}
+					else
+					{
+						this.colourWords[j].Line = num5;
+					}
+				}
+			}
+			// Break positions are mapped to rows the same way. Because '>' is used here, a break
+			// exactly at a row's length stays on that row.
+			for (int k = 0; k < this.breakList.Count; k++)
+			{
+				int num6 = 0;
+				while (this.breakList[k].StartInt > this.CurrentLines[num6].Length)
+				{
+					this.breakList[k].StartInt -= this.CurrentLines[num6].Length;
+					num6++;
+				}
+				this.breakList[k].StartInt -= num6;
+				this.breakList[k].Line = num6;
+			}
+		}
+		/// <summary>
+		/// Runs the box each frame. It slides the box in or out, types text, pages through rows in
+		/// groups of three, and handles the answer menu. Index 0 of DLines and nameColours is
+		/// always the line on screen.
+		/// </summary>
+		public void Update(GameTime gameTime)
+		{
+			float value = 1f;
+			bool flag = Game1.Language == Game1.Languages.Japanese;
+			if (flag)
+			{
+				value = 1f;
+			}
+			bool flag2 = false;
+			// The intro level uses a taller, frameless layout. The box slides to 240 instead of
+			// 200, and text is drawn in white.
+			bool flag3 = Game1.LevelName == "intro.tmx";
+			if (flag3)
+			{
+				flag2 = true;
+			}
+			// The box waits while the Narrator has lines or while an item-giving particle is
+			// active.
+			bool flag4 = this.DLines.Count > 0 && Game1.Narrator.DLines.Count < 1;
+			if (flag4)
+			{
+				bool flag5 = false;
+				foreach (Particle current in Game1.Particles)
+				{
+					bool flag6 = current is P_GiveNPCItem;
+					if (flag6)
+					{
+						flag5 = true;
+					}
+				}
+				bool flag7 = !flag5;
+				if (flag7)
+				{
+					// Keeps the player's dialogue buffer topped up while the box is open.
+					Game1.player.noDialogBuffer = 600;
+					bool closeBox = this.CloseBox;
+					if (closeBox)
+					{
+						// Closing slides the box to 0. The head line is removed only once the
+						// slide finishes.
+						bool flag8 = this.offsetY > 1f;
+						if (flag8)
+						{
+							this.offsetY = MathHelper.Lerp(this.offsetY, 0f, 0.3f);
+						}
+						else
+						{
+							this.CloseBox = false;
+							bool flag9 = this.DLines[0].flag != "";
+							if (flag9)
+							{
+								// The trigger gets the chosen answer plus one, so 0 can mean "no
+								// choice made".
+								DialogLibrary.LineTrigger(this.DLines[0].flag, this.choices_Selected + 1);
+							}
+							// DLines and nameColours must be removed from together to stay
+							// parallel.
+							this.DLines.RemoveAt(0);
+							this.nameColours.RemoveAt(0);
+							bool flag10 = this.DLines.Count > 0;
+							if (flag10)
+							{
+								this.FormatAndAdd(this.DLines[0].line);
+							}
+							else
+							{
+								bool flag11 = this.nameColours.Count > 0;
+								if (flag11)
+								{
+									this.nameColours.Clear();
+								}
+							}
+						}
+					}
+					else
+					{
+						bool flag12 = flag2;
+						if (flag12)
+						{
+							bool flag13 = this.offsetY < 239f;
+							if (flag13)
+							{
+								this.offsetY = MathHelper.Lerp(this.offsetY, 240f, 0.3f);
+							}
+							else
+							{
+								this.typingTimer += (float)gameTime.ElapsedGameTime.Milliseconds;
+								bool flag14 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
+								if (flag14)
+								{
+									// One character every 20 ms or more. The timer is reset to 0,
+									// not reduced by 20, so slow frames do not type more than one
+									// character.
+									bool flag15 = this.typingTimer > 20f;
+									if (flag15)
+									{
+										this.typingTimer = 0f;
+										this.printLineLength++;
+										bool flag16 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
+										if (flag16)
+										{
+											Game1.playSoundCue("blank014");
+											for (int i = 0; i < this.breakList.Count; i++)
+											{
+												bool flag17 = this.currentLine == this.breakList[i].Line && this.printLineLength == this.breakList[i].StartInt;
+												if (flag17)
+												{
+													// A break sets the timer to -500, so the next
+													// character waits about 520 ms.
+													this.typingTimer = -500f;
+												}
+											}
+										}
+										else
+										{
+											// A box shows rows topLine to topLine+2. Typing moves
+											// to the next row only inside that window. Otherwise
+											// it stops and waits for the confirm button.
+											bool flag18 = this.currentLine < this.CurrentLines.Count - 1 && this.currentLine < this.topLine + 2;
+											if (flag18)
+											{
+												this.currentLine++;
+												this.printLineLength = 0;
+											}
+											else
+											{
+												// Answers open automatically only when the last page
+												// of the line has finished typing.
+												bool flag19 = this.topLine + 3 >= this.CurrentLines.Count && this.DLines[0].questions != null;
+												if (flag19)
+												{
+													this.choiceMode = true;
+													this.choices_Selected = 0;
+													this.choiceXMAX = 300;
+													this.choices_Names.Clear();
+													for (int j = 0; j < this.DLines[0].questions.Length; j++)
+													{
+														this.choices_Names.Add(this.DLines[0].questions[j]);
+													}
+													this.choiceXMAX = 0;
+													for (int k = 0; k < this.choices_Names.Count; k++)
+													{
+														// (int) binds only to X here, so the product is a
+														// float. Where value is 1, this makes no difference.
+														bool flag20 = (int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * value > this.choiceXMAX;
+														if (flag20)
+														{
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * (int)value;
+														}
+													}
+													// Adds 64 px of padding, rounds down to a multiple
+													// of 40, and adds 40. choiceX moves in 40 px steps,
+													// so this target is hit exactly. For example, a 250
+													// px answer gives (314 / 40) * 40 + 40 = 320. Any
+													// result under 300 is raised to 300.
+													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
+													bool flag21 = this.choiceXMAX < 300;
+													if (flag21)
+													{
+														this.choiceXMAX = 300;
+													}
+												}
+											}
+										}
+									}
+								}
+								else
+								{
+									// Once a row is fully typed, the timer simply cycles, so the
+									// break timing does not matter then.
+									bool flag22 = this.typingTimer > 800f;
+									if (flag22)
+									{
+										this.typingTimer = 0f;
+									}
+								}
+								bool flag23 = this.choiceMode;
+								if (flag23)
+								{
+									// Input is ignored until the answer panel has nearly finished
+									// sliding in.
+									bool flag24 = this.choiceX > this.choiceXMAX - 10;
+									if (flag24)
+									{
+										bool flag25 = Input.PressedDown();
+										if (flag25)
+										{
+											Game1.playSoundCue("blank016");
+											this.choices_Selected++;
+											// Down and up wrap around the list of answers.
+											bool flag26 = this.choices_Selected > this.choices_Names.Count - 1;
+											if (flag26)
+											{
+												this.choices_Selected = 0;
+											}
+										}
+										bool flag27 = Input.PressedUp();
+										if (flag27)
+										{
+											Game1.playSoundCue("blank016");
+											this.choices_Selected--;
+											bool flag28 = this.choices_Selected < 0;
+											if (flag28)
+											{
+												this.choices_Selected = this.choices_Names.Count - 1;
+											}
+										}
+										bool flag29 = Input.A_Menu_Pressed();
+										if (flag29)
+										{
+											Game1.playSoundCue("blank015");
+											this.choiceMode = false;
+											bool flag30 = this.DLines[0].flag != "";
+											if (flag30)
+											{
+												DialogLibrary.LineTrigger(this.DLines[0].flag, this.choices_Selected + 1);
+											}
+											this.DLines.RemoveAt(0);
+											this.nameColours.RemoveAt(0);
+											bool flag31 = this.DLines.Count > 0;
+											if (flag31)
+											{
+												this.FormatAndAdd(this.DLines[0].line);
+											}
+											else
+											{
+												bool flag32 = this.nameColours.Count > 0;
+												if (flag32)
+												{
+													this.nameColours.Clear();
+												}
+											}
+											this.choiceMode = false;
+										}
+									}
+								}
+								else
+								{
+									bool flag33 = Input.A_Menu_Pressed();
+									if (flag33)
+									{
+										// Confirm acts on a fully typed page. It either turns to
+										// the next three rows or ends the line. Pressed mid-page,
+										// it instead shows the whole page at once.
+										bool flag34 = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
+										bool flag35 = flag34 && this.printLineLength >= this.CurrentLines[this.currentLine].Length;
+										if (flag35)
+										{
+											bool flag36 = this.currentLine < this.CurrentLines.Count - 1;
+											if (flag36)
+											{
+												this.printLineLength = 0;
+												this.currentLine++;
+												// Turns the page. currentLine is already topLine+2
+												// here, so after the increment it equals the new
+												// topLine.
+												this.topLine += 3;
+												this.printLineLength = 0;
+											}
+											else
+											{
+												bool flag37 = this.DLines[0].flag != "";
+												if (flag37)
+												{
+													// A line ended without a choice passes 0 to its
+													// trigger.
+													DialogLibrary.LineTrigger(this.DLines[0].flag, 0);
+												}
+												this.DLines.RemoveAt(0);
+												this.nameColours.RemoveAt(0);
+												bool flag38 = this.DLines.Count > 0;
+												if (flag38)
+												{
+													// Plays the next speaker's sound only on this path.
+													// The answer and slide-close paths go to the next
+													// line silently.
+													this.playNameSound(this.DLines[0].name);
+													this.FormatAndAdd(this.DLines[0].line);
+												}
+											}
+										}
+										else
+										{
+											// Skipping typing jumps to the end of the current
+											// page, or to the final row on the last page.
+											bool flag39 = this.topLine + 3 < this.CurrentLines.Count;
+											if (flag39)
+											{
+												this.currentLine = this.topLine + 2;
+												this.printLineLength = this.CurrentLines[this.currentLine].Length;
+											}
+											else
+											{
+												this.currentLine = this.CurrentLines.Count - 1;
+												this.printLineLength = this.CurrentLines[this.currentLine].Length;
+												bool flag40 = this.DLines[0].questions != null;
+												if (flag40)
+												{
+													this.choiceMode = true;
+													this.choices_Selected = 0;
+													this.choiceXMAX = 300;
+													this.choices_Names.Clear();
+													for (int l = 0; l < this.DLines[0].questions.Length; l++)
+													{
+														this.choices_Names.Add(this.DLines[0].questions[l]);
+													}
+													this.choiceXMAX = 0;
+													for (int m = 0; m < this.choices_Names.Count; m++)
+													{
+														bool flag41 = (int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * value > this.choiceXMAX;
+														if (flag41)
+														{
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * (int)value;
+														}
+													}
+													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
+													bool flag42 = this.choiceXMAX < 300;
+													if (flag42)
+													{
+														this.choiceXMAX = 300;
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+						else
+						{
+							bool flag43 = this.offsetY < 199f;
+							if (flag43)
+							{
+								this.offsetY = MathHelper.Lerp(this.offsetY, 200f, 0.3f);
+							}
+							else
+							{
+								this.typingTimer += (float)gameTime.ElapsedGameTime.Milliseconds;
+								bool flag44 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
+								if (flag44)
+								{
+									bool flag45 = this.typingTimer > 20f;
+									if (flag45)
+									{
+										this.typingTimer = 0f;
+										this.printLineLength++;
+										bool flag46 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
+										if (flag46)
+										{
+											Game1.playSoundCue("blank014");
+											for (int n = 0; n < this.breakList.Count; n++)
+											{
+												bool flag47 = this.currentLine == this.breakList[n].Line && this.printLineLength == this.breakList[n].StartInt;
+												if (flag47)
+												{
+													this.typingTimer = -500f;
+												}
+											}
+										}
+										else
+										{
+											bool flag48 = this.currentLine < this.CurrentLines.Count - 1 && this.currentLine < this.topLine + 2;
+											if (flag48)
+											{
+												this.currentLine++;
+												this.printLineLength = 0;
+											}
+											else
+											{
+												bool flag49 = this.topLine + 3 >= this.CurrentLines.Count && this.DLines[0].questions != null;
+												if (flag49)
+												{
+													this.choiceMode = true;
+													this.choices_Selected = 0;
+													this.choiceXMAX = 300;
+													this.choices_Names.Clear();
+													for (int num = 0; num < this.DLines[0].questions.Length; num++)
+													{
+														this.choices_Names.Add(this.DLines[0].questions[num]);
+													}
+													this.choiceXMAX = 0;
+													for (int num2 = 0; num2 < this.choices_Names.Count; num2++)
+													{
+														bool flag50 = (int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * value > this.choiceXMAX;
+														if (flag50)
+														{
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * (int)value;
+														}
+													}
+													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
+													bool flag51 = this.choiceXMAX < 300;
+													if (flag51)
+													{
+														this.choiceXMAX = 300;
+													}
+												}
+											}
+										}
+									}
+								}
+								else
+								{
+									bool flag52 = this.typingTimer > 800f;
+									if (flag52)
+									{
+										this.typingTimer = 0f;
+									}
+								}
+								bool flag53 = this.choiceMode;
+								if (flag53)
+								{
+									bool flag54 = this.choiceX > this.choiceXMAX - 10;
+									if (flag54)
+									{
+										bool flag55 = Input.PressedDown();
+										if (flag55)
+										{
+											Game1.playSoundCue("blank016");
+											this.choices_Selected++;
+											bool flag56 = this.choices_Selected > this.choices_Names.Count - 1;
+											if (flag56)
+											{
+												this.choices_Selected = 0;
+											}
+										}
+										bool flag57 = Input.PressedUp();
+										if (flag57)
+										{
+											Game1.playSoundCue("blank016");
+											this.choices_Selected--;
+											bool flag58 = this.choices_Selected < 0;
+											if (flag58)
+											{
+												this.choices_Selected = this.choices_Names.Count - 1;
+											}
+										}
+										bool flag59 = Input.A_Menu_Pressed();
+										if (flag59)
+										{
+											Game1.playSoundCue("blank015");
+											this.choiceMode = false;
+											bool flag60 = this.DLines[0].flag != "";
+											if (flag60)
+											{
+												DialogLibrary.LineTrigger(this.DLines[0].flag, this.choices_Selected + 1);
+											}
+											this.DLines.RemoveAt(0);
+											this.nameColours.RemoveAt(0);
+											bool flag61 = this.DLines.Count > 0;
+											if (flag61)
+											{
+												this.FormatAndAdd(this.DLines[0].line);
+											}
+											else
+											{
+												bool flag62 = this.nameColours.Count > 0;
+												if (flag62)
+												{
+													this.nameColours.Clear();
+												}
+											}
+											this.choiceMode = false;
+										}
+									}
+								}
+								else
+								{
+									bool flag63 = Input.A_Menu_Pressed();
+									if (flag63)
+									{
+										bool flag64 = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
+										bool flag65 = flag64 && this.printLineLength >= this.CurrentLines[this.currentLine].Length;
+										if (flag65)
+										{
+											bool flag66 = this.currentLine < this.CurrentLines.Count - 1;
+											if (flag66)
+											{
+												this.printLineLength = 0;
+												this.currentLine++;
+												this.topLine += 3;
+												this.printLineLength = 0;
+											}
+											else
+											{
+												bool flag67 = this.DLines[0].flag != "";
+												if (flag67)
+												{
+													DialogLibrary.LineTrigger(this.DLines[0].flag, 0);
+												}
+												this.DLines.RemoveAt(0);
+												this.nameColours.RemoveAt(0);
+												bool flag68 = this.DLines.Count > 0;
+												if (flag68)
+												{
+													this.playNameSound(this.DLines[0].name);
+													this.FormatAndAdd(this.DLines[0].line);
+												}
+											}
+										}
+										else
+										{
+											bool flag69 = this.topLine + 3 < this.CurrentLines.Count;
+											if (flag69)
+											{
+												this.currentLine = this.topLine + 2;
+												this.printLineLength = this.CurrentLines[this.currentLine].Length;
+											}
+											else
+											{
+												this.currentLine = this.CurrentLines.Count - 1;
+												this.printLineLength = this.CurrentLines[this.currentLine].Length;
+												bool flag70 = this.DLines[0].questions != null;
+												if (flag70)
+												{
+													this.choiceMode = true;
+													this.choices_Selected = 0;
+													this.choiceXMAX = 300;
+													this.choices_Names.Clear();
+													for (int num3 = 0; num3 < this.DLines[0].questions.Length; num3++)
+													{
+														this.choices_Names.Add(this.DLines[0].questions[num3]);
+													}
+													this.choiceXMAX = 0;
+													for (int num4 = 0; num4 < this.choices_Names.Count; num4++)
+													{
+														bool flag71 = (int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * value > this.choiceXMAX;
+														if (flag71)
+														{
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * (int)value;
+														}
+													}
+													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
+													bool flag72 = this.choiceXMAX < 300;
+													if (flag72)
+													{
+														this.choiceXMAX = 300;
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			else
+			{
+				// With nothing queued, the box slides out.
+				bool flag73 = this.offsetY > 0f;
+				if (flag73)
+				{
+					this.offsetY = MathHelper.Lerp(this.offsetY, 0f, 0.3f);
+				}
+			}
+			// The answer panel slides 40 px per frame toward choiceXMAX, and back to 0 when not in
+			// choice mode.
+			bool flag74 = this.choiceMode;
+			if (flag74)
+			{
+				bool flag75 = this.choiceX < this.choiceXMAX;
+				if (flag75)
+				{
+					this.choiceX += 40;
+				}
+			}
+			else
+			{
+				bool flag76 = this.choiceX > 0;
+				if (flag76)
+				{
+					this.choiceX -= 40;
+				}
+			}
+		}
+		/// <summary>
+		/// Draws the box, the speaker tab, up to three rows, coloured words, the page marker,
+		/// button icons and the answer panels. The box rises from below the screen by offsetY.
+		/// </summary>
+		public void Draw(SpriteBatch spriteBatch)
+		{
+			float textScale = 1f;
+			Game1.theFont = Game1.fontPS18;
+			bool flag = false;
+			bool flag2 = Game1.LevelName == "intro.tmx";
+			if (flag2)
+			{
+				flag = true;
+			}
+			bool flag3 = this.offsetY > 0f;
+			if (flag3)
+			{
+				// The box starts 20 px below the screen's bottom edge, so it is fully off screen
+				// at offsetY 0 and 180 px up at 200.
+				Vector2 vector = new Vector2((float)(Game1.ScreenWidth / 2 - 450), (float)(Game1.ScreenHeight - 180 + 200 - (int)this.offsetY));
+				bool flag4 = !flag;
+				if (flag4)
+				{
+					// A nine-slice frame built from 4x4 tiles drawn at 4x scale. The edges and
+					// middle are stretched to give a 900 x 152 px box.
+					spriteBatch.Draw(Game1.masterTileset, vector, new Rectangle?(new Rectangle(320, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(0f, 16f), new Rectangle?(new Rectangle(320, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(0f, 136f), new Rectangle?(new Rectangle(320, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, 0f), new Rectangle?(new Rectangle(324, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, 16f), new Rectangle?(new Rectangle(324, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, 136f), new Rectangle?(new Rectangle(324, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 0f), new Rectangle?(new Rectangle(328, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 16f), new Rectangle?(new Rectangle(328, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 136f), new Rectangle?(new Rectangle(328, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+				}
+				bool flag5 = this.DLines.Count > 0;
+				if (flag5)
+				{
+					// Text appears only once the box has almost finished sliding in.
+					bool flag6 = (this.offsetY > 190f && !flag) || (this.offsetY > 230f & flag);
+					if (flag6)
+					{
+						// Keeps printLineLength within the current row in case a page change or
+						// skip left it past the end.
+						bool flag7 = this.printLineLength > this.CurrentLines[this.currentLine].Length;
+						if (flag7)
+						{
+							this.printLineLength = this.CurrentLines[this.currentLine].Length;
+						}
+						string text = this.CurrentLines[this.currentLine].Substring(0, this.printLineLength);
+						bool flag8 = !flag;
+						if (flag8)
+						{
+							// The name tab is stretched to the name's width plus 2 px, between its
+							// two 20 px end caps.
+							int num = (int)Game1.theFont.MeasureString(this.DLines[0].name).X + 2;
+							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, -44f), new Rectangle?(new Rectangle(320, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(36f, -44f), new Rectangle?(new Rectangle(328, 112, 1, 14)), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)num * textScale, 4f), SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(36f + (float)num * textScale, -44f), new Rectangle?(new Rectangle(331, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+						}
+						bool flag9 = Game1.Language == Game1.Languages.Japanese;
+						if (flag9)
+						{
+							vector.Y -= 6f;
+						}
+						spriteBatch.DrawString(Game1.theFont, this.DLines[0].name, vector + new Vector2(38f, -26f), this.nameColours[0]);
+						Color color = new Color(31, 27, 14);
+						bool flag10 = flag;
+						if (flag10)
+						{
+							color = new Color(255, 255, 255);
+						}
+						// Earlier rows of the page are drawn in full and the current row up to
+						// printLineLength. Rows sit 40 px apart.
+						bool flag11 = this.currentLine == this.topLine;
+						if (flag11)
+						{
+							spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 28f), color);
+							// Icons are drawn with a zero offset, because ReplaceWithGraphic adds
+							// the text inset itself.
+							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "#", textScale);
+							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "$", textScale);
+							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "{", textScale);
+							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "^", textScale);
+						}
+						else
+						{
+							bool flag12 = this.currentLine == this.topLine + 1;
+							if (flag12)
+							{
+								spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], vector + new Vector2(30f, 28f), color);
+								spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 68f), color);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "#", textScale);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "$", textScale);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "{", textScale);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "^", textScale);
+								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "#", textScale);
+								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "$", textScale);
+								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "{", textScale);
+								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "^", textScale);
+							}
+							else
+							{
+								bool flag13 = this.currentLine == this.topLine + 2;
+								if (flag13)
+								{
+									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], vector + new Vector2(30f, 28f), color);
+									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine + 1], vector + new Vector2(30f, 68f), color);
+									spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 108f), color);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "#", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "$", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "{", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "^", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "#", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "$", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "{", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "^", textScale);
+									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "#", textScale);
+									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "$", textScale);
+									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "{", textScale);
+									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "^", textScale);
+								}
+							}
+						}
+						// Coloured words are drawn over the plain text at the width of the text
+						// before them. During typing, the word shows only as far as it has been
+						// typed.
+						for (int i = 0; i < this.colourWords.Count; i++)
+						{
+							bool flag14 = this.colourWords[i].Line >= this.topLine && this.colourWords[i].Line <= this.topLine + 2;
+							if (flag14)
+							{
+								int num2 = 0;
+								bool flag15 = this.colourWords[i].Line == this.topLine + 1;
+								if (flag15)
+								{
+									num2 = 40;
+								}
+								else
+								{
+									bool flag16 = this.colourWords[i].Line == this.topLine + 2;
+									if (flag16)
+									{
+										num2 = 80;
+									}
+								}
+								bool flag17 = this.currentLine > this.colourWords[i].Line;
+								if (flag17)
+								{
+									spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+								}
+								else
+								{
+									bool flag18 = this.currentLine == this.colourWords[i].Line && this.printLineLength >= this.colourWords[i].StartInt;
+									if (flag18)
+									{
+										bool flag19 = this.printLineLength >= this.colourWords[i].StartInt + this.colourWords[i].Length;
+										if (flag19)
+										{
+											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+										}
+										else
+										{
+											int num3 = this.printLineLength - this.colourWords[i].StartInt;
+											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word.Substring(0, num3), vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+										}
+									}
+								}
+							}
+						}
+						// The marker shows once the row is fully typed and no answers are out. One
+						// sprite means more pages follow, the other means the line ends here.
+						bool flag20 = !flag && this.printLineLength == this.CurrentLines[this.currentLine].Length && this.choiceX < 1;
+						if (flag20)
+						{
+							bool flag21 = this.topLine < this.CurrentLines.Count - 3;
+							if (flag21)
+							{
+								spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(888f, 128f), new Rectangle?(new Rectangle(336, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
+							}
+							else
+							{
+								spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(888f, 128f), new Rectangle?(new Rectangle(349, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
+							}
+						}
+					}
+				}
+			}
+			bool flag22 = this.choiceX > 0;
+			if (flag22)
+			{
+				// Answer panels stack 100 px apart, with the last one ending above the box area.
+				int num4 = Game1.ScreenHeight / 2 + Game1.ScreenHeight / 2 - 180 - this.choices_Names.Count * 100 - 16;
+				for (int j = 0; j < this.choices_Names.Count; j++)
+				{
+					int num5 = this.choiceX;
+					Color color2 = Color.White;
+					bool flag23 = this.choices_Selected == j;
+					if (flag23)
+					{
+						// The selected answer sticks out 48 px further and is tinted yellow.
+						num5 += 48;
+						color2 = new Color(255, 255, 100);
+					}
+					Vector2 vector2 = new Vector2((float)(Game1.ScreenWidth - num5), (float)(num4 + j * 100));
+					spriteBatch.Draw(Game1.masterTileset, vector2 + new Vector2(0f, 0f), new Rectangle?(new Rectangle(368, 96, 4, 22)), color2, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					// The middle strip is stretched to fill the panel minus its two 16 px end
+					// caps.
+					spriteBatch.Draw(Game1.masterTileset, vector2 + new Vector2(16f, 0f), new Rectangle?(new Rectangle(372, 96, 4, 22)), color2, 0f, new Vector2(0f, 0f), new Vector2((float)((num5 - 48) / 4), 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, vector2 + new Vector2((float)(num5 - 32), 0f), new Rectangle?(new Rectangle(376, 96, 4, 22)), color2, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.DrawString(Game1.theFont, this.choices_Names[j], vector2 + new Vector2(32f, 48f), Color.Black, 0f, new Vector2(0f, Game1.theFont.MeasureString(this.choices_Names[j]).Y / 2f), textScale, SpriteEffects.None, 0f);
+				}
+			}
+		}
+		/// <summary>
+		/// Draws a button or key icon over the first place the key character appears in the text.
+		/// '#' is the A button, '$' is B, '{' is C and '^' is D. Only '#' can also appear a second
+		/// time.
+		/// </summary>
+		private void ReplaceWithGraphic(SpriteBatch spriteBatch, string tempLine, Vector2 position, string key, float textScale)
+		{
+			bool flag = tempLine.Contains(key);
+			if (flag)
+			{
+				int num = tempLine.IndexOf(key);
+				// Turns the character index into a pixel offset within the row.
+				num = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, num)).X * textScale);
+				int num2 = 0;
+				bool flag2 = Game1.Language == Game1.Languages.Japanese;
+				if (flag2)
+				{
+					num2 += 2;
+				}
+				bool usingController = Input.UsingController;
+				if (usingController)
+				{
+					// The icon column is 0 to 3 for face buttons A, B, X and Y. A binding to any
+					// other button falls back to column 0. The row in the sheet comes from
+					// Game1.ControllerButtonRow.
+					int num3 = 0;
+					bool flag3 = Input.A_Button == Buttons.A;
+					if (flag3)
+					{
+						num3 = 0;
+					}
+					else
+					{
+						bool flag4 = Input.A_Button == Buttons.B;
+						if (flag4)
+						{
+							num3 = 1;
+						}
+						else
+						{
+							bool flag5 = Input.A_Button == Buttons.X;
+							if (flag5)
+							{
+								num3 = 2;
+							}
+							else
+							{
+								bool flag6 = Input.A_Button == Buttons.Y;
+								if (flag6)
+								{
+									num3 = 3;
+								}
+							}
+						}
+					}
+					bool flag7 = key == "{";
+					if (flag7)
+					{
+						bool flag8 = Input.C_Button == Buttons.A;
+						if (flag8)
+						{
+							num3 = 0;
+						}
+						else
+						{
+							bool flag9 = Input.C_Button == Buttons.B;
+							if (flag9)
+							{
+								num3 = 1;
+							}
+							else
+							{
+								bool flag10 = Input.C_Button == Buttons.X;
+								if (flag10)
+								{
+									num3 = 2;
+								}
+								else
+								{
+									bool flag11 = Input.C_Button == Buttons.Y;
+									if (flag11)
+									{
+										num3 = 3;
+									}
+								}
+							}
+						}
+					}
+					bool flag12 = key == "$";
+					if (flag12)
+					{
+						bool flag13 = Input.B_Button == Buttons.A;
+						if (flag13)
+						{
+							num3 = 0;
+						}
+						else
+						{
+							bool flag14 = Input.B_Button == Buttons.B;
+							if (flag14)
+							{
+								num3 = 1;
+							}
+							else
+							{
+								bool flag15 = Input.B_Button == Buttons.X;
+								if (flag15)
+								{
+									num3 = 2;
+								}
+								else
+								{
+									bool flag16 = Input.B_Button == Buttons.Y;
+									if (flag16)
+									{
+										num3 = 3;
+									}
+								}
+							}
+						}
+					}
+					bool flag17 = key == "^";
+					if (flag17)
+					{
+						bool flag18 = Input.D_Button == Buttons.A;
+						if (flag18)
+						{
+							num3 = 0;
+						}
+						else
+						{
+							bool flag19 = Input.D_Button == Buttons.B;
+							if (flag19)
+							{
+								num3 = 1;
+							}
+							else
+							{
+								bool flag20 = Input.D_Button == Buttons.X;
+								if (flag20)
+								{
+									num3 = 2;
+								}
+								else
+								{
+									bool flag21 = Input.D_Button == Buttons.Y;
+									if (flag21)
+									{
+										num3 = 3;
+									}
+								}
+							}
+						}
+					}
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 20), (float)(19 + num2)), new Rectangle?(new Rectangle(num3 * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+				}
+				else
+				{
+					string val = Game1.KeyName(Input.A_Key.ToString());
+					bool flag22 = key == "$";
+					if (flag22)
+					{
+						val = Game1.KeyName(Input.B_Key.ToString());
+					}
+					bool flag23 = key == "{";
+					if (flag23)
+					{
+						val = Game1.KeyName(Input.C_Key.ToString());
+					}
+					bool flag24 = key == "^";
+					if (flag24)
+					{
+						val = Game1.KeyName(Input.D_Key.ToString());
+					}
+					// Keyboard icons show only the first character of the key name.
+					bool flag25 = val.Length > 1;
+					if (flag25)
+					{
+						val = val.Substring(0, 1);
+					}
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 16), (float)(18 + num2)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.DrawString(Game1.font0b, Game1.KeyName(val), position + new Vector2((float)(num + 16 + 22), (float)(44 + num2)), Color.Black, 0f, Game1.font0b.MeasureString(val) / 2f, 2f, SpriteEffects.None, 0f);
+				}
+				// A second '#' in the same row gets its own icon at LastIndexOf. A third would get
+				// none.
+				bool flag26 = key == "#";
+				if (flag26)
+				{
+					num = tempLine.IndexOf("#");
+					int num4 = tempLine.LastIndexOf('#');
+					bool flag27 = num != num4;
+					if (flag27)
+					{
+						num = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, num4)).X * textScale);
+						num2 = 0;
+						bool flag28 = Game1.Language == Game1.Languages.Japanese;
+						if (flag28)
+						{
+							num2 += 2;
+						}
+						bool usingController2 = Input.UsingController;
+						if (usingController2)
+						{
+							int num5 = 0;
+							bool flag29 = Input.A_Button == Buttons.A;
+							if (flag29)
+							{
+								num5 = 0;
+							}
+							else
+							{
+								bool flag30 = Input.A_Button == Buttons.B;
+								if (flag30)
+								{
+									num5 = 1;
+								}
+								else
+								{
+									bool flag31 = Input.A_Button == Buttons.X;
+									if (flag31)
+									{
+										num5 = 2;
+									}
+									else
+									{
+										bool flag32 = Input.A_Button == Buttons.Y;
+										if (flag32)
+										{
+											num5 = 3;
+										}
+									}
+								}
+							}
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 20), (float)(19 + num2)), new Rectangle?(new Rectangle(num5 * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+						}
+						else
+						{
+							string val2 = Game1.KeyName(Input.A_Key.ToString());
+							bool flag33 = val2.Length > 1;
+							if (flag33)
+							{
+								val2 = val2.Substring(0, 1);
+							}
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 16), (float)(18 + num2)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+							spriteBatch.DrawString(Game1.font0b, Game1.KeyName(val2), position + new Vector2((float)(num + 16 + 22), (float)(44 + num2)), Color.Black, 0f, Game1.font0b.MeasureString(val2) / 2f, 2f, SpriteEffects.None, 0f);
+						}
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Adds the name colour for a line that has no colour tag. "Lily" and "Chrys" match by
+		/// substring and the others by exact name. Anyone else gets "Y".
+		/// </summary>
+		private void processName(string Name)
+		{
+			string text = Name;
+			// The sound is played only when this is the first queued line. Later speakers get
+			// their sound when their line reaches the head of the queue.
+			bool flag = this.DLines.Count == 0;
+			if (flag)
+			{
+				this.playNameSound(text);
+			}
+			bool flag2 = text.Contains("Lily");
+			if (flag2)
+			{
+				this.nameColours.Add(Globaler.ReturnColour("B"));
+			}
+			else
+			{
+				bool flag3 = text.Contains("Chrys");
+				if (flag3)
+				{
+					this.nameColours.Add(Globaler.ReturnColour("D"));
+				}
+				else
+				{
+					bool flag4 = text == "Grandpa" || text == "Grandma";
+					if (flag4)
+					{
+						this.nameColours.Add(Globaler.ReturnColour("N"));
+					}
+					else
+					{
+						bool flag5 = text == "Goblin King" || text == "Minotaur King";
+						if (flag5)
+						{
+							this.nameColours.Add(Globaler.ReturnColour("A"));
+						}
+						else
+						{
+							this.nameColours.Add(Globaler.ReturnColour("Y"));
+						}
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Picks the speaker's sound by exact name. Any unlisted name gets "hop_7". On levels other
+		/// than the intro, Lily also makes the player bounce.
+		/// </summary>
+		private void playNameSound(string name)
+		{
+			bool flag = name == "Lily";
+			if (flag)
+			{
+				Game1.playSoundCue("hop_8");
+				bool flag2 = Game1.LevelName != "intro.tmx";
+				if (flag2)
+				{
+					Game1.player.bounce(4.2f, 0.2f, 0);
+				}
+			}
+			else
+			{
+				bool flag3 = name == "Chrys";
+				if (flag3)
+				{
+					Game1.playSoundCue("hop_9");
+				}
+				else
+				{
+					bool flag4 = name == "Grandpa" || name == "Grandma";
+					if (flag4)
+					{
+						Game1.playSoundCue("blank009");
+					}
+					else
+					{
+						bool flag5 = name == "Morkla";
+						if (flag5)
+						{
+							Game1.playSoundCue("blank110");
+						}
+						else
+						{
+							bool flag6 = name == "King Orchid";
+							if (flag6)
+							{
+								Game1.playSoundCue("hop_7");
+							}
+							else
+							{
+								Game1.playSoundCue("hop_7");
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+}

@@ -908,7 +908,7 @@ namespace BlossomTales2
 								// selection.
 								Game1.subSelectedIndex = -1;
 							}
-							else if (Input.KeyPressed(Keys.CloseBracket) || Input.KeyPressed(Keys.D1))
+							else if (Input.KeyPressed(Keys.OemCloseBrackets) || Input.KeyPressed(Keys.D1))
 							{
 								// 1 or ] moves to the next selected tile and wraps to the first
 								// after the last.
@@ -921,7 +921,7 @@ namespace BlossomTales2
 									Game1.subSelectedIndex = 0;
 								}
 							}
-							else if (Input.KeyPressed(Keys.OpenBracket) || Input.KeyPressed(Keys.D2))
+							else if (Input.KeyPressed(Keys.OemOpenBrackets) || Input.KeyPressed(Keys.D2))
 							{
 								// 2 or [ moves to the previous selected tile and wraps to the
 								// last.
@@ -1608,7 +1608,7 @@ namespace BlossomTales2
 								// |<=====        CURSOR       =====>| //
 								//  \---------------------------------/  //
 
-								if (Input.MouseScrollDown || Input.KeyPressed(Keys.OpenBracket) || Input.KeyPressed(Keys.D1))
+								if (Input.MouseScrollDown || Input.KeyPressed(Keys.OemOpenBrackets) || Input.KeyPressed(Keys.D1))
 								{
 									// Scroll down, [ or 1 steps back through the tiles. With Shift
 									// it steps through groups instead, wrapping at each end and
@@ -1640,7 +1640,7 @@ namespace BlossomTales2
 									AnimationsTypes.cursorTarget = AnimationsTypes.ReturnTile(AnimationsTypes.animatedtiles[scrollCol][scrollNum]);
 									AnimationsTypes.cursorTarget.zDepth = z;
 								}
-								else if (Input.MouseScrollUp ||  Input.KeyPressed(Keys.CloseBracket) || Input.KeyPressed(Keys.D2))
+								else if (Input.MouseScrollUp ||  Input.KeyPressed(Keys.OemCloseBrackets) || Input.KeyPressed(Keys.D2))
 								{
 									if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
 									{

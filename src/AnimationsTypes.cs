@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using System;
 using System.Xml;
 using System.Linq;
-using HighVoltageToolSet;
-using BlossomTales.Class;
 
 namespace BlossomTales2
 {

@@ -111,7 +111,7 @@ namespace BlossomTales2
 
                     if (one.Intersects(two))
                     {
-                        BlossomAnimationStates a = Game1.player.CurrentAnimation;
+                        Player.Animations a = Game1.player.CurrentAnimation;
                         // A hit on the player bursts the orb without spawning the four split Orbs.
                         bigdie = false;
                         this.Die();

@@ -105,8 +105,8 @@ namespace BlossomTales2
 
             // laserWidth and Scale pulse forever between 0 and their peak, giving the beams and
             // the body a constant throb.
-            laserTweener.Tween(this, x=> laserWidth, 1, 0).Ease(Ease.SineInOut).Reflect().Repeat();
-            laserTweener.Tween(this, x=> Scale, 0.05f, 0).Ease(Ease.SineInOut).Reflect().Repeat();
+            laserTweener.Tween(this, new { laserWidth = 1f }, 1, 0).Ease(Ease.SineInOut).Reflect().Repeat();
+            laserTweener.Tween(this, new { Scale = Scale + 0.05f }, 0.05f, 0).Ease(Ease.SineInOut).Reflect().Repeat();
 
             if (Game1.USE_TAOS)
                 TextureOffset = Game1.TextureOffsets_Enemies[Name + ".png"];
@@ -116,7 +116,7 @@ namespace BlossomTales2
         public void startFight()
         {
             // Replaces the idle pulse with a larger 0.25 scale swell for the fight.
-            tweener.Tween(this, x=> Scale, 0.25f, 0).Ease(Ease.SineInOut).Reflect().Repeat();
+            tweener.Tween(this, new { Scale = Scale + 0.25f }, 0.25f, 0).Ease(Ease.SineInOut).Reflect().Repeat();
             fightTimer = 0;
 
             Timer = 0;

@@ -207,8 +207,8 @@ namespace BlossomTales2
                 if (this.Position.X < this.DesiredPosition.X - 16 || this.Position.Z < this.DesiredPosition.Z - 16 ||
                     this.Position.X > this.DesiredPosition.X + 16 || this.Position.Z > this.DesiredPosition.Z + 16)
                 {
-                    float a = BlossomTales2.Enemy.VectorToAngle(new Vector2(this.DesiredPosition.X - this.Position.X, this.DesiredPosition.Z - this.Position.Z));
-                    Vector2 v = BlossomTales2.Enemy.AngleToVector(a) * 2;
+                    float a = VectorToAngle(new Vector2(this.DesiredPosition.X - this.Position.X, this.DesiredPosition.Z - this.Position.Z));
+                    Vector2 v = AngleToVector(a) * 2;
                     this.Position += new Vector3(v.X, 0, v.Y) * Game1.TimeDelta;
                 }
                 else
@@ -329,7 +329,7 @@ namespace BlossomTales2
                                     for (int i = 0; i < arms.Count; i++)
                                     {
                                         arms[i].Animation = OctopusArm.Animations.Ricochet;
-                                        Vector2 v = BlossomTales2.Enemy.AngleToVector(arms[i].rotation) * 3;
+                                        Vector2 v = AngleToVector(arms[i].rotation) * 3;
                                         arms[i].Velocity = new Vector3(v.X, 0, v.Y);
                                     }
                                 }
@@ -458,8 +458,8 @@ namespace BlossomTales2
                         // Dust spawns at a random point up to 600 left or right and from 50 behind
                         // to 500 in front of the body, and flies toward the body at speed 12.
                         Vector3 randPos = new Vector3(this.Position.X + Game1.RandomNumber.Next(-600, 600), 0, this.Position.Z + Game1.RandomNumber.Next(-50, 500));
-                        float out_a = BlossomTales2.Enemy.VectorToAngle(new Vector2(this.Position.X - randPos.X, this.Position.Z - randPos.Z));
-                        Vector2 vel = BlossomTales2.Enemy.AngleToVector(out_a) * 12;
+                        float out_a = VectorToAngle(new Vector2(this.Position.X - randPos.X, this.Position.Z - randPos.Z));
+                        Vector2 vel = AngleToVector(out_a) * 12;
                         Game1.Particles.Add(new P_Dust(randPos, new Vector3(vel.X, 0f, vel.Y), new Vector3(1f, 1f, 1f), Color.White, 1, 0));
 
                         float dist = Vector2.Distance(Game1.player.PositionV2(), this.PositionV2());
@@ -537,8 +537,8 @@ namespace BlossomTales2
                                 {
                                     // Bombs out of range are dragged toward the body at speed 4,
                                     // with X scaled by 1.2 like the player pull.
-                                    float a = BlossomTales2.Enemy.VectorToAngle(new Vector2(this.Position.X - Game1.CurrentLevel.LevelObjects[i].Position.X, this.Position.Z - Game1.CurrentLevel.LevelObjects[i].Position.Z));
-                                    Vector2 v = BlossomTales2.Enemy.AngleToVector(a) * 4;
+                                    float a = VectorToAngle(new Vector2(this.Position.X - Game1.CurrentLevel.LevelObjects[i].Position.X, this.Position.Z - Game1.CurrentLevel.LevelObjects[i].Position.Z));
+                                    Vector2 v = AngleToVector(a) * 4;
                                     Game1.CurrentLevel.LevelObjects[i].Position.X += v.X * 1.2f * Game1.TimeDelta;
                                     Game1.CurrentLevel.LevelObjects[i].Position.Z += v.Y * Game1.TimeDelta;
                                 }
@@ -611,7 +611,7 @@ namespace BlossomTales2
                                 for (int i = 0; i < arms.Count; i++)
                                 {
                                     arms[i].Animation = OctopusArm.Animations.Ricochet;
-                                    Vector2 v = BlossomTales2.Enemy.AngleToVector(arms[i].rotation) * 4;
+                                    Vector2 v = AngleToVector(arms[i].rotation) * 4;
                                     arms[i].Velocity = new Vector3(v.X, 0, v.Y);
                                 }
                             }

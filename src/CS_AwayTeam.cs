@@ -1,4 +1,3 @@
-using BlossomTales2.LevelEditor;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;
@@ -201,7 +200,7 @@ namespace BlossomTales2
             // units right of wherever the robot stands now (1600 becomes 1728 if it has not
             // moved).
             Int32 end = (int)borg.getPosition().X+128;
-            tweener.Tween(borg, new { X = end }, 1f).OnComplete(borgScan);
+            tweener.Tween(borg, new { myX = end }, 1f).OnComplete(borgScan);
         }
 
         public void borgScan()

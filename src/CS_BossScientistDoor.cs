@@ -206,7 +206,7 @@ namespace BlossomTales2
             Game1.playSoundCue("chestOpen");
             // Collision goes off at once, before the door visibly moves at 0.5 s.
             door.collide = false;
-            tweener.Timer(0.5f, 0).OnComplete(() => { tweener.Tween(door, new { positionY = doorPosY + 90 }, 0.5f, 0); Game1.Camera.Shake(12, 0.95f); Game1.playSoundCue("blank072"); });
+            tweener.Timer(0.5f, 0).OnComplete(() => { tweener.Tween(door, new { myY = doorPosY + 90 }, 0.5f, 0); Game1.Camera.Shake(12, 0.95f); Game1.playSoundCue("blank072"); });
             foreach (LevelObject l in Game1.CurrentLevel.LevelObjects)
             {
                 if (l is RaisingWall)

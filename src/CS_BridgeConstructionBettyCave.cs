@@ -96,9 +96,9 @@ namespace BlossomTales2
         public void leaveBetty()
         {
             betty.play("runDown");
-            tweener.Tween(betty, new { positionZ = 844 }, 2f, 0);
+            tweener.Tween(betty, new { myZ = 844 }, 2f, 0);
             // The fade starts at 2-0.15 = 1.85 s, so it ends together with the 2 s run.
-            tweener.Tween(betty, new { alpha = 0 }, 0.15f, 2-0.15f).OnComplete(goPlayer);
+            tweener.Tween(betty, new { Alpha = 0 }, 0.15f, 2-0.15f).OnComplete(goPlayer);
         }
         public void initEnemies()
         {

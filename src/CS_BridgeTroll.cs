@@ -107,7 +107,7 @@ namespace BlossomTales2 {
                     Game1.Particles.Add(shockwave);
                 });
                 bridgeTroll.jump(120, 1, true, false, false);
-                tweener.Tween(bridgeTroll, new { X = 1036, Z = 960 }, 1f, 0.0f).OnComplete(delegate {
+                tweener.Tween(bridgeTroll, new { myX = 1036, myZ = 960 }, 1f, 0.0f).OnComplete(delegate {
                     Game1.player.Position.Y = 0f;
                     Game1.player.Velocity.Y = 0f;
                     bridgeTroll.play("armPump", "none", "none");
@@ -277,8 +277,8 @@ namespace BlossomTales2 {
             bridgeTroll.bounce(4.2f, 0.2f, 1);
             // Rising 0.30 s, then reflected once for another 0.30 s, gives 0.6 s in all. This
             // matches the 0.6 s X/Z tween below, so he lands as the splash starts.
-            tweener.Tween(bridgeTroll, new { Elevation = 150 }, 0.30f, 0.0f).Repeat(1).Reflect();
-            tweener.Tween(bridgeTroll, new { X = 1100, Z = 968 }, 0.6f, 0f).OnComplete(delegate {
+            tweener.Tween(bridgeTroll, new { myY = 150 }, 0.30f, 0.0f).Repeat(1).Reflect();
+            tweener.Tween(bridgeTroll, new { myX = 1100, myZ = 968 }, 0.6f, 0f).OnComplete(delegate {
                 Game1.Camera.Shake(12f, 0.98f);
                 for (int i = 0; i < 50; i++) {
                     int s = Game1.RandomNumber.Next(1, 3);

@@ -184,9 +184,9 @@ namespace BlossomTales2
             bard.play("run");
             // The z leg finishes before the x leg starts. Starting both together would move the
             // bard diagonally.
-            tweener.Tween(bard, new { z = 1348 }, 0.8f).OnComplete(() =>
+            tweener.Tween(bard, new { myZ = 1348 }, 0.8f).OnComplete(() =>
             {
-                tweener.Tween(bard, new { x = 852 }, 1).OnComplete(bardTalk1);
+                tweener.Tween(bard, new { myX = 852 }, 1).OnComplete(bardTalk1);
             });
         }
         public void bardTalk1()

@@ -105,7 +105,7 @@ namespace BlossomTales2
             // Reads the position first so the move is relative: Chrys steps back 20 units in Z
             // over 1 second, for example from 280 to 260.
             Vector3 pos = chrys.getPosition();
-            tweener.Tween(chrys, new PropertyTarget<float>(pos.Z - 20), 1, 0);
+            tweener.Tween(chrys, new { myZ = pos.Z - 20 }, 1, 0);
 
             chrys.bounce(4.2f, 0.2f, 1);
             chrys.jump(32, 0.3f, true, false, false);
@@ -157,7 +157,7 @@ namespace BlossomTales2
 
             // The cell door slides in X to 616 with a BackOut ease, which overshoots slightly. The
             // slam sound and shake play on arrival, and the king's reply follows them.
-            tweener.Tween(cellDoor, new XPropertyTarget<int>(616), 0.8f, 0).Ease(Ease.BackOut).OnComplete(() =>
+            tweener.Tween(cellDoor, new { myX = 616 }, 0.8f, 0).Ease(Ease.BackOut).OnComplete(() =>
             {
                 Game1.playSoundCue("doorShut_2");
                 Game1.Camera.Shake(12, 0.97f);
@@ -177,12 +177,12 @@ namespace BlossomTales2
             // the 3 seconds of walking, so change it if the leg times change.
             tweener.Timer(0.2f, 0).OnBegin(() => Game1.playSoundCue("blank130")).Repeat(15);
 
-            tweener.Tween(chrys, new TwoD_PropertyTarget<int, int>(512, 332), 1f, 0).OnComplete(() =>
+            tweener.Tween(chrys, new { myX = 512, myZ = 332 }, 1f, 0).OnComplete(() =>
             {
-                tweener.Tween(chrys, new TwoD_PropertyTarget<int, int>(512, 492), 1f, 0).OnComplete(() =>
+                tweener.Tween(chrys, new { myX = 512, myZ = 492 }, 1f, 0).OnComplete(() =>
                 {
                     chrys.play("runRight", "none", "none");
-                    tweener.Tween(chrys, new TwoD_PropertyTarget<int, int>(608, 492), 1f, 0).OnComplete(talkChrys1);
+                    tweener.Tween(chrys, new { myX = 608, myZ = 492 }, 1f, 0).OnComplete(talkChrys1);
                 });
             });
         }
@@ -214,7 +214,7 @@ namespace BlossomTales2
 
             orb.showShadow = 3;
             puppetList.Add(orb);
-            tweener.Tween(orb, new YPropertyTarget<int>(100), 1.5f, 0).Reflect().Repeat(-1);
+            tweener.Tween(orb, new { myY = 100 }, 1.5f, 0).Reflect().Repeat(-1);
         }
 
         /// <summary>

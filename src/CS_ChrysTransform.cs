@@ -180,8 +180,8 @@ namespace BlossomTales2
             // moves more slowly, so it trails behind him.
             Vector3 wizPos = goblinKing.getPosition();
             Vector3 orbPos = orb.getPosition();
-            tweener.Tween(goblinKing, new PropertyTarget<float>(wizPos.Z + 15), 0.3f, 0);
-            tweener.Tween(orb, new PropertyTarget<float>(orbPos.Z + 15), 0.5f, 0.2f);
+            tweener.Tween(goblinKing, new { myZ = wizPos.Z + 15 }, 0.3f, 0);
+            tweener.Tween(orb, new { myZ = orbPos.Z + 15 }, 0.5f, 0.2f);
 
             goblinKing.play("point", "none", "none");
 
@@ -290,9 +290,9 @@ namespace BlossomTales2
             goblinKing.play("point", "none", "none");
             chrysm.play("walk", "none", "none");
             startWalking(15, 0.25f);
-            tweener.Tween(chrysm, new PropertyTarget<float>(wizPos.Z - 515), 2, 0);
-            tweener.Tween(goblinKing, new PropertyTarget<float>(wizPos.Z - 515), 2, 0);
-            tweener.Tween(orb, new PropertyTarget<float>(orbPos.Z - 515), 2, 0);
+            tweener.Tween(chrysm, new { myZ = wizPos.Z - 515 }, 2, 0);
+            tweener.Tween(goblinKing, new { myZ = wizPos.Z - 515 }, 2, 0);
+            tweener.Tween(orb, new { myZ = orbPos.Z - 515 }, 2, 0);
 
             tweener.Timer(2, 0).OnComplete(() =>
             {
@@ -330,7 +330,7 @@ namespace BlossomTales2
 
             orb.showShadow = 3;
             puppetList.Add(orb);
-            tweener.Tween(orb, new YPropertyTarget<int>(100), 1.5f, 0).Reflect().Repeat(-1);
+            tweener.Tween(orb, new { myY = 100 }, 1.5f, 0).Reflect().Repeat(-1);
         }
 
         public void endCutscene()

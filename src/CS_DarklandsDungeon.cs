@@ -132,12 +132,12 @@ namespace BlossomTales2
                         int time = Game1.RandomNumber.Next(1, 5);
                         
                         
-                        tweener.Tween(bat, new { X = 1216 + Game1.RandomNumber.Next(-900, 900), Z = 732 + Game1.RandomNumber.Next(400, 600) }, time);
-                        tweener.Tween(bat, new { Y = 1200 }, 2).Ease(Ease.SineIn).OnComplete(delegate()
+                        tweener.Tween(bat, new { myX = 1216 + Game1.RandomNumber.Next(-900, 900), myZ = 732 + Game1.RandomNumber.Next(400, 600) }, time);
+                        tweener.Tween(bat, new { myY = 1200 }, 2).Ease(Ease.SineIn).OnComplete(delegate()
                         {
                             bat.play("hide", "none", "none");
                         });
-                        tweener.Tween(bat, new { Opacity = 0 }, 0.4f, 1.3f).Ease(Ease.SineIn);
+                        tweener.Tween(bat, new { Alpha = 0 }, 0.4f, 1.3f).Ease(Ease.SineIn);
                     }).Repeat(20);
                 });
                 //door shuts

@@ -166,8 +166,8 @@ namespace BlossomTales2
             float screenwidth = Game1.ScreenWidth / 2 + 300;
             float lilyX = lily.getPosition().X;
             float chrysX = chrys.getPosition().X;
-            tweener.Tween(lily, new { X = lilyX - screenwidth }, 2.25f);
-            tweener.Tween(chrys, new { X = chrysX - screenwidth }, 2.25f).OnComplete(stopPitter);
+            tweener.Tween(lily, new { myX = lilyX - screenwidth }, 2.25f);
+            tweener.Tween(chrys, new { myX = chrysX - screenwidth }, 2.25f).OnComplete(stopPitter);
 
         }
         //------------------------------------------------------------
@@ -233,8 +233,8 @@ namespace BlossomTales2
             playPitterPatter();
             // The children return to fixed positions instead of offsets, since the earlier run
             // left them at points that depend on the screen width.
-            tweener.Tween(lily, new { X = 360, Z = 376 }, 2.25f);
-            tweener.Tween(chrys, new { X = 296, Z = 396 }, 2.25f).OnComplete(stopRunning);
+            tweener.Tween(lily, new { myX = 360, myZ = 376 }, 2.25f);
+            tweener.Tween(chrys, new { myX = 296, myZ = 396 }, 2.25f).OnComplete(stopRunning);
         }
         //------------------------------------------------------------
         public void stopRunning()
@@ -258,8 +258,8 @@ namespace BlossomTales2
                 // seconds, and Z tweens to 12 after a 0.5 second delay.
                 owl.ForceZdepth = 10000;
                 owl.Zdepth = 10000;
-                tweener.Tween(owl, new { X = 640 }, 2);
-                tweener.Tween(owl, new { Z = 12 }, 1.5f, 0.5f);
+                tweener.Tween(owl, new { myX = 640 }, 2);
+                tweener.Tween(owl, new { myZ = 12 }, 1.5f, 0.5f);
                 tweener.Timer(0.25f, 0).OnComplete(delegate()
                 {
                     tweener.Timer(0.75f, 0).OnBegin(delegate()
@@ -279,8 +279,8 @@ namespace BlossomTales2
                         float chrysX = chrys.getPosition().X;
                         lily.play("runLeft", "none", "none");
                         chrys.play("runLeft", "none", "none");
-                        tweener.Tween(lily, new { X = lilyX - screenwidth }, 2.25f);
-                        tweener.Tween(chrys, new { X = chrysX - screenwidth }, 2.25f).OnComplete(fadeOut);
+                        tweener.Tween(lily, new { myX = lilyX - screenwidth }, 2.25f);
+                        tweener.Tween(chrys, new { myX = chrysX - screenwidth }, 2.25f).OnComplete(fadeOut);
                    
                     });
 

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Design;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 
 using Microsoft.Xna.Framework.Audio;
 
@@ -71,11 +70,11 @@ namespace BlossomTales2
             tweener.Cancel();
             falcon.play("fly", "none", "none");
             // Rises 75 over 1 s and returns over the next second, in time with the 2 s flight.
-            tweener.Tween(falcon, new { y = 75 }, 1, 0)
+            tweener.Tween(falcon, new { myY = 75 }, 1, 0)
                 .Repeat(1)
                 .Reflect();
 
-            tweener.Tween(falcon, new { X = Game1.player.Position.X, Z = Game1.player.Position.Z }, 2,0)
+            tweener.Tween(falcon, new { myX = Game1.player.Position.X, myZ = Game1.player.Position.Z }, 2,0)
             .OnComplete(delegate()
             {
                 falcon.play("hide", "none", "none");
@@ -107,12 +106,12 @@ namespace BlossomTales2
                 falcon.play("fly", "none", "none");
             }
 
-            tweener.Tween(falcon, new { y = 75 }, 1, 0)
+            tweener.Tween(falcon, new { myY = 75 }, 1, 0)
                 .Repeat(1)
                 .Reflect();
 
-            tweener.Tween(falcon, new { X = flyPoints[tarLocation].X, 
-                                        Z = flyPoints[tarLocation].Z }, 2, 0)
+            tweener.Tween(falcon, new { myX = flyPoints[tarLocation].X, 
+                                        myZ = flyPoints[tarLocation].Z }, 2, 0)
             .OnComplete(delegate()
             {
                 Game1.makeLandDust(falcon.getPosition() + new Vector3(0, 0, 12), 1);

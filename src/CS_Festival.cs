@@ -605,7 +605,7 @@ namespace BlossomTales2
 			// The mayor walks back down 2 tiles to z 27*32+8 while the camera is still moving
 			// toward him.
 			tweener.Timer(3.5f).OnComplete(() => {
-				tweener.Tween(mayor, new { CenterZ = 27 * 32 + 8 }, 1);
+				tweener.Tween(mayor, new { myZ = 27 * 32 + 8 }, 1);
 				mayor.play("runDown");
 			});
 		}

@@ -46,9 +46,9 @@ namespace BlossomTales2
             this.hShadL = new Puppet("hammerHandShadow", new Vector3(492f, -26f, 458f));
             // The floating tweens repeat forever (-1) and only stop when moveHammersToAnvil
             // cancels them by target.
-            this.tweener.Tween(this.handL, new { Y = 8 }, 4.2f, 0f).Reflect().Repeat(-1);
-            this.tweener.Tween(this.handR, new { Y = 8 }, 4.2f, 0f).Reflect().Repeat(-1);
-            this.tweener.Tween(this.golem, new { Y = 5 }, 4.5f, 0f).Reflect().Repeat(-1);
+            this.tweener.Tween(this.handL, new { myY = 8 }, 4.2f, 0f).Reflect().Repeat(-1);
+            this.tweener.Tween(this.handR, new { myY = 8 }, 4.2f, 0f).Reflect().Repeat(-1);
+            this.tweener.Tween(this.golem, new { myY = 5 }, 4.5f, 0f).Reflect().Repeat(-1);
             this.anvil = new Puppet("anvil", new Vector3(708f, -26f, 466f));
             this.forgedSword = new Puppet("chrysSwordForged", new Vector3(704f, -26f, 418f));
             this.stick = new Puppet("chrysStick", new Vector3(700f, -26f, 414f));
@@ -124,11 +124,11 @@ namespace BlossomTales2
             // camera settles.
             int distance = 4;
             this.focusCameraOnTarget(new Vector2((float)this.centerX, 484f), distance, null);
-            this.tweener.Tween(this.goblinKing, new { X = 832, Y = 592 }, (float)distance, 0f);
-            this.tweener.Tween(this.orb, new { X = 900, Y = 624 }, (float)distance, 0f);
+            this.tweener.Tween(this.goblinKing, new { myX = 832, myZ = 592 }, (float)distance, 0f);
+            this.tweener.Tween(this.orb, new { myX = 900, myZ = 624 }, (float)distance, 0f);
             // Only chrys's tween moves the scene on; the other two tweens take the same time and
             // end with it.
-            this.tweener.Tween(this.chrys, new { X = 588, Y = 596 }, (float)distance, 0f).OnComplete(delegate
+            this.tweener.Tween(this.chrys, new { myX = 588, myZ = 596 }, (float)distance, 0f).OnComplete(delegate
             {
                 this.stopWalking();
             });
@@ -213,12 +213,12 @@ namespace BlossomTales2
             this.tweener.TargetCancel(this.handR);
             // myY is cleared so the hand starts the move from a zero offset.
             this.handR.myY = 0f;
-            this.tweener.Tween(this.handR, new { X = 788, Y = 0, Zdepth = 334 }, 1f, 0f);
-            this.tweener.Tween(this.hShadR, new { X = 848, Y = 410 }, 1f, 0f);
-            this.tweener.Tween(this.handL, new { X = 624, Y = 0, Zdepth = 334 }, 1f, 0f);
+            this.tweener.Tween(this.handR, new { myX = 788, myY = 0, Zdepth = 334 }, 1f, 0f);
+            this.tweener.Tween(this.hShadR, new { myX = 848, myZ = 410 }, 1f, 0f);
+            this.tweener.Tween(this.handL, new { myX = 624, myY = 0, Zdepth = 334 }, 1f, 0f);
             // Only the left shadow's tween moves the scene on; all four tweens take the same 1
             // second.
-            this.tweener.Tween(this.hShadL, new { X = 560, Y = 410 }, 1f, 0f).OnComplete(delegate
+            this.tweener.Tween(this.hShadL, new { myX = 560, myZ = 410 }, 1f, 0f).OnComplete(delegate
             {
                 Game1.Dialoger.AddLine("Minotaur King: Cold steel shall be formed from the oaken.", new Action(this.callDiadlog1));
             });
@@ -343,7 +343,7 @@ namespace BlossomTales2
             // chrys walks to the anvil in 1 second, then jumps; the sword hides halfway up the
             // jump and chrys is replaced at the top.
             this.chrys.play("runUp", "none", "none");
-            this.tweener.Tween(this.chrys, new { X = 692, Y = 532 }, 1f, 0f).OnComplete(delegate
+            this.tweener.Tween(this.chrys, new { myX = 692, myZ = 532 }, 1f, 0f).OnComplete(delegate
             {
                 this.chrys.play("idleUp", "none", "none");
                 this.chrys.jump(48, 0.3f, true, false, false);
@@ -377,7 +377,7 @@ namespace BlossomTales2
         {
             this.chrysSword.jump(32, 0.3f, true, false, false);
             // The hop and the slide both take 0.3 seconds, so the jump ends as it arrives.
-            this.tweener.Tween(this.chrysSword, new { X = 612, Y = 592 }, 0.3f, 0f).OnComplete(delegate
+            this.tweener.Tween(this.chrysSword, new { myX = 612, myZ = 592 }, 0.3f, 0f).OnComplete(delegate
             {
                 this.tweener.Timer(0.25f, 0f).OnComplete(delegate
                 {
@@ -451,7 +451,7 @@ namespace BlossomTales2
         public void goOrb()
         {
             // Endless up and down float, reversing every 1.5 seconds.
-            this.tweener.Tween(this.orb, new { Y = 100 }, 1.5f, 0f).Reflect().Repeat(-1);
+            this.tweener.Tween(this.orb, new { myY = 100 }, 1.5f, 0f).Reflect().Repeat(-1);
         }
 
         /// <summary>

@@ -101,19 +101,19 @@ namespace BlossomTales2
             // so addRealHorse is never reached.
             if (Game1.player.Direction == 1)
             {
-                tweener.Tween(horseP, new { x = 1472 }, 0.25f).OnComplete(addRealHorse);
+                tweener.Tween(horseP, new { myX = 1472 }, 0.25f).OnComplete(addRealHorse);
                 Game1.player.Grappling = 0;
                 Game1.player.DamageVelocity.X = 6;
             }
             else if (Game1.player.Direction == 3)
             {
-                tweener.Tween(horseP, new { x = 1160 }, 0.25f).OnComplete(addRealHorse);
+                tweener.Tween(horseP, new { myX = 1160 }, 0.25f).OnComplete(addRealHorse);
                 Game1.player.Grappling = 0;
                 Game1.player.DamageVelocity.X = 6;
             }
             else if (Game1.player.Direction == 4)
             {
-                tweener.Tween(horseP, new { y = 1968 }, 0.25f).OnComplete(addRealHorse);
+                tweener.Tween(horseP, new { myZ = 1968 }, 0.25f).OnComplete(addRealHorse);
                 Game1.player.Grappling = 0;
                 Game1.player.DamageVelocity.Z = 6;
             }

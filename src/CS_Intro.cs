@@ -100,7 +100,7 @@ namespace BlossomTales2
 					// so the puff draws at the same depth as the pet.
 					marshmallow.Zdepth = 73;
 					marshmallow.jump(40, 0.5f, false, false, false);
-					tweener.Tween(marshmallow, new { X = 644, Y = 264 }, 0.5f, 0).OnComplete(delegate {
+					tweener.Tween(marshmallow, new { myX = 644, myZ = 264 }, 0.5f, 0).OnComplete(delegate {
 						marshmallow.play("hide");
 						grandpa.play("eyebrowRaise");
 						Game1.playSoundCue("blank106");
@@ -130,13 +130,13 @@ namespace BlossomTales2
 			
 			grandpa.play("idle3");
 			lily.play("runRight");
-			tweener.Tween(lily, new { X = 668 }, 3, 0).OnComplete(delegate {
+			tweener.Tween(lily, new { myX = 668 }, 3, 0).OnComplete(delegate {
 				lily.play("idleDown");
 			});
 			
 			tweener.Timer(1, 0).OnComplete(delegate {
 				chrys.play("runRight");
-				tweener.Tween(chrys, new { X = 388, Y = 396 }, 2.5f, 0).OnComplete(delegate {
+				tweener.Tween(chrys, new { myX = 388, myZ = 396 }, 2.5f, 0).OnComplete(delegate {
 					chrys.play("idleDown");
 					// This stops the footstep loop started in runOnKids. It also finishes any
 					// tween still pending, such as Lily's run, which lands her at X 668 if it has
@@ -153,7 +153,7 @@ namespace BlossomTales2
 				chrys.jump(48, 0.6f, true, false, false);
 				Game1.playSoundCue("blank012");
 				
-				tweener.Tween(chrys, new { X = 448, Y = 328 }, 0.6f, 0).OnComplete(delegate {
+				tweener.Tween(chrys, new { myX = 448, myZ = 328 }, 0.6f, 0).OnComplete(delegate {
 					Game1.playSoundCue("blank013");
 					
 					chrys.play("stickOut");
@@ -250,7 +250,7 @@ namespace BlossomTales2
 		{
 			chrys.play("jump");
 			chrys.jump(40, 0.4f, true, false, false);
-			tweener.Tween(chrys, new {X = 524, Y = 384}, 0.25f, 0).OnComplete(delegate {
+			tweener.Tween(chrys, new {myX = 524, myZ = 384}, 0.25f, 0).OnComplete(delegate {
 				Game1.playSoundCue("blank013");
 				
 				chrys.play("idleDown");
@@ -261,8 +261,8 @@ namespace BlossomTales2
 		{
 			chrys.play("runRight"); lily.play("runRight");
 			playPitterPatter();
-			tweener.Tween(lily, new {X = 716, Y = 376}, 0.5f);
-			tweener.Tween(chrys, new {X = 632, Y = 396}, 0.5f, 0).OnComplete(delegate {
+			tweener.Tween(lily, new {myX = 716, myZ = 376}, 0.5f);
+			tweener.Tween(chrys, new {myX = 632, myZ = 396}, 0.5f, 0).OnComplete(delegate {
 				// Lily's run has the same 0.5 s length as this one. Cancelling here ends the
 				// footstep loop and snaps Lily to her seat spot before both sit.
 				tweener.CancelAndComplete();

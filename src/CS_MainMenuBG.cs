@@ -111,17 +111,17 @@ namespace BlossomTales2
 
             // Reflect with Repeat(1) fades the letter glow up and back down once, 0.25 seconds
             // each way after a 1-second delay.
-            tweener.Tween(titleLetterLight, new TAlpha<float>(0.25f), 1f, 0.25f).Reflect().Repeat(1);
+            tweener.Tween(titleLetterLight, new { Alpha = 0.25f }, 1f, 0.25f).Reflect().Repeat(1);
 
-            tweener.Tween(radialLight, new TRotation<float>((float)Math.PI / 2f), 0.3f, 0.8f).Ease(Ease.SineInOut);
-            tweener.Tween(radialLight, new TScaleRange<int, float>(6, 0.4f), 0.25f, 0.8f).Reflect().Repeat(1);
+            tweener.Tween(radialLight, new { rotation = (float)Math.PI / 2f }, 0.3f, 0.8f).Ease(Ease.SineInOut);
+            tweener.Tween(radialLight, new { Scale = 6, Alpha = 0.4f }, 0.25f, 0.8f).Reflect().Repeat(1);
 
             // The text glow sweeps right over two seconds while its scale grows and shrinks over
             // the same span, one second each way.
-            tweener.Tween(textLight, new TX<int>(1060), dur, 0).Ease(Ease.SineInOut);
-            tweener.Tween(textLight, new TScaleRange<float, float>(1.5f, 0.65f), dur / 2f, 0).Reflect().Repeat(1);
+            tweener.Tween(textLight, new { myX = 1060 }, dur, 0).Ease(Ease.SineInOut);
+            tweener.Tween(textLight, new { Scale = 1.5f, Alpha = 0.65f }, dur / 2f, 0).Reflect().Repeat(1);
 
-            tweener.Tween(subtextLight, new TAlpha<float>(0.35f), 1.5f, dur).Reflect().Repeat(1);
+            tweener.Tween(subtextLight, new { Alpha = 0.35f }, 1.5f, dur).Reflect().Repeat(1);
 
 
         }

@@ -91,7 +91,7 @@ namespace BlossomTales2
                 chrysm.play("deadChrys");
                 tweener.Tween(lily, new
                 {
-                    gameY = 830
+                    myZ = 830
                 }, 4f).OnComplete(preKingLaugh2);
                 focusCameraOnTarget(new Vector2(Game1.CurrentLevel.Width * 32, 680f), 4f);
             }
@@ -101,7 +101,7 @@ namespace BlossomTales2
                 // front of her.
                 tweener.Tween(lily, new
                 {
-                    gameY = 1688
+                    myZ = 1688
                 }, 2f).OnComplete(swordsOut);
                 focusCameraOnTarget(new Vector2(Game1.CurrentLevel.Width * 32, 1688f), 2f);
             }
@@ -122,7 +122,7 @@ namespace BlossomTales2
             // Repeat(-1) never stops on its own. startCast ends it with CancelAndComplete.
             tweener.Tween(orb, new
             {
-                y = 90
+                myY = 90
             }, 1.5f).Reflect().Repeat(-1);
         }
 
@@ -200,7 +200,7 @@ namespace BlossomTales2
             lily.setPosition(lilySword.getPosition());
             tweener.Tween(lily, new
             {
-                gameY = 800
+                myZ = 800
             }, 3f).OnComplete(stopWalkingUp);
             focusCameraOnTarget(new Vector2(Game1.CurrentLevel.Width * 32, 644f), 3f);
             lily.play("runUp");
@@ -235,8 +235,8 @@ namespace BlossomTales2
             new Vector3(1088f, 0f, 648f);
             tweener.Tween(chrysm, new
             {
-                gameX = 1088,
-                gameZ = 648
+                myX = 1088,
+                myZ = 648
             }, 0.3f);
             if (opt == 1)
             {
@@ -310,13 +310,13 @@ namespace BlossomTales2
             chrysm.jump(50, 0.75f, jumpDown: true, doDamage: false);
             tweener.Tween(chrysm, new
             {
-                gameX = 1092,
-                gameZ = 852
+                myX = 1092,
+                myZ = 852
             }, 0.5f).OnComplete(chrysLand);
             lily.jump(32);
             tweener.Tween(lily, new
             {
-                gameY = 992
+                myZ = 992
             }, 0.2f, 0.3f);
             focusCameraOnTarget(new Vector2(1088f, 991f), 1f);
         }
@@ -399,8 +399,8 @@ namespace BlossomTales2
             });
             tweener.Tween(chrysm, new
             {
-                gameX = bouceToPosition.X,
-                gameZ = bouceToPosition.Y
+                myX = bouceToPosition.X,
+                myZ = bouceToPosition.Y
             }, 0.75f);
             // The sound list and the delay list run in parallel and must keep the same length.
             // Here: three cues, 220 each.
@@ -474,11 +474,11 @@ namespace BlossomTales2
             });
             tweener.Tween(goblinKing, new
             {
-                gameY = 604
+                myZ = 604
             }, 0.3f);
             tweener.Tween(orb, new
             {
-                gameY = 624
+                myZ = 624
             }, 0.3f, 0.15f);
             Game1.player.MoveToPosition(new Vector3(Game1.CurrentLevel.Width * 32, 0f, 800f), 1);
             goblinKing.jump(64, 0.3f, jumpDown: true, doDamage: false);
@@ -517,11 +517,11 @@ namespace BlossomTales2
             Game1.playSoundCue("blank198");
             tweener.Tween(goblinKing, new
             {
-                gameY = 604
+                myZ = 604
             }, 0.3f);
             tweener.Tween(orb, new
             {
-                gameY = 624
+                myZ = 624
             }, 0.3f, 0.15f);
             goblinKing.jump(64, 0.3f, jumpDown: true, doDamage: false);
             goblinKing.showShadow = 4;
@@ -547,11 +547,11 @@ namespace BlossomTales2
             Game1.Dialoger.AddLine("Minotaur King: You are truly a bully! How dare you strike down my prince!", goblinKingJumpDown);
             tweener.Tween(goblinKing, new
             {
-                gameY = 604
+                myZ = 604
             }, 0.3f);
             tweener.Tween(orb, new
             {
-                gameY = 624
+                myZ = 624
             }, 0.3f, 0.15f);
             goblinKing.jump(64, 0.3f, jumpDown: true, doDamage: false);
             goblinKing.showShadow = 4;
@@ -571,12 +571,12 @@ namespace BlossomTales2
             focusCameraOnTarget(new Vector2(1088f, 890f), 1f);
             tweener.Tween(orb, new
             {
-                gameX = 852,
-                gameZ = 1154
+                myX = 852,
+                myZ = 1154
             }, 0.5f);
             tweener.Tween(goblinKing, new
             {
-                gameY = 840
+                myZ = 840
             }, 0.5f).OnComplete(delegate
             {
                 goblinKing.bounce(4.2f, 0.2f);
@@ -640,13 +640,13 @@ namespace BlossomTales2
             goblinKing.jump(64, 0.3f, jumpDown: true, doDamage: false);
             tweener.Tween(orb, new
             {
-                gameX = 1176,
-                gameZ = 832
+                myX = 1176,
+                myZ = 832
             }, 0.5f, 0.15f);
             tweener.Tween(goblinKing, new
             {
-                gameX = Game1.CurrentLevel.Width * 32,
-                gameZ = 800
+                myX = Game1.CurrentLevel.Width * 32,
+                myZ = 800
             }, 0.3f).OnComplete(delegate
             {
                 goblinKing.bounce(4.2f, 0.2f);
@@ -674,8 +674,8 @@ namespace BlossomTales2
             Game1.playSoundCue("blank188");
             tweener.Tween(orb, new
             {
-                gameY = pos.Z + 10f,
-                gameX = goblinKing.getPosition().X,
+                myZ = pos.Z + 10f,
+                myX = goblinKing.getPosition().X,
                 shadowOffsetY = 190
             }, 0.5f).OnComplete(delegate
             {

@@ -296,8 +296,8 @@ namespace BlossomTales2
             }
             tweener.Tween(chrys, new
             {
-                X = 740,
-                Y = 480
+                myX = 740,
+                myZ = 480
             }, 3f, 0f).OnComplete(delegate
             {
                 chrys.play("idleDown", "none", "none");
@@ -316,20 +316,20 @@ namespace BlossomTales2
                 goblinKing.bounce(4.2f, 0.2f, 1);
                 tweener.Tween(chrys, new
                 {
-                    X = 640
+                    myX = 640
                 }, 0.5f, 0f);
                 tweener.Tween(orb, new
                 {
-                    X = 800,
-                    Z = 0,
-                    Y = -70
+                    myX = 800,
+                    myY = 0,
+                    myZ = -70
                 }, 0.25f, 0f);
                 Game1.fadeController.flashScreen(Color.White, null, 0f, Game1.RandomFloat(20, 70, 100f), 0.06f, true, 1);
                 tweener.Tween(goblinKing, new
                 {
-                    X = 640,
-                    Z = 60,
-                    Y = 504
+                    myX = 640,
+                    myY = 60,
+                    myZ = 504
                 }, 0.5f, 0f);
                 tweener.Timer(1f, 0f).OnComplete(delegate
                 {
@@ -349,18 +349,18 @@ namespace BlossomTales2
             });
             tweener.Tween(chrys, new
             {
-                X = 640,
-                Z = 0,
-                Y = 424
+                myX = 640,
+                myY = 0,
+                myZ = 424
             }, 1f, 0f).OnComplete(delegate
             {
                 chrys.play("lift", "none", "none");
             });
             tweener.Tween(goblinKing, new
             {
-                X = 640,
-                Z = 60,
-                Y = 448
+                myX = 640,
+                myY = 60,
+                myZ = 448
             }, 1f, 0f);
             focusCameraOnTarget(new Vector2(Game1.CurrentLevel.Width * 32, 388f), 1f, null);
         }
@@ -377,12 +377,12 @@ namespace BlossomTales2
             Game1.playSoundCue("blank201");
             tweener.Tween(goblinKing, new
             {
-                Z = 380
+                myY = 380
             }, 0.25f, 0f).Repeat(1).Reflect();
             tweener.Tween(goblinKing, new
             {
-                X = 832,
-                Y = 608
+                myX = 832,
+                myZ = 608
             }, 0.5f, 0f).OnComplete(delegate
             {
                 Game1.playSoundCue("blank018");
@@ -399,7 +399,7 @@ namespace BlossomTales2
                 goblinKing.play("hide", "none", "none");
                 tweener.Tween(chrys, new
                 {
-                    Y = 600
+                    myZ = 600
                 }, 1f, 0f).OnComplete(checkLily);
                 chrys.play("runDown", "none", "none");
                 focusCameraOnTarget(new Vector2(Game1.CurrentLevel.Width * 32, 623f), 2f, null);
@@ -424,13 +424,13 @@ namespace BlossomTales2
             chrys.jump(25, 0.3f, true, true, true);
             tweener.Tween(lily, new
             {
-                X = 596,
-                Y = 628
+                myX = 596,
+                myZ = 628
             }, 0.3f, 0f);
             tweener.Tween(chrys, new
             {
-                X = 680,
-                Y = 628
+                myX = 680,
+                myZ = 628
             }, 0.3f, 0f).OnComplete(delegate
             {
                 chrys.play("faceNotRight", "none", "none");
@@ -451,13 +451,13 @@ namespace BlossomTales2
             chrys.jump(32, 0.3f, true, false, false);
             tweener.Tween(lily, new
             {
-                X = 632,
-                Y = 628
+                myX = 632,
+                myZ = 628
             }, 0.3f, 0f);
             tweener.Tween(chrys, new
             {
-                X = 660,
-                Y = 624
+                myX = 660,
+                myZ = 624
             }, 0.3f, 0f);
             tweener.Timer(0.5f, 0f).OnComplete(delegate
             {
@@ -467,13 +467,13 @@ namespace BlossomTales2
                 chrys.jump(32, 0.3f, true, false, false);
                 tweener.Tween(lily, new
                 {
-                    X = 596,
-                    Y = 628
+                    myX = 596,
+                    myZ = 628
                 }, 0.3f, 0f);
                 tweener.Tween(chrys, new
                 {
-                    X = 680,
-                    Y = 628
+                    myX = 680,
+                    myZ = 628
                 }, 0.3f, 0f);
                 Game1.CurrentLevel.Enemies.Add(new BossMinoKing2(goblinKing.getPosition()));
                 Game1.SwitchBGMusic("BT2_Boss_Minotaur", 0.02f, 1f);
@@ -487,11 +487,11 @@ namespace BlossomTales2
             chrys.play("runUp", "none", "none");
             tweener.Tween(lily, new
             {
-                Y = 528
+                myZ = 528
             }, 0.3f, 0f);
             tweener.Tween(chrys, new
             {
-                Y = 528
+                myZ = 528
             }, 0.3f, 0f);
             tweener.Timer(0.3f, 0f).OnComplete(delegate
             {
@@ -531,8 +531,8 @@ namespace BlossomTales2
             });
             tweener.Tween(chrys, new
             {
-                X = 936,
-                Y = 660
+                myX = 936,
+                myZ = 660
             }, 0.75f, 0f);
             Game1.SControl.playSounds(new List<string>
             {
@@ -670,7 +670,7 @@ namespace BlossomTales2
                 owlShadow.Scale = 1f;
                 tweener.Tween(owlShadow, new
                 {
-                    X = kidsTarget.X
+                    myX = kidsTarget.X
                 }, owlFlyTime, 0f);
                 tweener.Tween(owlShadow, new
                 {
@@ -680,18 +680,18 @@ namespace BlossomTales2
                 Game1.playSoundCue("blank135");
                 tweener.Tween(owlBody, new
                 {
-                    X = kidsTarget.X,
-                    Y = kidsTarget.Z + 1f
+                    myX = kidsTarget.X,
+                    myZ = kidsTarget.Z + 1f
                 }, owlFlyTime, 0f);
                 tweener.Tween(owlWing1, new
                 {
-                    X = kidsTarget.X,
-                    Y = kidsTarget.Z
+                    myX = kidsTarget.X,
+                    myZ = kidsTarget.Z
                 }, owlFlyTime, 0f);
                 tweener.Tween(owlWing2, new
                 {
-                    X = kidsTarget.X,
-                    Y = kidsTarget.Z
+                    myX = kidsTarget.X,
+                    myZ = kidsTarget.Z
                 }, owlFlyTime, 0f).OnComplete(delegate
                 {
                     lily.play("owlClawPose", "none", "none");
@@ -699,13 +699,13 @@ namespace BlossomTales2
                     Game1.playSoundCue("blank135");
                     tweener.Tween(lily, new
                     {
-                        X = 1926,
-                        Y = 661
+                        myX = 1926,
+                        myZ = 661
                     }, owlFlyTime, 0f);
                     tweener.Tween(chrys, new
                     {
-                        X = 1996,
-                        Y = 656
+                        myX = 1996,
+                        myZ = 656
                     }, owlFlyTime, 0f);
                     shakeParticlesGo = false;
                     tweener.Timer(0.5f, 0f).OnComplete(delegate
@@ -714,7 +714,7 @@ namespace BlossomTales2
                         Vector3 posRubble = castleTopRubble.getPosition();
                         tweener.Tween(castleTop, new
                         {
-                            Y = pos.Z + 800f
+                            myZ = pos.Z + 800f
                         }, 3f, 0f).Ease(new Func<float, float>(Ease.BackIn));
                         Game1.SControl.playSounds(new List<string>
                         {
@@ -735,7 +735,7 @@ namespace BlossomTales2
                         }, false);
                         tweener.Tween(castleTopRubble, new
                         {
-                            Y = posRubble.Z + 800f
+                            myZ = posRubble.Z + 800f
                         }, 3f, 0f).Ease(new Func<float, float>(Ease.BackIn));
                         Game1.fadeController.flashScreen(Color.Black, null, 0f, 1f, 3f, false, 0);
                         for (int i = 0; i < 10; i++)
@@ -752,26 +752,26 @@ namespace BlossomTales2
                     });
                     tweener.Tween(owlBody, new
                     {
-                        X = flyAwayTarget.X,
-                        Y = kidsTarget.Z
+                        myX = flyAwayTarget.X,
+                        myZ = kidsTarget.Z
                     }, owlFlyTime, 0f).OnComplete(delegate
                     {
                         Game1.Camera.Shake(20f, 0.98f);
                     });
                     tweener.Tween(owlWing1, new
                     {
-                        X = flyAwayTarget.X,
-                        Y = kidsTarget.Z
+                        myX = flyAwayTarget.X,
+                        myZ = kidsTarget.Z
                     }, owlFlyTime, 0f);
                     tweener.Tween(owlWing2, new
                     {
-                        X = flyAwayTarget.X,
-                        Y = kidsTarget.Z
+                        myX = flyAwayTarget.X,
+                        myZ = kidsTarget.Z
                     }, owlFlyTime, 0f);
                     tweener.Tween(owlShadow, new
                     {
-                        X = flyAwayTarget.X,
-                        Y = kidsTarget.Z
+                        myX = flyAwayTarget.X,
+                        myZ = kidsTarget.Z
                     }, owlFlyTime, 0f);
                     tweener.Tween(owlShadow, new
                     {
@@ -817,18 +817,18 @@ namespace BlossomTales2
                 Vector3 casRPos = castleTopRubble.getPosition();
                 int moveAmnt = 5;
                 float moveTime = 0.15f;
-                tweener.Tween(castleTop, new {X = casPos.X + moveAmnt}, moveTime, 0f).OnComplete(delegate
+                tweener.Tween(castleTop, new {myX = casPos.X + moveAmnt}, moveTime, 0f).OnComplete(delegate
                 {
-                    tweener.Tween(castleTop, new { X = casPos.X - moveAmnt }, moveTime, 0f).OnComplete(delegate
+                    tweener.Tween(castleTop, new { myX = casPos.X - moveAmnt }, moveTime, 0f).OnComplete(delegate
                     {
-                        tweener.Tween(castleTop, new { X = casPos.X }, moveTime, 0f);
+                        tweener.Tween(castleTop, new { myX = casPos.X }, moveTime, 0f);
                     });
                 });
-                tweener.Tween(castleTopRubble, new { X = casRPos.X + moveAmnt }, moveTime, 0f).OnComplete(delegate
+                tweener.Tween(castleTopRubble, new { myX = casRPos.X + moveAmnt }, moveTime, 0f).OnComplete(delegate
                 {
-                    tweener.Tween(castleTopRubble, new { X = casRPos.X - moveAmnt }, moveTime, 0f).OnComplete(delegate
+                    tweener.Tween(castleTopRubble, new { myX = casRPos.X - moveAmnt }, moveTime, 0f).OnComplete(delegate
                 {
-                    tweener.Tween(castleTopRubble, new { X = casRPos.X }, moveTime, 0f);
+                    tweener.Tween(castleTopRubble, new { myX = casRPos.X }, moveTime, 0f);
                 });
                 });
                 Game1.Camera.Shake(20f, 0.98f);

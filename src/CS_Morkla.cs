@@ -52,7 +52,7 @@ namespace BlossomTales2
                 placeMorklaOutOfWater();
                 // Starts the head already tilted to 20, the same angle morklaII reaches, so
                 // finalSneeze opens mid-sneeze.
-                tweener.Tween(head, new { Rotation = 20 }, 0, 0);
+                tweener.Tween(head, new { rotation = 20 }, 0, 0);
                 Game1.player.RemovePlayerControls = true;
                 focusCam = true;
                 // Both fade targets point to the same level and door, so whichever fade path runs
@@ -184,7 +184,7 @@ namespace BlossomTales2
             Game1.Dialoger.AddLine("<P>Morkla: They gave Morkla a piece for safekeeping. One day, we forgot what it was and ate it.", "",null, "");
             // Only English gets the morklaChoice2 branch. Other languages skip straight to
             // goToCanyons.
-            if(Game1.Language == Language_Kanji.EN)
+            if(Game1.Language == Game1.Languages.English)
             {
             Game1.Dialoger.AddLine("Lily: Where can I find the next piece?", "",null, "");
             Game1.Dialoger.AddLine("<P>Morkla: It doesn't matter to us. We don't care.", "morklaChoice2",new string[] {"If that were true,\nthen you'd just tell me.","I do! I want to see\nmy brother again..."}, "");
@@ -296,8 +296,8 @@ namespace BlossomTales2
             puppets.Add(slimeOverlay);
             door.play("hide", "none", "none");
             head.play("sunk", "none", "none");
-            tweener.Tween(flipperR, new { Rotation = 25 }, 2, 0).Reflect().Repeat();
-            tweener.Tween(flipperL, new { Rotation = 25 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(flipperR, new { rotation = 25 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(flipperL, new { rotation = 25 }, 2, 0).Reflect().Repeat();
 
         }
         public void placeMorklaOutOfWater()
@@ -348,10 +348,10 @@ namespace BlossomTales2
         {
             // Reflect plus Repeat swings each part to the given rotation and back forever. Any
             // later CancelAndComplete stops the bob.
-            tweener.Tween(body, new { Rotation = 12 }, 2, 0).Reflect().Repeat();
-            tweener.Tween(flipperR, new { Rotation = 25 }, 2, 0).Reflect().Repeat();
-            tweener.Tween(flipperL, new { Rotation = 25 }, 2, 0).Reflect().Repeat();
-            tweener.Tween(head, new { Rotation = 8 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(body, new { rotation = 12 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(flipperR, new { rotation = 25 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(flipperL, new { rotation = 25 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(head, new { rotation = 8 }, 2, 0).Reflect().Repeat();
         }
 
         public void goTurtle()
@@ -397,7 +397,7 @@ namespace BlossomTales2
         {
             // Settles earlier head tweens first so the rotation below starts from a known angle.
             tweener.TargetCancelAndComplete(head);
-            tweener.Tween(head, new { Rotation = 10 }, 0.5f, 0).Ease(Ease.BackIn)
+            tweener.Tween(head, new { rotation = 10 }, 0.5f, 0).Ease(Ease.BackIn)
                 .OnComplete(delegate {
                     head.play("openMouth", "idle", "none");
                     Game1.playSoundCue("blank112");
@@ -406,7 +406,7 @@ namespace BlossomTales2
         public void morklaII()
         {
             // Each build-up step tilts further, 10 then 20 then 35, after a 0.25 second delay.
-            tweener.Tween(head, new { Rotation = 20 }, 0.5f, 0.25f).Ease(Ease.BackIn)
+            tweener.Tween(head, new { rotation = 20 }, 0.5f, 0.25f).Ease(Ease.BackIn)
                 .OnComplete(delegate
                 {
                     head.play("openMouth", "blink", "none");
@@ -417,7 +417,7 @@ namespace BlossomTales2
         public void morklaIII()
         {
             Game1.playSoundCue("blank112");
-            tweener.Tween(head, new { Rotation = 35 }, 0.5f, 0.25f).Ease(Ease.BackIn)
+            tweener.Tween(head, new { rotation = 35 }, 0.5f, 0.25f).Ease(Ease.BackIn)
                 .OnComplete(delegate { Game1.Dialoger.AddLine("<P>Morkla: AHCHOOOOO!!!!", sneeze); });
         }
         public void sneeze()
@@ -433,14 +433,14 @@ namespace BlossomTales2
             {
                 // Sound delays are 0, 750 and 750 ms, timed to the three head tilts.
                 Game1.SControl.playSounds(new List<string>() { "blank112", "blank111", "blank110" }, new List<int>() { 0, 750, 750 });
-                tweener.Tween(head, new { Rotation = 10 }, 0.5f, 0).Ease(Ease.BackIn)
+                tweener.Tween(head, new { rotation = 10 }, 0.5f, 0).Ease(Ease.BackIn)
                .OnComplete(delegate {
                    head.play("openMouth", "blink", "none");
-                   tweener.Tween(head, new { Rotation = 20 }, 0.5f, 0.25f).Ease(Ease.BackIn)
+                   tweener.Tween(head, new { rotation = 20 }, 0.5f, 0.25f).Ease(Ease.BackIn)
                .OnComplete(delegate
                {
                    head.play("openMouth", "blink", "none");
-                   tweener.Tween(head, new { Rotation = 35 }, 0.5f, 0.25f).Ease(Ease.BackIn);
+                   tweener.Tween(head, new { rotation = 35 }, 0.5f, 0.25f).Ease(Ease.BackIn);
                });
                });
                 
@@ -534,7 +534,7 @@ namespace BlossomTales2
         {
             head.bounce(4.2f, 0.2f, 1);
             Game1.Particles.Add(new Shockwave(head.getPosition() + new Vector3(0, 0, 60),0, 8));
-            tweener.Tween(head, new { Rotation = 0 }, 0.4f, 0).Ease(Ease.BackOut);
+            tweener.Tween(head, new { rotation = 0 }, 0.4f, 0).Ease(Ease.BackOut);
             // The overlay takes 0.4 seconds to cover the player, and shakeOffSnot starts only once
             // it is opaque.
             tweener.Tween(slimeOverlay, new { Alpha = (int)1 }, 0.4f, 0).OnComplete(shakeOffSnot);
@@ -625,7 +625,7 @@ namespace BlossomTales2
             head.bounce(4.2f, 0.2f, 1);
             // English offers the morklaChoice1 choice. Other languages go straight to
             // morklaPirateTalk, which ends in another sneeze.
-            if(Game1.Language == Language_Kanji.EN)
+            if(Game1.Language == Game1.Languages.English)
             Game1.Dialoger.AddLine("<P>Morkla: Not that it matters, but yes. We are Morkla.", "morklaChoice1",new string[] {"We? Is there someone\nelse here?","Why doesn't your\nname matter?"}, "");
             else Game1.Dialoger.AddLine("<P>Morkla: Not that it matters, but yes. We are Morkla.", morklaPirateTalk);
         }
@@ -743,8 +743,8 @@ namespace BlossomTales2
             tweener.Timer(0.1f, 0).OnComplete(delegate { light.opacity = 0; light.position.X +=5000;  tweener.Tween(light, new { opacity = (int)255 }, 0.75f, 0); Game1.player.RemovePlayerControls = false; });
             });
 
-            tweener.Tween(flipperR, new { Rotation = 25 }, 2, 0).Reflect().Repeat();
-            tweener.Tween(flipperL, new { Rotation = 25 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(flipperR, new { rotation = 25 }, 2, 0).Reflect().Repeat();
+            tweener.Tween(flipperL, new { rotation = 25 }, 2, 0).Reflect().Repeat();
         }
 
         public override void Update(GameTime gameTime)

@@ -40,7 +40,7 @@ namespace BlossomTales2
             boss.Alpha = 0;
             tweener.Tween(boss, new { Scale = 4, Alpha = 1 }, 0.5f, 0);
 
-            tweener.Tween(boss, new { myY = 364 }, 1.5f, 0).OnComplete(pirateDialog);
+            tweener.Tween(boss, new { myZ = 364 }, 1.5f, 0).OnComplete(pirateDialog);
         }
 
         public void goPlayer()
@@ -69,7 +69,7 @@ namespace BlossomTales2
                     // The 0.95 s delay lets him run most of the way before he shrinks and fades
                     // back out.
                     tweener.Tween(boss, new { Scale = 2, Alpha = 0 }, 0.3f, 0.95f);
-                    tweener.Tween(boss, new { myY = 180 }, 1.25f, 0).OnComplete(focusOnPlayer);
+                    tweener.Tween(boss, new { myZ = 180 }, 1.25f, 0).OnComplete(focusOnPlayer);
                 });
         }
         public void focusOnPlayer()

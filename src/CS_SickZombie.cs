@@ -142,7 +142,7 @@ namespace BlossomTales2
                
                 zombie.play("curedStand");
                 zombie.jump(32, 1 / 2f);
-                tweener.Tween(zombie, new { myX=352,myY = 268 }, 1 / 2f, 0).OnComplete(() => {
+                tweener.Tween(zombie, new { myX=352,myZ = 268 }, 1 / 2f, 0).OnComplete(() => {
                     zombie.showShadow = 1;
                     
                     Game1.Dialoger.AddLine("Zombie: So warm! Oh my goodness! The heat! WOO!");

@@ -106,9 +106,9 @@ namespace BlossomTales2
             // The three Z's drift up and fade over 4 seconds and repeat forever. Start delays of
             // 0, 1.3 and 2.6 stagger them so one rises roughly every 1.3 seconds. All three
             // targets use Z's start values, which match because every Z spawns at the same point.
-            tweener.Tween(Z, new { myX = Z.myX + 120, myY = Z.myY + 100, myZdepth = 10f, alpha = 0 }, 4, 0).Repeat(-1);
-            tweener.Tween(Zz, new { myX = Z.myX + 120, myY = Z.myY + 100, myZdepth = 10f, alpha = 0 }, 4, 1.3f).Repeat(-1);
-            tweener.Tween(Zzz, new { myX = Z.myX + 120, myY = Z.myY + 100, myZdepth = 10f, alpha = 0 }, 4, 2.6f).Repeat(-1);
+            tweener.Tween(Z, new { myX = Z.myX + 120, myY = Z.myY + 100, Zdepth = 10f, Alpha = 0 }, 4, 0).Repeat(-1);
+            tweener.Tween(Zz, new { myX = Z.myX + 120, myY = Z.myY + 100, Zdepth = 10f, Alpha = 0 }, 4, 1.3f).Repeat(-1);
+            tweener.Tween(Zzz, new { myX = Z.myX + 120, myY = Z.myY + 100, Zdepth = 10f, Alpha = 0 }, 4, 2.6f).Repeat(-1);
 
         }
 

@@ -94,7 +94,7 @@ namespace BlossomTales2
         {
             mermaid.play("jump");
             mermaid.jump(40, 1 / 2f, false);
-            tweener.Tween(mermaid, new { myX = 1792, myY = 1980 }, 1 / 2f, 0).OnComplete(() => {
+            tweener.Tween(mermaid, new { myX = 1792, myZ = 1980 }, 1 / 2f, 0).OnComplete(() => {
                 mermaid.play("water");
                 // 50 splash squares, each 1 or 2 units wide, are made at the landing point.
                 for (int i = 0; i < 50; i++)

@@ -129,9 +129,9 @@ namespace BlossomTales2
                 // All three Z's use one target computed from Z's start. The 0, 1.3 and 2.6 second
                 // delays on a 4 second loop stagger them to rise one after another. Repeat(-1)
                 // loops them until wakeUp cancels the tweener.
-                tweener.Tween(Z, new ar<float, float, float, int>(Z.myX + 120, Z.myY + 100, 10, 0), 4f, 0f).Repeat(-1);
-                tweener.Tween(Zz, new ar<float, float, float, int>(Z.myX + 120, Z.myY + 100, 10, 0), 4f, 1.3f).Repeat(-1);
-                tweener.Tween(Zzz, new ar<float, float, float, int>(Z.myX + 120, Z.myY + 100, 10, 0), 4f, 2.6f).Repeat(-1);
+                tweener.Tween(Z, new { myX = Z.myX + 120, myY = Z.myY + 100, Scale = 10f, Alpha = 0 }, 4f, 0f).Repeat(-1);
+                tweener.Tween(Zz, new { myX = Z.myX + 120, myY = Z.myY + 100, Scale = 10f, Alpha = 0 }, 4f, 1.3f).Repeat(-1);
+                tweener.Tween(Zzz, new { myX = Z.myX + 120, myY = Z.myY + 100, Scale = 10f, Alpha = 0 }, 4f, 2.6f).Repeat(-1);
             }
         }
 

@@ -221,7 +221,7 @@ namespace BlossomTales2 {
 			
 			tweener.Timer(1.25f, 0.0f).OnComplete(() => { Game1.playSoundCue("blank124"); });
 			
-			tweener.Tween(owl, new { X = 600, Y = 0, Z = 1800 }, 3.0f, 0.0f).OnComplete(() => { 
+			tweener.Tween(owl, new { myX = 600, myY = 0, myZ = 1800 }, 3.0f, 0.0f).OnComplete(() => { 
 				Game1.player.Direction = 2;
 				owl.play("idle");
 				// Cancel also stops the repeating flap sound timer started below, so it ends when
@@ -268,7 +268,7 @@ namespace BlossomTales2 {
 				letter1.setPosition(new Vector3(396.0f, 0.0f, 1936.0f));
 				letter.setPosition(new Vector3(396.0f, 0.0f, 1936.0f));
 				
-				tweener.Tween(letter, new { X = 592, Y = 1772 }, time, 0.0f).OnComplete(() => { Game1.playSoundCue("blank132"); owl.bounce(4.2f, 0.2f, 1); letter.play("hide"); });
+				tweener.Tween(letter, new { myX = 592, myZ = 1772 }, time, 0.0f).OnComplete(() => { Game1.playSoundCue("blank132"); owl.bounce(4.2f, 0.2f, 1); letter.play("hide"); });
 				// Zdepth goes up to 200 and back to 0 in two halves of the 0.4 s throw, making a
 				// hop.
 				tweener.Tween(letter, new { Zdepth = 200 }, time/2.0f, 0.0f).Ease(Ease.SineOut).OnComplete(() => { tweener.Tween(letter, new { Zdepth = 0 }, time/2.0f, 0.0f).Ease(Ease.SineIn); });
@@ -296,7 +296,7 @@ namespace BlossomTales2 {
 			owl.play("fly");
 			Game1.makeLandDust(owl.getPosition(), 1);
 			
-			tweener.Tween(owl, new { X = 312, Y = 0, Z = 1512 }, 3.0f, 0.0f).OnComplete(() => {
+			tweener.Tween(owl, new { myX = 312, myY = 0, myZ = 1512 }, 3.0f, 0.0f).OnComplete(() => {
 				// Cancel ends the repeating flap timer once the owl is out of view.
 				tweener.Cancel();
 				owl.play("hide");

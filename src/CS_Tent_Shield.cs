@@ -98,7 +98,7 @@ namespace BlossomTales2 {
 		public void runOut() {
 			chrys.play("runDown");
 			float time = 1.25f;
-			tweener.Tween(chrys, new { X = 552 }, time, 0.0f);
+			tweener.Tween(chrys, new { myZ = 552 }, time, 0.0f);
 			tweener.Timer(time/2.5f, 0.0f).OnComplete(() => {
 				Game1.playSoundCue("land");
 				// The player is knocked back as the brother rushes past, about 0.5 s into his 1.25

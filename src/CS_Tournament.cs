@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 using Steamworks;
 
 namespace BlossomTales2
@@ -947,7 +946,7 @@ namespace BlossomTales2
 
                         // The king fades over 0.5 s while a 3 s black fade runs. fadeOut is called
                         // when that fade ends.
-                        tweener.Tween(goblinKing, new { alpha = 0 }, 0.5f);
+                        tweener.Tween(goblinKing, new { Alpha = 0 }, 0.5f);
                         goblinKing.showShadow = 0;
                         Game1.SwitchBGMusic("stop", 0.005f);
                         Game1.fadeController.flashScreen(Color.Black, fadeOut, 0, 1, 3, false, 0);

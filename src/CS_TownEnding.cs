@@ -109,7 +109,7 @@ namespace BlossomTales2
                         // the owl sequence, so the whole scene depends on level NPC 6 being
                         // present.
                         grandMa.play("runDown", "none", "none");
-                        tweener.Tween(grandMa, new { Zpos = trueTarget.Z }, 6f, 0f)
+                        tweener.Tween(grandMa, new { myZ = trueTarget.Z }, 6f, 0f)
                         .OnComplete(() => { grandMa.play("idleDown", "none", "none"); goOwl(); });
                     }
 
@@ -175,32 +175,32 @@ namespace BlossomTales2
                 float owlFlyTime = 1.5f;
                 owlShadow.Alpha = 0;
                 owlShadow.Scale = 1;
-                tweener.Tween(owlShadow, new { Xpos = target.X }, owlFlyTime, 0f); // owl to meet kids
+                tweener.Tween(owlShadow, new { myX = target.X }, owlFlyTime, 0f); // owl to meet kids
                 // Starts 0.7 s into the 1.5 s flight, so the shadow grows in while the owl comes
                 // down.
                 tweener.Tween(owlShadow, new { Alpha = 0.9, Scale = 4 }, 0.5f, 0.7f); // fade owl shadow
                 Game1.playSoundCue("blank135");
-                tweener.Tween(lily, new { Xpos = 668, Zpos = 420 }, owlFlyTime, 0f);
-                tweener.Tween(chrys, new { Xpos = 740, Zpos = 416 }, owlFlyTime, 0f);
+                tweener.Tween(lily, new { myX = 668, myZ = 420 }, owlFlyTime, 0f);
+                tweener.Tween(chrys, new { myX = 740, myZ = 416 }, owlFlyTime, 0f);
                 // Target Z plus 1 keeps the body just ahead of the wings in depth order.
-                tweener.Tween(owlBody, new { Xpos = target.X, Zpos = target.Z + 1 }, owlFlyTime, 0f);
-                tweener.Tween(owlWing1, new { Xpos = target.X, Zpos = target.Z }, owlFlyTime, 0f);
+                tweener.Tween(owlBody, new { myX = target.X, myZ = target.Z + 1 }, owlFlyTime, 0f);
+                tweener.Tween(owlWing1, new { myX = target.X, myZ = target.Z }, owlFlyTime, 0f);
                 // Only the last wing tween's completion drives the drop. The other flight tweens
                 // share the same 1.5 s duration, so everything has arrived by then.
-                tweener.Tween(owlWing2, new { Xpos = target.X, Zpos = target.Z }, owlFlyTime, 0f).OnComplete(() =>
+                tweener.Tween(owlWing2, new { myX = target.X, myZ = target.Z }, owlFlyTime, 0f).OnComplete(() =>
                 {
                     // drop kids
-                    tweener.Tween(lily, new { Xpos = 672, Zpos = 480 }, 0.1f, 0f).OnComplete(() => { Game1.makeLandDust(lily.getPosition(), 1); Game1.playSoundCue("land"); lily.jump(32, 0.3f, true, false, false); });
+                    tweener.Tween(lily, new { myX = 672, myZ = 480 }, 0.1f, 0f).OnComplete(() => { Game1.makeLandDust(lily.getPosition(), 1); Game1.playSoundCue("land"); lily.jump(32, 0.3f, true, false, false); });
                     // A 0.05 s delay makes Chrys land just after Lily, not at the same moment.
-                    tweener.Tween(chrys, new { Xpos = 744, Zpos = 484 }, 0.1f, 0.05f).OnComplete(() => { Game1.makeLandDust(chrys.getPosition(), 1); Game1.playSoundCue("land"); chrys.jump(32, 0.3f, true, false, false); });
+                    tweener.Tween(chrys, new { myX = 744, myZ = 484 }, 0.1f, 0.05f).OnComplete(() => { Game1.makeLandDust(chrys.getPosition(), 1); Game1.playSoundCue("land"); chrys.jump(32, 0.3f, true, false, false); });
 
                     // fly away
-                    tweener.Tween(owlBody, new { Xpos = flyAwayTarget.X, Zpos = flyAwayTarget.Z }, owlFlyTime, 0f).OnComplete(() => Game1.Camera.Shake(20, 0.98f));
-                    tweener.Tween(owlWing1, new { Xpos = flyAwayTarget.X, Zpos = flyAwayTarget.Z }, owlFlyTime, 0f);
-                    tweener.Tween(owlWing2, new { Xpos = flyAwayTarget.X, Zpos = flyAwayTarget.Z }, owlFlyTime, 0f);
+                    tweener.Tween(owlBody, new { myX = flyAwayTarget.X, myZ = flyAwayTarget.Z }, owlFlyTime, 0f).OnComplete(() => Game1.Camera.Shake(20, 0.98f));
+                    tweener.Tween(owlWing1, new { myX = flyAwayTarget.X, myZ = flyAwayTarget.Z }, owlFlyTime, 0f);
+                    tweener.Tween(owlWing2, new { myX = flyAwayTarget.X, myZ = flyAwayTarget.Z }, owlFlyTime, 0f);
                     // The kids get up once the shadow has left. Its alpha fade takes only 0.2 s of
                     // that time.
-                    tweener.Tween(owlShadow, new { Xpos = flyAwayTarget.X }, owlFlyTime, 0f).OnComplete(() => getUpKids());
+                    tweener.Tween(owlShadow, new { myX = flyAwayTarget.X }, owlFlyTime, 0f).OnComplete(() => getUpKids());
                     tweener.Tween(owlShadow, new { Alpha = 0, Scale = 1 }, 0.2f, 0f);
                 });
             });
@@ -217,8 +217,8 @@ namespace BlossomTales2
             chrys.play("faceNotRight", "none", "none");
             lily.jump(45, 0.3f, true, true, true);
             chrys.jump(25, 0.3f, true, true, true);
-            tweener.Tween(lily, new { Xpos = 652 }, 0.3f, 0f);
-            tweener.Tween(chrys, new { Xpos = 764 }, 0.3f, 0f).OnComplete(() => goGma());
+            tweener.Tween(lily, new { myX = 652 }, 0.3f, 0f);
+            tweener.Tween(chrys, new { myX = 764 }, 0.3f, 0f).OnComplete(() => goGma());
         }
 
         public void goGma()
@@ -245,7 +245,7 @@ namespace BlossomTales2
         {
             puppetList.Add(mayor);
             mayor.play("runDown", "none", "none");
-            tweener.Tween(mayor, new { Xpos = 800, Zpos = 348 }, 2f, 0f).OnComplete(() =>
+            tweener.Tween(mayor, new { myX = 800, myZ = 348 }, 2f, 0f).OnComplete(() =>
             {
                 mayor.play("idleDown", "none", "none");
                 mayor.bounce(4.2f, 0.2f, 1);
@@ -354,7 +354,7 @@ namespace BlossomTales2
             puppetNpcs.ForEach((puppet) => { puppet.puppet.play("run" + puppet.animation, "none", "none");
                 // Each NPC waits 1–30 units (RandomFloat) before its 1 s walk, so the crowd
                 // arrives staggered.
-                tweener.Tween(puppet.puppet, new { Xpos = puppet.targetPosition.X, Ypos = puppet.targetPosition.Y, Zpos = puppet.targetPosition.Z }, 1f, Game1.RandomFloat(1, 30, 10)).OnComplete(() => { puppet.puppet.play("idle" + puppet.animation, "none", "none"); });});
+                tweener.Tween(puppet.puppet, new { myX = puppet.targetPosition.X, myY = puppet.targetPosition.Y, myZ = puppet.targetPosition.Z }, 1f, Game1.RandomFloat(1, 30, 10)).OnComplete(() => { puppet.puppet.play("idle" + puppet.animation, "none", "none"); });});
         }
         public override void Update(GameTime gameTime)
         {

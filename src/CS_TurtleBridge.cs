@@ -51,7 +51,7 @@ namespace BlossomTales2
         {
             Vector3 pos = turtle.getPosition();
             turtle.play("run", "none", "none");
-            tweener.Tween(turtle, new { Xpos = 1320 }, 1f, 0f).OnComplete(() => splash());
+            tweener.Tween(turtle, new { myX = 1320 }, 1f, 0f).OnComplete(() => splash());
         }
 
         public void splash()

@@ -161,7 +161,7 @@ namespace BlossomTales2
 						this.velPower = 1f;
 						// Tweens velPower from its start of 1 up to 300 over 0.8 s; velPower is
 						// the reach along handVelocity.
-						this.tweener.Tween(this, new bt<int>(300), 0.8f, 0f).Ease(Ease.SineOut);
+						this.tweener.Tween(this, new { velPower = 300 }, 0.8f, 0f).Ease(Ease.SineOut);
 					}
 					if (this.Frame > 4 && this.handState > 0)
 					{
@@ -183,7 +183,7 @@ namespace BlossomTales2
 				// starts the 0.8 s pull back to 0.
 				if (this.velPower == 300f)
 				{
-					this.tweener.Tween(this, new bt<int>(0), 0.8f, 0f).Ease(Ease.SineInOut);
+					this.tweener.Tween(this, new { velPower = 0 }, 0.8f, 0f).Ease(Ease.SineInOut);
 				}
 				if (this.velPower == 0f)
 				{

@@ -1,4 +1,3 @@
-using BlossomTales;
 using BlossomTales2;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;

@@ -189,7 +189,7 @@ namespace BlossomTales2
             });
         }
 
-        public void focusCameraOnTarget(Vector2 targetPos, float Time, Action onComplete = null)
+        public void focusCameraOnTarget(Vector2 targetPos, float Time = 1f, Action onComplete = null)
         {
             Console.WriteLine("T: " + targetPos.ToString());
             this.focusCam = true;

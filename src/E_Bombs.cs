@@ -61,7 +61,7 @@ namespace BlossomTales2
                 _bomb.Collidable = false;
 
                 Game1.player.PickedObject = _bomb;
-                Game1.player.PickedObject.PickedUp = true;
+                _bomb.PickedUp = true;
                 Game1.CurrentLevel.LevelObjects.Add(_bomb);
 
                 HoldDownTimer = 0;

@@ -2,8 +2,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
-using Tweener;
-using Tweener.Ease;
 #endregion
 
 namespace BlossomTales2

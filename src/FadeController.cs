@@ -70,7 +70,11 @@ namespace BlossomTales2
         public Color LO_Color = Color.Black;
 
 
-        public void flashScreen(Color myColor, Action onComplete, float startOpacity = 0.0f, float endOpacity = 1f, float fadeTime = 0.5f, bool reverse = false, int repeatTimes = 1)
+        /// <summary>
+        /// delayin waits before the fade starts. With reverse, sustain holds endOpacity that long
+        /// before the one fade back.
+        /// </summary>
+        public void flashScreen(Color myColor, Action onComplete, float startOpacity = 0.0f, float endOpacity = 1f, float fadeTime = 0.5f, bool reverse = false, int repeatTimes = 1, float delayin = 0f, float sustain = 0f)
         {
             this.CS_FadeAlpha = startOpacity;
             CS_Color = new Color((int)(myColor.R), (int)(myColor.G), (int)(myColor.B));
@@ -79,14 +83,16 @@ namespace BlossomTales2
             myColorR = CS_Color.R;
             myColorG = CS_Color.G;
             myColorB =CS_Color.B;
-            if (reverse)
+            if (reverse && sustain > 0)
+                tweener.Tween(this, new { CS_FadeAlpha = endOpacity }, fadeTime, delayin).OnComplete(() => tweener.Tween(this, new { CS_FadeAlpha = startOpacity }, fadeTime, sustain).OnComplete(onComplete));
+            else if (reverse)
             {
                 // Repeat and Reflect run only in the reverse branch; otherwise repeatTimes is
                 // ignored and the fade plays once.
-                tweener.Tween(this, new { CS_FadeAlpha = endOpacity }, fadeTime).Repeat(repeatTimes).Reflect().OnComplete(onComplete);
+                tweener.Tween(this, new { CS_FadeAlpha = endOpacity }, fadeTime, delayin).Repeat(repeatTimes).Reflect().OnComplete(onComplete);
             }
             else
-                tweener.Tween(this, new { CS_FadeAlpha = endOpacity }, fadeTime).OnComplete(onComplete);
+                tweener.Tween(this, new { CS_FadeAlpha = endOpacity }, fadeTime, delayin).OnComplete(onComplete);
         }
 
         public float myColorR,myColorG,myColorB;
@@ -99,16 +105,18 @@ namespace BlossomTales2
             tweener.Tween(this, new { myColorR = myR, myColorG = myG, myColorB = myB }, time, delay);
         }
 
-        public void flashScreen_Lights(Color myColor, Action onComplete, float startOpacity = 0.0f, float endOpacity = 1f, float fadeTime = 0.5f, bool reverse = false, int repeatTimes = 1)
+        public void flashScreen_Lights(Color myColor, Action onComplete, float startOpacity = 0.0f, float endOpacity = 1f, float fadeTime = 0.5f, bool reverse = false, int repeatTimes = 1, float delayin = 0f, float sustain = 0f)
         {
             this.LO_FadeAlpha = startOpacity;
             LO_Color = new Color((int)(myColor.R), (int)(myColor.G), (int)(myColor.B));
-            if (reverse)
+            if (reverse && sustain > 0)
+                tweener.Tween(this, new { LO_FadeAlpha = endOpacity }, fadeTime, delayin).OnComplete(() => tweener.Tween(this, new { LO_FadeAlpha = startOpacity }, fadeTime, sustain).OnComplete(onComplete));
+            else if (reverse)
             {
-                tweener.Tween(this, new { LO_FadeAlpha = endOpacity }, fadeTime).Repeat(repeatTimes).Reflect().OnComplete(onComplete);
+                tweener.Tween(this, new { LO_FadeAlpha = endOpacity }, fadeTime, delayin).Repeat(repeatTimes).Reflect().OnComplete(onComplete);
             }
             else
-                tweener.Tween(this, new { LO_FadeAlpha = endOpacity }, fadeTime).OnComplete(onComplete);
+                tweener.Tween(this, new { LO_FadeAlpha = endOpacity }, fadeTime, delayin).OnComplete(onComplete);
         }
 
         internal void Draw_Lights(SpriteBatch spriteBatch)

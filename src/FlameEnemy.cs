@@ -31,7 +31,7 @@ namespace BlossomTales2
             AttackTimer = Game1.RandomNumber.Next(500, 1500);
 
             tweener.Tween(this, new 
-                bd<float>(5), 0.1f, 0.0f).Repeat(-1).Reflect();
+                { Scale = 5f }, 0.1f, 0.0f).Repeat(-1).Reflect();
             Game1.playSoundCue("blank096");
 
             if (Game1.USE_TAOS == true)

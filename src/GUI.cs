@@ -518,7 +518,7 @@ namespace BlossomTales2 {
 						text = Game1.player.Count_Honeycombs.ToString () + " / 10";
 					} else if (thingae.thing == EquipableItem.IngredientList.Crab) {
 						// The crab goal of 5 is only shown before this main-quest objective.
-						if (Game1.Globals.MainQuestObjective < Globals.MainQuestObjectives.HavePlayerCollectItemsBerryBoss) {
+						if (Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.jungles_crabsCaughtMorkla) {
 							text += " / 5";
 						}
 					}
@@ -722,7 +722,7 @@ namespace BlossomTales2 {
 		/// <summary>
 		/// While the alchemy screen is open, nothing is added and no sound plays.
 		/// </summary>
-		public void AddGuiTicker(EquipableItem.IngredientList thingg, int amountt) {
+		public void AddGuiTicker(EquipableItem.IngredientList thingg, int amountt = 1) {
 			if (!Game1.Alchemyer.IsOpen) {
 				if (thingg == EquipableItem.IngredientList.NewRecipe) {
 					Game1.Pauser.NewPotionState = 1;

@@ -41,8 +41,8 @@ namespace BlossomTales2
             fakePortal = true;
             Game1.playSoundCue("blank045");
             Game1.Camera.Shake(20f, 0.98f);
-            Game1.fadeController.flashScreen(Color.White, null, delayin: 0.0f, fadein: 1.0f, sustain: 0.2f, reverse: true,
-                steps: 1);
+            Game1.fadeController.flashScreen(Color.White, null, delayin: 0.0f, fadeTime: 1.0f, sustain: 0.2f, reverse: true,
+                repeatTimes: 1);
             // Grows to scale 4 over 1.1 s; Alpha goes to 80, so Colour * Alpha is well above 1 and
             // the sprite draws saturated.
             tweener.Tween(this, new
@@ -53,11 +53,11 @@ namespace BlossomTales2
                 }, 1.1f, 0f).Ease(Ease.SineOut)
                 .OnComplete(() =>
                 {
-                    Game1.fadeController.flashScreen(Color.White, null, delayin: 0.0f, fadein: 1.0f, sustain: 0.2f, reverse: true,
-                        steps: 1);
+                    Game1.fadeController.flashScreen(Color.White, null, delayin: 0.0f, fadeTime: 1.0f, sustain: 0.2f, reverse: true,
+                        repeatTimes: 1);
                     Game1.playSoundCue("blank021");
-                    Game1.fadeController.flashScreen(Color.White, null, delayin: 0.0f, fadein: 1.0f, sustain: 0.2f, reverse: true,
-                        steps: 1);
+                    Game1.fadeController.flashScreen(Color.White, null, delayin: 0.0f, fadeTime: 1.0f, sustain: 0.2f, reverse: true,
+                        repeatTimes: 1);
                     // The shrink tween's OnBegin holds the burst, so it fires once, when the
                     // shrink starts, not when it ends.
                     tweener.Tween(this, new
@@ -71,8 +71,8 @@ namespace BlossomTales2
                             Game1.makeParticleExplosion(Position, Color.White, 50, 15, 0.5f);
                             Game1.makeRadialLight(Position, Color.White, 12, 1f, 0, 1f);
                             Game1.makeLightOrb(Position, 30, 1f, 0, 4);
-                            Game1.fadeController.flashScreen_Lights(Color.White, null, delayin: 0.0f, fadein: 1.0f,
-                                sustain: 0.4f, reverse: true, steps: 1);
+                            Game1.fadeController.flashScreen_Lights(Color.White, null, delayin: 0.0f, fadeTime: 1.0f,
+                                sustain: 0.4f, reverse: true, repeatTimes: 1);
                             // Resets the player's timer at the moment of the burst.
                             Game1.player.Timer = 0;
                             for (int i = 0; i < 100; i++)

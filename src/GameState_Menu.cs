@@ -938,7 +938,7 @@ namespace BlossomTales2
                                 // Town". For a TRAP_DOOR, the door number -9 is used together with
                                 // FadeNewDoorSidePosition.
                                 Game1.FadeNewDoorNumber = -9;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.TRAP_DOOR;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.TrapDoor;
 
                                 Game1.player.EnteringDoorDirection = 3;
                                 Game1.FadeNewLevelName = "jungles-23x21.tmx";
@@ -974,7 +974,7 @@ namespace BlossomTales2
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "morkla-1.tmx";
                                 Game1.FadeNewDoorNumber = 4;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             else if (MenuOptions2[menuOptionInt] == "Sunkiss Canyons Entrance")
                             {
@@ -1010,7 +1010,7 @@ namespace BlossomTales2
                                 Game1.FadeAlpha = 255;
                                 Game1.FadeNewDoorSidePosition = 2112;
                                 Game1.FadeNewDoorNumber = -9;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.TRAP_DOOR;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.TrapDoor;
 
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "overworld-18x20.tmx";
@@ -1052,7 +1052,7 @@ namespace BlossomTales2
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "temple-1.tmx";
                                 Game1.FadeNewDoorNumber = 1;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             else if (MenuOptions2[menuOptionInt] == "Darklands Entrance")
                             {
@@ -1094,7 +1094,7 @@ namespace BlossomTales2
                                 Game1.FadeAlpha = 255;
                                 Game1.FadeNewDoorSidePosition = 1280;
                                 Game1.FadeNewDoorNumber = -9;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.TRAP_DOOR;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.TrapDoor;
 
                                 Game1.player.EnteringDoorDirection = 2;
                                 Game1.FadeNewLevelName = "overworld-23x17.tmx";
@@ -1141,7 +1141,7 @@ namespace BlossomTales2
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "mansion-1.tmx";
                                 Game1.FadeNewDoorNumber = 1;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             else if (MenuOptions2[menuOptionInt] == "Labyrinth Entrance")
                             {
@@ -1186,7 +1186,7 @@ namespace BlossomTales2
                                 Game1.FadeNewLevelName = "overworld-18x18.tmx";
                                 Game1.FadeNewDoorSidePosition = 1408;
                                 Game1.FadeNewDoorNumber = -2;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
 
                                 Game1.player.EnteringDoorDirection = 1;
                             }
@@ -1223,7 +1223,7 @@ namespace BlossomTales2
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "morkla-octopus.tmx";
                                 Game1.FadeNewDoorNumber = 6;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             else if (MenuOptions2[menuOptionInt] == "Ancient Djinn")
                             {
@@ -1263,7 +1263,7 @@ namespace BlossomTales2
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "temple-genieBoss.tmx";
                                 Game1.FadeNewDoorNumber = 1;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             else if (MenuOptions2[menuOptionInt] == "Mad Scientist")
                             {
@@ -1308,7 +1308,7 @@ namespace BlossomTales2
                                 Game1.player.EnteringDoorDirection = 1;
                                 Game1.FadeNewLevelName = "mansion-bossScientist.tmx";
                                 Game1.FadeNewDoorNumber = 1;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             else if (MenuOptions2[menuOptionInt] == "MK Phase 2")
                             {
@@ -1353,7 +1353,7 @@ namespace BlossomTales2
                                 Game1.FadeNewLevelName = "castle-minotaurThroneOutside.tmx";
                                 Game1.FadeNewDoorSidePosition = 1408;
                                 Game1.FadeNewDoorNumber = -1;
-                                Game1.FadeNewDoorType = (int)Doors.DoorType.CAVERN;
+                                Game1.FadeNewDoorType = (int)Door.DoorTypes.Door;
                             }
                             // The state changes at once on this path, without waiting for the
                             // menu's own fade-out.
@@ -1817,7 +1817,7 @@ namespace BlossomTales2
                             {
                                 spriteBatch.Draw(Game1.masterTileset, new Vector2(Game1.ScreenWidth / 2, Game1.ScreenHeight / 2 - 140) + new Vector2(0, i * 132), new Rectangle(304, 704 + selGfx, 80, 34), Color.White, 0.0f, new Vector2(198, 34) / 2, 4, SpriteEffects.None, 1f);
                                 spriteBatch.Draw(Game1.masterTileset, new Vector2(Game1.ScreenWidth / 2, Game1.ScreenHeight / 2 - 140) + new Vector2(320, i * 132), new Rectangle(415, 704 + selGfx, 87, 34), Color.White, 0.0f, new Vector2(198, 34) / 2, 4, SpriteEffects.None, 1f);
-                                Vector2 offPos = new Vector2(Game1.ScreenWidth / 2, Game1.ScreenHeight / 2) + new Vector2(-370, - 182 +  i * 132);
+                                offPos = new Vector2(Game1.ScreenWidth / 2, Game1.ScreenHeight / 2) + new Vector2(-370, - 182 +  i * 132);
                                 text = "Save";
                                 if (Game1.Language != Game1.Languages.English)
                                 {

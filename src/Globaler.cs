@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
 using Steamworks;
 
@@ -15,7 +14,8 @@ namespace BlossomTales2
         /// <summary>
         /// Values are numbered by declaration order, starting at intro = 0, and the lookups below
         /// cast plain ints to this enum. Inserting or reordering a member shifts the number of
-        /// every later stage.
+        /// every later stage. The names given "= stage" are other names for that stage and take
+        /// its number, so they shift nothing.
         /// </summary>
         public enum MainGameObjective
         {
@@ -30,28 +30,43 @@ namespace BlossomTales2
 
             jungles_talkToGruff,
             jungles_talkToWitch,
+            jungles_getFloaties = jungles_talkToWitch,
             jungles_giveGruffJuice,
+            jungles_learnBombs = jungles_giveGruffJuice,
             jungles_headToTown,
+            jungles_returnToFairyQueen = jungles_headToTown,
+            jungles_getMorklaAccess = jungles_headToTown,
             jungles_getBombs,
+            beach_foundLedgeNote = jungles_getBombs,
             jungles_talkToMorkla,
             jungles_fishCrabsMorkla,
             jungles_crabsCaughtMorkla,
+            jungles_returnFishToMorkla = jungles_crabsCaughtMorkla,
             jungles_morklaEnter,
             jungles_pirateDefeated,
             jungles_morklaGetEyes,
             jungles_morklaComplete,
+            final = jungles_morklaComplete,
+            gotBoots = jungles_morklaComplete,
 
             canyons_talkToBowGuy,
             canyons_getBow,
             canyons_crossBridge,
             canyons_talkWithOwl,
+            canyons_talkToOwl = canyons_talkWithOwl,
             canyons_headToTown,
             canyons_headToBard,
+            canyons_talkToBard = canyons_headToBard,
             canyons_enterDungeon,
             canyons_headToVulture,
+            castle_talkToWitch = canyons_headToVulture,
+            canyons_explore = canyons_headToVulture,
             canyons_headToGolem,
+            beach_talkToVulture = canyons_headToGolem,
             canyons_fightGolem,
+            Canyons_FoundDjinnChest = canyons_fightGolem,
             canyons_talkToOwlAgain,
+            canyons_postDjinn = canyons_talkToOwlAgain,
 
             dark_headToConstruction,
             dark_saveBetty,
@@ -62,6 +77,7 @@ namespace BlossomTales2
             dark_learnSong,
             dark_talkToOwl,
             dark_enterDungeon,
+            dark_meetOwl = dark_enterDungeon,
             dark_openMiniBossDoor,
             dark_headToVlad,
             dark_openBossDoor,
@@ -75,12 +91,16 @@ namespace BlossomTales2
             lab_getMirrorShield,
             lab_findCastleEntrance,
             lab_headToTop,
+            lab_findChrys = lab_headToTop,
             lab_fightChrys,
+            lab_resolve = lab_fightChrys,
             lab_fightMK,
             lab_fightMK2,
 
             ending_celebration,
             over,
+            pok_gotNailbat = lab_talkToBlacksmith - 10,
+            pok_hopAsleep = lab_enterLabyrinth - 10,
         }
 
         /// <summary>
@@ -335,6 +355,57 @@ namespace BlossomTales2
             SummonBalloon,
             CallHorse,
             GrandpaHint,
+        }
+
+        /// <summary>
+        /// Player.Direction values (1 up, 2 right, 3 down, 4 left). A diagonal faces sideways, as
+        /// the movement input does.
+        /// </summary>
+        public enum Direction
+        {
+            SE = 2,
+            S = 3,
+        }
+
+        /// <summary>
+        /// Narrator clock positions of each speaker's box, the ones Narratorer.AddLine picks from
+        /// the name prefix: Lily 11, Chrys 1, Grandpa 12.
+        /// </summary>
+        public static class Kids
+        {
+            public const int Lily = 11;
+            public const int Chrys = 1;
+            public const int Grandpa = 12;
+        }
+
+        // Narrator clock positions as well, given with Grandpa's (12), Chrys's (1) and Lily's (11) lines.
+        public const int TalkSpeed_Slow_Hard = 12;
+        public const int TalkSpeed_Fast_Sad = 1;
+        public const int TalkSpeed_Fast_Hard = 11;
+
+        // Narrator clock positions of the speaker of each line, cast to int for AddLine.
+        public enum FancyNarratorFonts
+        {
+            HappyMayor = 1,
+            LilyText = 11,
+            LilySaddText = 11,
+            Mayor = 12,
+        }
+
+        /// <summary>
+        /// IDNumbers of level objects placed by the boss scenes.
+        /// </summary>
+        public static class IDs
+        {
+            public enum Chest
+            {
+                pokeCyclopes_mirrorShield = 14,
+                pokeScientist = 23,
+            }
+            public enum RaisingWall
+            {
+                rex_cyclopes,
+            }
         }
 
         /// <summary>

@@ -917,7 +917,8 @@ namespace BlossomTales2
         public virtual void Draw_Lights(SpriteBatch spriteBatch)
         {
         }
-        public enum WeaponTypes { Sword, Bomb, Arrow, Magic, Grapple, Boomerang}
+        // Hammer, Player and Normal are older names for the player's sword hit, so they equal Sword.
+        public enum WeaponTypes { Sword, Bomb, Arrow, Magic, Grapple, Boomerang, Hammer, Player, Normal}
         /// <summary>
         /// Angle 0 points up (negative Y), and angles grow clockwise. Example: pi/2 gives (1, 0).
         /// </summary>
@@ -937,7 +938,7 @@ namespace BlossomTales2
         /// The running tween is completed first, so its final values land before Scale is reset to
         /// 4. Reflect then eases the object back toward 4 on each repeat.
         /// </summary>
-        public void bounce(float scaleTo, float time, int repeat)
+        public void bounce(float scaleTo, float time = 0.2f, int repeat = 1)
         {
             this.tweener.CancelAndComplete();
             this.Scale = 4f;
@@ -948,7 +949,7 @@ namespace BlossomTales2
         /// The scale does not start from a reset value. With fadeOut, Alpha is tweened to 0 and the
         /// object is marked dead once the tween completes; without it, the object stays alive.
         /// </summary>
-        public void scaleThis(float scaleTo, float time, bool fadeOut, int repeat, float delay)
+        public void scaleThis(float scaleTo, float time, bool fadeOut = false, int repeat = 0, float delay = 0)
         {
             this.tweener.CancelAndComplete();
             if (fadeOut)

@@ -34,7 +34,7 @@ namespace BlossomTales2
             base.Alpha = Game1.RandomFloat(10, 50, 100f);
             // Tween runs for 3..6 seconds, repeats forever and reverses each time, so the light
             // pulses.
-            base.tweener.Tween(this, new ab<float>(0.1f), (float) Game1.RandomNumber.Next(3, 7), 0f).Repeat(-1).Reflect();
+            base.tweener.Tween(this, new { Alpha = 0.1f }, (float) Game1.RandomNumber.Next(3, 7), 0f).Repeat(-1).Reflect();
             if (Game1.USE_TAOS)
             {
                 TextureOffset = Game1.TextureOffsets[Name + ".png"];

@@ -821,7 +821,7 @@ namespace BlossomTales2
                             Game1.MASTER_MusicVolume += 5;
                             if (Game1.MASTER_MusicVolume > 100)
                                 Game1.MASTER_MusicVolume = 100;
-                            Game1.MusicCategory.SetVolume(Game1.MASTER_MusicVolume / 100);
+                            Game1.MusicCategory.SetVolume(Game1.MASTER_MusicVolume / 100f);
                         }
                         if (Input.PressedLeft() || Input.PressedLeftTrigger())
                         {
@@ -829,7 +829,7 @@ namespace BlossomTales2
                             Game1.MASTER_MusicVolume -= 5;
                             if (Game1.MASTER_MusicVolume < 0)
                                 Game1.MASTER_MusicVolume = 0;
-                            Game1.MusicCategory.SetVolume(Game1.MASTER_MusicVolume / 100);
+                            Game1.MusicCategory.SetVolume(Game1.MASTER_MusicVolume / 100f);
                         }
                     }
                     else if(settingInt == 2)
@@ -840,9 +840,9 @@ namespace BlossomTales2
                             Game1.MASTER_SFXVolume += 5;
                             if (Game1.MASTER_SFXVolume > 100)
                                 Game1.MASTER_SFXVolume = 100;
-                            Game1.SfxCategory.SetVolume(Game1.MASTER_SFXVolume / 100);
+                            Game1.SfxCategory.SetVolume(Game1.MASTER_SFXVolume / 100f);
                             // The SFX setting also drives the menu sound category.
-                            Game1.MenuCategory.SetVolume(Game1.MASTER_SFXVolume / 100);
+                            Game1.MenuCategory.SetVolume(Game1.MASTER_SFXVolume / 100f);
                         }
                         if (Input.PressedLeft() || Input.PressedLeftTrigger())
                         {
@@ -850,8 +850,8 @@ namespace BlossomTales2
                             Game1.MASTER_SFXVolume -= 5;
                             if (Game1.MASTER_SFXVolume < 0)
                                 Game1.MASTER_SFXVolume = 0;
-                            Game1.SfxCategory.SetVolume(Game1.MASTER_SFXVolume / 100);
-                            Game1.MenuCategory.SetVolume(Game1.MASTER_SFXVolume / 100);
+                            Game1.SfxCategory.SetVolume(Game1.MASTER_SFXVolume / 100f);
+                            Game1.MenuCategory.SetVolume(Game1.MASTER_SFXVolume / 100f);
                         }
                     }
                     else if(settingInt == 3 && !Game1.ForcedFullscreen)

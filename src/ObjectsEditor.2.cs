@@ -1,4 +1,3 @@
-using BlossomTales;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using System;

@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Media;
 using System.Xml;
 using System.Threading;
 using System.Security.Cryptography;
-using EasyStorage;
 
 namespace BlossomTales2
 {

@@ -12,7 +12,7 @@ namespace BlossomTales2
     public class P_BasicRect : Particle
     {
         // Spawn
-        public P_BasicRect(Vector3 position, Vector3 velocity, Vector3 size, Color colour, float alpha)
+        public P_BasicRect(Vector3 position, Vector3 velocity, Vector3 size, Color colour, float alpha = 1)
         {
             Position = position;
             Velocity = velocity;

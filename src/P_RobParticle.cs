@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Tween.Tween;
-using Tween.TweenLibrary;
 
 namespace BlossomTales2
 {
@@ -19,7 +17,7 @@ namespace BlossomTales2
         /// Position.Z feeds the draw depth.
         /// </summary>
         public float myX, myY, myZ;
-        public P_RobParticle(Vector3 position, Vector3 size, Color colour, float myScale = 4f, float glowScale = 0f, float glowAlphaAug = 1f, string Movement = "Default", Vector3 myVelocity = new Vector3())
+        public P_RobParticle(Vector3 position, Vector3 size, Color colour, float myScale = 4f, float glowScale = 0f, float glowAlphaAug = 1f, string Movement = "Default", Vector3 myVelocity = new Vector3(), float speed = 1f)
         {
             Position = position;
 
@@ -30,7 +28,7 @@ namespace BlossomTales2
             Colour = colour;
             Size = size;
             Scale = myScale;
-            Velocity = myVelocity;
+            Velocity = myVelocity * speed;
 
 
             // The glowScale argument is not used; the glow is always drawn two units larger than
@@ -42,7 +40,7 @@ namespace BlossomTales2
 
         }
 
-        public void fadeOut(float time, float delay)
+        public void fadeOut(float time, float delay = 0)
         {
             tweener.Tween(this, new
             {

@@ -31,11 +31,11 @@ namespace BlossomTales2
         void doonce()
         {
             Game1.playSoundCue("blank146", Position);
-            Game1.Particles.Add(new T_Shockwave(Position + new Vector3(2, 0, 0), shockOpacityTop: 10, shockOpacityBottom: 5, shockScale: 6, delay: 0));
+            Game1.Particles.Add(new T_Shockwave(Position + new Vector3(2, 0, 0), shockOpacityTop: 10, shockOpacityBottom: 5, scaleTarget: 6, delay: 0));
             for (int i = 0; i < 10; i++)
             {
                 P_RobParticle p = new P_RobParticle(Position + new Vector3(Game1.RandomNumber.Next(-16, 16), 0, Game1.RandomNumber.Next(4, 8)), new Vector3(1, 0, 1), 
-                    new Color(212, 166, 101), Game1.RandomNumber.Next(3, 6), 0, speed: 1f, velocity: new Vector3(Game1.RandomNumber.Next(-3,3), Game1.RandomNumber.Next(2,5), 0));
+                    new Color(212, 166, 101), Game1.RandomNumber.Next(3, 6), 0, speed: 1f, myVelocity: new Vector3(Game1.RandomNumber.Next(-3,3), Game1.RandomNumber.Next(2,5), 0));
                 p.sineX();
                 p.fadeOut(Game1.RandomFloat(20, 50, 100), 0);
                 Game1.Particles.Add(p);

@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Tween.Tween;
-using Tween.TweenLibrary;
 
 namespace BlossomTales2
 {

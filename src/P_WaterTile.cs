@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;
 using System.Linq;
-using Tween.Tween;
-using Tween.TweenLibrary;
 
 namespace BlossomTales2
 {

@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Tween.Tween;
-using Tween.TweenLibrary;
 
 namespace BlossomTales2
 {
@@ -19,7 +17,7 @@ namespace BlossomTales2
         /// </summary>
         private int fps = Game1.RandomNumber.Next(200, 300);
         private float alpspeed = Game1.RandomFloat(5, 8, 1000f);
-        public P_WhiteSmoke(Vector3 position, Vector3 velocity, int colourInt = 0, bool robscrap = true)
+        public P_WhiteSmoke(Vector3 position, Vector3 velocity = new Vector3(), int colourInt = 0, bool robscrap = true)
         {
             Position = position;
             Velocity = velocity;

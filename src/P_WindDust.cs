@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 
 
-using Tween.Tween;
-using Tween.TweenLibrary;
 
 namespace BlossomTales2
 {

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -89,7 +88,7 @@ namespace BlossomTales2
             tweener.Tween(this, new { Scale = 5 }, 0.4f, 0).Ease(Ease.SineInOut).Repeat(-1).Reflect();
         }
 
-        public void scaleThis(float scaleTo, float time, bool fadeOut, int repeat, float delay)
+        public void scaleThis(float scaleTo, float time, bool fadeOut = false, int repeat = 0, float delay = 0)
         {
             // Any running tween is finished at once, so its end values and callbacks apply before
             // the new tween starts.

@@ -101,7 +101,7 @@ namespace BlossomTales2
         /// Opens the menu and resets sub-screen state. With onlysettings true, only the settings
         /// panel is shown and inventory, cursor and map state stay as they were.
         /// </summary>
-        public void PressedPause(bool onlysettings)
+        public void PressedPause(bool onlysettings = false)
         {
             // Sound effects are muted while paused. Every close path sets the volume back from
             // MASTER_SFXVolume.

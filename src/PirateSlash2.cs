@@ -71,7 +71,7 @@ namespace BlossomTales2
                         attackingtree = false;
                         // Direction toward (830, 540) at speed 3; the pirate starts at 3 and is
                         // only redirected toward the player near the end of a walk cycle.
-                        Vector2 nVel = BlossomTales2.Enemy.AngleToVector(VectorToAngle(new Vector2(
+                        Vector2 nVel = AngleToVector(VectorToAngle(new Vector2(
                             830f - Position.X, 540f - Position.Z))) * 3;
                         Velocity = new Vector3(nVel.X, 0, nVel.Y);
 

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-using BlossomTales2.Screens;
 
 namespace BlossomTales2
 {
@@ -503,9 +502,9 @@ namespace BlossomTales2
         /// <summary>
         /// Applies a hit from otherPosition. Blocking, knockback and heart loss only happen when no
         /// invulnerability state is active. force scales the knockback; cantBlock skips the
-        /// shield-facing test.
+        /// shield-facing test. showblood sprays blood drops when health is lost.
         /// </summary>
-        public void DamageMe(Vector3 otherPosition, int damage = 1, float force = 8.0f, bool cantBlock=false)
+        public void DamageMe(Vector3 otherPosition, int damage = 1, float force = 8.0f, bool cantBlock=false, bool showblood=false)
         {
             // The bubble shield absorbs the hit. The damage cooldown is reset to 500, and the
             // count caps at 37 absorbed hits while under the 400 cooldown. The actual damage
@@ -685,6 +684,11 @@ namespace BlossomTales2
 
                         Health -= damage;
                         DamageTimer = 800;
+                        if (showblood)
+                        {
+                            for (int i = 0; i < 10; i++)
+                                Game1.Particles.Add(new P_Blood(Position, Game1.GetRandomVelocity(2f, 5f, 1f, 4f), new Vector3(2, 0, 2), Color.DarkRed));
+                        }
                         // Only about 40% of hits (Next(10) of 6 to 9) play the knockback
                         // animation. The frame and flip are chosen to match the facing.
                         if (Game1.RandomNumber.Next(10) > 5)

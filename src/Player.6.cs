@@ -1,5 +1,3 @@
-using FNA;
-using Blossom.Blossom_Engine;
 using System;
 using System.Linq;
 using Microsoft.Xna.Framework;

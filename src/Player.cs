@@ -361,7 +361,7 @@ namespace BlossomTales2
             this.Health = 6;
             // Endless back-and-forth tween between 0.4 and 0.05 over 0.05 seconds, with sine
             // easing. It starts on creation and is never stopped in this code.
-            laserTweener.Tween(this, new d<float>(0.4f), 0.05f, 0f).Ease(new Func<float, float>(Ease.SineInOut)).Reflect().Repeat(-1);
+            laserTweener.Tween(this, new { laserWidth = 0.4f }, 0.05f, 0f).Ease(new Func<float, float>(Ease.SineInOut)).Reflect().Repeat(-1);
         }
 
         /// <summary>
@@ -435,7 +435,7 @@ namespace BlossomTales2
             this.shieldTweener.CancelAndComplete();
             // Repeat(-1) with Reflect makes this loop back and forth with no end. It keeps running
             // until something cancels shieldTweener.
-            this.shieldTweener.Tween(this, new dn<int>(10), 2f, 0.1f).Ease(new Func<float, float>(Ease.SineInOut)).Reflect().Repeat(-1);
+            this.shieldTweener.Tween(this, new { ghostY = 10 }, 2f, 0.1f).Ease(new Func<float, float>(Ease.SineInOut)).Reflect().Repeat(-1);
             Game1.makeLightOrb(this.Position, 4, 0.5f, 0f, 4f);
         }
 

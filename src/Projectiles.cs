@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using FNA;
-using Blossom.Blossom_Engine;
 
 namespace BlossomTales2
 {

@@ -1,10 +1,8 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
 namespace BlossomTales2
 {
@@ -153,18 +151,18 @@ namespace BlossomTales2
             rotToPlayer = GetRotationToPlayer();
             // Spiders pop out at right angles and opposite to the direction of the player, never
             // straight at them.
-            vel = Enemy.AngleToVector(rotToPlayer + (MathHelper.PiOver2));
+            vel = AngleToVector(rotToPlayer + (MathHelper.PiOver2));
             DropSpider dropSpider = new DropSpider(Position + new Vector3(0, 0, 0));
             dropSpider.PopOut(new Vector3(vel.X, 0, vel.Y));
             Game1.CurrentLevel.Enemies.Add(dropSpider);
 
             if (burnTimer == 0)
             {
-                vel = Enemy.AngleToVector(rotToPlayer + (MathHelper.Pi));
+                vel = AngleToVector(rotToPlayer + (MathHelper.Pi));
                 dropSpider = new DropSpider(Position + new Vector3(0, 0, 0));
                 dropSpider.PopOut(new Vector3(vel.X, 0, vel.Y));
                 Game1.CurrentLevel.Enemies.Add(dropSpider);
-                vel = Enemy.AngleToVector(rotToPlayer + (-MathHelper.PiOver2));
+                vel = AngleToVector(rotToPlayer + (-MathHelper.PiOver2));
                 dropSpider = new DropSpider(Position + new Vector3(0, 0, 0));
                 dropSpider.PopOut(new Vector3(vel.X, 0, vel.Y));
                 Game1.CurrentLevel.Enemies.Add(dropSpider);

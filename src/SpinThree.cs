@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -113,11 +112,11 @@ namespace BlossomTales2
             // The arms turn 0.06 rad per update, unscaled by TimeDelta. The offsets 2.0943952 and
             // 4.1887903 are 2π/3 and 4π/3, so the three orbs sit 120° apart.
             this.armRotation += 0.06f;
-            Vector2 vector = Projectile.AngleToVector(this.armRotation) * 40f;
+            Vector2 vector = AngleToVector(this.armRotation) * 40f;
             this.op1 = new Vector2(this.Position.X + vector.X, this.Position.Z + vector.Y);
-            vector = Projectile.AngleToVector(this.armRotation + 2.0943952f) * 40f;
+            vector = AngleToVector(this.armRotation + 2.0943952f) * 40f;
             this.op2 = new Vector2(this.Position.X + vector.X, this.Position.Z + vector.Y);
-            vector = Projectile.AngleToVector(this.armRotation + 4.1887903f) * 40f;
+            vector = AngleToVector(this.armRotation + 4.1887903f) * 40f;
             this.op3 = new Vector2(this.Position.X + vector.X, this.Position.Z + vector.Y);
         }
 
@@ -153,13 +152,13 @@ namespace BlossomTales2
 
                 // The three Orbs fly at speed 8. One aims straight at the player and the other two
                 // aim 0.3 rad (about 17°) to either side.
-                Vector2 velocityToPlayer = Projectile.AngleToVector(GetRotationToPlayer()) * 8;
+                Vector2 velocityToPlayer = AngleToVector(GetRotationToPlayer()) * 8;
                 Game1.Projectiles.Add(new Orb(Position, new Vector3(velocityToPlayer.X, 0, velocityToPlayer.Y)));
 
-                velocityToPlayer = Projectile.AngleToVector(GetRotationToPlayer() - .3f) * 8;
+                velocityToPlayer = AngleToVector(GetRotationToPlayer() - .3f) * 8;
                 Game1.Projectiles.Add(new Orb(Position, new Vector3(velocityToPlayer.X, 0, velocityToPlayer.Y)));
 
-                velocityToPlayer = Projectile.AngleToVector(GetRotationToPlayer() + .3f) * 8;
+                velocityToPlayer = AngleToVector(GetRotationToPlayer() + .3f) * 8;
                 Game1.Projectiles.Add(new Orb(Position, new Vector3(velocityToPlayer.X, 0, velocityToPlayer.Y)));
 
             }

@@ -60,7 +60,7 @@ namespace BlossomTales2
                         AttackTimer = 0;
                         // Random angle between -3.14 and 3.14, a full circle, at speed 1.
                         float r = Game1.RandomFloat(-314, 314, 100f);
-                        Vector2 nVel = BlossomTales2.Enemy.AngleToVector(r) * 1;
+                        Vector2 nVel = AngleToVector(r) * 1;
                         Velocity = new Vector3(nVel.X, 0, nVel.Y);
 
                         // On the fourth tick without an attack the plant stands still instead.
@@ -98,7 +98,7 @@ namespace BlossomTales2
                     {
                         // Angle from the player to the plant; adding pi below turns it to face the
                         // player.
-                        float angle = BlossomTales2.Enemy.VectorToAngle(new Vector2(
+                        float angle = VectorToAngle(new Vector2(
                            Position.X - Game1.player.Position.X, Position.Z - Game1.player.Position.Z));
 
                         for (int i = 0; i < 5; i++)
@@ -107,7 +107,7 @@ namespace BlossomTales2
                             // fan out across most of a circle rather than all aiming at the
                             // player.
                             float angle2 = angle + i * Game1.RandomFloat(130, 135, 100f);
-                            Vector2 vel = BlossomTales2.Enemy.AngleToVector(angle2 + (float)Math.PI) * Game1.RandomFloat(300, 700, 100f);
+                            Vector2 vel = AngleToVector(angle2 + (float)Math.PI) * Game1.RandomFloat(300, 700, 100f);
                             Game1.Projectiles.Add(new PlantSpit(Position,
                                 new Vector3(vel.X, Game1.RandomFloat(400, 800, 100f), vel.Y)));
                         }
@@ -122,7 +122,7 @@ namespace BlossomTales2
                         SecondTimer = 0;
 
                         float r = Game1.RandomFloat(-314, 314, 100f);
-                        Vector2 nVel = BlossomTales2.Enemy.AngleToVector(r) * 1;
+                        Vector2 nVel = AngleToVector(r) * 1;
                         Velocity = new Vector3(nVel.X, 0, nVel.Y);
                     }
                 }

@@ -11,10 +11,12 @@ namespace BlossomTales2
     /// </summary>
     public class T_Shockwave : Particle
     {
-        // Spawn
-        public T_Shockwave(Vector3 position, int width = 32, int height = 20, int scaleTarget = 8, float delay = 0, int repeatTime = 0)
+        // Spawn. The wave starts at an opacity between shockOpacityBottom and shockOpacityTop
+        // tenths (full by default) and fades out from there.
+        public T_Shockwave(Vector3 position, int width = 32, int height = 20, int scaleTarget = 8, float delay = 0, int repeatTime = 0, int shockOpacityTop = 10, int shockOpacityBottom = 10)
         {
             Position = position;
+            Alpha = Game1.RandomFloat(shockOpacityBottom, shockOpacityTop, 10);
             Size = new Vector3(width, 0, height);
             Zdepth = Game1.RandomFloat(1, 999, 1000);
             Scale = 0;

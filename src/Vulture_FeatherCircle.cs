@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -143,7 +142,7 @@ namespace BlossomTales2
                 {
                     // 0.7853982 is π/4. Seven steps place giblets at 0° to 270° on a 64 px circle,
                     // leaving one point of the eight empty.
-                    Vector2 offset = Projectile.AngleToVector((float)i * 0.7853982f) * 64f;
+                    Vector2 offset = AngleToVector((float)i * 0.7853982f) * 64f;
                     Game1.Particles.Add(new Giblet(base.Position + new Vector3(offset.X, 0, offset.Y), new Vector3(Game1.RandomFloat(-400, 400, 100), Game1.RandomFloat(500, 900, 100), Game1.RandomFloat(-400, 400, 100)), 60, true, true));
                 }
             }

@@ -2,11 +2,9 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Penumbra;
 
 
 namespace BlossomTales2
@@ -69,8 +67,8 @@ namespace BlossomTales2
                     // does the work animation begin.
                     this.tweener.Tween(this.blacksmith, new
                     {
-                        x = 480,
-                        z = 312
+                        myX = 480,
+                        myZ = 312
                     }, 2f, 0f).OnComplete(new Action(this.startWork));
                 }
             }

@@ -1,11 +1,9 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Penumbra;
 
 namespace BlossomTales2
 {
@@ -62,8 +60,8 @@ namespace BlossomTales2
 
                     tweener.Tween(blacksmith, new
                     {
-                        x = (int)480,
-                        z = (int)312
+                        myX = (int)480,
+                        myZ = (int)312
                     }, 2, 0).OnComplete(startWork);
                 }
             }

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Penumbra;
 
 
 namespace BlossomTales2
@@ -81,8 +79,8 @@ namespace BlossomTales2
             // that was hidden in Init.
             tweener.Tween(mayor, new
             {
-                x = (int)(64 * 31.5f),
-                z = (int)(20 * 32 + 28)
+                myX = (int)(64 * 31.5f),
+                myZ = (int)(20 * 32 + 28)
             }, 0.5f, 0).OnComplete(delegate 
             {
                 Game1.playSoundCue("unlock");
@@ -139,8 +137,8 @@ namespace BlossomTales2
 
                 tweener.Tween(grandma, new
                 {
-                    x = (int)480, 
-                    z = (int)1976,
+                    myX = (int)480, 
+                    myZ = (int)1976,
                 }, 0.5f, 0).OnComplete(delegate 
                 {
                     Game1.Dialoger.AddLine("Grandma: *yawn* What's all this racket?!", goodness);

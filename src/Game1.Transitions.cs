@@ -1,0 +1,192 @@
+using System;
+using System.Xml;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace BlossomTales2
+{
+    /// <summary>
+    /// What Game1 does during play with the values the rest of the code sets: the fade between
+    /// levels, walking in from a door, the level's cut-scene, game over and the way back to the
+    /// title.
+    /// </summary>
+    public partial class Game1
+    {
+        static int deathTimer;
+
+        static void UpdatePlay(GameTime gameTime)
+        {
+            if (BackToMainMenu)
+            {
+                BackToMainMenu = false;
+                FadeOut = false;
+                FadeAlpha = 0;
+                GameOver = false;
+                Instance.ChangeGameState(GameState_Menu.GetInstance(Instance));
+                return;
+            }
+            int ms = gameTime.ElapsedGameTime.Milliseconds;
+            // The fade runs 0..255 for the colour fades; the rectangle wipe counts in pixels up
+            // to TransRectDistance. Like the menu's fade the step is half the frame time, capped.
+            int full = TransitionType == Transitions.Rectangle ? Math.Max(TransRectDistance, 1) : 255;
+            int step = Math.Max(1, Math.Min(ms / 2, 10) * full / 255);
+            if (FadeOut)
+            {
+                FadeAlpha += step;
+                if (FadeAlpha >= full)
+                {
+                    FadeAlpha = full;
+                    FadeOut = false;
+                    ChangeLevel();
+                }
+            }
+            else if (FadeAlpha > 0)
+            {
+                FadeAlpha -= step;
+                if (FadeAlpha < 0)
+                    FadeAlpha = 0;
+            }
+            // Door entries and CantLeaveBox walk the hero EnteringDoorAmount pixels in
+            // EnteringDoorDirection (1 up, 2 right, 3 down, 4 left) without control.
+            if (player.EnteringDoor && player.EnteringDoorAmount > 0 && !FadeOut)
+            {
+                int move = Math.Min(player.EnteringDoorAmount, 3);
+                Vector2 dir = DirectionVector(player.EnteringDoorDirection);
+                player.Position += new Vector3(dir.X * move, 0, dir.Y * move);
+                player.EnteringDoorAmount -= move;
+                if (player.EnteringDoorAmount <= 0)
+                {
+                    player.EnteringDoor = false;
+                    player.ClearPlayer();
+                }
+            }
+            UpdateDeath(ms);
+        }
+
+        static Vector2 DirectionVector(int direction)
+        {
+            switch (direction)
+            {
+                case 1: return new Vector2(0, -1);
+                case 2: return new Vector2(1, 0);
+                case 4: return new Vector2(-1, 0);
+                default: return new Vector2(0, 1);
+            }
+        }
+
+        /// <summary>
+        /// A hero at no health dies: the game-over screen comes up, then either the resurrection
+        /// flower brings the hero back or the game fades out and restarts at the last door.
+        /// </summary>
+        static void UpdateDeath(int ms)
+        {
+            if (!GameOver)
+            {
+                if (player.Health < 1 && !player.Died)
+                {
+                    GameOver = true;
+                    GameOver_Alpha = 0;
+                    GameOverCamPosition = new Vector2(player.Position.X, player.Position.Z);
+                    player.ClearPlayer();
+                    player.CurrentAnimation = Player.Animations.Die;
+                    player.Frame = 0;
+                    deathTimer = 0;
+                    playSoundCue("death");
+                }
+                return;
+            }
+            if (player.DeathRegening)
+            {
+                // Ressurection sets Timer to -3000; the hero stands up again when it reaches 0.
+                player.Timer += ms;
+                if (player.Timer >= 0)
+                {
+                    player.DeathRegening = false;
+                    player.Health = player.MaxHealth;
+                    player.ClearPlayer();
+                    GameOver = false;
+                    GameOver_Alpha = 0;
+                }
+                return;
+            }
+            deathTimer += ms;
+            if (deathTimer > 2000 && !player.Died && !FadeOut)
+            {
+                if (player.CanResurrectState == 2)
+                    player.Ressurection();
+                else
+                {
+                    TransitionType = Transitions.FadeBlack;
+                    player.GameOverReset();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Loads FadeNewLevelName once a fade-out is complete, places the hero at the door it
+        /// names and starts the level's cut-scene.
+        /// </summary>
+        static void ChangeLevel()
+        {
+            Particles.Clear();
+            Projectiles.Clear();
+            LOPuppets.Clear();
+            CutSceneController = null;
+            camOverrider.doit = false;
+            CurrentLevel = new Level(FadeNewLevelName);
+            foreach (LevelObject o in CurrentLevel.LevelObjects)
+            {
+                if (o is Door && o.IDNumber == FadeNewDoorNumber)
+                {
+                    // Sides 1 and 3 run along X, so the side position is an X offset; sides 2
+                    // and 4 run along Z. The hero starts on the door and walks out of it.
+                    Vector3 centre = o.Position + new Vector3(o.Size.X * 2, 0, o.Size.Z * 2);
+                    if ((int)o.Velocity.X == 1 || (int)o.Velocity.X == 3)
+                        player.Position = new Vector3(o.Position.X + MathHelper.Clamp(FadeNewDoorSidePosition, 20, o.Size.X * 4 - 20), 0, centre.Z);
+                    else
+                        player.Position = new Vector3(centre.X, 0, o.Position.Z + MathHelper.Clamp(FadeNewDoorSidePosition, 8, o.Size.Z * 4 - 8));
+                    player.EnteringDoor = true;
+                    player.EnteringDoorAmount = 64;
+                    player.Direction = player.EnteringDoorDirection;
+                }
+            }
+            if (player.Died)
+            {
+                player.Died = false;
+                player.Health = player.MaxHealth;
+                player.ClearPlayer();
+                GameOver = false;
+                GameOver_Alpha = 0;
+                Gui.HideHud = false;
+            }
+            Camera.Snap(new Vector2(player.Position.X, player.Position.Z), 1f);
+            StartLevelCutScene();
+        }
+
+        /// <summary>
+        /// A map names its cut-scene in the map property "CutScene"; resuming a save plays
+        /// CS_LoadCutscene on the map it starts from instead.
+        /// </summary>
+        static void StartLevelCutScene()
+        {
+            string name = null;
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load("Maps/" + CurrentLevel.Name);
+            foreach (XmlNode node in doc.SelectNodes("/map/properties/property[@name='CutScene']"))
+                name = node.Attributes["value"].Value;
+            // A scene that does not check the quest itself names, in CutSceneUntil, the objective
+            // it leads to; once the quest is there the scene does not play again.
+            foreach (XmlNode node in doc.SelectNodes("/map/properties/property[@name='CutSceneUntil']"))
+                if (Globals.MainQuestObjective >= (Globaler.MainGameObjective)Enum.Parse(typeof(Globaler.MainGameObjective), node.Attributes["value"].Value))
+                    name = null;
+            if (LoadingSave)
+            {
+                LoadingSave = false;
+                name = "CS_LoadCutscene";
+            }
+            if (name != null)
+                CutSceneController = (CutScene)Activator.CreateInstance(Type.GetType("BlossomTales2." + name));
+        }
+    }
+}

@@ -1,0 +1,279 @@
+#region Using Statements
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Cameras;
+#endregion
+
+namespace BlossomTales2
+{
+    /// <summary>
+    /// The program's hub: holds the shared game objects every file reads through Game1 and runs
+    /// the current GameState. Helpers, saving and sound live in the other Game1.*.cs partial files.
+    /// </summary>
+    public partial class Game1 : Game
+    {
+        public enum Languages { English, Japanese, German, Spanish, French, Portuguese }
+        public enum Transitions { FadeBlack, FadeWhite, Rectangle }
+
+        GraphicsDeviceManager graphics;
+        SpriteBatch spriteBatch;
+        GameState currentState;
+
+        // Screen and view
+        public static int ScreenWidth = 1280;
+        public static int ScreenHeight = 720;
+        public static int CameraWidth = 1280;
+        public static int CameraHeight = 720;
+        public static int TileSize = 32;
+        public static Vector2 AdditionalSCALE = Vector2.One;
+        public static Vector2 ResolutionCenter = Vector2.Zero;
+        public static Point[] screenResolutions = { new Point(1280, 720), new Point(1366, 768), new Point(1600, 900), new Point(1920, 1080), new Point(2560, 1440) };
+        public static int currentScreenResolution;
+        public static bool IsFullScreen;
+        public static bool ForcedFullscreen;
+        public static Rectangle CamRect;
+        public static Rectangle CamRect0;
+        public static Color BGColor = Color.Black;
+        public static float BAD_Z = 0.9f;
+        public static float TimeDelta = 1f;
+        public static int TimeDeltaTimer;
+        public static int OneSecondTimer;
+        public static int TileTimer;
+        public static int drawfps, updatefps;
+        public static string VersionNum = "1.0";
+        public static bool DEMO_MODE;
+        public static bool DisableExit;
+        public static bool ExitTheGame;
+        public static bool BackToMainMenu;
+        public static bool TryToPlugBackIn;
+        public static bool SteamOverlayShowing;
+        public static int TakingScreensTimer;
+
+        // Content
+        public static ContentManager content;
+        public static SpriteFont font0b, fontPS12, fontPS18, theFont;
+        public static Texture2D square, masterTileset, tileset1, tileset2, npcsheet, playersprite, dungeonMaps, ta_anims, ta_en_1, ta_objs;
+        public static bool USE_TAOS = false;
+        public static Dictionary<string, Point> TextureOffsets = new Dictionary<string, Point>();
+        public static Dictionary<string, Point> TextureOffsets_Enemies = new Dictionary<string, Point>();
+        public static RenderTarget2D mainTarget, lightsTarget, finalTarget, satTarget, mapTarget;
+        public static Effect lightingEffect, saturationEffect;
+        public static float BandWfloat;
+
+        // Hub objects
+        public static Globaler Globals;
+        public static Player player;
+        public static Level CurrentLevel;
+        public static string LevelName = "";
+        public static GUI Gui;
+        public static Dialoguer Dialoger;
+        public static Narratorer Narrator;
+        public static Camera2D Camera;
+        public static CameraOverride camOverrider = new CameraOverride();
+        public static CameraController CamController;
+        public static FadeController fadeController;
+        public static Map Mapper;
+        public static PauseScreen Pauser;
+        public static AlchemyStation Alchemyer;
+        public static TradePopup TradingPopup;
+        public static TelescopeSky Telescoper;
+        public static SoundControl SControl, SControl2;
+        public static Achievements_Steam Achievementer;
+        public static ControllerShake ControllerShaker;
+        public static GameOverFlower rflower;
+        public static CutScene CutSceneController;
+        public static bool shouldReloadCutSceneController;
+        public static List<Puppet> LOPuppets = new List<Puppet>();
+        public static List<Particle> Particles = new List<Particle>();
+        public static List<Projectile> Projectiles = new List<Projectile>();
+        public static List<PermaListItem> Perma_Enemies = new List<PermaListItem>();
+        public static List<PermaListItem> Perma_Objects = new List<PermaListItem>();
+        public static List<PermaListItem> Perma_MineCarts = new List<PermaListItem>();
+
+        // Editors
+        public static bool EDITING_MODE;
+        public static AnimationsEditor animEditor;
+        public static EnemyEditor enemyEditor;
+        public static LightEditor lightEditor;
+        public static ObjectsEditor objectEditor;
+        public static List<int> selectedIndexes = new List<int>();
+        public static int subSelectedIndex;
+        public static List<AnimTile> pasteAnimTiles = new List<AnimTile>();
+        public static List<Enemy> pasteEnemies = new List<Enemy>();
+        public static List<Light> pasteLights = new List<Light>();
+        public static List<LevelObject> pasteObjects = new List<LevelObject>();
+        public static Vector2 debugTarget;
+        public static int SHOWCOLL;
+        public static int STORYMODE_debugview;
+
+        // Play state
+        public static Languages Language = Languages.English;
+        public static bool StaticCamera;
+        public static bool BossCamOverride;
+        public static Vector2 GameOverCamPosition;
+        public static bool GameOver;
+        public static float GameOver_Alpha;
+        public static bool IsWaterLevel, WaterLevelUp, hasSwitchedWater, insideHouse;
+        public static float WaterLevelAlpha;
+        public static int Dark_Level;
+        public static float Darkness_Alpha;
+        public static bool killInteractButtons;
+        public static bool Show_HUD = true;
+        public static bool ShowTab;
+        public static int Show_Beams = 1, Show_Birds = 1, Show_Butterflies = 1, Show_Clouds = 1, Show_Fog = 1, Show_Overlay = 1, Show_Rain = 1;
+        public static int ControllerButtonRow;
+        public static string Forest_Maze_Attempt = "";
+        public static int HalfMusicCauseSecret;
+
+        // Transitions
+        public static bool FadeOut;
+        public static int FadeAlpha;
+        public static Transitions TransitionType = Transitions.FadeBlack;
+        public static Point TransRectPosition;
+        public static int TransRectDistance;
+        public static string FadeNewLevelName = "", FadeNewLevelName_B = "";
+        public static int FadeNewDoorNumber, FadeNewDoorNumber_B, FadeNewDoorType, FadeNewDoorType_B, FadeNewDoorSidePosition, FadeNewDoorSidePosition_B;
+
+        // Saving spinner (set by the save methods)
+        public static float ShowSavingAlpha;
+        public static int ShowSavingFrame, ShowSavingTimer;
+
+        public Game1()
+        {
+            graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = ScreenWidth;
+            graphics.PreferredBackBufferHeight = ScreenHeight;
+            Content.RootDirectory = "Content";
+        }
+
+        public static Game1 Instance;
+
+        protected override void Initialize()
+        {
+            Instance = this;
+            LoadSettings();
+            content = new PlaceholderContentManager(Services, Content.RootDirectory);
+            // The saved window size and fullscreen setting take effect at start.
+            if (IsFullScreen)
+            {
+                IsFullScreen = false;
+                SwitchFullscreen();
+            }
+            else
+                ChangeResolution(currentScreenResolution);
+            Camera = new Camera2D();
+            Globals = new Globaler();
+            player = new Player();
+            Gui = new GUI();
+            Dialoger = new Dialoguer();
+            Narrator = new Narratorer();
+            CamController = new CameraController();
+            fadeController = new FadeController();
+            Mapper = new Map();
+            Pauser = new PauseScreen();
+            Alchemyer = new AlchemyStation();
+            TradingPopup = new TradePopup();
+            Telescoper = new TelescopeSky();
+            SControl = new SoundControl();
+            SControl2 = new SoundControl();
+            Achievementer = new Achievements_Steam();
+            ControllerShaker = new ControllerShake();
+            rflower = new GameOverFlower(Vector3.Zero);
+            animEditor = new AnimationsEditor();
+            enemyEditor = new EnemyEditor();
+            lightEditor = new LightEditor();
+            objectEditor = new ObjectsEditor();
+            base.Initialize();
+        }
+
+        protected override void LoadContent()
+        {
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+            font0b = content.Load<SpriteFont>("Fonts/font0b");
+            fontPS12 = content.Load<SpriteFont>("Fonts/fontPS12");
+            fontPS18 = content.Load<SpriteFont>("Fonts/fontPS18");
+            theFont = content.Load<SpriteFont>("Fonts/theFont");
+            square = content.Load<Texture2D>("Sprites/square");
+            masterTileset = content.Load<Texture2D>("Sprites/masterTileset");
+            tileset1 = content.Load<Texture2D>("Sprites/tileset1");
+            tileset2 = content.Load<Texture2D>("Sprites/tileset2");
+            npcsheet = content.Load<Texture2D>("Sprites/npcsheet");
+            playersprite = content.Load<Texture2D>("Sprites/playersprite");
+            dungeonMaps = content.Load<Texture2D>("Sprites/dungeonMaps");
+            ta_anims = content.Load<Texture2D>("Sprites/ta_anims");
+            ta_en_1 = content.Load<Texture2D>("Sprites/ta_en_1");
+            ta_objs = content.Load<Texture2D>("Sprites/ta_objs");
+            mainTarget = new RenderTarget2D(GraphicsDevice, 1280, 720);
+            lightsTarget = new RenderTarget2D(GraphicsDevice, 1280, 720);
+            satTarget = new RenderTarget2D(GraphicsDevice, 1280, 720);
+            finalTarget = new RenderTarget2D(GraphicsDevice, 1280, 720);
+            mapTarget = new RenderTarget2D(GraphicsDevice, 1280, 720);
+            lightingEffect = EffectWriter.Lighting(GraphicsDevice);
+            saturationEffect = EffectWriter.Saturation(GraphicsDevice);
+            LoadSound();
+            LoadInitialValues();
+            ChangeGameState(GameState_Menu.GetInstance(this));
+        }
+
+        /// <summary>
+        /// Leaves the current screen and enters the given one, from its Reset.
+        /// </summary>
+        public void ChangeGameState(GameState state)
+        {
+            currentState = state;
+            currentState.LoadContent();
+            currentState.Reset();
+        }
+
+        protected override void Update(GameTime gameTime)
+        {
+            updatefps = (int)Math.Round(1 / Math.Max(gameTime.ElapsedGameTime.TotalSeconds, 0.001));
+            Input.Update();
+            UpdateSound();
+            if (ExitTheGame)
+                Exit();
+            if (currentState is GameState_Playing)
+            {
+                if (Input.KeyPressed(Keys.Tab))
+                    ShowTab = !ShowTab;
+                ToggleEditor(Keys.F6, ref objectEditor.debugging);
+                ToggleEditor(Keys.F7, ref enemyEditor.debugging);
+                ToggleEditor(Keys.F8, ref lightEditor.debugging);
+                ToggleEditor(Keys.F9, ref animEditor.debugging);
+                EDITING_MODE = objectEditor.debugging || enemyEditor.debugging || lightEditor.debugging || animEditor.debugging;
+                if (EDITING_MODE)
+                {
+                    objectEditor.Update(gameTime);
+                    enemyEditor.Update(gameTime);
+                    lightEditor.Update(gameTime);
+                    animEditor.Update(gameTime);
+                }
+                UpdatePlay(gameTime);
+            }
+            currentState.Update(gameTime);
+            base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// F6 to F9 switch one in-game editor on, and the same key switches it off again.
+        /// </summary>
+        static void ToggleEditor(Keys key, ref bool debugging)
+        {
+            if (Input.KeyPressed(key))
+                debugging = !debugging;
+        }
+
+        protected override void Draw(GameTime gameTime)
+        {
+            drawfps = (int)Math.Round(1 / Math.Max(gameTime.ElapsedGameTime.TotalSeconds, 0.001));
+            GraphicsDevice.Clear(BGColor);
+            currentState.Draw(spriteBatch);
+            base.Draw(gameTime);
+        }
+    }
+}

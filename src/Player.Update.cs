@@ -1,0 +1,665 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace BlossomTales2
+{
+    public partial class Player : Entity
+    {
+        /// <summary>
+        /// Runs the hero once per frame: timers, the knockback and the hop, reading the arrows,
+        /// the sword on A and the two ability slots on C and D, then moving one axis at a time
+        /// against the grid, the animated blockers, collidable objects and enemies. Door walks,
+        /// death and game over are run by Game1; here they only keep the hero from taking input.
+        /// </summary>
+        public override void Update(GameTime gameTime)
+        {
+            int ms = gameTime.ElapsedGameTime.Milliseconds;
+            tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
+            swordTweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
+            shieldTweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
+            laserTweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
+            Ability[0].Update(gameTime);
+            Ability[1].Update(gameTime);
+            LaserUpdate(gameTime);
+
+            UpdateTimers(ms);
+
+            // The revive sequence drives Timer itself (Game1), so nothing else may touch it.
+            if (DeathRegening || StopUpdating)
+                return;
+
+            if (CurrentAnimation == Animations.Die)
+            {
+                // Six frames from x = 160, the last one held.
+                Timer += ms;
+                if (Timer > 150 && Frame < 5)
+                {
+                    Timer = 0;
+                    Frame++;
+                }
+                return;
+            }
+
+            bool canControl = !RemovePlayerControls && !EnteringDoor && !MoveToTarget && !PuppetMode && !PullingSword && !InMineCart
+                && Health > 0 && ElectrocuteTimer == 0 && stoneTimer < 1
+                && CurrentAnimation != Animations.GetItem && CurrentAnimation != Animations.DrinkPotion && CurrentAnimation != Animations.KnockedBack
+                && CurrentAnimation != Animations.Electrocute && CurrentAnimation != Animations.Teleport && CurrentAnimation != Animations.Teleporting
+                && CurrentAnimation != Animations.Fall && CurrentAnimation != Animations.Drowning && CurrentAnimation != Animations.Fishing
+                && CurrentAnimation != Animations.Guitar && CurrentAnimation != Animations.Accordian && CurrentAnimation != Animations.Shoveling;
+
+            if (canControl)
+            {
+                UpdateButtons(ms);
+            }
+
+            // Interaction prompts are raised again each frame by whatever the hero touches.
+            ShowDialogButton = false;
+            ShowOpenButton = false;
+            ShowReadButton = false;
+            ShowTeleportButton = false;
+            ShowPetButton = false;
+            ShowBrewButton = false;
+            ShowPortalButton = false;
+            ShowCartJump = false;
+            ShowDragButton = false;
+            ShowPickUpButton = false;
+            ShowPickCropButton = false;
+            ShowMountButton = false;
+
+            bool moving = false;
+            if (MoveToTarget)
+            {
+                moving = UpdateMoveToTarget();
+            }
+            else if (canControl && CurrentAnimation != Animations.RoundHouse)
+            {
+                moving = UpdateWalking();
+            }
+            else
+            {
+                VelocityToZero();
+            }
+
+            // Ground movement and knockback, X then Z, each followed by its own collision pass.
+            // While a door walks the hero (Game1 moves it) nothing collides, as objects and
+            // enemies also skip the hero then.
+            OnWall = false;
+            SkipWallX = false;
+            DamageVelocityToZero();
+            if (!LockPosition && !EnteringDoor)
+            {
+                Position.X += (Velocity.X + DamageVelocity.X) * Game1.TimeDelta;
+                PlayerCollision("x");
+                Position.Z += (Velocity.Z + DamageVelocity.Z) * Game1.TimeDelta;
+                PlayerCollision("z");
+            }
+
+            // Height: the hop of a hit (DamageMe sets Velocity.Y) falls back under gravity.
+            if (Position.Y > 0 || Velocity.Y != 0)
+            {
+                if (Velocity.Y > -10)
+                    Velocity.Y -= 0.5f * Game1.TimeDelta;
+                Position.Y += Velocity.Y * Game1.TimeDelta;
+                if (Position.Y < 0)
+                {
+                    Position.Y = 0;
+                    Velocity.Y = 0;
+                }
+            }
+
+            UpdateAnimation(ms, moving);
+        }
+
+        /// <summary>
+        /// Millisecond timers: the hit flash and cooldown (it keeps counting below zero, which
+        /// Electrocute reads), the dialog buffer, the buffs and the energy regeneration.
+        /// </summary>
+        private void UpdateTimers(int ms)
+        {
+            if (DamageTimer > -1000)
+                DamageTimer -= ms;
+            DamageHeight = 0;
+            // The sheet holds the flashed copy of the body 512 pixels further down.
+            if ((DamageTimer > 0 && DamageTimer < 80) || (DamageTimer > 160 && DamageTimer < 240) ||
+                (DamageTimer > 320 && DamageTimer < 400) || (DamageTimer > 480 && DamageTimer < 560) ||
+                (DamageTimer > 640 && DamageTimer < 720))
+                DamageHeight = 512;
+
+            if (noDialogBuffer > 0)
+                noDialogBuffer -= ms;
+            if (SwordSwingWait > 0)
+                SwordSwingWait -= ms;
+            if (DoubleDamageTimer > 0)
+                DoubleDamageTimer -= ms;
+            if (ReduceMagicCostTimer > 0)
+                ReduceMagicCostTimer -= ms;
+            if (SpeedsterTimer > 0)
+                SpeedsterTimer -= ms;
+            if (DragonheartTimer > 0)
+                DragonheartTimer -= ms;
+            if (FireRageTimer > 0)
+                FireRageTimer -= ms;
+
+            if (ghostTimer > 0)
+            {
+                ghostTimer -= ms;
+                if (ghostTimer < 1)
+                    DeGhostMe();
+            }
+            if (stoneTimer > 0)
+            {
+                stoneTimer -= ms;
+                if (stoneTimer < 1)
+                    DeStoneMe();
+            }
+            if (ElectrocuteTimer > 0)
+            {
+                ElectrocuteTimer -= ms;
+                if (ElectrocuteTimer < 1)
+                    ClearPlayer();
+            }
+
+            // RemoveEnergy sets EnergyWait; energy comes back once it has run out.
+            if (EnergyWait > 0)
+                EnergyWait -= ms;
+            else if (Energy < MaxEnergy)
+            {
+                Energy += 0.2f * Game1.TimeDelta;
+                if (Energy > MaxEnergy)
+                    Energy = MaxEnergy;
+            }
+            if (Energy < 0)
+                Energy = 0;
+        }
+
+        /// <summary>
+        /// A swings the sword (or throws what is carried); holding it past ChargeSwordWait and
+        /// letting go spins. C and D run the items in Ability[0] and Ability[1]. Objects that wait
+        /// for A themselves (signs, chests, NPCs) show a prompt, and then A does not swing.
+        /// </summary>
+        private void UpdateButtons(int ms)
+        {
+            bool prompt = ShowDialogButton || ShowOpenButton || ShowReadButton || ShowTeleportButton || ShowPetButton || ShowBrewButton
+                || ShowPortalButton || ShowCartJump || ShowDragButton || ShowPickUpButton || ShowPickCropButton || ShowMountButton;
+
+            if (PickedUpObject && PickedObject != null)
+            {
+                if (Input.A_Button_Pressed() && Frame > 2)
+                    ThrowPickedObject();
+            }
+            else if (Input.A_Button_Pressed() && !prompt && noDialogBuffer < 1 && SwordSwingWait < 1 && CurrentAnimation != Animations.RoundHouse)
+            {
+                SwingSword();
+                HoldDownSwordTimer = 0;
+            }
+            else if (Input.A_Button_Down() && HoldDownSwordTimer > -1)
+            {
+                HoldDownSwordTimer += ms;
+                // The held sword slows the hero (Draw shows it past 100).
+                if (HoldDownSwordTimer > 100 && CurrentAnimation != Animations.RoundHouse)
+                    SlowPlayer = true;
+            }
+            else if (HoldDownSwordTimer > -1)
+            {
+                if (HoldDownSwordTimer > ChargeSwordWait && (HasChargeSword || CombatMove_Spin) && CurrentAnimation != Animations.RoundHouse)
+                {
+                    DoRoundHouse();
+                    SwordSwipeNumber++;
+                    SwordSwipeNumberObj++;
+                    SwordHit(new Rectangle((int)Position.X - 112, (int)Position.Z - 96, 224, 192));
+                }
+                else
+                {
+                    if (HoldDownSwordTimer > 100)
+                        SlowPlayer = false;
+                    HoldDownSwordTimer = -1;
+                }
+            }
+
+            UseAbility(Ability[0], Input.C_Button_Pressed(), Input.C_Button_Down(), Input.C_Button_Released());
+            UseAbility(Ability[1], Input.D_Button_Pressed(), Input.IsKeyDown(Input.D_Key) || Input.IsButtonDown(Input.D_Button),
+                Input.KeyReleased(Input.D_Key) || Input.IsButtonReleased(Input.D_Button));
+        }
+
+        /// <summary>
+        /// Pressed starts an item once its recharge is over; Down runs while it is held and
+        /// Released ends it (HoldDownTimer -1 means the button is up).
+        /// </summary>
+        private void UseAbility(EquipableItem item, bool pressed, bool down, bool released)
+        {
+            if (pressed && item.RechargeTimer < 1 && !PickedUpObject)
+            {
+                item.Pressed();
+            }
+            else if (down && item.HoldDownTimer > -1)
+            {
+                item.Down();
+            }
+            else if (released && item.HoldDownTimer > -1)
+            {
+                item.Released();
+            }
+        }
+
+        /// <summary>
+        /// A plain swing: the spin frames (0 right-down, 1 right, 3 up, 5 left, 7 down) played
+        /// over the two steps either side of the facing, hitting once what is in front.
+        /// </summary>
+        private void SwingSword()
+        {
+            int f = 7;
+            if (Direction == 1)
+                f = 3;
+            else if (Direction == 2)
+                f = 1;
+            else if (Direction == 4)
+                f = 5;
+
+            FrameOrder.Clear();
+            ShadowOrder.Clear();
+            for (int i = -1; i < 3; i++)
+            {
+                int n = (f + Math.Min(i, 1) + 8) % 8;
+                FrameOrder.Add(n);
+                ShadowOrder.Add(n);
+            }
+            CurrentAnimation = Animations.RoundHouse;
+            IsRoundHouse = false;
+            Frame = (f + 6) % 8;
+            ShadowFrame = -1;
+            Timer = 0;
+            SwordSwingWait = 300;
+            Game1.playSoundCue("slash");
+
+            SwordSwipeNumber++;
+            SwordSwipeNumberObj++;
+            Rectangle r;
+            if (Direction == 1)
+                r = new Rectangle((int)Position.X - 64, (int)Position.Z - 112, 128, 112);
+            else if (Direction == 2)
+                r = new Rectangle((int)Position.X, (int)Position.Z - 72, 112, 112);
+            else if (Direction == 4)
+                r = new Rectangle((int)Position.X - 112, (int)Position.Z - 72, 112, 112);
+            else
+                r = new Rectangle((int)Position.X - 64, (int)Position.Z, 128, 96);
+            SwordHit(r);
+        }
+
+        /// <summary>
+        /// Enemies in reach take SwordDamage through their WeaponCollision, which lets one swipe
+        /// number hit only once; objects get their WeaponCollision as a sword hit.
+        /// </summary>
+        private void SwordHit(Rectangle r)
+        {
+            for (int i = 0; i < Game1.CurrentLevel.Enemies.Count; i++)
+            {
+                if (Game1.CurrentLevel.Enemies[i].GetDamageRect().Intersects(r))
+                    Game1.CurrentLevel.Enemies[i].WeaponCollision(Position, SwordDamage(), 8f);
+            }
+            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
+            {
+                if (Game1.CurrentLevel.LevelObjects[i].GetRectangle().Intersects(r))
+                    Game1.CurrentLevel.LevelObjects[i].WeaponCollision(SwordDamage(), WeaponTypes.Sword);
+            }
+        }
+
+        /// <summary>
+        /// Throws the carried object 6 along the facing with a small lift; it is its own to fly,
+        /// land and (for a bomb) blow.
+        /// </summary>
+        private void ThrowPickedObject()
+        {
+            Vector2 v = Vector2.Zero;
+            if (Direction == 1)
+                v = new Vector2(0, -6);
+            else if (Direction == 2)
+                v = new Vector2(6, 0);
+            else if (Direction == 3)
+                v = new Vector2(0, 6);
+            else if (Direction == 4)
+                v = new Vector2(-6, 0);
+            LevelObject o = PickedObject;
+            ((PickUpableGeneric)o).PickedUp = false;
+            ((PickUpableGeneric)o).Stopped = false;
+            o.Collidable = true;
+            o.Velocity = new Vector3(v.X, 4, v.Y);
+            PickedObject = null;
+            PickedUpObject = false;
+            HoldingBomb = false;
+            SlowPlayer = false;
+            CurrentAnimation = Animations.Idle;
+            Frame = 0;
+            Timer = 0;
+            Game1.playSoundCue("hop");
+        }
+
+        /// <summary>
+        /// The arrows set the ground speed (5, 2.5 while slowed, +2 under Speedster) and the
+        /// facing; with nothing held the speed runs down. The facing stays while its key is
+        /// still held, so a diagonal keeps the way the hero first turned.
+        /// </summary>
+        private bool UpdateWalking()
+        {
+            float speed = 5f;
+            if (SlowPlayer)
+                speed = 2.5f;
+            if (SpeedsterTimer > 0)
+                speed += 2f;
+
+            bool up = Input.PressingUp(), down = Input.PressingDown(), left = Input.PressingLeft(), right = Input.PressingRight();
+
+            if (left && !right)
+                Velocity.X = -speed;
+            else if (right && !left)
+                Velocity.X = speed;
+            else
+                Velocity.X = 0;
+            if (up && !down)
+                Velocity.Z = -speed;
+            else if (down && !up)
+                Velocity.Z = speed;
+            else
+                Velocity.Z = 0;
+
+            if (!LockDirection)
+            {
+                bool keep = (Direction == 1 && up) || (Direction == 2 && right) || (Direction == 3 && down) || (Direction == 4 && left);
+                if (!keep)
+                {
+                    if (Velocity.X > 0)
+                        Direction = 2;
+                    else if (Velocity.X < 0)
+                        Direction = 4;
+                    else if (Velocity.Z < 0)
+                        Direction = 1;
+                    else if (Velocity.Z > 0)
+                        Direction = 3;
+                }
+                // Side poses are drawn facing right; left flips them.
+                Se = Direction == 4 ? SpriteEffects.FlipHorizontally : SpriteEffects.None;
+            }
+
+            if (Velocity.X != 0 || Velocity.Z != 0)
+            {
+                HasMoved = true;
+                idleTimer = 0;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Walks to TargetPosition (set by MoveToPosition), then faces MoveToTargetDirection.
+        /// </summary>
+        private bool UpdateMoveToTarget()
+        {
+            float speed = 4f;
+            Vector2 d = new Vector2(TargetPosition.X - Position.X, TargetPosition.Z - Position.Z);
+            if (d.Length() <= speed)
+            {
+                Position.X = TargetPosition.X;
+                Position.Z = TargetPosition.Z;
+                Velocity = Vector3.Zero;
+                MoveToTarget = false;
+                Direction = MoveToTargetDirection;
+                return false;
+            }
+            d.Normalize();
+            Velocity.X = d.X * speed;
+            Velocity.Z = d.Y * speed;
+            if (Math.Abs(d.X) > Math.Abs(d.Y))
+                Direction = d.X > 0 ? 2 : 4;
+            else
+                Direction = d.Y > 0 ? 3 : 1;
+            return true;
+        }
+
+        /// <summary>
+        /// Pushes the hero out of solid cells (codes 1, 19, 26, 37 and 40 fill the cell; 2 to 9
+        /// the halves and quarters, as PositionClear reads them), animated blockers, collidable
+        /// objects (their onCollision decides) and enemies (PlayerCollision), on one axis.
+        /// </summary>
+        private void PlayerCollision(string xz)
+        {
+            int rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int fromX = Math.Max((int)(Position.X / 64) - 1, 0);
+            int toX = Math.Min((int)(Position.X / 64) + 2, columns);
+            int fromZ = Math.Max((int)(Position.Z / 64) - 1, 0);
+            int toZ = Math.Min((int)(Position.Z / 64) + 2, rows);
+
+            for (int i = fromZ; i < toZ; i++)
+            {
+                for (int j = fromX; j < toX; j++)
+                {
+                    Rectangle tile = SolidPart(Game1.CurrentLevel.Grid_Collision[i, j], i, j);
+                    if (tile.Width > 0 && GetRectangle().Intersects(tile))
+                    {
+                        if (xz == "x")
+                        {
+                            if (Position.X > tile.X + tile.Width / 2)
+                                Position.X = tile.Right + Size.X * 2;
+                            else
+                                Position.X = tile.X - Size.X * 2;
+                            Velocity.X = 0;
+                        }
+                        else
+                        {
+                            if (Position.Z > tile.Y + tile.Height / 2)
+                                Position.Z = tile.Bottom + Size.Z * 2;
+                            else
+                                Position.Z = tile.Y - Size.Z * 2;
+                            Velocity.Z = 0;
+                        }
+                        AdjustDraggedObject();
+                        WallCollisionHelper(xz, i, j);
+                    }
+                }
+            }
+
+            foreach (Rectangle r in Game1.CurrentLevel.Coll_Anims)
+            {
+                if (r.Intersects(GetRectangle()))
+                    AnimTileCollision(xz, r);
+            }
+
+            // onCollision may add or remove objects (a chest dropping its prize), so index.
+            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
+            {
+                LevelObject l = Game1.CurrentLevel.LevelObjects[i];
+                if (l.Collidable && l != PickedObject && l != DraggedObject && l.GetRectangle().Intersects(GetRectangle()))
+                    l.onCollision(xz, this);
+            }
+
+            for (int i = 0; i < Game1.CurrentLevel.Enemies.Count; i++)
+            {
+                if (Game1.CurrentLevel.Enemies[i].GetRectangle().Intersects(GetRectangle()))
+                    Game1.CurrentLevel.Enemies[i].PlayerCollision(xz);
+            }
+
+            if (xz == "x")
+                Position.X = MathHelper.Clamp(Position.X, Size.X * 2, Game1.CurrentLevel.Width * 64 - Size.X * 2);
+            else
+                Position.Z = MathHelper.Clamp(Position.Z, Size.Z * 2, Game1.CurrentLevel.Height * 64 - Size.Z * 2);
+        }
+
+        /// <summary>
+        /// The blocking part of cell (i, j); an empty rectangle when the code does not block the
+        /// hero.
+        /// </summary>
+        private static Rectangle SolidPart(int code, int i, int j)
+        {
+            if (code == 1 || code == 19 || code == 26 || code == 37 || code == 40)
+                return new Rectangle(j * 64, i * 64, 64, 64);
+            if (code == 2)
+                return new Rectangle(j * 64, i * 64, 64, 32);
+            if (code == 3)
+                return new Rectangle(j * 64 + 32, i * 64, 32, 64);
+            if (code == 4)
+                return new Rectangle(j * 64, i * 64 + 32, 64, 32);
+            if (code == 5)
+                return new Rectangle(j * 64, i * 64, 32, 64);
+            if (code == 6)
+                return new Rectangle(j * 64, i * 64, 32, 32);
+            if (code == 7)
+                return new Rectangle(j * 64 + 32, i * 64, 32, 32);
+            if (code == 8)
+                return new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
+            if (code == 9)
+                return new Rectangle(j * 64, i * 64 + 32, 32, 32);
+            return Rectangle.Empty;
+        }
+
+        /// <summary>
+        /// Frame advance for the running poses, the sword and spin (FrameOrder/ShadowOrder), the
+        /// carry, the item pose and the potion, whose effect lands when the drink is done.
+        /// </summary>
+        private void UpdateAnimation(int ms, bool moving)
+        {
+            Timer += ms;
+
+            if (CurrentAnimation == Animations.RoundHouse)
+            {
+                if (Timer > 40)
+                {
+                    Timer = 0;
+                    if (FrameOrder.Count > 0)
+                    {
+                        Frame = FrameOrder[0];
+                        FrameOrder.RemoveAt(0);
+                        if (ShadowOrder.Count > 0)
+                        {
+                            ShadowFrame = ShadowOrder[0];
+                            ShadowOrder.RemoveAt(0);
+                        }
+                    }
+                    else
+                    {
+                        CurrentAnimation = Animations.Idle;
+                        IsRoundHouse = false;
+                        ChargingSword = false;
+                        ShadowFrame = -1;
+                        Frame = 0;
+                    }
+                }
+            }
+            else if (CurrentAnimation == Animations.GetItem)
+            {
+                // Twelve frames from x = 160, then back to standing.
+                if (Timer > 100)
+                {
+                    Timer = 0;
+                    Frame++;
+                    if (Frame > 11)
+                    {
+                        CurrentAnimation = Animations.Idle;
+                        Frame = 0;
+                    }
+                }
+            }
+            else if (CurrentAnimation == Animations.DrinkPotion)
+            {
+                if (Timer > 120)
+                {
+                    Timer = 0;
+                    Frame++;
+                    if (Frame > 7)
+                    {
+                        CurrentAnimation = Animations.Idle;
+                        Frame = 0;
+                        DrinkPotion();
+                    }
+                }
+            }
+            else if (CurrentAnimation == Animations.KnockedBack)
+            {
+                if (DamageVelocity == Vector3.Zero && Position.Y == 0)
+                {
+                    CurrentAnimation = Animations.Idle;
+                    Frame = 0;
+                }
+            }
+            else if (CurrentAnimation.ToString().Contains("PickUp_"))
+            {
+                // Frames 0 to 2 lift, 3 holds overhead and 3 to 6 walk with the load.
+                SetFacingAnimation(Animations.PickUp_Up, Animations.PickUp_Side, Animations.PickUp_Down);
+                if (Timer > 100)
+                {
+                    Timer = 0;
+                    if (Frame < 3 || moving)
+                        Frame++;
+                    else
+                        Frame = 3;
+                    if (Frame > 6)
+                        Frame = 3;
+                }
+            }
+            else if (CurrentAnimation == Animations.Idle || CurrentAnimation == Animations.Run_Up || CurrentAnimation == Animations.Run_Side || CurrentAnimation == Animations.Run_Down)
+            {
+                if (moving || EnteringDoor)
+                {
+                    if (CurrentAnimation == Animations.Idle)
+                        Frame = 0;
+                    SetFacingAnimation(Animations.Run_Up, Animations.Run_Side, Animations.Run_Down);
+                    if (Timer > 80)
+                    {
+                        Timer = 0;
+                        Frame = (Frame + 1) % 8;
+                    }
+                }
+                else
+                {
+                    // Idle draws its column from Direction.
+                    CurrentAnimation = Animations.Idle;
+                    Frame = 0;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Picks the up, side or down pose for Direction; left is the side pose flipped.
+        /// </summary>
+        private void SetFacingAnimation(Animations up, Animations side, Animations down)
+        {
+            Se = SpriteEffects.None;
+            if (Direction == 1)
+                CurrentAnimation = up;
+            else if (Direction == 3)
+                CurrentAnimation = down;
+            else
+            {
+                CurrentAnimation = side;
+                if (Direction == 4)
+                    Se = SpriteEffects.FlipHorizontally;
+            }
+        }
+
+        /// <summary>
+        /// The potion chosen in DrinkPotionBase takes effect and the jar is used up.
+        /// </summary>
+        private void DrinkPotion()
+        {
+            if (PotionType == EquipableItem.ItemList.Jar_Health)
+                Health = MaxHealth;
+            else if (PotionType == EquipableItem.ItemList.Jar_Speedster)
+                MakeSpeedster();
+            else if (PotionType == EquipableItem.ItemList.Jar_Fire)
+                MakeDragonheart();
+            else if (PotionType == EquipableItem.ItemList.Jar_BubbleShield)
+                MakeBubbleShield();
+            else if (PotionType == EquipableItem.ItemList.Jar_ArmorOrbs)
+                MakeOrbShield();
+            else if (PotionType == EquipableItem.ItemList.Jar_Ghost)
+                GhostMe();
+            else if (PotionType == EquipableItem.ItemList.Jar_DoubleDamage)
+                DoubleDamageTimer = 30000;
+            else if (PotionType == EquipableItem.ItemList.Jar_ReduceCost)
+                ReduceMagicCostTimer = 30000;
+            else if (PotionType == EquipableItem.ItemList.Jar_Resurrection)
+                CanResurrectState = 2;
+            RemoveItem(PotionType);
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Runtime.CompilerServices;
+using Cameras;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+namespace BlossomTales2.Tests
+{
+    // Objects take their texture offsets from the atlas table (USE_TAOS), so no content is loaded.
+    public class ObjectsTests
+    {
+        static readonly GameTime Tick = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(100));
+
+        public ObjectsTests()
+        {
+            Game1.USE_TAOS = true;
+            foreach (string name in new[] { "TrackJunction", "Chest_Small", "DoorGate" })
+                Game1.TextureOffsets[name + ".png"] = Point.Zero;
+            Game1.LevelName = "objects-test.tmx";
+            Game1.TimeDelta = 1f;
+        }
+
+        [Fact]
+        public void TrackJunctionTurnsOnlyToAvailablePiecesAndKeepsOneSavedState()
+        {
+            TrackJunction tj = new TrackJunction(new Vector3(640, 0, 320));
+            tj.Avail2 = true;
+            tj.Avail5 = true;
+            tj.Frame = 1;
+
+            tj.NextPosition();
+            Assert.Equal(4, tj.Frame);
+            tj.NextPosition();
+            Assert.Equal(1, tj.Frame);
+
+            var recs = Game1.Perma_Objects.FindAll(p => p.LevelName == Game1.LevelName && p.Name == "TrackJunction" && p.Position == tj.Position);
+            Assert.Single(recs);
+            Assert.Equal(1, recs[0].State);
+        }
+
+        [Fact]
+        public void SmallChestWithKeyIdGivesGoldKeyWhenItFinishesOpening()
+        {
+            Game1.player = new Player();
+            int keys = Game1.player.Keys_Gold;
+            Chest_Small chest = new Chest_Small(new Vector3(200, 0, 200));
+            chest.IDNumber = 1;
+
+            chest.Open();
+            chest.Update(Tick);
+            Assert.Equal(keys, Game1.player.Keys_Gold);
+            chest.Update(Tick);
+
+            Assert.Equal(3, chest.Frame);
+            Assert.Equal(keys + 1, Game1.player.Keys_Gold);
+            Assert.Contains(Game1.Perma_Objects, p => p.Name == "Chest_Small" && p.Position == chest.Position);
+        }
+
+        [Fact]
+        public void SpawnRectangleShutsGatesOnEntryAndOpensThemWhenItsEnemiesAreDead()
+        {
+            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
+            level.Enemies = new System.Collections.Generic.List<Enemy>();
+            level.LevelObjects = new System.Collections.Generic.List<LevelObject>();
+            Game1.CurrentLevel = level;
+            Game1.Camera = new Camera2D(1280, 720);
+            Game1.player = (Player)RuntimeHelpers.GetUninitializedObject(typeof(Player));
+
+            SpawnRectangle rect = new SpawnRectangle(new Vector3(0, 0, 0));
+            rect.openDoors = true;
+            rect.DeleteForever = true;
+            DoorGate gate = new DoorGate(new Vector3(512, 0, 0));
+            Enemy enemy = new Enemy();
+            enemy.Position = new Vector3(40, 0, 40);
+            level.LevelObjects.Add(rect);
+            level.LevelObjects.Add(gate);
+            level.Enemies.Add(enemy);
+
+            Game1.player.Position = new Vector3(300, 0, 300);
+            rect.Update(Tick);
+            Assert.Equal(0f, gate.Velocity.Y);
+
+            Game1.player.Position = new Vector3(32, 0, 32);
+            rect.Update(Tick);
+            Assert.Equal(1f, gate.Velocity.Y);
+            rect.Update(Tick);
+            Assert.True(rect.Alive);
+
+            enemy.Alive = false;
+            rect.Update(Tick);
+            Assert.Equal(0f, gate.Velocity.Y);
+            Assert.False(rect.Alive);
+            Assert.Contains(Game1.Perma_Objects, p => p.Name == "SpawnRectangle" && p.LevelName == Game1.LevelName);
+        }
+    }
+}

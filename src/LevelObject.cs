@@ -918,7 +918,7 @@ namespace BlossomTales2
         {
         }
         // Hammer, Player and Normal are older names for the player's sword hit, so they equal Sword.
-        public enum WeaponTypes { Sword, Bomb, Arrow, Magic, Grapple, Boomerang, Hammer, Player, Normal}
+        public enum WeaponTypes { Sword, Bomb, Arrow, Magic, Grapple, Boomerang, Hammer = Sword, Player = Sword, Normal = Sword}
         /// <summary>
         /// Angle 0 points up (negative Y), and angles grow clockwise. Example: pi/2 gives (1, 0).
         /// </summary>

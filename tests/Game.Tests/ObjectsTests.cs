@@ -63,7 +63,7 @@ namespace BlossomTales2.Tests
             level.Enemies = new System.Collections.Generic.List<Enemy>();
             level.LevelObjects = new System.Collections.Generic.List<LevelObject>();
             Game1.CurrentLevel = level;
-            Game1.Camera = new Camera2D(1280, 720);
+            Game1.Camera = new Camera2D();
             Game1.player = (Player)RuntimeHelpers.GetUninitializedObject(typeof(Player));
 
             SpawnRectangle rect = new SpawnRectangle(new Vector3(0, 0, 0));

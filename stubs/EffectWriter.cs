@@ -12,14 +12,15 @@ namespace BlossomTales2
             "varying vec4 vFrontColor;\nvarying vec4 vTexCoord0;\nuniform sampler2D ps_s0;\n";
 
         /// <summary>
-        /// Multiplies the scene by the lightMask texture; Dark_Level 1 uses the mask twice, for
-        /// darker places.
+        /// Multiplies the scene by its lightMask texture on top of full light: where the mask is
+        /// black the scene stays as drawn (darkness is drawn into the scene itself), lights
+        /// brighten it, twice as much in a dark level (Dark_Level 1).
         /// </summary>
         public static Effect Lighting(GraphicsDevice device)
         {
             string shader = Header + "uniform sampler2D ps_s1;\nvoid main() {\n" +
                 "vec4 c = texture2D(ps_s0, vTexCoord0.xy) * vFrontColor;\nvec4 m = texture2D(ps_s1, vTexCoord0.xy);\n" +
-                "gl_FragColor = vec4(c.rgb * m.rgb * (DARK > 0 ? m.rgb : vec3(1.0)), c.a);\n}\n";
+                "gl_FragColor = vec4(c.rgb * (vec3(1.0) + m.rgb * float(DARK + 1)), c.a);\n}\n";
             return Build(device, 1, new[] { shader.Replace("DARK", "0"), shader.Replace("DARK", "1") }, true, false);
         }
 

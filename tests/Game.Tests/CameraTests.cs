@@ -4,12 +4,13 @@ using Xunit;
 
 namespace BlossomTales2.Tests
 {
-    // Game1.CurrentLevel stays null here, so the camera does not clamp to level bounds.
+    // Game1.CurrentLevel is null here, so the camera does not clamp to level bounds.
     public class CameraTests
     {
         [Fact]
         public void CameraFollowsTargetThenShakeMovesViewAndSettles()
         {
+            Game1.CurrentLevel = null;
             Camera2D cam = new Camera2D();
             Vector2 target = new Vector2(2000, 1500);
 

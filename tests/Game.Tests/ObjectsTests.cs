@@ -14,6 +14,7 @@ namespace BlossomTales2.Tests
         public ObjectsTests()
         {
             Game1.USE_TAOS = true;
+            Game1.PLAY_SFX = false;
             foreach (string name in new[] { "TrackJunction", "Chest_Small", "DoorGate" })
                 Game1.TextureOffsets[name + ".png"] = Point.Zero;
             Game1.LevelName = "objects-test.tmx";

@@ -145,8 +145,10 @@ namespace Cameras
         public Matrix GetTransformation()
         {
             // Rounded to whole pixels, so an eased Center just short of its target draws on it.
+            // World sprites use their depth in pixels (up to about 11000) as the layer depth, so
+            // the depth is scaled into the 0..1 range that SpriteBatch draws.
             return Matrix.CreateTranslation(-(float)Math.Round(Center.X + shakeOffset.X), -(float)Math.Round(Center.Y + shakeOffset.Y), 0) *
-                Matrix.CreateScale(Zoom, Zoom, 1) *
+                Matrix.CreateScale(Zoom, Zoom, 1 / 20000f) *
                 Matrix.CreateTranslation(Game1.ScreenWidth / 2, Game1.ScreenHeight / 2, 0);
         }
     }

@@ -226,6 +226,13 @@ namespace BlossomTales2
         public void ChangeGameState(GameState state)
         {
             currentState = state;
+            // Play starts black and loads FadeNewLevelName, which the menu has set.
+            if (state is GameState_Playing)
+            {
+                FadeOut = true;
+                FadeAlpha = 255;
+                TransitionType = Transitions.FadeBlack;
+            }
             currentState.LoadContent();
             currentState.Reset();
         }

@@ -92,41 +92,7 @@ namespace BlossomTales2
 
             if (opendoors)
             {
-                OpenDoors();
-            }
-        }
-
-        /// <summary>
-        /// Same hand-over as the switches: a CameraOverrideObject with this IDNumber lets the camera
-        /// controller open its walls and gates, otherwise they open here.
-        /// </summary>
-        private void OpenDoors()
-        {
-            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
-            {
-                if (Game1.CurrentLevel.LevelObjects[i] is CameraOverrideObject && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber)
-                {
-                    Game1.CamController.focusCameraOnTarget(new Vector2(Game1.CurrentLevel.LevelObjects[i].Position.X, Game1.CurrentLevel.LevelObjects[i].Position.Z), Game1.CurrentLevel.LevelObjects[i].Velocity.X, Game1.CurrentLevel.LevelObjects[i].Velocity.Y, false);
-                    Game1.CamController.IDNumber = IDNumber;
-                    Game1.CamController.OpenBoth = true;
-                    Game1.CamController.OnlyOpen = true;
-                    return;
-                }
-            }
-            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
-            {
-                if (Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[i] != this)
-                {
-                    if (Game1.CurrentLevel.LevelObjects[i] is RaisingWall)
-                    {
-                        Game1.CurrentLevel.LevelObjects[i].Size.Y = 0;
-                    }
-                    else if (Game1.CurrentLevel.LevelObjects[i] is DoorGate)
-                    {
-                        if (Game1.CurrentLevel.LevelObjects[i].Velocity.Y != 0) Game1.Camera.Shake(8, 0.96f);
-                        Game1.CurrentLevel.LevelObjects[i].Velocity.Y = 0;
-                    }
-                }
+                OpenWallsAndGates();
             }
         }
 

@@ -1,4 +1,5 @@
 // Stands in for the GlideUtils helpers of the outside tween library: tween a Vector2 / Vector3 field or property by name.
+using System;
 using BlossomTales2;
 using Microsoft.Xna.Framework;
 
@@ -8,36 +9,7 @@ namespace GlideUtils
     {
         public static Tween TweenVector2(Tweener tweener, object target, string member, Vector2 to, float duration, float delay)
         {
-            Tween tween = new Tween(target, duration, delay);
-            Tweener.Member found = Tweener.Member.Find(target.GetType(), member);
-            if (found != null)
-            {
-                tween.Lerps.Add(new Vector2Lerp(found, to));
-            }
-            return tweener.Add(tween);
-        }
-
-        private sealed class Vector2Lerp : Tweener.Lerp
-        {
-            private readonly Tweener.Member member;
-            private readonly Vector2 to;
-            private Vector2 from;
-
-            public Vector2Lerp(Tweener.Member member, Vector2 to)
-            {
-                this.member = member;
-                this.to = to;
-            }
-
-            public override void Begin(object target)
-            {
-                from = (Vector2)member.Get(target);
-            }
-
-            public override void Set(object target, float t)
-            {
-                member.Set(target, from * (1 - t) + to * t);
-            }
+            return VectorLerp<Vector2>.Start(tweener, target, member, to, duration, delay, (from, end, t) => from * (1 - t) + end * t);
         }
     }
 
@@ -45,36 +17,46 @@ namespace GlideUtils
     {
         public static Tween TweenVector3(Tweener tweener, object target, string member, Vector3 to, float duration, float delay = 0)
         {
+            return VectorLerp<Vector3>.Start(tweener, target, member, to, duration, delay, (from, end, t) => from * (1 - t) + end * t);
+        }
+    }
+
+    /// <summary>
+    /// Moves one named vector member from its value when the tween begins to the given one.
+    /// </summary>
+    internal sealed class VectorLerp<T> : Tweener.Lerp
+    {
+        private readonly Tweener.Member member;
+        private readonly T to;
+        private readonly Func<T, T, float, T> mix;
+        private T from;
+
+        private VectorLerp(Tweener.Member member, T to, Func<T, T, float, T> mix)
+        {
+            this.member = member;
+            this.to = to;
+            this.mix = mix;
+        }
+
+        public static Tween Start(Tweener tweener, object target, string member, T to, float duration, float delay, Func<T, T, float, T> mix)
+        {
             Tween tween = new Tween(target, duration, delay);
             Tweener.Member found = Tweener.Member.Find(target.GetType(), member);
             if (found != null)
             {
-                tween.Lerps.Add(new Vector3Lerp(found, to));
+                tween.Lerps.Add(new VectorLerp<T>(found, to, mix));
             }
             return tweener.Add(tween);
         }
 
-        private sealed class Vector3Lerp : Tweener.Lerp
+        public override void Begin(object target)
         {
-            private readonly Tweener.Member member;
-            private readonly Vector3 to;
-            private Vector3 from;
+            from = (T)member.Get(target);
+        }
 
-            public Vector3Lerp(Tweener.Member member, Vector3 to)
-            {
-                this.member = member;
-                this.to = to;
-            }
-
-            public override void Begin(object target)
-            {
-                from = (Vector3)member.Get(target);
-            }
-
-            public override void Set(object target, float t)
-            {
-                member.Set(target, from * (1 - t) + to * t);
-            }
+        public override void Set(object target, float t)
+        {
+            member.Set(target, mix(from, to, t));
         }
     }
 }

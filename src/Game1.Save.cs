@@ -37,10 +37,10 @@ namespace BlossomTales2
         static Dictionary<string, string> pendingSaveFiles = new Dictionary<string, string>();
 
         // The player's state that lasts between levels; Health, MaxHealth, Position and Direction
-        // come from Entity.
+        // come from Entity. EnteringDoorDirection is the way the hero walks out of the saved door.
         static readonly string[] PlayerSaveFields =
         {
-            "Health", "MaxHealth", "Position", "Direction", "Gold", "Keys_Gold", "QuarterHearts", "QuarterCrystals", "EnemiesKilled",
+            "Health", "MaxHealth", "Position", "Direction", "EnteringDoorDirection", "Gold", "Keys_Gold", "QuarterHearts", "QuarterCrystals", "EnemiesKilled",
             "SwordLevel", "ShieldLevel", "TomahawkUpgrade", "PotionType", "PotionIndex", "Energy", "MaxEnergy", "WaterCan",
             "KeyPiece1", "KeyPiece2", "KeyPiece3", "CanResurrectState", "ChoseGuitar", "ChosePig", "BowUpgrade", "BombUpgrade",
             "HasFlippers", "HasChargeSword", "HasSwordBeams", "CombatMove_Pound", "CombatMove_Spin", "CombatMove_Roll",

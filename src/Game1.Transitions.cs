@@ -133,7 +133,16 @@ namespace BlossomTales2
             LOPuppets.Clear();
             CutSceneController = null;
             camOverrider.doit = false;
+            // A scene that hid and froze the hero (CS_LoadCutscene) leaves that to the level
+            // change; the new level's own scene may freeze the hero again.
+            player.StopUpdating = false;
+            player.StopDrawing = false;
             CurrentLevel = new Level(FadeNewLevelName);
+            // Levels named as houses are indoors. Pipes and pipe switches make a water level,
+            // whose flood is laid out anew on its own tiles (hasSwitchedWater).
+            insideHouse = LevelName.ToLower().Contains("house");
+            IsWaterLevel = CurrentLevel.LevelObjects.Exists(o => o is SwitchPipe || o is WaterPipe);
+            hasSwitchedWater = false;
             foreach (LevelObject o in CurrentLevel.LevelObjects)
             {
                 if (o is Door && o.IDNumber == FadeNewDoorNumber)
@@ -160,6 +169,16 @@ namespace BlossomTales2
                 Gui.HideHud = false;
             }
             Camera.Snap(new Vector2(player.Position.X, player.Position.Z), 1f);
+            // The rectangle wipe opens again around the hero in the new level, measured as Door
+            // measures it from the camera (which keeps half a view inside the level).
+            if (TransitionType == Transitions.Rectangle)
+            {
+                TransRectPosition = new Point((int)player.Position.X, (int)player.Position.Z);
+                int camX = Math.Min(Math.Max(TransRectPosition.X, ScreenWidth / 2), CurrentLevel.Width * 64 - ScreenWidth / 2);
+                int camY = Math.Min(Math.Max(TransRectPosition.Y, ScreenHeight / 2), CurrentLevel.Height * 64 - ScreenHeight / 2);
+                TransRectDistance = Math.Max(ScreenWidth / 2 + Math.Abs(TransRectPosition.X - camX), ScreenHeight / 2 + Math.Abs(TransRectPosition.Y - camY));
+                FadeAlpha = TransRectDistance;
+            }
             StartLevelCutScene();
         }
 

@@ -52,7 +52,8 @@ namespace BlossomTales2
         public static bool BackToMainMenu;
         public static bool TryToPlugBackIn;
         public static bool SteamOverlayShowing;
-        public static int TakingScreensTimer;
+        // -1 while no screenshot is being taken; 3 leaves actors and their lights out of a frame.
+        public static int TakingScreensTimer = -1;
 
         // Content
         public static ContentManager content;
@@ -158,14 +159,6 @@ namespace BlossomTales2
             Instance = this;
             LoadSettings();
             content = new PlaceholderContentManager(Services, Content.RootDirectory);
-            // The saved window size and fullscreen setting take effect at start.
-            if (IsFullScreen)
-            {
-                IsFullScreen = false;
-                SwitchFullscreen();
-            }
-            else
-                ChangeResolution(currentScreenResolution);
             Camera = new Camera2D();
             Globals = new Globaler();
             player = new Player();
@@ -189,6 +182,20 @@ namespace BlossomTales2
             lightEditor = new LightEditor();
             objectEditor = new ObjectsEditor();
             base.Initialize();
+        }
+
+        /// <summary>
+        /// The saved window size and fullscreen setting take effect once the window runs.
+        /// </summary>
+        protected override void BeginRun()
+        {
+            if (IsFullScreen)
+            {
+                IsFullScreen = false;
+                SwitchFullscreen();
+            }
+            else
+                ChangeResolution(currentScreenResolution);
         }
 
         protected override void LoadContent()
@@ -246,12 +253,20 @@ namespace BlossomTales2
                 Exit();
             if (currentState is GameState_Playing)
             {
+                // A pad in use that comes unplugged has paused the game (Input); the settings
+                // page then asks for it back until the notice is dismissed.
+                if (Input.UsingController && !Input.gps.IsConnected && !TryToPlugBackIn)
+                {
+                    TryToPlugBackIn = true;
+                    Pauser.OnlySettings = true;
+                    Pauser.menuSettings.sureBool = true;
+                }
                 if (Input.KeyPressed(Keys.Tab))
                     ShowTab = !ShowTab;
-                ToggleEditor(Keys.F6, ref objectEditor.debugging);
-                ToggleEditor(Keys.F7, ref enemyEditor.debugging);
-                ToggleEditor(Keys.F8, ref lightEditor.debugging);
-                ToggleEditor(Keys.F9, ref animEditor.debugging);
+                ToggleEditor(Keys.F6, ref objectEditor.debugging, ref objectEditor.debugCameraTarget, ref objectEditor.originalCameraPosition);
+                ToggleEditor(Keys.F7, ref enemyEditor.debugging, ref enemyEditor.debugCameraTarget, ref enemyEditor.originalCameraPosition);
+                ToggleEditor(Keys.F8, ref lightEditor.debugging, ref lightEditor.debugCameraTarget, ref lightEditor.originalCameraPosition);
+                ToggleEditor(Keys.F9, ref animEditor.debugging, ref animEditor.debugCameraTarget, ref animEditor.originalCameraPosition);
                 EDITING_MODE = objectEditor.debugging || enemyEditor.debugging || lightEditor.debugging || animEditor.debugging;
                 if (EDITING_MODE)
                 {
@@ -267,12 +282,19 @@ namespace BlossomTales2
         }
 
         /// <summary>
-        /// F6 to F9 switch one in-game editor on, and the same key switches it off again.
+        /// F6 to F9 switch one in-game editor on, and the same key switches it off again. An editor
+        /// starts with its camera where the game's is and each editor's cursor on its first type.
         /// </summary>
-        static void ToggleEditor(Keys key, ref bool debugging)
+        static void ToggleEditor(Keys key, ref bool debugging, ref Vector2 cameraTarget, ref Vector2 originalCameraPosition)
         {
-            if (Input.KeyPressed(key))
-                debugging = !debugging;
+            if (!Input.KeyPressed(key))
+                return;
+            debugging = !debugging;
+            cameraTarget = originalCameraPosition = Camera.Center;
+            if (ObjectTypes.cursorTarget == null) ObjectTypes.cursorTarget = ObjectTypes.ReturnTile(ObjectTypes.objecttypes[0]);
+            if (EnemyTypes.cursorTarget == null) EnemyTypes.cursorTarget = EnemyTypes.ReturnEnemy(EnemyTypes.objecttypes[0]);
+            if (LightTypes.cursorTarget == null) LightTypes.cursorTarget = LightTypes.ReturnTile(LightTypes.lighttypes[0]);
+            if (AnimationsTypes.cursorTarget == null) AnimationsTypes.cursorTarget = AnimationsTypes.ReturnTile(AnimationsTypes.animatedtiles[0][0]);
         }
 
         protected override void Draw(GameTime gameTime)

@@ -42,7 +42,8 @@ namespace BlossomTales2
                 return;
             }
 
-            bool canControl = !RemovePlayerControls && !EnteringDoor && !MoveToTarget && !PuppetMode && !PullingSword && !InMineCart
+            // A sliding PushBlock carries the hero itself until it stops.
+            bool canControl = !RemovePlayerControls && !EnteringDoor && !MoveToTarget && !PuppetMode && !PullingSword && !InMineCart && !PushingBlock
                 && Health > 0 && ElectrocuteTimer == 0 && stoneTimer < 1
                 && CurrentAnimation != Animations.GetItem && CurrentAnimation != Animations.DrinkPotion && CurrentAnimation != Animations.KnockedBack
                 && CurrentAnimation != Animations.Electrocute && CurrentAnimation != Animations.Teleport && CurrentAnimation != Animations.Teleporting

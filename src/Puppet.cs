@@ -154,6 +154,9 @@ namespace BlossomTales2
         public Puppet(string name, Vector3 position)
         {
             this.name = name;
+            // The title's textLight, radialLight ... are kept only in Game1.LOPuppets to shine in
+            // the lighting pass; a puppet named as a light is one.
+            IsLight = name.EndsWith("Light");
             setPosition(position);
             Sprite = Game1.content.Load<Texture2D>("Sprites/Puppets/" + name);
         }

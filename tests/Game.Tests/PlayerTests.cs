@@ -48,5 +48,49 @@ namespace BlossomTales2.Tests
             player.Update(frame);
             Assert.Equal(Player.Animations.Idle, player.CurrentAnimation);
         }
+
+        // A push slides the block a tile and carries the hero with it; walking on meanwhile would
+        // take the hero into the block and out through its far side.
+        [Fact]
+        public void HoldingLeftAgainstAPushBlockSlidesItOneTileWithTheHeroBehindIt()
+        {
+            Game1.USE_TAOS = true;
+            Game1.PLAY_SFX = false;
+            Game1.TextureOffsets["PushBlock.png"] = Point.Zero;
+            Game1.TimeDelta = 1f;
+            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
+            level.Width = 8;
+            level.Height = 3;
+            level.Grid_Collision = new int[3, 8];
+            level.Coll_Anims = new List<Rectangle>();
+            level.Enemies = new List<Enemy>();
+            PushBlock block = new PushBlock(new Vector3(256f, 0f, 64f));
+            level.LevelObjects = new List<LevelObject> { block };
+            Game1.CurrentLevel = level;
+
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(350f, 0f, 96f);
+            Input.thumbstick_Rotation = -1f;
+            Input.kbs = new KeyboardState(Keys.Left);
+            Input.pkbs = Input.kbs;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            for (int i = 0; i < 60 && block.Position.X == 256f; i++)
+            {
+                player.Update(frame);
+                block.Update(frame);
+            }
+            Assert.True(player.PushingBlock);
+            for (int i = 0; i < 16; i++)
+            {
+                player.Update(frame);
+                block.Update(frame);
+                Assert.True(player.Position.X >= block.Position.X + 64f);
+            }
+            Assert.Equal(192f, block.Position.X);
+            Assert.False(player.PushingBlock);
+            Assert.Equal(192f + 64f + 24f, player.Position.X);
+        }
     }
 }

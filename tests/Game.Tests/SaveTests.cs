@@ -50,6 +50,7 @@ namespace BlossomTales2.Tests
             Game1.Perma_Objects.Add(new PermaListItem("overworld-20x19.tmx", "CemeteryGate", new Vector3(1364, 0, 260), 3));
             Game1.LevelName = "overworld-20x20.tmx";
             Game1.FadeNewDoorNumber = 2;
+            Game1.player.EnteringDoorDirection = 3;
 
             Game1.SaveLastLevelName();
 
@@ -69,6 +70,7 @@ namespace BlossomTales2.Tests
             Assert.IsType<E_Torch>(Game1.player.Ability[0]);
             Assert.Equal("overworld-20x20.tmx", Game1.Globals.LastDoorName);
             Assert.Equal(2, Game1.Globals.LastDoorNumber);
+            Assert.Equal(3, Game1.player.EnteringDoorDirection);
             Assert.Equal(4, Game1.Globals.Witch_State);
             Assert.Equal(new Point(20, 21), Game1.Globals.FoundOW[0]);
             Assert.Equal(3, Game1.Perma_Objects[0].State);

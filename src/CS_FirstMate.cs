@@ -117,7 +117,7 @@ namespace BlossomTales2
         {
             // Camera focus is released only once Flippers are owned and the item-get animation has
             // ended, so the pickup pose is not cut short.
-            if (focusCam && Game1.player.Inventory.Contains(EquipableItem.ItemList.Flippers))
+            if (focusCam && Game1.player.Inventory_NE.Contains(EquipableItem.ItemList.Flippers))
             {
                 if (Game1.player.CurrentAnimation != Player.Animations.GetItem)
                 {

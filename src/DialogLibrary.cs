@@ -142,6 +142,17 @@ namespace BlossomTales2
                 if (choice == 1) (cs as CS_BridgeTroll).FightTheTroll();
                 else (cs as CS_BridgeTroll).armPump();
             }
+            else if (flag == "startTentGame")
+            {
+                // The carnival worker's offer in a festival tent, answered Yes (1) or No (2): the
+                // tent's scene starts its round, which locks the tent's NPCs until the result line.
+                if (choice == 1)
+                {
+                    if (cs is CS_Tent_Sword) (cs as CS_Tent_Sword).StartGame();
+                    else if (cs is CS_Tent_Shield) (cs as CS_Tent_Shield).StartGame();
+                    else if (cs is CS_Tent_Throw) (cs as CS_Tent_Throw).StartGame();
+                }
+            }
             else if (flag == "grandmaLettersChoice")
             {
                 if (choice == 1) (cs as CS_TentManager).choice1();

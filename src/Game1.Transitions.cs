@@ -179,6 +179,8 @@ namespace BlossomTales2
                 TransRectDistance = Math.Max(ScreenWidth / 2 + Math.Abs(TransRectPosition.X - camX), ScreenHeight / 2 + Math.Abs(TransRectPosition.Y - camY));
                 FadeAlpha = TransRectDistance;
             }
+            // The level's own music; a level's cut-scene may switch to its own song.
+            SwitchBGMusic();
             StartLevelCutScene();
         }
 

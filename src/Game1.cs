@@ -17,7 +17,7 @@ namespace BlossomTales2
     /// </summary>
     public partial class Game1 : Game
     {
-        public enum Languages { English, Japanese, German, Spanish, French, Portuguese }
+        public enum Languages { English, French, Spanish, German, Portuguese, Japanese }
         public enum Transitions { FadeBlack, FadeWhite, Rectangle }
 
         GraphicsDeviceManager graphics;

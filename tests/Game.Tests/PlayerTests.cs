@@ -92,5 +92,50 @@ namespace BlossomTales2.Tests
             Assert.False(player.PushingBlock);
             Assert.Equal(192f + 64f + 24f, player.Position.X);
         }
+
+        // A swing hurts a snake in front of the hero once and knocks it away; the next swing,
+        // after the sword's wait, hurts it again.
+        [Fact]
+        public void SwordSwingHurtsAnEnemyInReachOncePerSwipe()
+        {
+            Game1.USE_TAOS = true;
+            Game1.PLAY_SFX = false;
+            Game1.TextureOffsets_Enemies["Snake.png"] = Point.Zero;
+            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
+            level.Width = 8;
+            level.Height = 4;
+            level.Grid_Collision = new int[4, 8];
+            level.Coll_Anims = new List<Rectangle>();
+            level.LevelObjects = new List<LevelObject>();
+            Snake snake = new Snake(new Vector3(200f, 0f, 128f));
+            level.Enemies = new List<Enemy> { snake };
+            Game1.CurrentLevel = level;
+
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(140f, 0f, 128f);
+            player.Direction = 2;
+            Input.thumbstick_Rotation = -1f;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.A_Key);
+            player.Update(frame);
+            int afterFirst = snake.Health;
+            Assert.True(afterFirst < 3);
+            Assert.True(snake.DamageVelocity.X > 0);
+            Input.pkbs = Input.kbs;
+            for (int i = 0; i < 30; i++)
+            {
+                player.Update(frame);
+                snake.Update(frame);
+            }
+            Assert.Equal(afterFirst, snake.Health);
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.A_Key);
+            player.Update(frame);
+            Assert.True(snake.Health < afterFirst);
+        }
     }
 }

@@ -1,7 +1,4 @@
-using System;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 
 namespace BlossomTales2
 {
@@ -11,48 +8,13 @@ namespace BlossomTales2
     /// from Position.Y 700, and it falls to the ground before it can be opened. With opendoors
     /// set, opening it also opens the room's gates.
     /// </summary>
-    public class Chest : LevelObject
+    public class Chest : ChestBase
     {
-        public bool opendoors;
-
-        private bool opening;
-
-        public Chest(Vector3 position)
+        public Chest(Vector3 position) : base("Chest", position, 7)
         {
-            Name = "Chest";
-            Position = position;
             Size = new Vector3(14, 16, 8);
-            Collidable = true;
-            Enemy_Collidable = true;
-            PlayerSlideOff = false;
             FrameSize = new Point(32, 32);
             Center = new Vector2(16, 24);
-
-            if (Game1.USE_TAOS)
-            {
-                TextureOffset = Game1.TextureOffsets[Name + ".png"];
-            }
-            else
-            {
-                Sprite = Game1.content.Load<Texture2D>("Sprites/LevelObjects/" + Name);
-            }
-        }
-
-        /// <summary>
-        /// Opened from below: the player must stand under the chest facing up (Direction 1).
-        /// </summary>
-        public override void onCollision(string xz, Player entity)
-        {
-            base.onCollision(xz, entity);
-            if (xz == "z" && Frame == 0 && !opening && Position.Y <= 0 && entity.Position.Z > Position.Z && entity.Direction == 1
-                && entity.CurrentAnimation != Player.Animations.GetItem && !entity.RemovePlayerControls)
-            {
-                entity.ShowOpenButton = true;
-                if (Input.A_Button_Pressed() && entity.noDialogBuffer < 1)
-                {
-                    Open();
-                }
-            }
         }
 
         /// <summary>
@@ -60,22 +22,18 @@ namespace BlossomTales2
         /// beaten Djinn drops (ID 22) holds the reward. Any other chest plays its opening and
         /// gives its reward on the last frame.
         /// </summary>
-        public void Open()
+        public override void Open()
         {
-            opening = true;
             if (IDNumber == 101)
             {
+                opening = true;
                 if (Game1.CutSceneController is CS_GenieBoss)
                 {
                     ((CS_GenieBoss)Game1.CutSceneController).initScene();
                 }
                 return;
             }
-            Frame = 1;
-            Timer = 0;
-            Game1.playSoundCue("chestOpen");
-            bounce(4.4f, 0.1f, 1);
-            Game1.Perma_Objects.Add(new PermaListItem(Game1.LevelName, Name, Position, 0));
+            base.Open();
         }
 
         /// <summary>
@@ -85,7 +43,7 @@ namespace BlossomTales2
         /// 21 to 23 the three key pieces (Octopus, Djinn, Scientist; the Djinn and Scientist scenes
         /// narrate them). A chest placed on a map with any other ID holds a gold key.
         /// </summary>
-        public void GiveReward()
+        protected override void GiveReward()
         {
             EquipableItem.ItemList item;
             switch (IDNumber)
@@ -124,15 +82,10 @@ namespace BlossomTales2
         /// </summary>
         private void OpenDoors()
         {
-            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
+            if (FocusCameraOverride())
             {
-                if (Game1.CurrentLevel.LevelObjects[i] is CameraOverrideObject && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber)
-                {
-                    Game1.CamController.focusCameraOnTarget(new Vector2(Game1.CurrentLevel.LevelObjects[i].Position.X, Game1.CurrentLevel.LevelObjects[i].Position.Z), Game1.CurrentLevel.LevelObjects[i].Velocity.X, Game1.CurrentLevel.LevelObjects[i].Velocity.Y, false);
-                    Game1.CamController.IDNumber = IDNumber;
-                    Game1.CamController.OpenTheDoors = true;
-                    return;
-                }
+                Game1.CamController.OpenTheDoors = true;
+                return;
             }
             for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
             {
@@ -144,56 +97,20 @@ namespace BlossomTales2
             }
         }
 
+        protected override void Landed()
+        {
+            Game1.Camera.Shake(8, 0.95f);
+            bounce(4.5f, 0.1f, 1);
+        }
+
         public override void Update(GameTime gameTime)
         {
-            tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
-
             // The unopened Djinn chest gives way to the one the beaten Djinn drops.
             if (IDNumber == 101 && Game1.Globals.Def_BossDjinn)
             {
                 Alive = false;
             }
-
-            // Dropped chests fall with gravity and land with a thud.
-            if (Position.Y > 0)
-            {
-                if (Velocity.Y > -16)
-                    Velocity.Y -= 0.5f * Game1.TimeDelta;
-                Position.Y += Velocity.Y * Game1.TimeDelta;
-                if (Position.Y <= 0)
-                {
-                    Position.Y = 0;
-                    Velocity.Y = 0;
-                    Game1.playSoundCue("chestFall");
-                    Game1.Camera.Shake(8, 0.95f);
-                    Game1.makeLandDust(Position, 1);
-                    bounce(4.5f, 0.1f, 1);
-                }
-            }
-
-            if (opening && Frame > 0 && Frame < 7)
-            {
-                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-                if (Timer > 60)
-                {
-                    Timer = 0;
-                    Frame++;
-                    if (Frame == 7)
-                    {
-                        GiveReward();
-                    }
-                }
-            }
-        }
-
-        public override void Draw(SpriteBatch spriteBatch)
-        {
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, SpriteEffects.None, Position.Z + Zdepth);
-            // While it falls, a shadow on the ground shows where it will land.
-            if (Position.Y > 0)
-            {
-                spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.Black * 0.3f, 0, new Vector2(Size.X / 2, Size.Z / 2), 4, SpriteEffects.None, 5 + Zdepth);
-            }
+            base.Update(gameTime);
         }
     }
 }

@@ -935,22 +935,36 @@ namespace BlossomTales2
             return (float)Math.Atan2(vector.X, -vector.Y);
         }
         /// <summary>
+        /// A CameraOverrideObject with this IDNumber shows what this object sets off: the camera
+        /// goes to it and the camera controller takes this IDNumber, for the caller to name the
+        /// action. False when the room has none.
+        /// </summary>
+        protected bool FocusCameraOverride()
+        {
+            foreach (LevelObject o in Game1.CurrentLevel.LevelObjects)
+            {
+                if (o is CameraOverrideObject && o.IDNumber == IDNumber)
+                {
+                    Game1.CamController.focusCameraOnTarget(new Vector2(o.Position.X, o.Position.Z), o.Velocity.X, o.Velocity.Y, false);
+                    Game1.CamController.IDNumber = IDNumber;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Opens the walls and gates with this IDNumber (Chest_Small, SwitchLaser), the same
         /// hand-over as the switches: a CameraOverrideObject with this IDNumber lets the camera
         /// controller open them, otherwise they open here.
         /// </summary>
         protected void OpenWallsAndGates()
         {
-            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
+            if (FocusCameraOverride())
             {
-                if (Game1.CurrentLevel.LevelObjects[i] is CameraOverrideObject && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber)
-                {
-                    Game1.CamController.focusCameraOnTarget(new Vector2(Game1.CurrentLevel.LevelObjects[i].Position.X, Game1.CurrentLevel.LevelObjects[i].Position.Z), Game1.CurrentLevel.LevelObjects[i].Velocity.X, Game1.CurrentLevel.LevelObjects[i].Velocity.Y, false);
-                    Game1.CamController.IDNumber = IDNumber;
-                    Game1.CamController.OpenBoth = true;
-                    Game1.CamController.OnlyOpen = true;
-                    return;
-                }
+                Game1.CamController.OpenBoth = true;
+                Game1.CamController.OnlyOpen = true;
+                return;
             }
             for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
             {

@@ -87,16 +87,11 @@ namespace BlossomTales2
             Game1.playSoundCue("blank148");
             // A CameraOverrideObject with this IDNumber shows the change through the camera
             // controller, which has an action for each of the two flags.
-            for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
+            if (FocusCameraOverride())
             {
-                if (Game1.CurrentLevel.LevelObjects[i] is CameraOverrideObject && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber)
-                {
-                    Game1.CamController.focusCameraOnTarget(new Vector2(Game1.CurrentLevel.LevelObjects[i].Position.X, Game1.CurrentLevel.LevelObjects[i].Position.Z), Game1.CurrentLevel.LevelObjects[i].Velocity.X, Game1.CurrentLevel.LevelObjects[i].Velocity.Y, false);
-                    Game1.CamController.IDNumber = IDNumber;
-                    Game1.CamController.OpenTheDoors = openDoors;
-                    Game1.CamController.SwitchTheWalls = SwitchRaisingWalls;
-                    return;
-                }
+                Game1.CamController.OpenTheDoors = openDoors;
+                Game1.CamController.SwitchTheWalls = SwitchRaisingWalls;
+                return;
             }
             for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
             {

@@ -52,13 +52,10 @@ namespace BlossomTales2
             swordSwipe = Game1.player.SwordSwipeNumberObj;
             bool on = IsLeft() ? Game1.Globals.bossScientistDoorLeft : Game1.Globals.bossScientistDoorRight;
             bounce(4.6f, 0.1f, 1);
-            if (on || !(Game1.CutSceneController is CS_BossScientistDoor))
-            {
-                Game1.playSoundCue("pressurePlate");
-                return;
-            }
-            Frame = 1;
             Game1.playSoundCue("pressurePlate");
+            if (on || !(Game1.CutSceneController is CS_BossScientistDoor))
+                return;
+            Frame = 1;
             if (IsLeft())
                 ((CS_BossScientistDoor)Game1.CutSceneController).side1();
             else

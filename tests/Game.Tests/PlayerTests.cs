@@ -9,20 +9,30 @@ namespace BlossomTales2.Tests
 {
     public class PlayerTests
     {
-        [Fact]
-        public void HoldingRight_WalksTheHeroUntilAWallCellStopsIt()
+        /// <summary>
+        /// A width by height room with no walls (no map file or GraphicsDevice), made the current
+        /// level.
+        /// </summary>
+        static Level EmptyRoom(int width, int height)
         {
-            // A 6 by 3 map (no map file or GraphicsDevice): column 4 (x 256..319) is a full wall.
             Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
-            level.Width = 6;
-            level.Height = 3;
-            level.Grid_Collision = new int[3, 6];
-            for (int row = 0; row < 3; row++)
-                level.Grid_Collision[row, 4] = 1;
+            level.Width = width;
+            level.Height = height;
+            level.Grid_Collision = new int[height, width];
             level.Coll_Anims = new List<Rectangle>();
             level.LevelObjects = new List<LevelObject>();
             level.Enemies = new List<Enemy>();
             Game1.CurrentLevel = level;
+            return level;
+        }
+
+        [Fact]
+        public void HoldingRight_WalksTheHeroUntilAWallCellStopsIt()
+        {
+            // A 6 by 3 map: column 4 (x 256..319) is a full wall.
+            Level level = EmptyRoom(6, 3);
+            for (int row = 0; row < 3; row++)
+                level.Grid_Collision[row, 4] = 1;
 
             Player player = new Player();
             Game1.player = player;
@@ -58,15 +68,8 @@ namespace BlossomTales2.Tests
             Game1.PLAY_SFX = false;
             Game1.TextureOffsets["PushBlock.png"] = Point.Zero;
             Game1.TimeDelta = 1f;
-            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
-            level.Width = 8;
-            level.Height = 3;
-            level.Grid_Collision = new int[3, 8];
-            level.Coll_Anims = new List<Rectangle>();
-            level.Enemies = new List<Enemy>();
             PushBlock block = new PushBlock(new Vector3(256f, 0f, 64f));
-            level.LevelObjects = new List<LevelObject> { block };
-            Game1.CurrentLevel = level;
+            EmptyRoom(8, 3).LevelObjects.Add(block);
 
             Player player = new Player();
             Game1.player = player;
@@ -101,15 +104,8 @@ namespace BlossomTales2.Tests
             Game1.USE_TAOS = true;
             Game1.PLAY_SFX = false;
             Game1.TextureOffsets_Enemies["Snake.png"] = Point.Zero;
-            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
-            level.Width = 8;
-            level.Height = 4;
-            level.Grid_Collision = new int[4, 8];
-            level.Coll_Anims = new List<Rectangle>();
-            level.LevelObjects = new List<LevelObject>();
             Snake snake = new Snake(new Vector3(200f, 0f, 128f));
-            level.Enemies = new List<Enemy> { snake };
-            Game1.CurrentLevel = level;
+            EmptyRoom(8, 4).Enemies.Add(snake);
 
             Player player = new Player();
             Game1.player = player;

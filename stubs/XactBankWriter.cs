@@ -1,5 +1,6 @@
 // Stand-in for the XACT project's built sound banks (missing art, and the content builder cannot make XACT banks):
-// writes silent placeholder .xgs/.xwb/.xsb files that hold every cue name the game plays and its three categories.
+// writes silent placeholder .xgs/.xwb/.xsb files that hold every cue name the game plays and its three categories
+// (music cues loop without end, the others play their wave once).
 using System;
 using System.IO;
 using System.Text;
@@ -59,17 +60,20 @@ namespace BlossomTales2
 
         /// <summary>
         /// Writes the three bank files next to the program (where AudioEngine looks for relative
-        /// paths) unless they are all there already.
+        /// paths) unless they are all there already (a sound bank left by an older writer, with
+        /// other sounds, is written anew).
         /// </summary>
         public static void WriteIfMissing()
         {
             string dir = AppContext.BaseDirectory;
-            if (File.Exists(Path.Combine(dir, EngineFile)) && File.Exists(Path.Combine(dir, WaveBankFile)) && File.Exists(Path.Combine(dir, SoundBankFile)))
+            byte[] soundBank = SoundBankBytes();
+            if (File.Exists(Path.Combine(dir, EngineFile)) && File.Exists(Path.Combine(dir, WaveBankFile)) && File.Exists(Path.Combine(dir, SoundBankFile))
+                && File.ReadAllBytes(Path.Combine(dir, SoundBankFile)).AsSpan().SequenceEqual(soundBank))
                 return;
             Directory.CreateDirectory(Path.Combine(dir, "Content/Audio"));
             File.WriteAllBytes(Path.Combine(dir, EngineFile), EngineBytes());
             File.WriteAllBytes(Path.Combine(dir, WaveBankFile), WaveBankBytes());
-            File.WriteAllBytes(Path.Combine(dir, SoundBankFile), SoundBankBytes());
+            File.WriteAllBytes(Path.Combine(dir, SoundBankFile), soundBank);
         }
 
         static byte[] EngineBytes()
@@ -180,7 +184,11 @@ namespace BlossomTales2
                 nameLength += Encoding.UTF8.GetByteCount(c) + 1;
             int bankNamesAt = 138;
             int soundsAt = bankNamesAt + 64;
-            int cuesAt = soundsAt + 12 * Categories.Length;
+            // The music sound (19 bytes) is followed by its clip's one event (17 bytes), then by
+            // the simple SFX and Menu sounds (12 bytes each).
+            int musicEventsAt = soundsAt + 19;
+            int simpleSoundsAt = musicEventsAt + 17;
+            int cuesAt = simpleSoundsAt + 12 * (Categories.Length - 1);
             int cueNamesAt = cuesAt + 5 * cues.Length;
 
             MemoryStream ms = new MemoryStream();
@@ -212,8 +220,31 @@ namespace BlossomTales2
             WritePadded(w, "Sound Bank");
 
             WritePadded(w, BankName);
-            // One silent sound per category, all playing wave 0.
-            for (int i = 0; i < Categories.Length; i++)
+            // One silent sound per category, all playing wave 0. Music loops as XACT music does:
+            // a complex sound (flags 1) with one clip whose play-wave event (type 1, at time 0)
+            // has loop count 255, which MonoGame plays as an endless loop.
+            w.Write((byte)1);
+            w.Write((ushort)0);
+            w.Write((byte)180);
+            w.Write((short)0);
+            w.Write((byte)0);
+            w.Write((ushort)19);
+            w.Write((byte)1); // clips
+            w.Write((byte)180); // clip volume
+            w.Write(musicEventsAt);
+            w.Write((ushort)0); // no filter
+            w.Write((ushort)0);
+            w.Write((byte)1); // events
+            w.Write(1u); // play wave, time stamp 0
+            w.Write((ushort)0); // random offset
+            w.Write((byte)0);
+            w.Write((byte)0);
+            w.Write((ushort)0); // track
+            w.Write((byte)0); // wave bank
+            w.Write((byte)255); // loop count: infinite
+            w.Write((ushort)0);
+            w.Write((ushort)0);
+            for (int i = 1; i < Categories.Length; i++)
             {
                 w.Write((byte)0);
                 w.Write((ushort)i);
@@ -228,7 +259,7 @@ namespace BlossomTales2
             {
                 int category = i < MusicCues.Length ? 0 : i < MusicCues.Length + SfxCues.Length ? 1 : 2;
                 w.Write((byte)0);
-                w.Write(soundsAt + 12 * category);
+                w.Write(category == 0 ? soundsAt : simpleSoundsAt + 12 * (category - 1));
             }
             foreach (string c in cues)
                 WriteName(w, c);

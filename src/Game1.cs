@@ -249,6 +249,7 @@ namespace BlossomTales2
             updatefps = (int)Math.Round(1 / Math.Max(gameTime.ElapsedGameTime.TotalSeconds, 0.001));
             Input.Update();
             UpdateSound();
+            Achievementer.Update();
             if (ExitTheGame)
                 Exit();
             if (currentState is GameState_Playing)
@@ -295,6 +296,16 @@ namespace BlossomTales2
             if (EnemyTypes.cursorTarget == null) EnemyTypes.cursorTarget = EnemyTypes.ReturnEnemy(EnemyTypes.objecttypes[0]);
             if (LightTypes.cursorTarget == null) LightTypes.cursorTarget = LightTypes.ReturnTile(LightTypes.lighttypes[0]);
             if (AnimationsTypes.cursorTarget == null) AnimationsTypes.cursorTarget = AnimationsTypes.ReturnTile(AnimationsTypes.animatedtiles[0][0]);
+        }
+
+        /// <summary>
+        /// On the way out the unlocks Steam has not yet recorded are pushed, then Steam is shut down.
+        /// </summary>
+        protected override void OnExiting(object sender, ExitingEventArgs args)
+        {
+            Achievementer.CheckAchievementActivation();
+            Achievementer.Close();
+            base.OnExiting(sender, args);
         }
 
         protected override void Draw(GameTime gameTime)

@@ -490,6 +490,10 @@ namespace BlossomTales2
                         // choice was Yes or No.
                         deleteRight = false;
                     }
+                    // Once the dialog closes the load-error notice is done with, so the next
+                    // delete prompt is drawn as itself.
+                    if (!sureBool)
+                        Game1.DidntCompleteLoad = false;
                 }
             }
             else
@@ -1382,7 +1386,9 @@ namespace BlossomTales2
                                     Game1.playSoundCue("menu_select");
                                 }
                             }
-                            else if (menuState == 1)
+                            // A Back that options used this frame to close a sub-list
+                            // (pressedEscape) leaves the options screen open.
+                            else if (menuState == 1 && menuSettings.pressedEscape == false)
                             {
                                 // Back first closes an open language or resolution sub-list. Only
                                 // from the top options list does it return to the main menu, and

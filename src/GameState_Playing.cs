@@ -220,6 +220,16 @@ namespace BlossomTales2
                 }
             }
 
+            // A click on the Tab overlay's "-" or "+" box (drawn under the objective, in screen
+            // pixels) steps the main quest objective down or up.
+            if (Game1.ShowTab && Input.MouseLeftButtonPressed && Input.MousePosition.Y >= 198 && Input.MousePosition.Y < 238)
+            {
+                if (Input.MousePosition.X < 85)
+                    Game1.Globals.MainQuestObjective--;
+                else if (Input.MousePosition.X >= 90 && Input.MousePosition.X < 175)
+                    Game1.Globals.MainQuestObjective++;
+            }
+
             if (Game1.GameOver)
             {
                 // During game over the camera follows the camera controller while it runs;
@@ -617,6 +627,13 @@ namespace BlossomTales2
                     Game1.Particles.Add(new P_Rain(rainPos));
                     rainPos = new Vector3(Game1.Camera.Center.X + Game1.RandomNumber.Next(-500, 2000), 600, Game1.Camera.Center.Y + Game1.RandomNumber.Next(-600, 600));
                     Game1.Particles.Add(new P_Rain(rainPos));
+                }
+                else if (Game1.Show_Rain > 3 && !Game1.Particles.Exists(p => p is P_Snow))
+                {
+                    // Show_Rain 4 to 6 snows: one fixed set of flakes spread over the view, which
+                    // P_Snow wraps round the camera edges.
+                    for (int i = 0; i < 100; i++)
+                        Game1.Particles.Add(new P_Snow(new Vector3(Game1.Camera.Center.X + Game1.RandomNumber.Next(-Game1.ScreenWidth / 2, Game1.ScreenWidth / 2), 0, Game1.Camera.Center.Y + Game1.RandomNumber.Next(-Game1.ScreenHeight / 2, Game1.ScreenHeight / 2))));
                 }
 
                 // Pausing is blocked during fades, in editors, while trading, while drinking a

@@ -137,6 +137,16 @@ namespace BlossomTales2
             // change; the new level's own scene may freeze the hero again.
             player.StopUpdating = false;
             player.StopDrawing = false;
+            // The restart after death heals before the new level saves.
+            if (player.Died)
+            {
+                player.Died = false;
+                player.Health = player.MaxHealth;
+                player.ClearPlayer();
+                GameOver = false;
+                GameOver_Alpha = 0;
+                Gui.HideHud = false;
+            }
             CurrentLevel = new Level(FadeNewLevelName);
             // Levels named as houses are indoors. Pipes and pipe switches make a water level,
             // whose flood is laid out anew on its own tiles (hasSwitchedWater).
@@ -158,15 +168,6 @@ namespace BlossomTales2
                     player.EnteringDoorAmount = 64;
                     player.Direction = player.EnteringDoorDirection;
                 }
-            }
-            if (player.Died)
-            {
-                player.Died = false;
-                player.Health = player.MaxHealth;
-                player.ClearPlayer();
-                GameOver = false;
-                GameOver_Alpha = 0;
-                Gui.HideHud = false;
             }
             Camera.Snap(new Vector2(player.Position.X, player.Position.Z), 1f);
             // The rectangle wipe opens again around the hero in the new level, measured as Door

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -146,6 +147,30 @@ namespace BlossomTales2
                 GameOver = false;
                 GameOver_Alpha = 0;
                 Gui.HideHud = false;
+            }
+            // The map screen's state, kept before the new level saves: the hero's spot when he
+            // leaves an overworld cell, the cell an "overworld-XxY" level is, the levels and
+            // cells found, and the map whose section list names the level (else 0, overworld).
+            if (Regex.IsMatch(LevelName, @"^overworld-\d+x\d+"))
+            {
+                Globals.PlayerLastDoorX = (int)player.Position.X;
+                Globals.PlayerLastDoorY = (int)player.Position.Z;
+            }
+            Match cell = Regex.Match(FadeNewLevelName, @"^overworld-(\d+)x(\d+)");
+            if (cell.Success)
+            {
+                Globals.OW_Current_X = int.Parse(cell.Groups[1].Value);
+                Globals.OW_Current_Y = int.Parse(cell.Groups[2].Value);
+                if (!Globals.FoundOW.Contains(new Point(Globals.OW_Current_X, Globals.OW_Current_Y)))
+                    Globals.FoundOW.Add(new Point(Globals.OW_Current_X, Globals.OW_Current_Y));
+            }
+            if (!Globals.FoundLevels.Contains(FadeNewLevelName))
+                Globals.FoundLevels.Add(FadeNewLevelName);
+            for (int map = 4; map >= 0; map--)
+            {
+                Mapper.AssignMap(map);
+                if (map == 0 || Mapper.Map_Sections.Exists(s => s.Name == FadeNewLevelName))
+                    break;
             }
             CurrentLevel = new Level(FadeNewLevelName);
             // Levels named as houses are indoors. Pipes and pipe switches make a water level,

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using Cameras;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -23,6 +25,8 @@ namespace BlossomTales2.Tests
         {
             if (Directory.Exists(dir))
                 Directory.Delete(dir, true);
+            File.Delete("Maps/temple-5.tmx");
+            File.Delete("Maps/overworld-21x22.tmx");
         }
 
         /// <summary>
@@ -74,6 +78,41 @@ namespace BlossomTales2.Tests
             Assert.Equal(4, Game1.Globals.Witch_State);
             Assert.Equal(new Point(20, 21), Game1.Globals.FoundOW[0]);
             Assert.Equal(3, Game1.Perma_Objects[0].State);
+        }
+
+        /// <summary>
+        /// The restart after death walks from an overworld cell into a dungeon room, then the hero
+        /// goes out to another cell (both the intro's map, which has only a door, without its scene).
+        /// </summary>
+        [Fact]
+        public void LevelChangeKeepsTheMapScreensStateInTheSave()
+        {
+            MethodInfo changeLevel = typeof(Game1).GetMethod("ChangeLevel", BindingFlags.NonPublic | BindingFlags.Static);
+            string doorOnly = File.ReadAllText("Maps/intro.tmx").Replace("\"CutScene\"", "\"\"");
+            File.WriteAllText("Maps/temple-5.tmx", doorOnly);
+            File.WriteAllText("Maps/overworld-21x22.tmx", doorOnly);
+            Game1.USE_TAOS = true;
+            Game1.Camera = new Camera2D();
+            Game1.Gui = new GUI();
+            Game1.Mapper = new Map();
+            Game1.LevelName = "overworld-20x20.tmx";
+            Game1.player.Position = new Vector3(700, 0, 900);
+            Game1.player.Health = 0;
+            Game1.player.Died = true;
+            Game1.FadeNewLevelName = "temple-5.tmx";
+            changeLevel.Invoke(null, null);
+            Assert.Equal(2, Game1.Mapper.Map_CurrentNum);
+            Assert.Equal(700, Game1.Globals.PlayerLastDoorX);
+            Assert.Equal(900, Game1.Globals.PlayerLastDoorY);
+            Assert.Contains("player.Health=" + Game1.player.MaxHealth, File.ReadAllText(dir + "save_file_2.txt"));
+
+            Game1.FadeNewLevelName = "overworld-21x22.tmx";
+            changeLevel.Invoke(null, null);
+            Assert.Equal(0, Game1.Mapper.Map_CurrentNum);
+            Assert.Equal(new Point(21, 22), new Point(Game1.Globals.OW_Current_X, Game1.Globals.OW_Current_Y));
+            string save = File.ReadAllText(dir + "save_file_2.txt");
+            Assert.Contains("Globals.FoundOW=1\t21 22\n", save);
+            Assert.Contains("Globals.FoundLevels=2\ttemple-5.tmx\toverworld-21x22.tmx\n", save);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -137,6 +138,40 @@ namespace BlossomTales2
             // change; the new level's own scene may freeze the hero again.
             player.StopUpdating = false;
             player.StopDrawing = false;
+            // The restart after death heals before the new level saves.
+            if (player.Died)
+            {
+                player.Died = false;
+                player.Health = player.MaxHealth;
+                player.ClearPlayer();
+                GameOver = false;
+                GameOver_Alpha = 0;
+                Gui.HideHud = false;
+            }
+            // The map screen's state, kept before the new level saves: the hero's spot when he
+            // leaves an overworld cell, the cell an "overworld-XxY" level is, the levels and
+            // cells found, and the map whose section list names the level (else 0, overworld).
+            if (Regex.IsMatch(LevelName, @"^overworld-\d+x\d+"))
+            {
+                Globals.PlayerLastDoorX = (int)player.Position.X;
+                Globals.PlayerLastDoorY = (int)player.Position.Z;
+            }
+            Match cell = Regex.Match(FadeNewLevelName, @"^overworld-(\d+)x(\d+)");
+            if (cell.Success)
+            {
+                Globals.OW_Current_X = int.Parse(cell.Groups[1].Value);
+                Globals.OW_Current_Y = int.Parse(cell.Groups[2].Value);
+                if (!Globals.FoundOW.Contains(new Point(Globals.OW_Current_X, Globals.OW_Current_Y)))
+                    Globals.FoundOW.Add(new Point(Globals.OW_Current_X, Globals.OW_Current_Y));
+            }
+            if (!Globals.FoundLevels.Contains(FadeNewLevelName))
+                Globals.FoundLevels.Add(FadeNewLevelName);
+            for (int map = 4; map >= 0; map--)
+            {
+                Mapper.AssignMap(map);
+                if (map == 0 || Mapper.Map_Sections.Exists(s => s.Name == FadeNewLevelName))
+                    break;
+            }
             CurrentLevel = new Level(FadeNewLevelName);
             // Levels named as houses are indoors. Pipes and pipe switches make a water level,
             // whose flood is laid out anew on its own tiles (hasSwitchedWater).
@@ -158,15 +193,6 @@ namespace BlossomTales2
                     player.EnteringDoorAmount = 64;
                     player.Direction = player.EnteringDoorDirection;
                 }
-            }
-            if (player.Died)
-            {
-                player.Died = false;
-                player.Health = player.MaxHealth;
-                player.ClearPlayer();
-                GameOver = false;
-                GameOver_Alpha = 0;
-                Gui.HideHud = false;
             }
             Camera.Snap(new Vector2(player.Position.X, player.Position.Z), 1f);
             // The rectangle wipe opens again around the hero in the new level, measured as Door

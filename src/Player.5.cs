@@ -361,37 +361,24 @@ namespace BlossomTales2
         /// </summary>
         internal void RemoveItem(EquipableItem.ItemList item, bool playAnimation = false)
         {
-            if (item == EquipableItem.ItemList.Jar_Health)
+            if (item.ToString().Contains("Jar_") && item != EquipableItem.ItemList.Jar_Empty)
             {
-                if (Ability[0] is E_Jar_Health)
+                // A drunk jar becomes an empty jar, on its button and at the inventory index the
+                // button points at, so the slot's index still points at it.
+                if (Ability[0].ListType == item)
                 {
-                    Ability[0] = new E_Jar_Health();
+                    Ability[0] = new E_Jar_Empty();
+                    Inventory[AbilityIndex[0]] = EquipableItem.ItemList.Jar_Empty;
                 }
-                else if (Ability[1] is E_Jar_Health)
+                else if (Ability[1].ListType == item)
                 {
-                    Ability[1] = new E_Jar_Health();
+                    Ability[1] = new E_Jar_Empty();
+                    Inventory[AbilityIndex[1]] = EquipableItem.ItemList.Jar_Empty;
                 }
-                // The used health jar becomes an empty jar at the same index, so the slot's index
-                // still points at it.
-                if (Inventory.Contains(item))
+                else if (Inventory.Contains(item))
                 {
                     int f = Inventory.IndexOf(item);
                     Inventory[f] = EquipableItem.ItemList.Jar_Empty;
-                }
-            }
-            else if (item == EquipableItem.ItemList.Jar_SlowTime)
-            {
-                if (Ability[0] is E_Jar_SlowTime)
-                {
-                    Ability[0] = new E_Jar_Empty();
-                }
-                else if (Ability[1] is E_Jar_SlowTime)
-                {
-                    Ability[1] = new E_Jar_Empty();
-                }
-                if (Inventory.Contains(item))
-                {
-                    Inventory.Remove(item);
                 }
             }
             else if (item == EquipableItem.ItemList.Jar_Empty)

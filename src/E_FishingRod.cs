@@ -3,7 +3,8 @@ using System.Dynamic;
 namespace BlossomTales2
 {
     /// <summary>
-    /// Starts a fishing cast by resetting all lure and rope state on the player.
+    /// Starts a fishing cast by resetting all lure and rope state on the player; the next press
+    /// reels the lure in.
     /// </summary>
     public class E_FishingRod : EquipableItem
     {
@@ -15,6 +16,14 @@ namespace BlossomTales2
 
         public override void Pressed()
         {
+            // Pressed again while fishing, a landed lure is reeled back in (Player.UpdateFishing).
+            if (Game1.player.CurrentAnimation == Player.Animations.Fishing)
+            {
+                if (Game1.player.LureState == 2)
+                    Game1.player.LureState = 4;
+                return;
+            }
+
             // Casting is blocked while DamageTimer is 100 or more, and it is reset to 0 on a cast.
             if (Game1.player.DamageTimer < 100)
             {

@@ -9,9 +9,10 @@ namespace BlossomTales2
     {
         /// <summary>
         /// Runs the hero once per frame: timers, the knockback and the hop, reading the arrows,
-        /// the sword on A and the two ability slots on C and D, then moving one axis at a time
-        /// against the grid, the animated blockers, collidable objects and enemies. Door walks,
-        /// death and game over are run by Game1; here they only keep the hero from taking input.
+        /// the sword on A, the two ability slots on B and C and the roll on D, then moving one
+        /// axis at a time against the grid, the animated blockers, collidable objects and enemies.
+        /// Door walks, death and game over are run by Game1; here they only keep the hero from
+        /// taking input.
         /// </summary>
         public override void Update(GameTime gameTime)
         {
@@ -43,7 +44,7 @@ namespace BlossomTales2
             }
 
             // A sliding PushBlock carries the hero itself until it stops.
-            bool canControl = !RemovePlayerControls && !EnteringDoor && !MoveToTarget && !PuppetMode && !PullingSword && !InMineCart && !PushingBlock
+            bool canControl = !RemovePlayerControls && !EnteringDoor && !MoveToTarget && !PuppetMode && !PullingSword && !InMineCart && !PushingBlock && !Rolling
                 && Health > 0 && ElectrocuteTimer == 0 && stoneTimer < 1
                 && CurrentAnimation != Animations.GetItem && CurrentAnimation != Animations.DrinkPotion && CurrentAnimation != Animations.KnockedBack
                 && CurrentAnimation != Animations.Electrocute && CurrentAnimation != Animations.Teleport && CurrentAnimation != Animations.Teleporting
@@ -53,6 +54,12 @@ namespace BlossomTales2
             if (canControl)
             {
                 UpdateButtons(ms);
+            }
+            else if (CurrentAnimation == Animations.Guitar || CurrentAnimation == Animations.Accordian || CurrentAnimation == Animations.Fishing)
+            {
+                // Only the instrument or rod in use answers its key: letting go ends the song,
+                // a press reels the line in.
+                UpdateItemButtons(false);
             }
 
             // Interaction prompts are raised again each frame by whatever the hero touches.
@@ -73,6 +80,12 @@ namespace BlossomTales2
             if (MoveToTarget)
             {
                 moving = UpdateMoveToTarget();
+            }
+            else if (Rolling)
+            {
+                Vector2 v = FacingVector(RollDirection) * 8f;
+                Velocity.X = v.X;
+                Velocity.Z = v.Y;
             }
             else if (canControl && CurrentAnimation != Animations.RoundHouse)
             {
@@ -115,7 +128,8 @@ namespace BlossomTales2
 
         /// <summary>
         /// Millisecond timers: the hit flash and cooldown (it keeps counting below zero, which
-        /// Electrocute reads), the dialog buffer, the buffs and the energy regeneration.
+        /// Electrocute reads), the dialog buffer, the buffs, the energy regeneration and the held
+        /// torch's glow, which fades in and out with TorchOut.
         /// </summary>
         private void UpdateTimers(int ms)
         {
@@ -173,12 +187,18 @@ namespace BlossomTales2
             }
             if (Energy < 0)
                 Energy = 0;
+
+            if (TorchOut > 0 && TorchLightAlpha < 1)
+                TorchLightAlpha += 0.1f;
+            else if (TorchOut == 0 && TorchLightAlpha > 0)
+                TorchLightAlpha -= 0.1f;
         }
 
         /// <summary>
         /// A swings the sword (or throws what is carried); holding it past ChargeSwordWait and
-        /// letting go spins. C and D run the items in Ability[0] and Ability[1]. Objects that wait
-        /// for A themselves (signs, chests, NPCs) show a prompt, and then A does not swing.
+        /// letting go spins. B and C run the items in Ability[0] and Ability[1]; D rolls along the
+        /// facing. Objects that wait for A themselves (signs, chests, NPCs) show a prompt, and
+        /// then A does not swing.
         /// </summary>
         private void UpdateButtons(int ms)
         {
@@ -219,9 +239,47 @@ namespace BlossomTales2
                 }
             }
 
-            UseAbility(Ability[0], Input.C_Button_Pressed(), Input.C_Button_Down(), Input.C_Button_Released());
-            UseAbility(Ability[1], Input.D_Button_Pressed(), Input.IsKeyDown(Input.D_Key) || Input.IsButtonDown(Input.D_Button),
-                Input.KeyReleased(Input.D_Key) || Input.IsButtonReleased(Input.D_Button));
+            UpdateItemButtons(true);
+
+            if (Input.D_Button_Pressed() && !PickedUpObject && CurrentAnimation != Animations.RoundHouse)
+            {
+                ClearPlayer();
+                Rolling = true;
+                RollDirection = Direction;
+                SetFacingAnimation(Animations.Flip_Up, Animations.Flip_Side, Animations.Flip_Down);
+            }
+        }
+
+        /// <summary>
+        /// B runs Ability[0] and C Ability[1]; with all false only the guitar, accordion or rod
+        /// being used listens.
+        /// </summary>
+        private void UpdateItemButtons(bool all)
+        {
+            if (all || InUse(Ability[0]))
+                UseAbility(Ability[0], Input.B_Button_Pressed(), Input.B_Button_Down(), Input.B_Button_Released());
+            if (all || InUse(Ability[1]))
+                UseAbility(Ability[1], Input.C_Button_Pressed(), Input.C_Button_Down(), Input.C_Button_Released());
+        }
+
+        private bool InUse(EquipableItem item)
+        {
+            return (item is E_Guitar && CurrentAnimation == Animations.Guitar) || (item is E_Accordian && CurrentAnimation == Animations.Accordian)
+                || (item is E_FishingRod && CurrentAnimation == Animations.Fishing);
+        }
+
+        /// <summary>
+        /// A step of one along direction 1 (up), 2 (right), 3 (down) or 4 (left), as X and Z.
+        /// </summary>
+        private static Vector2 FacingVector(int direction)
+        {
+            if (direction == 1)
+                return new Vector2(0, -1);
+            if (direction == 2)
+                return new Vector2(1, 0);
+            if (direction == 4)
+                return new Vector2(-1, 0);
+            return new Vector2(0, 1);
         }
 
         /// <summary>
@@ -515,13 +573,69 @@ namespace BlossomTales2
 
         /// <summary>
         /// Frame advance for the running poses, the sword and spin (FrameOrder/ShadowOrder), the
-        /// carry, the item pose and the potion, whose effect lands when the drink is done.
+        /// carry, the item pose and the potion, whose effect lands when the drink is done; the
+        /// roll, the teleport, the cast and the dig end here too.
         /// </summary>
         private void UpdateAnimation(int ms, bool moving)
         {
             Timer += ms;
 
-            if (CurrentAnimation == Animations.RoundHouse)
+            if (Rolling)
+            {
+                // Six frames, bobbing as Draw shows them, then back to standing.
+                if (Timer > 60)
+                {
+                    Timer = 0;
+                    Frame++;
+                    if (Frame > 5)
+                        ClearPlayer();
+                }
+            }
+            else if (CurrentAnimation == Animations.Teleporting)
+            {
+                // State 2 vanishes (row 0), the hero moves to the marker, state 3 appears (row 48).
+                if (Timer > 80)
+                {
+                    Timer = 0;
+                    Frame++;
+                    if (Frame > 7 && RexTeleport_State == 2)
+                    {
+                        Position.X = RexTeleport_Position.X;
+                        Position.Z = RexTeleport_Position.Y;
+                        RexTeleport_State = 3;
+                        Frame = 0;
+                    }
+                    else if (Frame > 7)
+                    {
+                        RexTeleport_State = 0;
+                        ClearPlayer();
+                    }
+                }
+            }
+            else if (CurrentAnimation == Animations.Fishing)
+            {
+                UpdateFishing(ms);
+            }
+            else if (CurrentAnimation == Animations.Shoveling)
+            {
+                // Eight frames, then a treasure buried at the dig point (E_Shovel's) comes up.
+                if (Timer > 100)
+                {
+                    Timer = 0;
+                    Frame++;
+                    if (Frame > 7)
+                    {
+                        ClearPlayer();
+                        for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
+                        {
+                            if (Game1.CurrentLevel.LevelObjects[i] is BuriedTreasure && Game1.CurrentLevel.LevelObjects[i].Alive
+                                && Game1.CurrentLevel.LevelObjects[i].GetRectangle().Contains((int)Position.X, (int)Position.Z + 32))
+                                ((BuriedTreasure)Game1.CurrentLevel.LevelObjects[i]).GiveAway();
+                        }
+                    }
+                }
+            }
+            else if (CurrentAnimation == Animations.RoundHouse)
             {
                 if (Timer > 40)
                 {
@@ -620,6 +734,51 @@ namespace BlossomTales2
         }
 
         /// <summary>
+        /// The cast: while the rod's key is held the wind-up waits on frame 2 (held past half a
+        /// second the throw is big), frame 7 throws the lure along the facing and frame 8 holds
+        /// the line. The landed lure (LureState 2) waits until E_FishingRod reels it in
+        /// (LureState 4); the lure back at the hero ends it.
+        /// </summary>
+        private void UpdateFishing(int ms)
+        {
+            EquipableItem rod = Ability[0] is E_FishingRod ? Ability[0] : Ability[1];
+            if (Frame == 2 && rod.HoldDownTimer > -1)
+                LureHeldDown += ms;
+            else if (Timer > 80 && Frame < 8)
+            {
+                Timer = 0;
+                Frame++;
+                if (Frame == 7)
+                {
+                    LureBigThrow = LureHeldDown > 500;
+                    Vector2 v = FacingVector(Direction) * (LureBigThrow ? 8f : 5f);
+                    LurePosition = Position + new Vector3(0, 32, 0);
+                    LureVelocity = new Vector3(v.X, 4, v.Y);
+                    LureState = 1;
+                }
+            }
+
+            if (LureState == 1)
+            {
+                LurePosition += LureVelocity;
+                LureVelocity.Y -= 0.5f;
+                if (LurePosition.Y <= 0)
+                {
+                    LurePosition.Y = 0;
+                    LureState = 2;
+                }
+            }
+            else if (LureState == 4)
+            {
+                Vector3 back = new Vector3(Position.X - LurePosition.X, 0, Position.Z - LurePosition.Z);
+                if (back.Length() < 12)
+                    ClearPlayer();
+                else
+                    LurePosition += Vector3.Normalize(back) * 8;
+            }
+        }
+
+        /// <summary>
         /// Picks the up, side or down pose for Direction; left is the side pose flipped.
         /// </summary>
         private void SetFacingAnimation(Animations up, Animations side, Animations down)
@@ -638,7 +797,8 @@ namespace BlossomTales2
         }
 
         /// <summary>
-        /// The potion chosen in DrinkPotionBase takes effect and the jar is used up.
+        /// The potion chosen in DrinkPotionBase takes effect and the jar is used up; Sludge, the
+        /// failed brew, has no effect. Slow time lasts as long as the other timed potions.
         /// </summary>
         private void DrinkPotion()
         {
@@ -658,8 +818,10 @@ namespace BlossomTales2
                 DoubleDamageTimer = 30000;
             else if (PotionType == EquipableItem.ItemList.Jar_ReduceCost)
                 ReduceMagicCostTimer = 30000;
+            else if (PotionType == EquipableItem.ItemList.Jar_SlowTime)
+                Game1.TimeDeltaTimer = 30000;
             else if (PotionType == EquipableItem.ItemList.Jar_Resurrection)
-                CanResurrectState = 2;
+                Game1.Gui.DrankResurrectionPotion();
             RemoveItem(PotionType);
         }
     }

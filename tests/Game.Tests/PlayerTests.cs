@@ -133,5 +133,68 @@ namespace BlossomTales2.Tests
             player.Update(frame);
             Assert.True(snake.Health < afterFirst);
         }
+
+        // B uses the item in Ability[0] and C the one in Ability[1], as the HUD labels them.
+        [Fact]
+        public void ItemKeysBAndCEachUseTheirOwnSlot()
+        {
+            EmptyRoom(4, 4);
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(128f, 0f, 128f);
+            player.Ability[0] = new E_Jar_Speedster();
+            player.Ability[1] = new E_Jar_DoubleDamage();
+            Input.thumbstick_Rotation = -1f;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.B_Key);
+            player.Update(frame);
+            Assert.Equal(Player.Animations.DrinkPotion, player.CurrentAnimation);
+            Assert.Equal(EquipableItem.ItemList.Jar_Speedster, player.PotionType);
+
+            player.ClearPlayer();
+            Input.kbs = new KeyboardState(Input.C_Key);
+            player.Update(frame);
+            Assert.Equal(EquipableItem.ItemList.Jar_DoubleDamage, player.PotionType);
+        }
+
+        // The Teleporter's first press sets the marker, the second vanishes the hero, who comes
+        // back at the marker and walks on.
+        [Fact]
+        public void TeleporterEndsWithTheHeroAtItsMarker()
+        {
+            Game1.PLAY_SFX = false;
+            Game1.TimeDelta = 1f;
+            EmptyRoom(8, 4);
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(100f, 0f, 128f);
+            player.Ability[0] = new E_RexTeleport();
+            Input.thumbstick_Rotation = -1f;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.B_Key);
+            player.Update(frame);
+            Input.pkbs = Input.kbs = new KeyboardState(Keys.Right);
+            for (int i = 0; i < 20; i++)
+                player.Update(frame);
+            Assert.Equal(200f, player.Position.X);
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.B_Key);
+            player.Update(frame);
+            Assert.Equal(Player.Animations.Teleporting, player.CurrentAnimation);
+            Input.pkbs = Input.kbs;
+            for (int i = 0; i < 200 && player.CurrentAnimation == Player.Animations.Teleporting; i++)
+                player.Update(frame);
+            Assert.Equal(new Vector3(100f, 0f, 128f), player.Position);
+            Assert.Equal(0, player.RexTeleport_State);
+
+            Input.pkbs = Input.kbs = new KeyboardState(Keys.Right);
+            player.Update(frame);
+            Assert.Equal(105f, player.Position.X);
+        }
     }
 }

@@ -64,7 +64,10 @@ namespace BlossomTales2
             UpdateDeath(ms);
         }
 
-        static Vector2 DirectionVector(int direction)
+        /// <summary>
+        /// A step of one along direction 1 (up), 2 (right), 3 (down) or 4 (left), as X and Z.
+        /// </summary>
+        internal static Vector2 DirectionVector(int direction)
         {
             switch (direction)
             {

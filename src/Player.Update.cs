@@ -83,7 +83,7 @@ namespace BlossomTales2
             }
             else if (Rolling)
             {
-                Vector2 v = FacingVector(RollDirection) * 8f;
+                Vector2 v = Game1.DirectionVector(RollDirection) * 8f;
                 Velocity.X = v.X;
                 Velocity.Z = v.Y;
             }
@@ -266,20 +266,6 @@ namespace BlossomTales2
         {
             return (item is E_Guitar && CurrentAnimation == Animations.Guitar) || (item is E_Accordian && CurrentAnimation == Animations.Accordian)
                 || (item is E_FishingRod && CurrentAnimation == Animations.Fishing);
-        }
-
-        /// <summary>
-        /// A step of one along direction 1 (up), 2 (right), 3 (down) or 4 (left), as X and Z.
-        /// </summary>
-        private static Vector2 FacingVector(int direction)
-        {
-            if (direction == 1)
-                return new Vector2(0, -1);
-            if (direction == 2)
-                return new Vector2(1, 0);
-            if (direction == 4)
-                return new Vector2(-1, 0);
-            return new Vector2(0, 1);
         }
 
         /// <summary>
@@ -751,7 +737,7 @@ namespace BlossomTales2
                 if (Frame == 7)
                 {
                     LureBigThrow = LureHeldDown > 500;
-                    Vector2 v = FacingVector(Direction) * (LureBigThrow ? 8f : 5f);
+                    Vector2 v = Game1.DirectionVector(Direction) * (LureBigThrow ? 8f : 5f);
                     LurePosition = Position + new Vector3(0, 32, 0);
                     LureVelocity = new Vector3(v.X, 4, v.Y);
                     LureState = 1;

@@ -56,12 +56,64 @@ namespace BlossomTales2
         }
 
         /// <summary>
-        /// Talking to an NPC, sign or well: linePointer is the script id (signs and the well pass
-        /// -1 as npcId). The speaker's id and position are not needed by the script.
+        /// Talking to an NPC, sign, well or talkable puppet: linePointer is the script id (signs,
+        /// the well and puppets pass -1 as npcId, puppets their DialogNum as linePointer). A
+        /// speaker that belongs to the running scene talks through the scene (SceneTalk).
         /// </summary>
         public static void NPC_RunLine(int npcId, int linePointer, Vector2 position)
         {
-            RunLine(linePointer);
+            if (!SceneTalk(npcId, linePointer, position))
+                RunLine(linePointer);
+        }
+
+        /// <summary>
+        /// The scene's own speakers, as each scene's code marks them: its talkable puppet (by
+        /// DialogNum), the signs laid over a drawn speaker (the scene hides or moves them once the
+        /// talk is done), or the NPC its code drives. Where the scene method says nothing itself,
+        /// the speaker's own line runs first. Returns false for every other speaker.
+        /// </summary>
+        private static bool SceneTalk(int npcId, int linePointer, Vector2 position)
+        {
+            CutScene cs = Game1.CutSceneController;
+            Globaler g = Game1.Globals;
+            if (linePointer == 149 && cs is CS_SleepyTavern) (cs as CS_SleepyTavern).bardDialog();
+            else if (linePointer == 163 && cs is CS_CanyonTown)
+            {
+                // From beggarState 5 she is gone on the next visit.
+                RunLine(163);
+                g.beggarState = 5;
+                (cs as CS_CanyonTown).beggarComplete();
+            }
+            else if (npcId == -1 && cs is CS_TreeLord) (cs as CS_TreeLord).treeLordSpeak();
+            else if (npcId == -1 && cs is CS_SickZombie && g.sickZombieState < 2) (cs as CS_SickZombie).zombieTalk();
+            else if (npcId == -1 && cs is CS_BardProtect) (cs as CS_BardProtect).bardTalk();
+            else if (npcId == -1 && cs is CS_GolemForgeLily) (cs as CS_GolemForgeLily).moveToPosition();
+            else if (npcId == -1 && cs is CS_Morkla && g.MainQuestObjective == Globaler.MainGameObjective.jungles_crabsCaughtMorkla) (cs as CS_Morkla).sink();
+            else if (npcId == -1 && cs is CS_BridgeTroll && (g.MainQuestObjective == Globaler.MainGameObjective.jungles_talkToWitch || g.MainQuestObjective == Globaler.MainGameObjective.jungles_giveGruffJuice)
+                && Game1.player.Inventory.Contains(EquipableItem.ItemList.Jar_Health)) (cs as CS_BridgeTroll).giveGruffJuice();
+            else if (npcId == -1 && cs is CS_TurtleBridge)
+            {
+                RunLine(linePointer);
+                (cs as CS_TurtleBridge).getInWater();
+            }
+            else if (npcId == -1 && cs is CS_CanyonEntrance && g.MainQuestObjective <= Globaler.MainGameObjective.canyons_enterDungeon)
+            {
+                RunLine(linePointer);
+                (cs as CS_CanyonEntrance).tryDoor();
+            }
+            else if (cs is CS_DarkTown && position == new Vector2(1344, 2264))
+            {
+                RunLine(linePointer);
+                (cs as CS_DarkTown).MoveGuardGhost();
+            }
+            // The witch, the smith and the tavern bard are the only NPCs their scenes move.
+            else if (npcId != -1 && cs is CS_WitchHut && g.Witch_State == 2 && g.BorrowedJar) (cs as CS_WitchHut).ReturnTheBottle();
+            else if (npcId != -1 && cs is CS_WitchHut && g.Witch_State == 2) (cs as CS_WitchHut).continueLessonB();
+            else if (npcId != -1 && cs is CS_WitchHut && g.Witch_State == 6) (cs as CS_WitchHut).PayCourseFee();
+            else if (npcId != -1 && cs is CS_Blacksmith && g.Blacksmith_State < 4) (cs as CS_Blacksmith).sayGetStarted();
+            else if (npcId != -1 && cs is CS_SleepingRaider && !g.Learned_Songs.Contains(Globaler.Songs.WakeUp)) (cs as CS_SleepingRaider).talkBard();
+            else return false;
+            return true;
         }
 
         /// <summary>
@@ -152,6 +204,41 @@ namespace BlossomTales2
                     else if (cs is CS_Tent_Shield) (cs as CS_Tent_Shield).StartGame();
                     else if (cs is CS_Tent_Throw) (cs as CS_Tent_Throw).StartGame();
                 }
+            }
+            else if (flag == "pigOrHorse")
+            {
+                // Grandpa's Pig (1) or Horse (2): the ridden animal and the Bard's wording follow.
+                Game1.player.ChosePig = choice == 1;
+                foreach (LevelObject l in Game1.CurrentLevel.LevelObjects)
+                {
+                    if (l is PlayerHorse)
+                        l.Row = choice == 1 ? 1 : 0;
+                }
+                (cs as CS_HorseMud).prePreLesson();
+            }
+            else if (flag == "tournamentWalkOut")
+            {
+                // Line 45 asks who walks out first, the jouster (1) or the swordsman (2); line 47
+                // brings out the other one.
+                CS_Tournament tournament = cs as CS_Tournament;
+                if (choice == 1 || (choice == 0 && tournament.FirstChoice == 2)) tournament.JoustGuyWalkOut();
+                else tournament.SwordGuyWalkOut();
+            }
+            else if (flag == "Round1Start") (cs as CS_Tournament).Round1Start();
+            else if (flag == "Round2Start") (cs as CS_Tournament).Round2Start();
+            else if (flag == "ChrysWalkOut") (cs as CS_Tournament).ChrysWalkOut();
+            else if (flag == "Round3Start") (cs as CS_Tournament).Round3Start();
+            else if (flag == "startCupsGame")
+            {
+                // The cups host's offer, Yes (1) or No (2); the win line takes the held cup and
+                // gives the prize.
+                if (choice == 1 && cs is CS_Festival) (cs as CS_Festival).StartCupsGame();
+                else if (choice == 1) (cs as CS_CupGame).StartCupsGame();
+            }
+            else if (flag == "cupsGiveGold")
+            {
+                if (cs is CS_Festival) (cs as CS_Festival).GiveGold();
+                else (cs as CS_CupGame).GiveGold();
             }
             else if (flag == "grandmaLettersChoice")
             {

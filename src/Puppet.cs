@@ -281,6 +281,20 @@ namespace BlossomTales2
                 damageTimer -= (int)gameTime.ElapsedGameTime.TotalMilliseconds;
             }
 
+            // A talkable puppet is spoken to as an NPC is: the hero within 32 of its box and
+            // facing it, with no line showing and no other prompt, gets the talk prompt, and A runs
+            // its DialogNum (there is no level-object id, as for a sign).
+            Rectangle near = new Rectangle((int)myX - (int)Size.X * 2 - 32, (int)myZ - (int)Size.Y * 2 - 32, (int)Size.X * 4 + 64, (int)Size.Y * 4 + 64);
+            if (isNPC && near.Intersects(Game1.player.GetRectangle()) && Game1.player.IsFacing(getPosition()) && Game1.Dialoger.DLines.Count < 1
+                && !Game1.player.RemovePlayerControls && !Game1.player.PickedUpObject && !Game1.player.ShowOpenButton && !Game1.player.ShowTeleportButton && !Game1.player.ShowPickUpButton)
+            {
+                Game1.player.ShowDialogButton = true;
+                if (Input.A_Button_Pressed() && Game1.player.SwordSwingWait < 1 && Game1.player.noDialogBuffer < 1 && !Game1.player.killInteractButton)
+                {
+                    DialogLibrary.NPC_RunLine(-1, DialogNum, new Vector2((int)myX, (int)myZ));
+                }
+            }
+
             if (current == null || finished || Fps <= 0)
             {
                 return;

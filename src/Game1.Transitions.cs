@@ -185,8 +185,9 @@ namespace BlossomTales2
         }
 
         /// <summary>
-        /// A map names its cut-scene in the map property "CutScene"; resuming a save plays
-        /// CS_LoadCutscene on the map it starts from instead.
+        /// A map names its cut-scene in the map property "CutScene", and a scene for another part
+        /// of the quest in "CutScene2", "CutScene3" ...; resuming a save plays CS_LoadCutscene on
+        /// the map it starts from instead.
         /// </summary>
         static void StartLevelCutScene()
         {
@@ -194,13 +195,21 @@ namespace BlossomTales2
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.Load("Maps/" + CurrentLevel.Name);
-            foreach (XmlNode node in doc.SelectNodes("/map/properties/property[@name='CutScene']"))
-                name = node.Attributes["value"].Value;
-            // A scene that does not check the quest itself names, in CutSceneUntil, the objective
-            // it leads to; once the quest is there the scene does not play again.
-            foreach (XmlNode node in doc.SelectNodes("/map/properties/property[@name='CutSceneUntil']"))
-                if (Globals.MainQuestObjective >= (Globaler.MainGameObjective)Enum.Parse(typeof(Globaler.MainGameObjective), node.Attributes["value"].Value))
-                    name = null;
+            Func<XmlNode, Globaler.MainGameObjective> objective = node => (Globaler.MainGameObjective)Enum.Parse(typeof(Globaler.MainGameObjective), node.Attributes["value"].Value);
+            // Each scene plays from the objective in its From property (e.g. "CutScene2From") until
+            // the one in its Until property, the objective it leads to, for a scene that does not
+            // check the quest itself. The first scene whose range holds the quest plays.
+            for (int i = 1; name == null; i++)
+            {
+                string key = i == 1 ? "CutScene" : "CutScene" + i;
+                XmlNode scene = doc.SelectSingleNode("/map/properties/property[@name='" + key + "']");
+                if (scene == null)
+                    break;
+                XmlNode from = doc.SelectSingleNode("/map/properties/property[@name='" + key + "From']");
+                XmlNode until = doc.SelectSingleNode("/map/properties/property[@name='" + key + "Until']");
+                if ((from == null || Globals.MainQuestObjective >= objective(from)) && (until == null || Globals.MainQuestObjective < objective(until)))
+                    name = scene.Attributes["value"].Value;
+            }
             if (LoadingSave)
             {
                 LoadingSave = false;

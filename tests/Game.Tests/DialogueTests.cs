@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace BlossomTales2.Tests
@@ -36,6 +40,68 @@ namespace BlossomTales2.Tests
 
             Assert.Equal(2, Game1.Dialoger.DLines.Count);
             Assert.Equal("[line 11]", Game1.Dialoger.DLines[1].line);
+        }
+
+        // No textures, no sound and an empty 20 by 20 level with a hero, so a scene can be built
+        // without a GraphicsDevice or a map file.
+        private class NoTextures : ContentManager
+        {
+            public NoTextures() : base(new GameServiceContainer()) { }
+            public override T Load<T>(string assetName) { return default(T); }
+        }
+
+        private static void EmptySceneWorld()
+        {
+            Game1.content = new NoTextures();
+            Game1.USE_TAOS = false;
+            Game1.PLAY_SFX = false;
+            Game1.fontPS12 = MeasureOnlyFont();
+            Game1.fontPS18 = Game1.fontPS12;
+            Game1.Globals = new Globaler();
+            Game1.Dialoger = new Dialoguer();
+            Game1.Narrator = new Narratorer();
+            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
+            level.Width = 20;
+            level.Height = 20;
+            level.LevelObjects = new List<LevelObject>();
+            level.Enemies = new List<Enemy>();
+            Game1.CurrentLevel = level;
+            Game1.player = new Player();
+        }
+
+        [Fact]
+        public void A_BesideTheTavernBardPuppet_RunsHisSceneTalk()
+        {
+            EmptySceneWorld();
+            Game1.Globals.sleepyManState = 1;
+            CS_SleepyTavern tavern = new CS_SleepyTavern();
+            Game1.CutSceneController = tavern;
+            // Just below the bard (516, 136), facing up.
+            Game1.player.Position = new Vector3(516, 0, 180);
+            Game1.player.Direction = 1;
+            Input.kbs = new KeyboardState(Input.A_Key);
+            Input.pkbs = new KeyboardState();
+
+            tavern.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16)));
+
+            Assert.Equal(1, Game1.Globals.BlossomdaleBard_State);
+            Assert.Equal("Hi <B>Lily. I'm just taking a break.", Game1.Dialoger.DLines[0].line);
+            Input.kbs = new KeyboardState();
+        }
+
+        [Fact]
+        public void PigOrHorseAnswer_GoesOnWithTheHorseMudLesson()
+        {
+            EmptySceneWorld();
+            CS_HorseMud mud = new CS_HorseMud();
+            Game1.CutSceneController = mud;
+
+            DialogLibrary.LineTrigger("pigOrHorse", 1);
+            for (int i = 0; i < 20; i++)
+                mud.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16)));
+
+            Assert.True(Game1.player.ChosePig);
+            Assert.StartsWith("The pig is yours now.", Game1.Dialoger.DLines[0].line);
         }
 
         [Fact]

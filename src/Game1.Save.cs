@@ -21,7 +21,7 @@ namespace BlossomTales2
     {
         public static SaveSlotInfo[] SaveSlot = { new SaveSlotInfo(), new SaveSlotInfo(), new SaveSlotInfo() };
         public static int SaveSlotSelected;
-        public static string OSDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), typeof(Game1).Namespace) + Path.DirectorySeparatorChar;
+        public static string OSDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), typeof(Game1).Namespace) + Path.DirectorySeparatorChar;
         /// <summary>
         /// Set by LoadStuff when the slot's files could not be read back.
         /// </summary>

@@ -38,7 +38,7 @@ namespace BlossomTales2
                 }
                 else
                     this.Colour = colour;
-                scaleThis((float)Game1.RandomNumber.Next(3, 12), (Game1.RandomFloat(20, 50, 100.0f)));
+                scaleThis((float)Game1.RandomNumber.Next(3, 12), (Game1.RandomFloat(20, 50, 100.0f)), true);
             }
             else
             {
@@ -47,7 +47,7 @@ namespace BlossomTales2
                 // The round dust sets Scale first, before scaleThis. Keep this order so scaleThis
                 // runs last.
                 this.Scale = (float)Game1.RandomNumber.Next(2, 5);
-                scaleThis((float)Game1.RandomNumber.Next(4, 8), (Game1.RandomFloat(20, 50, 100.0f)));
+                scaleThis((float)Game1.RandomNumber.Next(4, 8), (Game1.RandomFloat(20, 50, 100.0f)), true);
             }
             this.Size = size;
             // zadd lets the caller push this dust in front of or behind others without changing

@@ -28,7 +28,7 @@ namespace BlossomTales2
             }
             else
                 this.Colour = colour;
-            this.scaleThis(20f, 0.8f);
+            this.scaleThis(20f, 0.8f, true);
             this.Size = size;
             this.Zdepth = Game1.RandomFloat(500, 1000, 500.0f);
         }

@@ -25,7 +25,7 @@ namespace BlossomTales2
             this.Position = position;
             this.Velocity = velocity;
             this.Colour = Color.White;
-            scaleThis((float)Game1.RandomNumber.Next(3, 20), (Game1.RandomFloat(20, 50, 100.0f)));
+            scaleThis((float)Game1.RandomNumber.Next(3, 20), (Game1.RandomFloat(20, 50, 100.0f)), true);
             this.Size = size;
             this.Zdepth = Game1.RandomFloat(500, 1000, 500.0f);
         }

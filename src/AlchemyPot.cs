@@ -69,13 +69,18 @@ namespace BlossomTales2
 
 
         /// <summary>
-        /// Only shows the brew prompt while the player faces the pot.
+        /// Only shows the brew prompt while the player faces the pot; A on it opens the alchemy
+        /// station.
         /// </summary>
         public override void onCollision(string xz, Player entity)
         {
             if (Game1.player.IsFacing(this.Position, 00.000f))
             {
                 Game1.player.ShowBrewButton = true;
+                if (Input.A_Button_Pressed() && Game1.player.noDialogBuffer < 1 && !Game1.player.RemovePlayerControls)
+                {
+                    Game1.Alchemyer.OpenMe(AlchemyStation.MenuStates.Alchemy);
+                }
             }
         }
 

@@ -699,6 +699,12 @@ namespace BlossomTales2
 									}
 									Game1.player.RemoveIngredient(Game1.player.Ingredients[this.selectedInt], 1);
 								}
+								// Staging the last of an ingredient drops it from the grid, so the
+								// cursor moves back onto the last one owned.
+								if (this.selectedInt > Game1.player.Ingredients.Count - 1)
+								{
+									this.selectedInt = Game1.player.Ingredients.Count - 1;
+								}
 							}
 							else if (!Game1.player.Inventory.Contains(EquipableItem.ItemList.Jar_Empty))
 							{

@@ -96,6 +96,20 @@ namespace BlossomTales2
                     Game1.player.GiveItem(item, true);
                 }
             }
+            else if (flag == "sellFish" || flag == "sellFlowers")
+            {
+                // The fish and flower buyers' offer opens the station's sell menu.
+                Game1.Alchemyer.OpenMe(flag == "sellFish" ? AlchemyStation.MenuStates.SellFish : AlchemyStation.MenuStates.SellFlowers);
+            }
+            else if (flag.StartsWith("trade_"))
+            {
+                // "trade_<id>" opens that TradePopup offer; Stan and the fish trader offer the one
+                // their counter has reached.
+                string id = flag.Substring(6);
+                if (id == "stan") Game1.TradingPopup.OpenMenu(Game1.Globals.Stan_TradeInt);
+                else if (id == "fishTrader") Game1.TradingPopup.OpenMenu(Game1.Globals.FishTrader_TradeInt);
+                else Game1.TradingPopup.OpenMenu(int.Parse(id));
+            }
             else if (flag == "giveQuarterHeart")
             {
                 Game1.player.GiveItem(EquipableItem.ItemList.HeartQ_1, true);

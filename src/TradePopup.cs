@@ -287,9 +287,9 @@ namespace BlossomTales2
                         else if (IDNumber < 50)
                         {
                             Game1.Globals.FishTrader_TradeInt++;
-                            // The fish trader closes only once the counter passes 25. That takes
-                            // 26 trades, far more than the six fish offers, so each offer is meant
-                            // to be repeatable.
+                            // The counter starts at 20 (Globaler) and is the trader's next offer,
+                            // so the six fish offers come in turn and the trader closes after the
+                            // last.
                             if (Game1.Globals.FishTrader_TradeInt > 25)
                             {
                                 Game1.Globals.FishTrader_State = 10;

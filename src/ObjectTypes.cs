@@ -40,7 +40,7 @@ namespace BlossomTales2
             if (type == "SpawnRectangle") { return new SpawnRectangle(Vector3.Zero); }
             if (type == "FlipRect") { return new FlipRect(Vector3.Zero); }
             if (type == "Butterfly") { return new Butterfly(Vector3.Zero); }
-            if (type == "Firefly") { return new Firefly(Vector3.Zero); }
+            if (type == "FireFly") { return new Firefly(Vector3.Zero); }
             if (type == "BombableWall") { return new BombableWall(Vector3.Zero); }
             if (type == "BombableGeneric") { return new BombableGeneric(Vector3.Zero); }
             if (type == "CuttableGeneric") { return new CuttableGeneric(Vector3.Zero); }
@@ -150,7 +150,11 @@ namespace BlossomTales2
         "SlimeBubble", "SpikeLog", "SongDoor", "SpawnDialogRect", "SpawnRectangle", "SpinBridge", "SpinningOrbs", "SittingBird", "StraightOrTurn", "SwitchArrow",
          "SwitchBasic", "SwitchFoot", "SwitchLaser", "SwitchPressure", "TallGrass", "TreeLordBaby",
         "WallCannon", "WoodPost",            
-        "SpikeBall", "SingingStone", "SingingStoneController","SwitchHit", "TempleFireVent"
+        "SpikeBall", "SingingStone", "SingingStoneController","SwitchHit", "TempleFireVent",
+        "AlchemyPot", "BarrierBridge", "BookCaseThrower", "Brazier", "Chipmunk", "Coin_PU", "Emitor_FakeSnow", "FireFly",
+        "FourWayLaser", "Frog", "FrogStatue", "HealthRegenBox", "HeartQuarter_PU", "MineCart", "MineGate", "NPC",
+        "RotatingThing", "ShopItem", "Statue", "SwitchPipe", "TrackJunction", "TrackSwitch", "WallZombie", "WasteSkull",
+        "WaterGenerator", "WaterPipe", "WaterRotator", "WaterSwitch", "WishingWell"
         };
         //-------------------------------------------------------------------------------------------------
     }

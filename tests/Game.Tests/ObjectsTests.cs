@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using Cameras;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace BlossomTales2.Tests
@@ -15,7 +16,7 @@ namespace BlossomTales2.Tests
         {
             Game1.USE_TAOS = true;
             Game1.PLAY_SFX = false;
-            foreach (string name in new[] { "TrackJunction", "Chest_Small", "DoorGate" })
+            foreach (string name in new[] { "TrackJunction", "Chest_Small", "DoorGate", "AlchemyPot" })
                 Game1.TextureOffsets[name + ".png"] = Point.Zero;
             Game1.LevelName = "objects-test.tmx";
             Game1.TimeDelta = 1f;
@@ -92,6 +93,64 @@ namespace BlossomTales2.Tests
             Assert.Equal(0f, gate.Velocity.Y);
             Assert.False(rect.Alive);
             Assert.Contains(Game1.Perma_Objects, p => p.Name == "SpawnRectangle" && p.LevelName == Game1.LevelName);
+        }
+
+        [Fact]
+        public void APotsPromptOpensTheStationWhoseBrewTurnsTheRecipesIngredientsIntoAPotion()
+        {
+            Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
+            level.LevelObjects = new System.Collections.Generic.List<LevelObject>();
+            Game1.CurrentLevel = level;
+            Game1.Globals = new Globaler();
+            Game1.Globals.Learned_Potions.Add(EquipableItem.ItemList.Jar_Health);
+            Game1.Alchemyer = new AlchemyStation();
+            Game1.player = new Player();
+            Game1.player.Position = new Vector3(200, 0, 260);
+            Game1.player.Direction = 1;
+            Game1.player.Inventory.Add(EquipableItem.ItemList.Jar_Empty);
+            foreach (int ingredient in Game1.Globals.ReturnRecipe(EquipableItem.ItemList.Jar_Health))
+            {
+                Game1.player.Ingredients.Add((EquipableItem.IngredientList)ingredient);
+                Game1.player.Items_Count[ingredient] = 1;
+            }
+            AlchemyPot pot = new AlchemyPot(new Vector3(200, 0, 200));
+            level.LevelObjects.Add(pot);
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.A_Key);
+
+            pot.onCollision("z", Game1.player);
+            Assert.True(Game1.Alchemyer.IsOpen);
+            Game1.Alchemyer.Update(Tick);
+            Assert.False(Game1.Alchemyer.IsOpen);
+
+            for (int i = 0; i < 60; i++)
+                pot.Update(Tick);
+            Assert.Contains(EquipableItem.ItemList.Jar_Health, Game1.player.Inventory);
+        }
+
+        [Fact]
+        public void AShopItemsBuyLineTakesNoGoldAndGivesNothingWithoutEnoughGold()
+        {
+            Game1.Globals = new Globaler();
+            Game1.Dialoger = new Dialoguer();
+            Game1.Dialoger.DLines.Add(new DialogueLine("Lily", "...", "", null));
+            Game1.player = new Player();
+            Game1.player.Direction = 1;
+            Game1.player.Gold = 200;
+            ShopItem item = new ShopItem(new Vector3(180, 0, 200));
+            item.IDNumber = 26;
+            item.Init();
+            Game1.player.Position = new Vector3(200, 0, 260);
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.A_Key);
+
+            item.onCollision("z", Game1.player);
+            DialogueLine offer = Game1.Dialoger.DLines[1];
+            DialogLibrary.LineTrigger(offer.flag, 1);
+
+            Assert.Equal("buy_250_heartPiece", offer.flag);
+            Assert.Equal(200, Game1.player.Gold);
+            Assert.Equal(0, Game1.player.QuarterHearts);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace BlossomTales2.Tests
     public class DialogueTests
     {
         // A font with no texture: measuring text needs only the glyph sizes, so no GraphicsDevice.
-        private static SpriteFont MeasureOnlyFont()
+        internal static SpriteFont MeasureOnlyFont()
         {
             List<char> chars = new List<char>();
             List<Rectangle> glyphs = new List<Rectangle>();

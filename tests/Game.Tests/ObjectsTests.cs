@@ -131,6 +131,8 @@ namespace BlossomTales2.Tests
         [Fact]
         public void AShopItemsBuyLineTakesNoGoldAndGivesNothingWithoutEnoughGold()
         {
+            Game1.fontPS12 = DialogueTests.MeasureOnlyFont();
+            Game1.fontPS18 = Game1.fontPS12;
             Game1.Globals = new Globaler();
             Game1.Dialoger = new Dialoguer();
             Game1.Dialoger.DLines.Add(new DialogueLine("Lily", "...", "", null));

@@ -49,7 +49,8 @@ namespace BlossomTales2
                 && CurrentAnimation != Animations.GetItem && CurrentAnimation != Animations.DrinkPotion && CurrentAnimation != Animations.KnockedBack
                 && CurrentAnimation != Animations.Electrocute && CurrentAnimation != Animations.Teleport && CurrentAnimation != Animations.Teleporting
                 && CurrentAnimation != Animations.Fall && CurrentAnimation != Animations.Drowning && CurrentAnimation != Animations.Fishing
-                && CurrentAnimation != Animations.Guitar && CurrentAnimation != Animations.Accordian && CurrentAnimation != Animations.Shoveling;
+                && CurrentAnimation != Animations.Guitar && CurrentAnimation != Animations.Accordian && CurrentAnimation != Animations.Shoveling
+                && !CurrentAnimation.ToString().Contains("Flip_");
 
             if (canControl)
             {
@@ -87,6 +88,14 @@ namespace BlossomTales2
                 Velocity.X = v.X;
                 Velocity.Z = v.Y;
             }
+            else if (CurrentAnimation.ToString().Contains("Flip_"))
+            {
+                // A ledge or balloon flip carries the hero FlippingAmount along FlipDirection
+                // while the hop is in the air.
+                Vector2 v = Game1.DirectionVector(FlipDirection) * FlippingAmount;
+                Velocity.X = v.X;
+                Velocity.Z = v.Y;
+            }
             else if (canControl && CurrentAnimation != Animations.RoundHouse)
             {
                 moving = UpdateWalking();
@@ -102,12 +111,25 @@ namespace BlossomTales2
             OnWall = false;
             SkipWallX = false;
             DamageVelocityToZero();
+            int flipBuffer = FlipBufferTimer;
             if (!LockPosition && !EnteringDoor)
             {
                 Position.X += (Velocity.X + DamageVelocity.X) * Game1.TimeDelta;
                 PlayerCollision("x");
                 Position.Z += (Velocity.Z + DamageVelocity.Z) * Game1.TimeDelta;
                 PlayerCollision("z");
+            }
+
+            // A FlipRect adds to FlipBufferTimer on each pass the hero pushes over its ledge; a
+            // frame without it starts the count again, and a held push hops the hero over.
+            if (FlipBufferTimer == flipBuffer)
+                FlipBufferTimer = 0;
+            else if (FlipBufferTimer > 20 && canControl)
+            {
+                ClearPlayer();
+                FlipBufferTimer = 0;
+                Velocity.Y = 5;
+                SetFacingAnimation(Animations.Flip_Up, Animations.Flip_Side, Animations.Flip_Down);
             }
 
             // Height: the hop of a hit (DamageMe sets Velocity.Y) falls back under gravity.
@@ -464,7 +486,8 @@ namespace BlossomTales2
         /// <summary>
         /// Pushes the hero out of solid cells (codes 1, 19, 26, 37 and 40 fill the cell; 2 to 9
         /// the halves and quarters, as PositionClear reads them), animated blockers, collidable
-        /// objects (their onCollision decides) and enemies (PlayerCollision), on one axis.
+        /// objects (their onCollision decides) and enemies (PlayerCollision), on one axis. A ledge
+        /// flip passes over the cells.
         /// </summary>
         private void PlayerCollision(string xz)
         {
@@ -480,7 +503,7 @@ namespace BlossomTales2
                 for (int j = fromX; j < toX; j++)
                 {
                     Rectangle tile = SolidPart(Game1.CurrentLevel.Grid_Collision[i, j], i, j);
-                    if (tile.Width > 0 && GetRectangle().Intersects(tile))
+                    if (tile.Width > 0 && GetRectangle().Intersects(tile) && (Rolling || !CurrentAnimation.ToString().Contains("Flip_")))
                     {
                         if (xz == "x")
                         {
@@ -560,7 +583,7 @@ namespace BlossomTales2
         /// <summary>
         /// Frame advance for the running poses, the sword and spin (FrameOrder/ShadowOrder), the
         /// carry, the item pose and the potion, whose effect lands when the drink is done; the
-        /// roll, the teleport, the cast and the dig end here too.
+        /// roll, the flip, the teleport, the cast and the dig end here too.
         /// </summary>
         private void UpdateAnimation(int ms, bool moving)
         {
@@ -576,6 +599,17 @@ namespace BlossomTales2
                     if (Frame > 5)
                         ClearPlayer();
                 }
+            }
+            else if (CurrentAnimation.ToString().Contains("Flip_"))
+            {
+                // The same six frames over the hop, the last held; landed, the hero stands.
+                if (Timer > 60 && Frame < 5)
+                {
+                    Timer = 0;
+                    Frame++;
+                }
+                if (Position.Y == 0 && Velocity.Y == 0)
+                    ClearPlayer();
             }
             else if (CurrentAnimation == Animations.Teleporting)
             {

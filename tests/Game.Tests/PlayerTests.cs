@@ -196,5 +196,43 @@ namespace BlossomTales2.Tests
             player.Update(frame);
             Assert.Equal(105f, player.Position.X);
         }
+
+        // Pushing Down over a ledge's FlipRect hops the hero over the wall row below it; landed,
+        // the flip ends and the hero walks on.
+        [Fact]
+        public void PushingOverALedgeFlipsTheHeroOverItAndTheFlipEnds()
+        {
+            Game1.PLAY_SFX = false;
+            Game1.TimeDelta = 1f;
+            Level level = EmptyRoom(4, 8);
+            for (int col = 0; col < 4; col++)
+                level.Grid_Collision[3, col] = 1;
+            FlipRect ledge = new FlipRect(new Vector3(64f, 0f, 160f));
+            ledge.IDNumber = 3;
+            ledge.Size = new Vector3(16f, 0f, 4f);
+            level.LevelObjects.Add(ledge);
+
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(96f, 0f, 170f);
+            player.Direction = 3;
+            Input.thumbstick_Rotation = -1f;
+            Input.pkbs = Input.kbs = new KeyboardState(Keys.Down);
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            for (int i = 0; i < 30 && player.CurrentAnimation != Player.Animations.Flip_Down; i++)
+                player.Update(frame);
+            Assert.Equal(Player.Animations.Flip_Down, player.CurrentAnimation);
+            for (int i = 0; i < 60 && player.CurrentAnimation == Player.Animations.Flip_Down; i++)
+                player.Update(frame);
+            Assert.Equal(Player.Animations.Idle, player.CurrentAnimation);
+            Assert.Equal(0f, player.Position.Y);
+            Assert.True(player.Position.Z > 256f + 16f);
+
+            float z = player.Position.Z;
+            player.Update(frame);
+            Assert.Equal(z + 5f, player.Position.Z);
+        }
+
     }
 }

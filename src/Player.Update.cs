@@ -417,18 +417,17 @@ namespace BlossomTales2
 
             bool up = Input.PressingUp(), down = Input.PressingDown(), left = Input.PressingLeft(), right = Input.PressingRight();
 
+            // An axis not held runs down, so the corner nudge a wall or push block gives it
+            // (WallCollisionHelper, after the X move) still moves the hero next frame.
+            VelocityToZero();
             if (left && !right)
                 Velocity.X = -speed;
             else if (right && !left)
                 Velocity.X = speed;
-            else
-                Velocity.X = 0;
             if (up && !down)
                 Velocity.Z = -speed;
             else if (down && !up)
                 Velocity.Z = speed;
-            else
-                Velocity.Z = 0;
 
             if (!LockDirection)
             {

@@ -214,6 +214,17 @@ namespace BlossomTales2
                 TorchLightAlpha += 0.1f;
             else if (TorchOut == 0 && TorchLightAlpha > 0)
                 TorchLightAlpha -= 0.1f;
+
+            // The held flame, where Draw puts the torch for the facing, leaves a PlayerTorch
+            // (its light, lighting fire pots and burning grass) every 70 ms.
+            if (TorchOut > 0)
+                torchParticleTimer += ms;
+            if (torchParticleTimer > 70)
+            {
+                torchParticleTimer = 0;
+                Vector3 flame = Direction == 1 ? new Vector3(-16, 0, -40) : Direction == 2 ? new Vector3(32, 0, -24) : Direction == 4 ? new Vector3(-32, 0, -24) : new Vector3(16, 0, 0);
+                Game1.Particles.Add(new PlayerTorch(Position + flame));
+            }
         }
 
         /// <summary>

@@ -16,11 +16,14 @@ namespace BlossomTales2
 
         public override void Pressed()
         {
-            // Pressed again while fishing, a landed lure is reeled back in (Player.UpdateFishing).
+            // Pressed again while fishing, a landed lure is reeled back in (Player.UpdateFishing),
+            // with the fish while it has bitten.
             if (Game1.player.CurrentAnimation == Player.Animations.Fishing)
             {
                 if (Game1.player.LureState == 2)
                     Game1.player.LureState = 4;
+                else if (Game1.player.LureState == 3)
+                    Game1.player.LureState = 5;
                 return;
             }
 

@@ -767,7 +767,9 @@ namespace BlossomTales2
         /// The cast: while the rod's key is held the wind-up waits on frame 2 (held past half a
         /// second the throw is big), frame 7 throws the lure along the facing and frame 8 holds
         /// the line. The landed lure (LureState 2) waits until E_FishingRod reels it in
-        /// (LureState 4); the lure back at the hero ends it.
+        /// (LureState 4); the lure back at the hero ends it. On a live FishingSpot the fish
+        /// nibbles (lureFrame 1) lureCount times, then bites: the spot is gone and the lure is
+        /// under (LureState 3) for 700 ms; reeled in then (LureState 5) the fish comes with it.
         /// </summary>
         private void UpdateFishing(int ms)
         {
@@ -796,12 +798,49 @@ namespace BlossomTales2
                 {
                     LurePosition.Y = 0;
                     LureState = 2;
+                    lureCount = Game1.RandomNumber.Next(1, 4);
+                    lureWaitTimer = Game1.RandomNumber.Next(1000, 3000);
                 }
             }
-            else if (LureState == 4)
+            else if (LureState == 2 || LureState == 3)
+            {
+                lureTimer -= ms;
+                if (lureTimer < 1)
+                    lureFrame = 0;
+                FishingSpot spot = null;
+                foreach (LevelObject l in Game1.CurrentLevel.LevelObjects)
+                {
+                    if (l is FishingSpot && l.Alive && l.Frame != -10 && l.GetRectangle().Contains((int)LurePosition.X, (int)LurePosition.Z))
+                        spot = (FishingSpot)l;
+                }
+                if (spot != null || LureState == 3)
+                    lureWaitTimer -= ms;
+                if (lureWaitTimer < 1 && LureState == 3)
+                    LureState = 2;
+                else if (lureWaitTimer < 1 && spot != null && lureCount > 0)
+                {
+                    lureCount--;
+                    lureFrame = 1;
+                    lureTimer = 150;
+                    lureWaitTimer = Game1.RandomNumber.Next(500, 1500);
+                }
+                else if (lureWaitTimer < 1 && spot != null)
+                {
+                    spot.Die();
+                    fishingIngredient = EquipableItem.IngredientList.Fish1 + Game1.RandomNumber.Next(10);
+                    LureState = 3;
+                    lureWaitTimer = 700;
+                }
+            }
+            else if (LureState == 4 || LureState == 5)
             {
                 Vector3 back = new Vector3(Position.X - LurePosition.X, 0, Position.Z - LurePosition.Z);
-                if (back.Length() < 12)
+                if (back.Length() < 12 && LureState == 5)
+                {
+                    LastFishName = EquipableItem.ReturnIngredientName(fishingIngredient);
+                    GiveIngredient(fishingIngredient, 1, true);
+                }
+                else if (back.Length() < 12)
                     ClearPlayer();
                 else
                     LurePosition += Vector3.Normalize(back) * 8;

@@ -234,5 +234,49 @@ namespace BlossomTales2.Tests
             Assert.Equal(z + 5f, player.Position.Z);
         }
 
+        // A lure cast onto a FishingSpot gets its nibbles, then the bite; reeled in on the bite,
+        // the fish comes back with it and the hero holds it up.
+        [Fact]
+        public void ReelingInOnTheBiteAtAFishingSpotCatchesAFish()
+        {
+            Game1.USE_TAOS = true;
+            Game1.PLAY_SFX = false;
+            Game1.TextureOffsets["FishingSpot.png"] = Point.Zero;
+            Game1.Gui = new GUI();
+            Game1.Globals = new Globaler();
+            Game1.Alchemyer = (AlchemyStation)RuntimeHelpers.GetUninitializedObject(typeof(AlchemyStation));
+            FishingSpot spot = new FishingSpot(new Vector3(210f, 0f, 128f));
+            EmptyRoom(8, 4).LevelObjects.Add(spot);
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(100f, 0f, 128f);
+            player.Direction = 2;
+            player.Ability[0] = new E_FishingRod();
+            Input.thumbstick_Rotation = -1f;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.B_Key);
+            player.Update(frame);
+            Input.pkbs = Input.kbs;
+            Input.kbs = new KeyboardState();
+            for (int i = 0; i < 600 && player.LureState != 3; i++)
+            {
+                player.Update(frame);
+                Input.pkbs = Input.kbs;
+            }
+            Assert.Equal(3, player.LureState);
+            Assert.False(spot.Alive);
+
+            Input.kbs = new KeyboardState(Input.B_Key);
+            for (int i = 0; i < 60 && player.CurrentAnimation == Player.Animations.Fishing; i++)
+            {
+                player.Update(frame);
+                Input.pkbs = Input.kbs;
+            }
+            Assert.Equal(Player.Animations.GetItem, player.CurrentAnimation);
+            Assert.True(EquipableItem.IsFish(player.fishingIngredient));
+            Assert.Equal(1, player.Items_Count[(int)player.fishingIngredient]);
+        }
     }
 }

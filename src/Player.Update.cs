@@ -225,6 +225,17 @@ namespace BlossomTales2
                 Vector3 flame = Direction == 1 ? new Vector3(-16, 0, -40) : Direction == 2 ? new Vector3(32, 0, -24) : Direction == 4 ? new Vector3(-32, 0, -24) : new Vector3(16, 0, 0);
                 Game1.Particles.Add(new PlayerTorch(Position + flame));
             }
+
+            // The Teleporter's marker loops its eight frames while it is down.
+            if (RexTeleport_State == 1 || RexTeleport_State == 2)
+            {
+                RexTeleport_Timer += ms;
+                if (RexTeleport_Timer > 80)
+                {
+                    RexTeleport_Timer = 0;
+                    RexTeleport_Frame = (RexTeleport_Frame + 1) % 8;
+                }
+            }
         }
 
         /// <summary>

@@ -49,7 +49,8 @@ namespace BlossomTales2
                 && CurrentAnimation != Animations.GetItem && CurrentAnimation != Animations.DrinkPotion && CurrentAnimation != Animations.KnockedBack
                 && CurrentAnimation != Animations.Electrocute && CurrentAnimation != Animations.Teleport && CurrentAnimation != Animations.Teleporting
                 && CurrentAnimation != Animations.Fall && CurrentAnimation != Animations.Drowning && CurrentAnimation != Animations.Fishing
-                && CurrentAnimation != Animations.Guitar && CurrentAnimation != Animations.Accordian && CurrentAnimation != Animations.Shoveling;
+                && CurrentAnimation != Animations.Guitar && CurrentAnimation != Animations.Accordian && CurrentAnimation != Animations.Shoveling
+                && !CurrentAnimation.ToString().Contains("Flip_");
 
             if (canControl)
             {
@@ -87,6 +88,14 @@ namespace BlossomTales2
                 Velocity.X = v.X;
                 Velocity.Z = v.Y;
             }
+            else if (CurrentAnimation.ToString().Contains("Flip_"))
+            {
+                // A ledge or balloon flip carries the hero FlippingAmount along FlipDirection
+                // while the hop is in the air.
+                Vector2 v = Game1.DirectionVector(FlipDirection) * FlippingAmount;
+                Velocity.X = v.X;
+                Velocity.Z = v.Y;
+            }
             else if (canControl && CurrentAnimation != Animations.RoundHouse)
             {
                 moving = UpdateWalking();
@@ -102,12 +111,25 @@ namespace BlossomTales2
             OnWall = false;
             SkipWallX = false;
             DamageVelocityToZero();
+            int flipBuffer = FlipBufferTimer;
             if (!LockPosition && !EnteringDoor)
             {
                 Position.X += (Velocity.X + DamageVelocity.X) * Game1.TimeDelta;
                 PlayerCollision("x");
                 Position.Z += (Velocity.Z + DamageVelocity.Z) * Game1.TimeDelta;
                 PlayerCollision("z");
+            }
+
+            // A FlipRect adds to FlipBufferTimer on each pass the hero pushes over its ledge; a
+            // frame without it starts the count again, and a held push hops the hero over.
+            if (FlipBufferTimer == flipBuffer)
+                FlipBufferTimer = 0;
+            else if (FlipBufferTimer > 20 && canControl)
+            {
+                ClearPlayer();
+                FlipBufferTimer = 0;
+                Velocity.Y = 5;
+                SetFacingAnimation(Animations.Flip_Up, Animations.Flip_Side, Animations.Flip_Down);
             }
 
             // Height: the hop of a hit (DamageMe sets Velocity.Y) falls back under gravity.
@@ -192,6 +214,28 @@ namespace BlossomTales2
                 TorchLightAlpha += 0.1f;
             else if (TorchOut == 0 && TorchLightAlpha > 0)
                 TorchLightAlpha -= 0.1f;
+
+            // The held flame, where Draw puts the torch for the facing, leaves a PlayerTorch
+            // (its light, lighting fire pots and burning grass) every 70 ms.
+            if (TorchOut > 0)
+                torchParticleTimer += ms;
+            if (torchParticleTimer > 70)
+            {
+                torchParticleTimer = 0;
+                Vector3 flame = Direction == 1 ? new Vector3(-16, 0, -40) : Direction == 2 ? new Vector3(32, 0, -24) : Direction == 4 ? new Vector3(-32, 0, -24) : new Vector3(16, 0, 0);
+                Game1.Particles.Add(new PlayerTorch(Position + flame));
+            }
+
+            // The Teleporter's marker loops its eight frames while it is down.
+            if (RexTeleport_State == 1 || RexTeleport_State == 2)
+            {
+                RexTeleport_Timer += ms;
+                if (RexTeleport_Timer > 80)
+                {
+                    RexTeleport_Timer = 0;
+                    RexTeleport_Frame = (RexTeleport_Frame + 1) % 8;
+                }
+            }
         }
 
         /// <summary>
@@ -395,18 +439,17 @@ namespace BlossomTales2
 
             bool up = Input.PressingUp(), down = Input.PressingDown(), left = Input.PressingLeft(), right = Input.PressingRight();
 
+            // An axis not held runs down, so the corner nudge a wall or push block gives it
+            // (WallCollisionHelper, after the X move) still moves the hero next frame.
+            VelocityToZero();
             if (left && !right)
                 Velocity.X = -speed;
             else if (right && !left)
                 Velocity.X = speed;
-            else
-                Velocity.X = 0;
             if (up && !down)
                 Velocity.Z = -speed;
             else if (down && !up)
                 Velocity.Z = speed;
-            else
-                Velocity.Z = 0;
 
             if (!LockDirection)
             {
@@ -464,7 +507,8 @@ namespace BlossomTales2
         /// <summary>
         /// Pushes the hero out of solid cells (codes 1, 19, 26, 37 and 40 fill the cell; 2 to 9
         /// the halves and quarters, as PositionClear reads them), animated blockers, collidable
-        /// objects (their onCollision decides) and enemies (PlayerCollision), on one axis.
+        /// objects (their onCollision decides) and enemies (PlayerCollision), on one axis. A ledge
+        /// flip passes over the cells.
         /// </summary>
         private void PlayerCollision(string xz)
         {
@@ -480,7 +524,7 @@ namespace BlossomTales2
                 for (int j = fromX; j < toX; j++)
                 {
                     Rectangle tile = SolidPart(Game1.CurrentLevel.Grid_Collision[i, j], i, j);
-                    if (tile.Width > 0 && GetRectangle().Intersects(tile))
+                    if (tile.Width > 0 && GetRectangle().Intersects(tile) && (Rolling || !CurrentAnimation.ToString().Contains("Flip_")))
                     {
                         if (xz == "x")
                         {
@@ -560,7 +604,7 @@ namespace BlossomTales2
         /// <summary>
         /// Frame advance for the running poses, the sword and spin (FrameOrder/ShadowOrder), the
         /// carry, the item pose and the potion, whose effect lands when the drink is done; the
-        /// roll, the teleport, the cast and the dig end here too.
+        /// roll, the flip, the teleport, the cast and the dig end here too.
         /// </summary>
         private void UpdateAnimation(int ms, bool moving)
         {
@@ -576,6 +620,17 @@ namespace BlossomTales2
                     if (Frame > 5)
                         ClearPlayer();
                 }
+            }
+            else if (CurrentAnimation.ToString().Contains("Flip_"))
+            {
+                // The same six frames over the hop, the last held; landed, the hero stands.
+                if (Timer > 60 && Frame < 5)
+                {
+                    Timer = 0;
+                    Frame++;
+                }
+                if (Position.Y == 0 && Velocity.Y == 0)
+                    ClearPlayer();
             }
             else if (CurrentAnimation == Animations.Teleporting)
             {
@@ -723,7 +778,9 @@ namespace BlossomTales2
         /// The cast: while the rod's key is held the wind-up waits on frame 2 (held past half a
         /// second the throw is big), frame 7 throws the lure along the facing and frame 8 holds
         /// the line. The landed lure (LureState 2) waits until E_FishingRod reels it in
-        /// (LureState 4); the lure back at the hero ends it.
+        /// (LureState 4); the lure back at the hero ends it. On a live FishingSpot the fish
+        /// nibbles (lureFrame 1) lureCount times, then bites: the spot is gone and the lure is
+        /// under (LureState 3) for 700 ms; reeled in then (LureState 5) the fish comes with it.
         /// </summary>
         private void UpdateFishing(int ms)
         {
@@ -752,12 +809,49 @@ namespace BlossomTales2
                 {
                     LurePosition.Y = 0;
                     LureState = 2;
+                    lureCount = Game1.RandomNumber.Next(1, 4);
+                    lureWaitTimer = Game1.RandomNumber.Next(1000, 3000);
                 }
             }
-            else if (LureState == 4)
+            else if (LureState == 2 || LureState == 3)
+            {
+                lureTimer -= ms;
+                if (lureTimer < 1)
+                    lureFrame = 0;
+                FishingSpot spot = null;
+                foreach (LevelObject l in Game1.CurrentLevel.LevelObjects)
+                {
+                    if (l is FishingSpot && l.Alive && l.Frame != -10 && l.GetRectangle().Contains((int)LurePosition.X, (int)LurePosition.Z))
+                        spot = (FishingSpot)l;
+                }
+                if (spot != null || LureState == 3)
+                    lureWaitTimer -= ms;
+                if (lureWaitTimer < 1 && LureState == 3)
+                    LureState = 2;
+                else if (lureWaitTimer < 1 && spot != null && lureCount > 0)
+                {
+                    lureCount--;
+                    lureFrame = 1;
+                    lureTimer = 150;
+                    lureWaitTimer = Game1.RandomNumber.Next(500, 1500);
+                }
+                else if (lureWaitTimer < 1 && spot != null)
+                {
+                    spot.Die();
+                    fishingIngredient = EquipableItem.IngredientList.Fish1 + Game1.RandomNumber.Next(10);
+                    LureState = 3;
+                    lureWaitTimer = 700;
+                }
+            }
+            else if (LureState == 4 || LureState == 5)
             {
                 Vector3 back = new Vector3(Position.X - LurePosition.X, 0, Position.Z - LurePosition.Z);
-                if (back.Length() < 12)
+                if (back.Length() < 12 && LureState == 5)
+                {
+                    LastFishName = EquipableItem.ReturnIngredientName(fishingIngredient);
+                    GiveIngredient(fishingIngredient, 1, true);
+                }
+                else if (back.Length() < 12)
                     ClearPlayer();
                 else
                     LurePosition += Vector3.Normalize(back) * 8;

@@ -196,5 +196,87 @@ namespace BlossomTales2.Tests
             player.Update(frame);
             Assert.Equal(105f, player.Position.X);
         }
+
+        // Pushing Down over a ledge's FlipRect hops the hero over the wall row below it; landed,
+        // the flip ends and the hero walks on.
+        [Fact]
+        public void PushingOverALedgeFlipsTheHeroOverItAndTheFlipEnds()
+        {
+            Game1.PLAY_SFX = false;
+            Game1.TimeDelta = 1f;
+            Level level = EmptyRoom(4, 8);
+            for (int col = 0; col < 4; col++)
+                level.Grid_Collision[3, col] = 1;
+            FlipRect ledge = new FlipRect(new Vector3(64f, 0f, 160f));
+            ledge.IDNumber = 3;
+            ledge.Size = new Vector3(16f, 0f, 4f);
+            level.LevelObjects.Add(ledge);
+
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(96f, 0f, 170f);
+            player.Direction = 3;
+            Input.thumbstick_Rotation = -1f;
+            Input.pkbs = Input.kbs = new KeyboardState(Keys.Down);
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            for (int i = 0; i < 30 && player.CurrentAnimation != Player.Animations.Flip_Down; i++)
+                player.Update(frame);
+            Assert.Equal(Player.Animations.Flip_Down, player.CurrentAnimation);
+            for (int i = 0; i < 60 && player.CurrentAnimation == Player.Animations.Flip_Down; i++)
+                player.Update(frame);
+            Assert.Equal(Player.Animations.Idle, player.CurrentAnimation);
+            Assert.Equal(0f, player.Position.Y);
+            Assert.True(player.Position.Z > 256f + 16f);
+
+            float z = player.Position.Z;
+            player.Update(frame);
+            Assert.Equal(z + 5f, player.Position.Z);
+        }
+
+        // A lure cast onto a FishingSpot gets its nibbles, then the bite; reeled in on the bite,
+        // the fish comes back with it and the hero holds it up.
+        [Fact]
+        public void ReelingInOnTheBiteAtAFishingSpotCatchesAFish()
+        {
+            Game1.USE_TAOS = true;
+            Game1.PLAY_SFX = false;
+            Game1.TextureOffsets["FishingSpot.png"] = Point.Zero;
+            Game1.Gui = new GUI();
+            Game1.Globals = new Globaler();
+            Game1.Alchemyer = (AlchemyStation)RuntimeHelpers.GetUninitializedObject(typeof(AlchemyStation));
+            FishingSpot spot = new FishingSpot(new Vector3(210f, 0f, 128f));
+            EmptyRoom(8, 4).LevelObjects.Add(spot);
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(100f, 0f, 128f);
+            player.Direction = 2;
+            player.Ability[0] = new E_FishingRod();
+            Input.thumbstick_Rotation = -1f;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.B_Key);
+            player.Update(frame);
+            Input.pkbs = Input.kbs;
+            Input.kbs = new KeyboardState();
+            for (int i = 0; i < 600 && player.LureState != 3; i++)
+            {
+                player.Update(frame);
+                Input.pkbs = Input.kbs;
+            }
+            Assert.Equal(3, player.LureState);
+            Assert.False(spot.Alive);
+
+            Input.kbs = new KeyboardState(Input.B_Key);
+            for (int i = 0; i < 60 && player.CurrentAnimation == Player.Animations.Fishing; i++)
+            {
+                player.Update(frame);
+                Input.pkbs = Input.kbs;
+            }
+            Assert.Equal(Player.Animations.GetItem, player.CurrentAnimation);
+            Assert.True(EquipableItem.IsFish(player.fishingIngredient));
+            Assert.Equal(1, player.Items_Count[(int)player.fishingIngredient]);
+        }
     }
 }

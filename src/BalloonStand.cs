@@ -96,6 +96,12 @@ namespace BlossomTales2
             if (this.balloonState == 0 && Game1.player.Direction == 1)
             {
                 Game1.player.ShowTeleportButton = true;
+                // A opens the pause screen's travel map, where a found stand calls the balloon.
+                if (Input.A_Button_Pressed() && Game1.player.noDialogBuffer < 1 && !Game1.player.RemovePlayerControls)
+                {
+                    Game1.Pauser.PressedPause();
+                    Game1.Pauser.ShowTeleportMap = true;
+                }
             }
             else if (this.wizIn && Game1.player.Direction == 1 && this.balloonState == 2 && !this.disableTalk)
             {

@@ -197,6 +197,15 @@ namespace BlossomTales2
                     player.Direction = player.EnteringDoorDirection;
                 }
             }
+            // A balloon trip (the pause screen's travel map, door -7) lands on the level's stand;
+            // the hero stays hidden, as CallBalloon left him, until he hops out.
+            LevelObject stand = CurrentLevel.LevelObjects.Find(o => o is BalloonStand);
+            if (FadeNewDoorNumber == -7 && stand != null)
+            {
+                player.StopUpdating = true;
+                player.StopDrawing = true;
+                ((BalloonStand)stand).GetOffBalloon();
+            }
             Camera.Snap(new Vector2(player.Position.X, player.Position.Z), 1f);
             // The rectangle wipe opens again around the hero in the new level, measured as Door
             // measures it from the camera (which keeps half a view inside the level).

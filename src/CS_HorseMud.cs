@@ -598,39 +598,46 @@ namespace BlossomTales2
             {
                 bard.play("holdHarp", "none", "none");
                 shownotes = false;
-
-                // The horse is looked for at 6 s. If it is off camera, it is placed 700 units to
-                // the camera side it was on, 32 above the player, so it runs in from off screen.
-                // If there is none, a new one starts 700 units left of the camera centre.
-                bool foundHorse = false;
-                foreach (LevelObject l in Game1.CurrentLevel.LevelObjects)
-                {
-                    if (l is PlayerHorse)
-                    {
-                        foundHorse = true;
-                        if (!Game1.CamRect.Contains((int)l.Position.X, (int)l.Position.Z))
-                        {
-                            l.Position.Z = Game1.player.Position.Z - 32;
-                            if (l.Position.X > Game1.Camera.Center.X)
-                            {
-                                l.Position.X = Game1.Camera.Center.X + 700;
-                            }
-                            else
-                            {
-                                l.Position.X = Game1.Camera.Center.X - 700;
-                            }
-                            // Have just appear due to bard horse song from faraway
-                        }
-                        (l as PlayerHorse).MoveToPlayer();
-                        break;
-                    }
-                }
-                if (!foundHorse)
-                {
-                    Game1.CurrentLevel.LevelObjects.Add(new PlayerHorse(new Vector3(Game1.Camera.Center.X - 700, 0, Game1.player.Position.Z - 32), false));
-                }
+                CallHorse();
             });
             tweener.Timer(7f, 0).OnComplete(finishBardDialog);
+        }
+
+        /// <summary>
+        /// What the horse song does: the lesson calls it at 6 s, the hero's own playing at its end.
+        /// </summary>
+        public static void CallHorse()
+        {
+            // The horse is looked for. If it is off camera, it is placed 700 units to the camera
+            // side it was on, 32 above the player, so it runs in from off screen. If there is
+            // none, a new one starts 700 units left of the camera centre.
+            bool foundHorse = false;
+            foreach (LevelObject l in Game1.CurrentLevel.LevelObjects)
+            {
+                if (l is PlayerHorse)
+                {
+                    foundHorse = true;
+                    if (!Game1.CamRect.Contains((int)l.Position.X, (int)l.Position.Z))
+                    {
+                        l.Position.Z = Game1.player.Position.Z - 32;
+                        if (l.Position.X > Game1.Camera.Center.X)
+                        {
+                            l.Position.X = Game1.Camera.Center.X + 700;
+                        }
+                        else
+                        {
+                            l.Position.X = Game1.Camera.Center.X - 700;
+                        }
+                        // Have just appear due to bard horse song from faraway
+                    }
+                    (l as PlayerHorse).MoveToPlayer();
+                    break;
+                }
+            }
+            if (!foundHorse)
+            {
+                Game1.CurrentLevel.LevelObjects.Add(new PlayerHorse(new Vector3(Game1.Camera.Center.X - 700, 0, Game1.player.Position.Z - 32), false));
+            }
         }
         /// <summary>
         /// ClearPlayer and SongTimer 0 end the song performance before the final line.

@@ -358,6 +358,22 @@ namespace BlossomTales2
         }
 
         /// <summary>
+        /// A song's notes (1 up, 2 right, 3 left, 4 down) as its bard teaches it and the Notes tab
+        /// shows it.
+        /// </summary>
+        public static int[] SongNotes(Songs song)
+        {
+            switch (song)
+            {
+                case Songs.OpenSesame: return new int[] { 4, 3, 2, 4 };
+                case Songs.WakeUp: return new int[] { 3, 3, 2, 3 };
+                case Songs.SummonBalloon: return new int[] { 2, 4, 1, 2 };
+                case Songs.CallHorse: return new int[] { 2, 4, 4, 2 };
+                default: return new int[] { 4, 3, 2, 1 };
+            }
+        }
+
+        /// <summary>
         /// Player.Direction values (1 up, 2 right, 3 down, 4 left). A diagonal faces sideways, as
         /// the movement input does.
         /// </summary>

@@ -61,6 +61,7 @@ namespace BlossomTales2
                 // a press reels the line in.
                 UpdateItemButtons(false);
             }
+            UpdateSong(ms);
 
             // Interaction prompts are raised again each frame by whatever the hero touches.
             ShowDialogButton = false;
@@ -459,6 +460,101 @@ namespace BlossomTales2
             else
                 Direction = d.Y > 0 ? 3 : 1;
             return true;
+        }
+
+        /// <summary>
+        /// The songs by MusicSuccessful less one, as the bards' lessons number them.
+        /// </summary>
+        private static readonly Globaler.Songs[] numberedSongs = { Globaler.Songs.OpenSesame, Globaler.Songs.SummonBalloon,
+            Globaler.Songs.WakeUp, Globaler.Songs.CallHorse, Globaler.Songs.GrandpaHint };
+
+        /// <summary>
+        /// With the guitar or accordion out each arrow plays a note (1 up, 2 right, 3 left, 4
+        /// down; Down wins, as in the lessons) onto MusicSong, which the sheet shows and which
+        /// keeps the last four; four that make a learned song start it. A song, also one a lesson
+        /// hands over, plays for SongTimer, a note each MusicWait once SongStartWait is over; one
+        /// that ends with the instrument still out puts it away and reaches what waits for it.
+        /// </summary>
+        private void UpdateSong(int ms)
+        {
+            bool playing = CurrentAnimation == Animations.Guitar || CurrentAnimation == Animations.Accordian;
+            if (SongTimer > 0)
+            {
+                SongTimer -= ms;
+                SongStartWait -= ms;
+                MusicWait -= ms;
+                if (SongTimer < 1)
+                {
+                    SongTimer = 0;
+                    if (playing)
+                    {
+                        ClearPlayer();
+                        SongPlayed(numberedSongs[MusicSuccessful - 1]);
+                    }
+                }
+                else if (playing && SongStartWait < 1 && MusicWait < 1)
+                {
+                    MusicWait = 500;
+                    PlayNote(Game1.RandomNumber.Next(1, 5));
+                }
+            }
+            else if (playing && !RemovePlayerControls)
+            {
+                int note = Input.PressedDown() ? 4 : Input.PressedLeft() ? 3 : Input.PressedRight() ? 2 : Input.PressedUp() ? 1 : 0;
+                if (note > 0)
+                {
+                    PlayNote(note);
+                    MusicSong.Add(note);
+                    if (MusicSong.Count > 4)
+                        MusicSong.RemoveAt(0);
+                    for (int i = 0; i < numberedSongs.Length; i++)
+                    {
+                        if (Game1.Globals.Learned_Songs.Contains(numberedSongs[i]) && System.Linq.Enumerable.SequenceEqual(MusicSong, Globaler.SongNotes(numberedSongs[i])))
+                        {
+                            MusicSuccessful = i + 1;
+                            SongTimer = 2500;
+                            SongStartWait = 500;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// A note as the lessons play it: the pose steps, a note rises beside the instrument and
+        /// its cue sounds (the guitar's blank158 to 161, the accordion's blank166 to 169).
+        /// </summary>
+        private void PlayNote(int note)
+        {
+            Frame = (Frame + 1) % 4;
+            Vector3[] beside = { new Vector3(20, 44, 0), new Vector3(24, 40, 0), new Vector3(20, 36, 0), new Vector3(16, 40, 0) };
+            Game1.Particles.Add(new P_MusicNote(Position + beside[note - 1], note));
+            Game1.playSoundCue("blank" + ((CurrentAnimation == Animations.Guitar ? 157 : 165) + note));
+        }
+
+        /// <summary>
+        /// What waits for a song: the morning song wakes the tavern sleeper, the mermaid and the
+        /// owl, the desert song opens the canyon temple, the horse comes to its song, the balloon
+        /// song opens the travel map (not while the bard's own balloon comes for him) and Grandpa
+        /// answers his song with a hint.
+        /// </summary>
+        private static void SongPlayed(Globaler.Songs song)
+        {
+            CutScene cs = Game1.CutSceneController;
+            Globaler g = Game1.Globals;
+            if (song == Globaler.Songs.WakeUp && cs is CS_SleepyTavern && g.sleepyManState == 0) (cs as CS_SleepyTavern).wakeUp();
+            else if (song == Globaler.Songs.WakeUp && cs is CS_SleepyMermaid && g.sleepyMermaidState == 0) (cs as CS_SleepyMermaid).wakeUp();
+            else if (song == Globaler.Songs.WakeUp && cs is CS_Owl) (cs as CS_Owl).wakeOwl();
+            else if (song == Globaler.Songs.OpenSesame && cs is CS_CanyonEntrance) (cs as CS_CanyonEntrance).openDoor();
+            else if (song == Globaler.Songs.CallHorse) CS_HorseMud.CallHorse();
+            else if (song == Globaler.Songs.SummonBalloon && !(cs is CS_BardProtect && (cs as CS_BardProtect).FORBARD))
+            {
+                // The travel map then calls a hidden stand at the hero (SongCall).
+                Game1.Pauser.PressedPause();
+                Game1.Pauser.ShowTeleportMap = true;
+                Game1.Pauser.SongCall = true;
+            }
+            else if (song == Globaler.Songs.GrandpaHint) g.GrandpaSongHint();
         }
 
         /// <summary>

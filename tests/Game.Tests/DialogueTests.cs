@@ -44,7 +44,7 @@ namespace BlossomTales2.Tests
 
         // No textures, no sound and an empty 20 by 20 level with a hero, so a scene can be built
         // without a GraphicsDevice or a map file.
-        private class NoTextures : ContentManager
+        internal class NoTextures : ContentManager
         {
             public NoTextures() : base(new GameServiceContainer()) { }
             public override T Load<T>(string assetName) { return default(T); }

@@ -159,6 +159,42 @@ namespace BlossomTales2.Tests
             Assert.Equal(EquipableItem.ItemList.Jar_DoubleDamage, player.PotionType);
         }
 
+        // With the guitar's key held, Left Left Right Left (the learned morning song) goes onto the
+        // sheet; the hero plays it out and the sleeping mermaid wakes.
+        [Fact]
+        public void PlayingALearnedSongOnTheGuitarWakesTheSleepingMermaid()
+        {
+            Game1.content = new DialogueTests.NoTextures();
+            Game1.USE_TAOS = false;
+            Game1.PLAY_SFX = false;
+            Game1.Globals = new Globaler();
+            Game1.Globals.Learned_Songs.Add(Globaler.Songs.WakeUp);
+            EmptyRoom(40, 40);
+            Player player = new Player();
+            Game1.player = player;
+            player.Ability[0] = new E_Guitar();
+            Game1.CutSceneController = new CS_SleepyMermaid();
+            Input.thumbstick_Rotation = -1f;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Input.B_Key);
+            player.Update(frame);
+            foreach (Keys note in new[] { Keys.Left, Keys.Left, Keys.Right, Keys.Left })
+            {
+                Input.pkbs = new KeyboardState(Input.B_Key);
+                Input.kbs = new KeyboardState(Input.B_Key, note);
+                player.Update(frame);
+            }
+            Assert.Equal(new List<int> { 3, 3, 2, 3 }, player.MusicSong);
+
+            Input.pkbs = Input.kbs = new KeyboardState(Input.B_Key);
+            for (int i = 0; i < 200 && Game1.Globals.sleepyMermaidState == 0; i++)
+                player.Update(frame);
+            Assert.Equal(1, Game1.Globals.sleepyMermaidState);
+            Game1.CutSceneController = null;
+        }
+
         // The Teleporter's first press sets the marker, the second vanishes the hero, who comes
         // back at the marker and walks on.
         [Fact]

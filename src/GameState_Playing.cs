@@ -668,15 +668,6 @@ namespace BlossomTales2
                     }
                 }
 
-                if (Game1.CutSceneController != null)
-                {
-                    Game1.CutSceneController.Update(gameTime);
-                    // A finished cutscene is dropped unless a reload was asked for, so its Draw
-                    // and OverlayDraw stop being called.
-                    if(!Game1.CutSceneController.Running && !Game1.shouldReloadCutSceneController)
-                        Game1.CutSceneController = null;
-                }
-
                 if (!Game1.animEditor.debugging && !Game1.lightEditor.debugging && !Game1.objectEditor.debugging && !Game1.enemyEditor.debugging && !Game1.player.StopUpdating && !Game1.CamController.Running && !Game1.TradingPopup.IsOpen)
                 {
                     // During dialogue the player stands still, except while getting an item or
@@ -706,6 +697,18 @@ namespace BlossomTales2
                 {
                     Game1.player.idleTimer = 0;
                     Game1.player.LaserUpdate(gameTime);
+                }
+
+                // The scene runs after the hero, as the level's puppets and objects do: its talkable
+                // puppets raise the talk prompt after Player.Update has cleared the prompts, so the
+                // HUD shows it and the next frame's A talks instead of swinging.
+                if (Game1.CutSceneController != null)
+                {
+                    Game1.CutSceneController.Update(gameTime);
+                    // A finished cutscene is dropped unless a reload was asked for, so its Draw
+                    // and OverlayDraw stop being called.
+                    if(!Game1.CutSceneController.Running && !Game1.shouldReloadCutSceneController)
+                        Game1.CutSceneController = null;
                 }
 
                 for (int i = 0; i < Game1.LOPuppets.Count; i++)

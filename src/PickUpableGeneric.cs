@@ -61,6 +61,24 @@ namespace BlossomTales2
             if (Position.Y < 32)
             {
                 base.onCollision(xz, entity);
+
+                // Facing it with nothing held, A lifts it: Update carries it through the lift
+                // frames from Frame 0, and the hero throws it (ThrowPickedObject).
+                if (PickUpable && !entity.PickedUpObject && !entity.RemovePlayerControls && entity.IsFacing(Position))
+                {
+                    entity.ShowPickUpButton = true;
+                    if (Input.A_Button_Pressed() && entity.SwordSwingWait < 1 && entity.noDialogBuffer < 1)
+                    {
+                        PickedUp = true;
+                        Collidable = false;
+                        entity.PickedUpObject = true;
+                        entity.PickedObject = this;
+                        // UpdateAnimation turns the lift to the facing.
+                        entity.CurrentAnimation = Player.Animations.PickUp_Side;
+                        entity.Frame = 0;
+                        entity.Timer = 0;
+                    }
+                }
             }
         }
 

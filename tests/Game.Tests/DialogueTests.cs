@@ -65,6 +65,8 @@ namespace BlossomTales2.Tests
             level.Height = 20;
             level.LevelObjects = new List<LevelObject>();
             level.Enemies = new List<Enemy>();
+            level.Grid_Collision = new int[20, 20];
+            level.Coll_Anims = new List<Rectangle>();
             Game1.CurrentLevel = level;
             Game1.player = new Player();
         }
@@ -102,6 +104,49 @@ namespace BlossomTales2.Tests
 
             Assert.True(Game1.player.ChosePig);
             Assert.StartsWith("The pig is yours now.", Game1.Dialoger.DLines[0].line);
+        }
+
+        // Every draw takes the lowest choice: the prize goes under cup 1 and each of the eight
+        // shuffles swaps the outer cups, so cup 1 ends where it started.
+        private class LowestDraw : Random
+        {
+            public override int Next(int minValue, int maxValue) { return minValue; }
+        }
+
+        [Fact]
+        public void LiftingTheCupWithThePrize_WinsTheCupsGame()
+        {
+            EmptySceneWorld();
+            Game1.TimeDelta = 1f;
+            Game1.RandomNumber = new LowestDraw();
+            CS_CupGame game = new CS_CupGame();
+            Game1.CutSceneController = game;
+            DialogLibrary.LineTrigger("startCupsGame", 1);
+            for (int i = 0; i < 30; i++)
+                game.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(999)));
+            Game1.RandomNumber = new Random();
+            LevelObject cup = Game1.CurrentLevel.LevelObjects.Find(o => o is PickUpableGeneric && o.Position.X == 17 * 64 + 24);
+
+            // Just above the cup, facing it: pushing down raises the prompt, then A lifts it.
+            Game1.player.Position = new Vector3(cup.Position.X, 0, cup.Position.Z - 38);
+            Input.thumbstick_Rotation = -1f;
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Keys.Down);
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(101));
+            Game1.player.Update(frame);
+            Input.kbs = new KeyboardState(Keys.Down, Input.A_Key);
+            Game1.player.Update(frame);
+            Input.pkbs = Input.kbs = new KeyboardState();
+            for (int i = 0; i < 4; i++)
+            {
+                Game1.player.Update(frame);
+                cup.Update(frame);
+            }
+
+            Assert.Same(cup, Game1.player.PickedObject);
+            Assert.Equal(2, Game1.Globals.CampCups_State);
+            Assert.Equal("[line 141]", Game1.Dialoger.DLines[0].line);
+            Assert.Equal("cupsGiveGold", Game1.Dialoger.DLines[0].flag);
         }
 
         [Fact]

@@ -234,6 +234,8 @@ namespace BlossomTales2
 
 					if (flagTimer > 1000)
 					{
+						// Back to idle, so the reward line is queued once.
+						flagTimer = 0;
 						Game1.SControl.playSounds(new System.Collections.Generic.List<string>() { "blank023", "blank023", "blank023", "blank023" }, new System.Collections.Generic.List<int>() { 0, 100, 100, 100 }, false);
 						Game1.SwitchBGMusic("BT2_Festival", 0.02f);
 						Game1.player.ClearPlayer();

@@ -99,6 +99,8 @@ public class CS_OWRace : CutScene
 			
 			if (flagTimer > 1000)
 			{
+				// Back to idle, so the reward line is queued once.
+				flagTimer = 0;
 				Game1.SControl.playSounds(new List<string>{"blank023","blank023","blank023","blank023"}, new List<int>{0,100,100,100}, false);
 				Game1.SwitchBGMusic("BT2_Festival", 0.02f, 1f);
 				

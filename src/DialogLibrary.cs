@@ -235,6 +235,13 @@ namespace BlossomTales2
                 if (choice == 1 && cs is CS_Festival) (cs as CS_Festival).StartCupsGame();
                 else if (choice == 1) (cs as CS_CupGame).StartCupsGame();
             }
+            else if (flag == "startFlagGame")
+            {
+                // The flag-race host's offer, Yes (1) or No (2): the festival's race or the
+                // overworld one, whichever scene runs; race_goldcoin / race_crystal pay the win.
+                if (choice == 1 && cs is CS_Festival) (cs as CS_Festival).StartFlagGame();
+                else if (choice == 1) (cs as CS_OWRace).StartFlagGame();
+            }
             else if (flag == "cupsGiveGold")
             {
                 if (cs is CS_Festival) (cs as CS_Festival).GiveGold();

@@ -74,6 +74,11 @@ namespace BlossomTales2
             {
                 tweener.Timer(3f, 0f).OnComplete(((CS_BossScientist)Game1.CutSceneController).postFight);
             }
+            // The Octopus's key piece ends its scene with Morkla's sneeze, the first time only.
+            else if (IDNumber == 21 && Game1.CutSceneController is CS_OctopusBoss && Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.jungles_morklaComplete)
+            {
+                tweener.Timer(3f, 0f).OnComplete(((CS_OctopusBoss)Game1.CutSceneController).achoo);
+            }
         }
 
         /// <summary>

@@ -40,8 +40,8 @@ namespace BlossomTales2
         /// Boss rewards by the IDs the bosses give their chests: 10 First Mate (flippers, which
         /// CS_FirstMate waits for), 11 Pirate Captain, 12 Vulture (grapple hook, CS_VultureBoss),
         /// 13 Vampire (teleporter, CS_VampireBoss), 14 Cyclops (mirror shield, lab_getMirrorShield),
-        /// 21 to 23 the three key pieces (Octopus, Djinn, Scientist; the Djinn and Scientist scenes
-        /// narrate them). A chest placed on a map with any other ID holds a gold key.
+        /// 21 to 23 the three key pieces (Octopus, Djinn, Scientist; each ends its boss's scene).
+        /// A chest placed on a map with any other ID holds a gold key.
         /// </summary>
         protected override void GiveReward()
         {
@@ -65,7 +65,7 @@ namespace BlossomTales2
                 OpenDoors();
             }
 
-            // The Djinn and Scientist scenes close with narration once their key piece is shown.
+            // The Djinn and Scientist scenes close with narration once their key piece is shown,
             if (IDNumber == 22 && Game1.CutSceneController is CS_GenieBoss)
             {
                 tweener.Timer(3f, 0f).OnComplete(((CS_GenieBoss)Game1.CutSceneController).postFight);
@@ -74,7 +74,7 @@ namespace BlossomTales2
             {
                 tweener.Timer(3f, 0f).OnComplete(((CS_BossScientist)Game1.CutSceneController).postFight);
             }
-            // The Octopus's key piece ends its scene with Morkla's sneeze, the first time only.
+            // and the Octopus's with Morkla's sneeze, the first time only.
             else if (IDNumber == 21 && Game1.CutSceneController is CS_OctopusBoss && Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.jungles_morklaComplete)
             {
                 tweener.Timer(3f, 0f).OnComplete(((CS_OctopusBoss)Game1.CutSceneController).achoo);

@@ -106,7 +106,7 @@ namespace BlossomTales2
                 RunLine(linePointer);
                 (cs as CS_DarkTown).MoveGuardGhost();
             }
-            // The witch, the smith and the tavern bard are the only NPCs their scenes move.
+            // The witch, the smith and the sleeping raider's bard are the only NPCs their scenes move.
             else if (npcId != -1 && cs is CS_WitchHut && g.Witch_State == 2 && g.BorrowedJar) (cs as CS_WitchHut).ReturnTheBottle();
             else if (npcId != -1 && cs is CS_WitchHut && g.Witch_State == 2) (cs as CS_WitchHut).continueLessonB();
             else if (npcId != -1 && cs is CS_WitchHut && g.Witch_State == 6) (cs as CS_WitchHut).PayCourseFee();
@@ -153,14 +153,10 @@ namespace BlossomTales2
                 // The fish and flower buyers' offer opens the station's sell menu.
                 Game1.Alchemyer.OpenMe(flag == "sellFish" ? AlchemyStation.MenuStates.SellFish : AlchemyStation.MenuStates.SellFlowers);
             }
-            else if (flag.StartsWith("trade_"))
+            else if (flag == "trade_stan" || flag == "trade_fishTrader")
             {
-                // "trade_<id>" opens that TradePopup offer; Stan and the fish trader offer the one
-                // their counter has reached.
-                string id = flag.Substring(6);
-                if (id == "stan") Game1.TradingPopup.OpenMenu(Game1.Globals.Stan_TradeInt);
-                else if (id == "fishTrader") Game1.TradingPopup.OpenMenu(Game1.Globals.FishTrader_TradeInt);
-                else Game1.TradingPopup.OpenMenu(int.Parse(id));
+                // Stan and the fish trader offer the TradePopup trade their counter has reached.
+                Game1.TradingPopup.OpenMenu(flag == "trade_stan" ? Game1.Globals.Stan_TradeInt : Game1.Globals.FishTrader_TradeInt);
             }
             else if (flag == "giveQuarterHeart")
             {

@@ -284,13 +284,16 @@ namespace BlossomTales2
 
         /// <summary>
         /// F6 to F9 switch one in-game editor on, and the same key switches it off again. An editor
-        /// starts with its camera where the game's is and each editor's cursor on its first type.
+        /// starts with its camera where the game's is, each editor's cursor on its first type and
+        /// nothing selected, since all editors share the selection.
         /// </summary>
         static void ToggleEditor(Keys key, ref bool debugging, ref Vector2 cameraTarget, ref Vector2 originalCameraPosition)
         {
             if (!Input.KeyPressed(key))
                 return;
             debugging = !debugging;
+            selectedIndexes.Clear();
+            subSelectedIndex = -1;
             cameraTarget = originalCameraPosition = Camera.Center;
             if (ObjectTypes.cursorTarget == null) ObjectTypes.cursorTarget = ObjectTypes.ReturnTile(ObjectTypes.objecttypes[0]);
             if (EnemyTypes.cursorTarget == null) EnemyTypes.cursorTarget = EnemyTypes.ReturnEnemy(EnemyTypes.objecttypes[0]);

@@ -221,12 +221,12 @@ namespace BlossomTales2
             }
 
             // A click on the Tab overlay's "-" or "+" box (drawn under the objective, in screen
-            // pixels) steps the main quest objective down or up.
+            // pixels) steps the main quest objective down or up, from the first to the last.
             if (Game1.ShowTab && Input.MouseLeftButtonPressed && Input.MousePosition.Y >= 198 && Input.MousePosition.Y < 238)
             {
-                if (Input.MousePosition.X < 85)
+                if (Input.MousePosition.X < 85 && Game1.Globals.MainQuestObjective > Globaler.MainGameObjective.intro)
                     Game1.Globals.MainQuestObjective--;
-                else if (Input.MousePosition.X >= 90 && Input.MousePosition.X < 175)
+                else if (Input.MousePosition.X >= 90 && Input.MousePosition.X < 175 && Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.over)
                     Game1.Globals.MainQuestObjective++;
             }
 

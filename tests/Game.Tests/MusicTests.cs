@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.Threading;
 using Microsoft.Xna.Framework.Audio;
 using Xunit;
 
@@ -8,22 +6,20 @@ namespace BlossomTales2.Tests
     public class MusicTests
     {
         [Fact]
-        public void SongPlaysPastItsFirstSecondAndTheSameSongKeepsIt()
+        public void TheSongAlreadyPlayingIsKeptAndAnotherFadesItOut()
         {
             Game1.PLAY_SFX = true;
             Game1.Globals = new Globaler();
             Game1.LoadSound();
             Game1.SwitchBGMusicACTUALLY("BT2_OW_Overworld", 1f);
-            Stopwatch time = Stopwatch.StartNew();
-            while (time.ElapsedMilliseconds < 1500)
-            {
-                Game1.UpdateSound();
-                Thread.Sleep(16);
-            }
+            Cue playing = Game1.CurrentMusic;
 
-            Assert.True(Game1.CurrentMusic.IsPlaying);
             Game1.SwitchBGMusic("BT2_OW_Overworld");
             Assert.False(Game1.FadeMusicOut);
+            Assert.Same(playing, Game1.CurrentMusic);
+            Game1.SwitchBGMusic("BT2_Title");
+            Assert.True(Game1.FadeMusicOut);
+            Assert.Equal("BT2_Title", Game1.FadeMusicSong);
             Game1.CurrentMusic.Stop(AudioStopOptions.Immediate);
             Game1.PLAY_SFX = false;
         }

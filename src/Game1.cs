@@ -264,10 +264,10 @@ namespace BlossomTales2
                 }
                 if (Input.KeyPressed(Keys.Tab))
                     ShowTab = !ShowTab;
-                ToggleEditor(Keys.F6, ref objectEditor.debugging, ref objectEditor.debugCameraTarget, ref objectEditor.originalCameraPosition);
-                ToggleEditor(Keys.F7, ref enemyEditor.debugging, ref enemyEditor.debugCameraTarget, ref enemyEditor.originalCameraPosition);
-                ToggleEditor(Keys.F8, ref lightEditor.debugging, ref lightEditor.debugCameraTarget, ref lightEditor.originalCameraPosition);
-                ToggleEditor(Keys.F9, ref animEditor.debugging, ref animEditor.debugCameraTarget, ref animEditor.originalCameraPosition);
+                ToggleEditor(Keys.F3, ref objectEditor.debugging, ref objectEditor.debugCameraTarget, ref objectEditor.originalCameraPosition);
+                ToggleEditor(Keys.F4, ref enemyEditor.debugging, ref enemyEditor.debugCameraTarget, ref enemyEditor.originalCameraPosition);
+                ToggleEditor(Keys.F2, ref lightEditor.debugging, ref lightEditor.debugCameraTarget, ref lightEditor.originalCameraPosition);
+                ToggleEditor(Keys.F1, ref animEditor.debugging, ref animEditor.debugCameraTarget, ref animEditor.originalCameraPosition);
                 EDITING_MODE = objectEditor.debugging || enemyEditor.debugging || lightEditor.debugging || animEditor.debugging;
                 if (EDITING_MODE)
                 {
@@ -283,13 +283,14 @@ namespace BlossomTales2
         }
 
         /// <summary>
-        /// F6 to F9 switch one in-game editor on, and the same key switches it off again. An editor
+        /// F1 to F4 switch one in-game editor on, as the editors' header names them, and the same key
+        /// switches it off again; not while paused, where the controls page uses F1 and F4. An editor
         /// starts with its camera where the game's is, each editor's cursor on its first type and
         /// nothing selected, since all editors share the selection.
         /// </summary>
         static void ToggleEditor(Keys key, ref bool debugging, ref Vector2 cameraTarget, ref Vector2 originalCameraPosition)
         {
-            if (!Input.KeyPressed(key))
+            if (!Input.KeyPressed(key) || Pauser.IsPaused)
                 return;
             debugging = !debugging;
             selectedIndexes.Clear();

@@ -1820,6 +1820,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "HouseDecor/raisedFlowerBed-25x14x2":
+				  case "houseDecor/raisedFlowerBed-25x14x2":
 
 					tile.collidable=true;
 					tile.offset.X=0;
@@ -1889,6 +1890,7 @@ namespace BlossomTales2
 					  tile.center.Y=4;
 					  break;
 				  case "HouseDecor/brazier-16x18x4":
+				  case "houseDecor/brazier-16x18x4":
 					tile.collidable=true;
 					tile.flickerPercent=85;
 					tile.fps=3;
@@ -1904,6 +1906,7 @@ namespace BlossomTales2
 					  tile.frame=Game1.RandomNumber.Next(0,tile.totalFrames);
 					  break;
 				  case "HouseDecor/carpet-112x64x1":
+				  case "houseDecor/carpet-112x64x1":
 					tile.offset.X=0;
 					tile.offset.Y=32;
 					tile.totalFrames=1;
@@ -2277,6 +2280,7 @@ namespace BlossomTales2
 					  tile.center.Y=27;
 					  break;
 				  case "HouseDecor/wallSconce-16x16x4":
+				  case "houseDecor/wallSconce-16x16x4":
 					tile.fps=2;
 					tile.offset.X=0;
 					tile.offset.Y=8;
@@ -3566,6 +3570,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-20x14x1":
+				  case "canyonLands/rock-20x14x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=7;
@@ -3602,6 +3607,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-9x9x1":
+				  case "canyonLands/rock-9x9x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=3;
@@ -3614,6 +3620,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-34x37x1":
+				  case "canyonLands/rock-34x37x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=17;
@@ -3626,6 +3633,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-41x68x1":
+				  case "canyonLands/rock-41x68x1":
 					tile.collidable=true;
 					tile.offset.X=1;
 					tile.offset.Y=42;
@@ -3638,6 +3646,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-36x38x1":
+				  case "canyonLands/rock-36x38x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=20;
@@ -3650,6 +3659,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock1-36x38x1":
+				  case "canyonLands/rock1-36x38x1":
 					tile.collidable=true;
 					tile.offset.X=2;
 					tile.offset.Y=19;
@@ -3662,6 +3672,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-18x18x1":
+				  case "canyonLands/rock-18x18x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=7;
@@ -3674,6 +3685,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock-38x60x1":
+				  case "canyonLands/rock-38x60x1":
 					tile.collidable=true;
 					tile.offset.X=2;
 					tile.offset.Y=37;
@@ -3686,6 +3698,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rock2-8x7x1":
+				  case "canyonLands/rock2-8x7x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=3;
@@ -3697,6 +3710,7 @@ namespace BlossomTales2
 					  tile.center.Y=5;
 					  break;
 				  case "canyonlands/rock3-11x9x1":
+				  case "canyonLands/rock3-11x9x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=4;
@@ -3708,6 +3722,7 @@ namespace BlossomTales2
 					  tile.center.Y=6;
 					  break;
 				  case "canyonlands/rock4-13x12x1":
+				  case "canyonLands/rock4-13x12x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=6;
@@ -3719,6 +3734,7 @@ namespace BlossomTales2
 					  tile.center.Y=8;
 					  break;
 				  case "canyonlands/rock5-11x10x1":
+				  case "canyonLands/rock5-11x10x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=5;
@@ -3730,6 +3746,7 @@ namespace BlossomTales2
 					  tile.center.Y=7;
 					  break;
 				  case "canyonlands/rock6-9x7x1":
+				  case "canyonLands/rock6-9x7x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=3;
@@ -3742,6 +3759,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/torch-16x17x4":
+				  case "canyonLands/torch-16x17x4":
 					tile.collidable=true;
 					tile.fps=2;
 					tile.offset.X=0;
@@ -3755,6 +3773,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/houseShadow-88x27x1":
+				  case "canyonLands/houseShadow-88x27x1":
 					tile.offset.X=0;
 					tile.offset.Y=13;
 					tile.totalFrames=1;
@@ -3767,6 +3786,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/house-90x74x1":
+				  case "canyonLands/house-90x74x1":
 					tile.offset.X=0;
 					tile.offset.Y=37;
 					tile.totalFrames=1;
@@ -3778,6 +3798,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/flag-19x22x6":
+				  case "canyonLands/flag-19x22x6":
 					tile.flickerPercent=10;
 					tile.fps=5;
 					tile.offset.X=0;
@@ -3792,6 +3813,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/smhouseShadow-64x22x1":
+				  case "canyonLands/smhouseShadow-64x22x1":
 					tile.offset.X=0;
 					tile.offset.Y=11;
 					tile.totalFrames=1;
@@ -3803,6 +3825,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/smHouse-64x55x1":
+				  case "canyonLands/smHouse-64x55x1":
 					tile.offset.X=0;
 					tile.offset.Y=27;
 					tile.totalFrames=1;
@@ -3814,6 +3837,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/flagPost-4x25x1":
+				  case "canyonLands/flagPost-4x25x1":
 					tile.flipHorizontally=true;
 					tile.offset.X=0;
 					tile.offset.Y=12;
@@ -3826,6 +3850,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/post-6x9x1":
+				  case "canyonLands/post-6x9x1":
 
 					tile.collidable=true;
 					tile.offset.X=0;
@@ -3839,6 +3864,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/post-10x17x1":
+				  case "canyonLands/post-10x17x1":
 
 					tile.collidable=true;
 					tile.offset.X=2;
@@ -4614,6 +4640,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/rib-66x27x1":
+				  case "canyonLands/rib-66x27x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=19;
@@ -4625,6 +4652,7 @@ namespace BlossomTales2
 					  tile.center.Y=21;
 					  break;
 				  case "canyonlands/rib-60x24x1":
+				  case "canyonLands/rib-60x24x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=18;
@@ -4636,6 +4664,7 @@ namespace BlossomTales2
 					  tile.center.Y=20;
 					  break;
 				  case "canyonlands/boneRib-70x31x1":
+				  case "canyonLands/boneRib-70x31x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=24;
@@ -4647,6 +4676,7 @@ namespace BlossomTales2
 					  tile.center.Y=26;
 					  break;
 				  case "canyonlands/skull-70x43x1":
+				  case "canyonLands/skull-70x43x1":
 					tile.offset.X=0;
 					tile.offset.Y=21;
 					tile.totalFrames=1;
@@ -4684,6 +4714,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/pillar-16x41x1":
+				  case "canyonLands/pillar-16x41x1":
 
 					tile.collidable=true;
 					tile.offset.X=0;
@@ -4812,6 +4843,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "HouseDecor/bench-18x10x1":
+				  case "houseDecor/bench-18x10x1":
 					tile.collidable=true;
 					tile.offset.X=0;
 					tile.offset.Y=3;
@@ -4880,6 +4912,7 @@ namespace BlossomTales2
 
 
 				  case "canyonlands/whitePillar-16x37x1":
+				  case "canyonLands/whitePillar-16x37x1":
 
 					tile.collidable=true;
 					tile.offset.X=0;
@@ -4893,6 +4926,7 @@ namespace BlossomTales2
 					  break;
 
 				  case "canyonlands/canyonRock-35x48x1":
+				  case "canyonLands/canyonRock-35x48x1":
 
 					tile.collidable=true;
 					tile.offset.X=0;
@@ -4905,6 +4939,7 @@ namespace BlossomTales2
 					  tile.center.Y=36;
 					  break;
 				  case "canyonlands/canyonRock-27x37x1":
+				  case "canyonLands/canyonRock-27x37x1":
 
 					tile.collidable=true;
 					tile.offset.X=0;

@@ -100,7 +100,7 @@ namespace BlossomTales2
             spriteBatch.Draw(
                 Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(0, 0, FrameSize.X, FrameSize.Y),
+                new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y),
                 Color.White, ((float)Math.PI / 2) * (int)Velocity.X - (float)Math.PI, Center, Scale, Se, y);
         }
     }

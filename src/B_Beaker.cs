@@ -11,11 +11,12 @@ namespace BlossomTales2
 
         
         /// <summary>
-        /// Static, so every B_Beaker shares one path. Each new beaker clears and rebuilds it, and
-        /// each beaker's Update consumes points from it, so beakers in flight at the same time take
-        /// points from each other's path.
+        /// Static, so every B_Beaker shares one path. Each new beaker clears and rebuilds it, then
+        /// copies it into its own flightPath, which its Update consumes, so beakers in flight at
+        /// the same time keep separate paths.
         /// </summary>
         public static List<Vector3> ThrowPath = new List<Vector3>(); 
+        private List<Vector3> flightPath = new List<Vector3>();
         public int ignoreCollision = 5;
 
         public B_Beaker(Vector3 position, int frame = 0)
@@ -25,6 +26,7 @@ namespace BlossomTales2
             // The target is the player's position at the moment of the throw, so the beaker does
             // not track the player after that.
             FindArc((int)position.X, (int)position.Z - 44, (int)Game1.player.Position.X , (int)Game1.player.Position.Z);
+            flightPath = new List<Vector3>(ThrowPath);
 
             if (ThrowPath.Count > 0)
             {
@@ -127,10 +129,10 @@ namespace BlossomTales2
             // One path point is consumed per call, not per elapsed millisecond, so flight time is
             // measured in frames and ignores TimeDelta. Once the path runs out, the beaker lands
             // and dies.
-            if(ThrowPath.Count > 0)
+            if(flightPath.Count > 0)
             {
-                Position = ThrowPath[0];
-                ThrowPath.RemoveAt(0);
+                Position = flightPath[0];
+                flightPath.RemoveAt(0);
                
             }
             else

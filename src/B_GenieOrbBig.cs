@@ -28,7 +28,7 @@ namespace BlossomTales2
             this.Scale = startScale;
             this.Alpha = 1f;
             // Velocity stays zero until the scale tween ends plus 0.2 s. With equal scales it is
-            // never set, so such an orb never moves.
+            // set at once.
             if (startScale != endScale)
             {
                 tweener.Tween(this, new { Scale = endScale }, 0.5f, 0f).Ease(Ease.SineInOut).OnComplete(delegate
@@ -39,6 +39,11 @@ namespace BlossomTales2
                             this.running = true;
                         });
                     });
+            }
+            else
+            {
+                this.Velocity = vel;
+                this.running = true;
             }
         }
         public override void Update(GameTime gameTime)

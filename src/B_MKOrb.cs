@@ -239,10 +239,9 @@ namespace BlossomTales2
                     // sets the sweep direction.
                     this.Rotation = MathHelper.Lerp(Rotation, (MathHelper.PiOver4 * 5) * Velocity.X, 0.05f);
                     Vector2 offset = AngleToVector(Rotation) * 130;
-                    // The offset is multiplied by TimeDelta, so the sweep radius changes with game
-                    // speed: it is 130 only when TimeDelta is 1.
-                    Position.X = swordCenter.X + offset.X * Game1.TimeDelta;
-                    Position.Z = swordCenter.Y + offset.Y * Game1.TimeDelta;
+                    // The orb is placed on the circle of radius 130 around the pivot.
+                    Position.X = swordCenter.X + offset.X;
+                    Position.Z = swordCenter.Y + offset.Y;
 
                     // The lerp target is exactly ±5*Pi/4, which is never reached, so the orb is
                     // removed 0.07 short of it.

@@ -23,15 +23,15 @@ namespace BlossomTales2
             this.Position = position;
             Position.Y = 32f;
             this.Velocity = velocity;
-            // Wall collision waits about 30 frames while counting down, then the reflecting tween
-            // keeps moving the value.
+            // Wall collision waits while counting down; the tween first eases the value down to 5,
+            // then the countdown reaches zero.
             IgnoreCollision = 30;
             // Sprite points along the velocity; the quarter-turn offset matches the sprite's drawn
             // orientation.
             this.Rotation = VectorToAngle(new Vector2(velocity.X, velocity.Z)) - MathHelper.PiOver2;
             // Spawns two steps ahead of the given point so it starts clear of the shooter.
             this.Position += this.Velocity * 2;
-            tweener.Tween(this, new {IgnoreCollision = 5},0.1f,0f).Repeat(-1).Reflect();
+            tweener.Tween(this, new {IgnoreCollision = 5},0.1f,0f);
             Game1.playSoundCue("blank180");
         }
         public override void Update(GameTime gameTime)

@@ -71,7 +71,7 @@ namespace BlossomTales2
                         Game1.player.SwordSwipeNumber++;
                     }
                 }
-                if (Velocity.X < 0f)
+                else if (Velocity.X < 0f)
                 {
                     Velocity.X += mod * 0.8f * Game1.TimeDelta;
                     if (Velocity.X >= 0f)
@@ -89,7 +89,7 @@ namespace BlossomTales2
                         Game1.player.SwordSwipeNumber++;
                     }
                 }
-                if (Velocity.Z < 0f)
+                else if (Velocity.Z < 0f)
                 {
                     Velocity.Z += mod * Game1.TimeDelta;
                     if (Velocity.Z >= 0f)

@@ -491,7 +491,7 @@ namespace BlossomTales2
 					this.Frame++;
 					// Frame 3 is held while the boss is in the air. The landing check below jumps
 					// to frame 4 and spawns the pillars.
-					if (this.Frame > 3 && this.Position.Y > 4f)
+					if (this.Frame > 3 && this.Position.Y > 0f)
 					{
 						this.Frame = 3;
 					}

@@ -580,7 +580,7 @@ namespace BlossomTales2
                                     // the end point is not, so the line and the visuals differ
                                     // slightly.
                                     TempAngle = PositionV2() + TempAngle * (orbLength - 1);
-                                    if (LineIntersectsRect(new Point((int)Position.X, (int)Position.Z - 68), new Point((int)TempAngle.X, (int)TempAngle.Y), Game1.player.GetRectangle()))
+                                    if (orbLength > 2 && LineIntersectsRect(new Point((int)Position.X, (int)Position.Z - 68), new Point((int)TempAngle.X, (int)TempAngle.Y), Game1.player.GetRectangle()))
                                     {
                                         Game1.player.DamageMe(Position, 2, 6, true);
                                     }

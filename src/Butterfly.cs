@@ -155,7 +155,7 @@ namespace BlossomTales2
 
             // Flight to the target takes 10 seconds. On completion it picks another waypoint,
             // which may be the same one again.
-            tweener.Tween(this, new { X = targetPosition.X, Y = targetPosition.Y }, 10f).OnComplete(changeTarget).Ease(Ease.SineInOut);
+            tweener.Tween(this, new { myX = targetPosition.X, myZ = targetPosition.Y }, 10f).OnComplete(changeTarget).Ease(Ease.SineInOut);
         }
 
 

@@ -380,7 +380,7 @@ namespace BlossomTales2
         public override void Update(GameTime gameTime)
         {
 
-            if (!inited)
+            if (!inited && bard != null)
             {
                 // Position.Z serves as the rectangle's Y. Contains covers X 960 to 1023 and Z 1728
                 // to 1791. inited is set first so the scene starts once.

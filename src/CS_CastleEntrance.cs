@@ -75,8 +75,8 @@ namespace BlossomTales2
 
         internal void talk()
         {
-            // Narration plays only before lab_resolve. goPlayer runs only from the narration's
-            // last line, so at lab_resolve or later controls and HUD stay off.
+            // Narration plays only before lab_resolve. goPlayer runs from the narration's
+            // last line, or straight away at lab_resolve or later.
             if (Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.lab_resolve)
             {
                 Game1.Narrator.AddLine("Grandpa: Through dangers untold and hardships unnumbered...", 12);
@@ -86,6 +86,10 @@ namespace BlossomTales2
                 Game1.Narrator.AddLine("Chrys: TELL US!", 1);
                 Game1.Narrator.AddLine("Grandpa: The chance that she had arrived too late to take back her brother...", 12);
                 Game1.Narrator.AddLine("Lily / Chrys: *gasp*", 12, () => goPlayer());
+            }
+            else
+            {
+                goPlayer();
             }
         }
 

@@ -214,7 +214,7 @@ namespace BlossomTales2
                         {
                             // C is 1..6 and picks the swap. 1 and 2 are the wide swaps between the
                             // outer slots, so they get a longer step (910 ms vs 770 ms) because
-                            // their move takes 21/16 s instead of 16.8/16 s.
+                            // their move takes 0.91 s instead of 0.77 s.
                             int C = Game1.RandomNumber.Next(1, 7);
                             if (C < 3)
                             {
@@ -253,12 +253,12 @@ namespace BlossomTales2
         {
 
             // Durations in seconds. Each hop runs out and back through Repeat(1).Reflect(), so 2 ×
-            // 12/16 = 1.5 s against a 21/16 ≈ 1.31 s slide; the hop ends a little after the slide.
-            float moveTime1 = 21f / 16f;
-            float hopTime1 = 12f / 16f;
+            // hopTime equals the slide, and every slide ends within its step (910 or 770 ms).
+            float moveTime1 = 910f / 1000f;
+            float hopTime1 = moveTime1 / 2f;
 
-            float moveTime2 = 16.8f / 16;
-            float hopTime2 = 8.4f / 16;
+            float moveTime2 = 770f / 1000f;
+            float hopTime2 = moveTime2 / 2f;
 
             if (option == 1)
             {

@@ -417,14 +417,14 @@ public class CS_JungleJigsaw : CutScene
 					
 					bool Judge7 = false;
 					// Judges 7 and 8 require the grid to be tight. With 92-unit spacing the span
-					// from the first to the third tile is 184, so anything under 194 passes, and
-					// this rules out widely spaced or out-of-order layouts.
-					if (puzzle[2,0].X - puzzle[0,0].X < 194)
+					// from the first to the third tile is 184, so anything above 0 and under 194
+					// passes, and this rules out widely spaced or out-of-order layouts.
+					if (puzzle[2,0].X - puzzle[0,0].X < 194 && puzzle[2,0].X - puzzle[0,0].X > 0)
 					{
 						Judge7 = true;
 					}
 					bool Judge8 = false;
-					if (puzzle[0,2].Y - puzzle[0,0].Y < 194)
+					if (puzzle[0,2].Y - puzzle[0,0].Y < 194 && puzzle[0,2].Y - puzzle[0,0].Y > 0)
 					{
 						Judge8 = true;
 					}

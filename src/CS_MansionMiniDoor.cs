@@ -31,9 +31,9 @@ namespace BlossomTales2
             door = new Puppet("mansionMiniDoor", new Vector3(1056, 0, 284));
             door.play("closed");
 
-            // Past the unlock objective the door is already open, so rattling and the key check
+            // From the unlock objective on the door is already open, so rattling and the key check
             // are switched off.
-            if ((int)Game1.Globals.MainQuestObjective > (int)Globaler.MainGameObjective.dark_headToVlad)
+            if ((int)Game1.Globals.MainQuestObjective >= (int)Globaler.MainGameObjective.dark_headToVlad)
             {
                 door.play("open");
                 door.collide = false;

@@ -177,28 +177,28 @@ namespace BlossomTales2
 			base.Update(gameTime);
 			clouds1.myX -= 0.5f;
 			// Each layer drifts left at its own speed per update (0.5, 0.3, 0.1, 0.05) for
-			// parallax. Once it is a full scaled frame past the left edge it jumps to 1280. With a
-			// frame 320 wide, that happens below -1280.
+			// parallax. Once it is a full scaled frame past the left edge it jumps to its copy's
+			// spacing right of its partner. With a frame 320 wide, that happens below -1280.
 			if (clouds1.myX < -clouds1.FrameSize.X * 4)
 			{
-				clouds1.myX = 320 * 4;
+				clouds1.myX = clouds11.myX + (clouds1.FrameSize.X * 4) - 128;
 			}
 			clouds2.myX -= 0.30f;
 			if (clouds2.myX < -clouds2.FrameSize.X * 4)
 			{
-				clouds2.myX = 320 * 4;
+				clouds2.myX = clouds22.myX + (clouds2.FrameSize.X * 4) - 128;
 			}
 
 			clouds3.myX -= 0.10f;
 			if (clouds3.myX < -clouds3.FrameSize.X * 4)
 			{
-				clouds3.myX = 320 * 4;
+				clouds3.myX = clouds33.myX + (clouds3.FrameSize.X * 4) - 128;
 			}
 
 			clouds4.myX -= 0.05f;
 			if (clouds4.myX < -clouds4.FrameSize.X * 4)
 			{
-				clouds4.myX = 320 * 4;
+				clouds4.myX = clouds44.myX + (clouds4.FrameSize.X * 4) - 128;
 			}
 
 			// Copies use their original's speed, so each pair keeps its spacing until one of them
@@ -206,24 +206,24 @@ namespace BlossomTales2
 			clouds11.myX -= 0.5f;
 			if (clouds11.myX < -clouds11.FrameSize.X * 4)
 			{
-				clouds11.myX = 320 * 4;
+				clouds11.myX = clouds1.myX + (clouds11.FrameSize.X * 4) - 128;
 			}
 			clouds22.myX -= 0.30f;
 			if (clouds22.myX < -clouds22.FrameSize.X * 4)
 			{
-				clouds22.myX = 320 * 4;
+				clouds22.myX = clouds2.myX + (clouds22.FrameSize.X * 4) - 128;
 			}
 
 			clouds33.myX -= 0.10f;
 			if (clouds33.myX < -clouds33.FrameSize.X * 4)
 			{
-				clouds33.myX = 320 * 4;
+				clouds33.myX = clouds3.myX + (clouds33.FrameSize.X * 4) - 128;
 			}
 
 			clouds44.myX -= 0.05f;
 			if (clouds44.myX < -clouds44.FrameSize.X * 4)
 			{
-				clouds44.myX = 320 * 4;
+				clouds44.myX = clouds4.myX + (clouds44.FrameSize.X * 4) - 128;
 			}
 		}
 	}

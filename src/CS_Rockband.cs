@@ -35,8 +35,8 @@ namespace BlossomTales2
 
         public override void Init()
         {
-            // Keep entries in play order. Update judges the first listed note inside the hit
-            // window.
+            // Keep entries in play order. Update judges the first listed unjudged note inside the
+            // hit window.
             SongNotes.Add(new RB_Note(1, 200));
             SongNotes.Add(new RB_Note(1, 400));
             SongNotes.Add(new RB_Note(2, 600));
@@ -115,7 +115,7 @@ namespace BlossomTales2
                 accuracyMessage = "";
                 for (int i = 0; i < SongNotes.Count; i++)
                 {
-                    // Hit window is -64 < X < 64. Only the first listed note inside it is judged.
+                    // Hit window is -64 < X < 64. Only the first listed unjudged note inside it is judged.
                     if(SongNotes[i].position.X > -64 && SongNotes[i].position.X < 64)
                     {
                         if (SongNotes[i].hit == 0)
@@ -154,16 +154,13 @@ namespace BlossomTales2
                         }
                         else
                         {
-                            // The first note in the window was already judged, so this press
-                            // counts as a mistake.
-                            accuracyMessage = "WRONG!";
-                            mistakes++;
-                            messageAlpha = 1.0f;
-                            break;
+                            // This note in the window was already judged, so the press goes to
+                            // the next note.
+                            continue;
                         }
                     }
                 }
-                // A press with no note in the window is also a mistake.
+                // A press with no unjudged note in the window is also a mistake.
                 if(accuracyMessage == "")
                 {
                     accuracyMessage = "WRONG!";

@@ -187,10 +187,11 @@ namespace BlossomTales2
 				}
 				if (this.velPower == 0f)
 				{
-					// Back at 0 the hand is retracted and the boxer goes idle; AttackTimer is not
+					// Back at 0 the hand is retracted and the boxer goes idle; AttackTimer is
 					// reset on this path.
 					this.handState = 0;
 					this.initAnimation(CanyonBoxer.Animations.Idle);
+					this.AttackTimer = 3000;
 				}
 				this.armBallPositions.Clear();
 				// One arm ball every 32 units of reach, e.g. velPower 300 gives 10 balls at 0, 32,

@@ -9,6 +9,7 @@ namespace BlossomTales2
     {
         Color colour = new Color(128, 255, 128);
         public float alphaTo = 1;
+        private float animTimer = 0;
         public Crocus_Orb(Vector3 position, Vector3 velocity, int row = 0)
             : base()
         {
@@ -17,8 +18,8 @@ namespace BlossomTales2
             Position = position;
             Velocity = velocity;
 
-            // Ping-pongs Timer toward 5 over 0.1 s; Update also resets Timer, so both drive the
-            // same field.
+            // Ping-pongs Timer toward 5 over 0.1 s; Update keeps its own frame timer, so the two
+            // do not share a field.
             tweener.Tween(this, new { Timer = 5 }, 0.1f).Repeat().Reflect();
 
             // Row picks both the sprite row and the tint. Rows outside 1–5 keep the default green.
@@ -82,11 +83,11 @@ namespace BlossomTales2
 
             // Advances one frame every 80 ms over frames 0–5, a six-frame loop of about half a
             // second.
-            Timer += gameTime.ElapsedGameTime.Milliseconds;
-            if (Timer > 80)
+            animTimer += gameTime.ElapsedGameTime.Milliseconds;
+            if (animTimer > 80)
             {
                 Frame++;
-                Timer = 0;
+                animTimer = 0;
                 if (Frame > 5)
                     Frame = 0;
             }

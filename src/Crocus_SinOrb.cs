@@ -94,15 +94,16 @@ namespace BlossomTales2
         public override void Die()
         {
 
-            Game1.makeLightOrb(Position, 15, 0.2f, 0, 4);
-            Game1.makeLightOrb(Position, 15, 0.2f, 0.1f, 4);
-            Game1.makeLightOrb(Position, 15, 0.2f, 0.2f, 4);
+            Vector3 pos = Position + new Vector3(xdiff, 0, 0);
+            Game1.makeLightOrb(pos, 15, 0.2f, 0, 4);
+            Game1.makeLightOrb(pos, 15, 0.2f, 0.1f, 4);
+            Game1.makeLightOrb(pos, 15, 0.2f, 0.2f, 4);
 
-            Game1.playSoundCue("blank088", Position);
+            Game1.playSoundCue("blank088", pos);
                 Alive = false;
                 for (int i = 0; i < 20; i++)
                 {
-                    int x = Game1.RandomNumber.Next((int)Position.X - 20, (int)Position.X + 20);
+                    int x = Game1.RandomNumber.Next((int)pos.X - 20, (int)pos.X + 20);
                     int z = Game1.RandomNumber.Next((int)Position.Z + 2, (int)Position.Z + 8);
 
                     int s = Game1.RandomNumber.Next(1, 3);
@@ -112,7 +113,7 @@ namespace BlossomTales2
                         new Color(255,0,219), 1, 0));
                 }
 
-                Game1.Particles.Add(new LightCircle_Expanding(Position));
+                Game1.Particles.Add(new LightCircle_Expanding(pos));
         }
     }
 }

@@ -105,8 +105,8 @@ namespace BlossomTales2
         }
         public override void WeaponCollision(int damage, LevelObject.WeaponTypes damageType)
         {
-            // Rows 1, 2 and 5 to 8 ignore weapon hits in this method entirely.
-            if (Row != 1 && Row != 2 && Row != 5 && Row != 6 && Row != 7 && Row != 8)
+            // Rows 1 and 5 to 8 ignore weapon hits in this method entirely.
+            if (Row != 1 && Row != 5 && Row != 6 && Row != 7 && Row != 8)
             {
                 // Each hit removes exactly 1 health no matter what the damage argument is.
                 Health -= 1;

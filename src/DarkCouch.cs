@@ -41,7 +41,7 @@ namespace BlossomTales2
                     if (GetAttackRectangle().Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
                         Frame = 1;
                 }
-                else if (Frame < 6)
+                else if (Frame < 7)
                 {
                     Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 80)

@@ -242,12 +242,22 @@ namespace BlossomTales2
 							}
 							// A space, punctuation or the next '<' ends the word without being
 							// coloured. A word that runs to the end of the line hits none of
-							// these, and the for loop then ends without removing the tag.
+							// these and is closed at the last character below.
 							bool flag7 = line[i] == ' ' || line[i] == ' ' || line[i] == ' ' || line[i] == '!' || line[i] == '.' || line[i] == ',' || line[i] == '?' || line[i] == '<' || line[i] == '\u00A0' || line[i] == '?';
 							if (flag7)
 							{
 								item.StartInt = num2;
 								item.Word = line.Substring(num2 + 3, i - (num2 + 3));
+								item.Length = item.Word.Length;
+								this.colourWords.Add(item);
+								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								break;
+							}
+							bool flagEnd = i == line.Length - 1;
+							if (flagEnd)
+							{
+								item.StartInt = num2;
+								item.Word = line.Substring(num2 + 3, i - (num2 + 3) + 1);
 								item.Length = item.Word.Length;
 								this.colourWords.Add(item);
 								line = line.Substring(0, num2) + line.Substring(num2 + 3);

@@ -53,6 +53,7 @@ namespace BlossomTales2
 
                 if (Position.Y <= 0)
                 {
+                    Position.Y = 0;
 
                     for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count(); i++)
                     {

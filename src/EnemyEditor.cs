@@ -702,7 +702,7 @@ namespace BlossomTales2
                                     // offset. The 64-pixel snap is applied to that sum, so with
                                     // Shift held each copy snaps to its own tile independently.
                                     int x = (int)((int)Game1.Camera.Center.X - 640 + Input.MousePosition.X + e.Position.X);
-                                    int y = (int)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y + e.Position.Y);
+                                    int y = (int)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y + e.Position.Z);
 
                                     if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift)
                                         || Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
@@ -715,7 +715,7 @@ namespace BlossomTales2
                                     y = (y / 4) * 4;
 
                                     newEnemy.Position.X = x;
-                                    newEnemy.Position.Y = y;
+                                    newEnemy.Position.Z = y;
 
                                     Game1.CurrentLevel.Enemies.Add(newEnemy);
                                 }
@@ -891,6 +891,7 @@ namespace BlossomTales2
                             Game1.pasteEnemies.Clear();
                         }
                         Game1.selectedIndexes.Clear();
+                        Game1.subSelectedIndex = -1;
                         //record x,y where pressed
                         selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640,
                             (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
@@ -922,6 +923,7 @@ namespace BlossomTales2
                         Vector2 currentPos = new Vector2((int)Game1.Camera.Center.X - 640,
                             (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
                         Game1.selectedIndexes.Clear();
+                        Game1.subSelectedIndex = -1;
 
                         // Negative drag widths are flipped so the rectangle always has a top-left
                         // origin. Example: a drag from 500 to 420 gives x 420, width 80.

@@ -416,16 +416,15 @@ namespace BlossomTales2
                                 }
 
                               
-                                    // Reads the neighbouring rows without a bounds check, so a
-                                    // solid tile in the first or last grid row would index outside
-                                    // the array.
-                                    if (Game1.CurrentLevel.Grid_Collision[Y - 1, X] != 1)
+                                    // Reads the neighbouring rows, skipping any row that lies
+                                    // outside the grid.
+                                    if (Y > 0 && Game1.CurrentLevel.Grid_Collision[Y - 1, X] != 1)
                                     {
                                         tempTimer = 10;
                                         tempDirection = PositionV2() + new Vector2(0, -16);
                                         
                                     }
-                                    else if (Game1.CurrentLevel.Grid_Collision[Y + 1, X] != 1)
+                                    else if (Y + 1 < height && Game1.CurrentLevel.Grid_Collision[Y + 1, X] != 1)
                                     {
                                         tempTimer = 10;
                                         tempDirection = PositionV2() + new Vector2(0, 16);
@@ -651,16 +650,15 @@ namespace BlossomTales2
                                 }
 
 
-                                    // Reads the neighbouring columns without a bounds check. A
-                                    // solid tile in the first or last column would index outside
-                                    // the array.
-                                    if (Game1.CurrentLevel.Grid_Collision[Y, X - 1] != 1)
+                                    // Reads the neighbouring columns, skipping any column that
+                                    // lies outside the grid.
+                                    if (X > 0 && Game1.CurrentLevel.Grid_Collision[Y, X - 1] != 1)
                                     {
                                         tempTimer = 10;
                                         tempDirection = PositionV2() + new Vector2(-16, 0);
                                         
                                     }
-                                    else if (Game1.CurrentLevel.Grid_Collision[Y, X + 1] != 1)
+                                    else if (X + 1 < width && Game1.CurrentLevel.Grid_Collision[Y, X + 1] != 1)
                                     {
                                         tempTimer = 10;
                                         tempDirection = PositionV2() + new Vector2(16, 0);

@@ -128,7 +128,7 @@ namespace BlossomTales2
         {
 
             spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z),
-                new Rectangle(this.TextureOffset.X + (Frame * 16), this.TextureOffset.Y, 16, 16), Color.White, 0.0f,
+                new Rectangle(this.TextureOffset.X + (Frame * 16), this.TextureOffset.Y, 16, 16), Color.White * (alpha / 255f), 0.0f,
                 new Vector2(8, 12), 4.0f, SpriteEffects.None, Position.Z);
         }
 

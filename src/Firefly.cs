@@ -139,7 +139,7 @@ namespace BlossomTales2
 
             // Unlike the butterfly, the flight tween repeats and reflects, so it drifts back and
             // forth until changeTarget replaces it.
-            tweener.Tween(this, new { X = targetPosition.X, Y = targetPosition.Y }, (float)Game1.RandomNumber.Next(8, 20)).Repeat().Reflect().Ease(Ease.SineInOut);
+            tweener.Tween(this, new { myX = targetPosition.X, myZ = targetPosition.Y }, (float)Game1.RandomNumber.Next(8, 20)).Repeat().Reflect().Ease(Ease.SineInOut);
         }
 
 

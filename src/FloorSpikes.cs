@@ -132,10 +132,10 @@ namespace BlossomTales2
         /// </summary>
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 16, (int)position.Y + 16), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 48, (int)position.Y + 16), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 16, (int)position.Y + 48), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 48, (int)position.Y + 48), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 16, (int)position.Y + 16), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 48, (int)position.Y + 16), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 16, (int)position.Y + 48), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 48, (int)position.Y + 48), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, 4);
         }
     }
 }

@@ -442,7 +442,15 @@ namespace BlossomTales2
                             // Deleting a slot removes the main file and its _b and _c companions.
                             // Each file is deleted only if it exists, so a partly missing set
                             // doesn't throw.
-                            if (sureInt == 0)
+                            if (Game1.DidntCompleteLoad)
+                            {
+                                // The failed-load notice shows only Ok, so confirm just closes it
+                                // and leaves the save files on disk.
+                                Game1.DidntCompleteLoad = false;
+                                sureBool = false;
+                                Game1.playSoundCue("menu_deselect");
+                            }
+                            else if (sureInt == 0)
                             {
                                 string currentDir = Game1.OSDir;
                                 // File names follow save_file_N.txt with N = profileInt + 1. This

@@ -296,7 +296,7 @@ namespace BlossomTales2
             }
 
             //Collision with enemy
-            if (stage == 0)
+            if (stage == 0 && Alive)
             {
                 Rectangle mRect = GetRectangle();
 

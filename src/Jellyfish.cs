@@ -183,7 +183,7 @@ namespace BlossomTales2
             spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y + DamageHeight + (Row * FrameSize.Y), FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, Position.Z + 32 + Zdepth);
 
             //Shadow
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + 448, 0, 32, 32)), Color.White * 0.3f, 0.0f, new Vector2(16, 10), Scale, Se, 5 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + 448, TextureOffset.Y, 32, 32)), Color.White * 0.3f, 0.0f, new Vector2(16, 10), Scale, Se, 5 + Zdepth);
 
         }
 

@@ -307,7 +307,7 @@ namespace BlossomTales2
                 lcolplayer = true;
                 // Only a level 3 shield in a shield animation, facing the cyclops within 0.3,
                 // reflects the beam; anything else takes damage.
-                if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3)
+                if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3 && Game1.player.IsFacing(Position, 0.3f))
                 {
                     if (Game1.player.IsFacing(Position, 0.3f))
                     {

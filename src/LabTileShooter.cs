@@ -101,7 +101,8 @@ namespace BlossomTales2
                     {
                         Frame = 0;
                         // Later volleys wait 3 to 4 seconds, longer than the first delay.
-                        // SecondTimer isn't reset here.
+                        // SecondTimer is reset so the next volley loops again.
+                        SecondTimer = 0;
                         AttackTimer = Game1.RandomNumber.Next(3000, 4000);
 
                     }

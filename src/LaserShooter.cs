@@ -220,7 +220,7 @@ namespace BlossomTales2
                 {
                     // Only a raised level 3 shield facing the turret reflects the beam; the player
                     // then gets a 2.9 second laser timer and a rotation based on the turret angle.
-                    if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3)
+                    if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3 && Game1.player.IsFacing(Position, 0.3f))
                     {
                         if (Game1.player.IsFacing(Position, 0.3f))
                         {

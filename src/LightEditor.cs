@@ -1252,6 +1252,7 @@ namespace BlossomTales2
                             PassedLastOne = true;
                         }
                         else OldSelectedIndex = -1;
+                        Game1.subSelectedIndex = -1;
                         // Starting a new selection discards the clipboard.
                         if (Game1.pasteLights.Count > 0) Game1.pasteLights.Clear();
 

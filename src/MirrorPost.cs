@@ -54,9 +54,9 @@ namespace BlossomTales2
             if (toastedAlpha > 0) toastedAlpha -= 0.01f;
 
             // Above 17 the post has only just stopped firing; 0.01 per frame takes 300 frames to
-            // get from 20 to 17, and at 17 or below any new start is cancelled until the glow has
-            // faded out.
-            if (toastedAlpha > 0 && toastedAlpha < 17)
+            // get from 20 to 17, and below 17 any new start is cancelled until the glow has
+            // faded back to the 0.4 pulse.
+            if (toastedAlpha > 0.4f && toastedAlpha < 17)
             {
                 laserTimer = 0;
             }

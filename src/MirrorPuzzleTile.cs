@@ -122,7 +122,7 @@ namespace BlossomTales2
                                 {
                                     if (Game1.CurrentLevel.LevelObjects[i].Frame == 3 && Game1.CurrentLevel.LevelObjects[i] != this)
                                     {
-                                        if (Game1.CurrentLevel.LevelObjects[i].Velocity.Z == 1) notAll = true;
+                                        if (Game1.CurrentLevel.LevelObjects[i].Velocity.Z == 0) notAll = true;
                                     }
                                     if (Game1.CurrentLevel.LevelObjects[i].Frame == 1 && Game1.CurrentLevel.LevelObjects[i].Velocity.Z == 0)
                                     {

@@ -262,7 +262,7 @@ namespace BlossomTales2
 				// camera sequences.
 				if(collision.Contains((int)Game1.player.Position.X,(int)Game1.player.Position.Z) && waitTimer < 1
 				   &&!Game1.CamController.Running)
-					entity.Position += this.Velocity;
+					entity.Position += this.Velocity * Game1.TimeDelta;
 
 			}
 		}

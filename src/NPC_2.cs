@@ -309,6 +309,10 @@ namespace BlossomTales2
 									{
 										this.isGhost = 2;
 										Game1.Perma_Objects.Add(new PermaListItem(Game1.CurrentLevel.Name, base.Name, this.Position, base.IDNumber));
+										if (Game1.LevelName == "overworld-24x16.tmx")
+										{
+											Game1.Perma_Objects.Add(new PermaListItem("overworld-24x16-party.tmx", base.Name, this.Position, base.IDNumber));
+										}
 									}
 								}
 							}

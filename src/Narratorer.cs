@@ -99,9 +99,9 @@ namespace BlossomTales2
             // needs a speaker prefix.
             if (_name.Substring(0, 1) == "<")
             {
-                string _col = line.Substring(1, 1);
+                string _col = _name.Substring(1, 1);
                 nameColours.Add(Globaler.ReturnColour(_col));
-                _name = line.Substring(3);
+                _name = _name.Substring(3);
             }
             else
             if (nameCompare == "Lily" || nameCompare == "Lily / Chrys")
@@ -166,8 +166,7 @@ namespace BlossomTales2
                 Game1.theFont = Game1.fontPS18;
             }
             // Each pass strips one markup mark and restarts the scan, so a line with N tags and M
-            // '@' marks needs about N+M passes. A '<' with nothing usable after it keeps the loop
-            // running forever.
+            // '@' marks needs about N+M passes.
             while (line.IndexOf('<') > -1 || line.IndexOf('@') > -1)
             {
                 ColorWord addWord = new ColorWord("", Color.White, 0, 0);
@@ -232,11 +231,20 @@ namespace BlossomTales2
                             }
                             // Space, punctuation or a non-breaking space (160) ends a coloured
                             // word without including that character. A tag whose word runs to the
-                            // end of the line finds no terminator and never ends.
+                            // end of the line ends at the last character.
                             if (line[i] == ' ' || line[i] == ' ' || line[i] == ' ' || line[i] == '!' || line[i] == '.' || line[i] == ',' || line[i] == 160 || line[i] == '?')
                             {
                                 addWord.StartInt = index;
                                 addWord.Word = line.Substring(index + 3, i - (index + 3));
+                                addWord.Length = addWord.Word.Length;
+                                colourWords.Add(addWord);
+                                line = line.Substring(0, index) + line.Substring(index + 3);
+                                break;
+                            }
+                            if (i == line.Length - 1)
+                            {
+                                addWord.StartInt = index;
+                                addWord.Word = line.Substring(index + 3);
                                 addWord.Length = addWord.Word.Length;
                                 colourWords.Add(addWord);
                                 line = line.Substring(0, index) + line.Substring(index + 3);

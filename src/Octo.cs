@@ -231,39 +231,39 @@ namespace BlossomTales2
                             // free gives the target (4*64+32, 2*64+32) = (288, 160).
                             x = (int)Position.X / 64;
                             y = (int)Position.Z / 64;
-                            if(Game1.CurrentLevel.Grid_Collision[y, x] == 0 || Game1.CurrentLevel.Grid_Collision[y, x] == 30)
+                            if(x > -1 && y > -1 && x < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x] == 0 || Game1.CurrentLevel.Grid_Collision[y, x] == 30))
                             {
                                 moveto = new Vector2(x * 64 + 32, y * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y, x + 1] == 30)
+                            else if (x + 1 > -1 && y > -1 && x + 1 < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y, x + 1] == 30))
                             {
                                 moveto = new Vector2((x + 1) * 64 + 32, y * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y, x - 1] == 30)
+                            else if (x - 1 > -1 && y > -1 && x - 1 < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y, x - 1] == 30))
                             {
                                 moveto = new Vector2((x - 1) * 64 + 32, y * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y - 1, x] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x] == 30)
+                            else if (x > -1 && y - 1 > -1 && x < Game1.CurrentLevel.Width && y - 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y - 1, x] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x] == 30))
                             {
                                 moveto = new Vector2(x * 64 + 32, (y - 1) * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y + 1, x] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x] == 30)
+                            else if (x > -1 && y + 1 > -1 && x < Game1.CurrentLevel.Width && y + 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y + 1, x] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x] == 30))
                             {
                                 moveto = new Vector2(x * 64 + 32, (y + 1) * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y + 1, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x + 1] == 30)
+                            else if (x + 1 > -1 && y + 1 > -1 && x + 1 < Game1.CurrentLevel.Width && y + 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y + 1, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x + 1] == 30))
                             {
                                 moveto = new Vector2((x + 1) * 64 + 32, (y + 1) * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y + 1, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x - 1] == 30)
+                            else if (x - 1 > -1 && y + 1 > -1 && x - 1 < Game1.CurrentLevel.Width && y + 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y + 1, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x - 1] == 30))
                             {
                                 moveto = new Vector2((x - 1) * 64 + 32, (y + 1) * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y - 1, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x + 1] == 30)
+                            else if (x + 1 > -1 && y - 1 > -1 && x + 1 < Game1.CurrentLevel.Width && y - 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y - 1, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x + 1] == 30))
                             {
                                 moveto = new Vector2((x + 1) * 64 + 32, (y - 1) * 64 + 32);
                             }
-                            else if (Game1.CurrentLevel.Grid_Collision[y - 1, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x - 1] == 30)
+                            else if (x - 1 > -1 && y - 1 > -1 && x - 1 < Game1.CurrentLevel.Width && y - 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y - 1, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x - 1] == 30))
                             {
                                 moveto = new Vector2((x - 1) * 64 + 32, (y - 1) * 64 + 32);
                             }

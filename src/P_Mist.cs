@@ -58,8 +58,8 @@ namespace BlossomTales2
             Position.X += Velocity.X * Game1.TimeDelta;
             Position.Z += Velocity.Z * Game1.TimeDelta;
             Position.Y += Velocity.Y * Game1.TimeDelta;
-            // Nothing here lowers Alpha, so the puff persists unless a tween or outside code fades
-            // it.
+            // Alpha falls by 1/fps per frame, so the puff fades out over roughly fps frames.
+            Alpha -= (1f / fps) * Game1.TimeDelta;
             if (Alpha < 0.1f)
             {
                 Alive = false;

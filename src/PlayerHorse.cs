@@ -17,8 +17,8 @@ namespace BlossomTales2
         public Vector3 startPosition = Vector3.Zero;
         public int State;
         /// <summary>
-        /// Position as it was last written inside Update. State 0 writes it back each frame so only
-        /// the tweens move the mount.
+        /// Position the tweens move the mount to. State 0 writes it back into Position each frame,
+        /// so only the tweens move the mount.
         /// </summary>
         float posx, posz;
 
@@ -147,10 +147,10 @@ namespace BlossomTales2
                         Game1.playSoundCue("blank195");
                 });
                 
-                // X and Z are tweened separately over 1 second with the same easing, so both
-                // arrive together.
-                tweener.Tween(this, new { X = targetPosition.X }, 1, 0).Ease(Ease.SineOut);
-                tweener.Tween(this, new { Z = targetPosition.Z }, 1, 0).Ease(Ease.SineOut);
+                // posx and posz are tweened separately over 1 second with the same easing, so
+                // both arrive together.
+                tweener.Tween(this, new { posx = targetPosition.X }, 1, 0).Ease(Ease.SineOut);
+                tweener.Tween(this, new { posz = targetPosition.Z }, 1, 0).Ease(Ease.SineOut);
                 Se = SpriteEffects.None;
                 if (targetPosition.X < Position.X)
                     Se = SpriteEffects.FlipHorizontally;
@@ -222,7 +222,7 @@ namespace BlossomTales2
             }
             else if (State == 0)
             {
-                // Takes back the position saved in posx/posz. Because frame counters repeat, an
+                // Takes the tweened position from posx/posz. Because frame counters repeat, an
                 // animation sequence of 8 steps at 80 ms can land on footstep frames 2 and 6.
                 Position.X = posx;
                 Position.Z = posz;

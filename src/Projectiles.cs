@@ -53,7 +53,14 @@ namespace BlossomTales2
                     length += 3;
                 Position.X += Velocity.X;
                 // Moves along X first and then along Z, so the beam reflects on whichever axis hit
-                // the wall. Only code 1 tiles stop it. The grid index does not check bounds.
+                // the wall. Only code 1 tiles stop it. The beam dies when it passes the right or
+                // bottom edge.
+                if (Position.X >= Game1.CurrentLevel.Width * 64 || Position.Z >= Game1.CurrentLevel.Height * 64)
+                {
+                    Alive = false;
+                    return;
+                }
+
                 if (Game1.CurrentLevel.Grid_Collision[(int)(Position.Z) / 64, (int)(Position.X) / 64] == 1)
                 {
                     Stopped = true;
@@ -68,6 +75,12 @@ namespace BlossomTales2
                 else
                 {
                     Position.Z += Velocity.Z;
+                    if (Position.X >= Game1.CurrentLevel.Width * 64 || Position.Z >= Game1.CurrentLevel.Height * 64)
+                    {
+                        Alive = false;
+                        return;
+                    }
+
                     if (Game1.CurrentLevel.Grid_Collision[(int)(Position.Z) / 64, (int)(Position.X) / 64] == 1)
                     {
                         Stopped = true;
@@ -202,9 +215,9 @@ namespace BlossomTales2
                     length += 3;
                 Position.X += Velocity.X;
 
-                // This bounds check must come before the grid lookup below. A position past the
-                // right or bottom edge exactly at Width*64 still passes it.
-                if (Position.X < 0 || Position.Z < 0 || Position.X > Game1.CurrentLevel.Width * 64 || Position.Z > Game1.CurrentLevel.Height * 64)
+                // This bounds check must come before the grid lookup below. A position at or past
+                // the right or bottom edge fails it.
+                if (Position.X < 0 || Position.Z < 0 || Position.X >= Game1.CurrentLevel.Width * 64 || Position.Z >= Game1.CurrentLevel.Height * 64)
                 {
                     Alive = false;
                     return;
@@ -223,7 +236,7 @@ namespace BlossomTales2
                 else
                 {
                     Position.Z += Velocity.Z;
-                    if (Position.X < 0 || Position.Z < 0 || Position.X > Game1.CurrentLevel.Width * 64 || Position.Z > Game1.CurrentLevel.Height * 64)
+                    if (Position.X < 0 || Position.Z < 0 || Position.X >= Game1.CurrentLevel.Width * 64 || Position.Z >= Game1.CurrentLevel.Height * 64)
                     {
                         Alive = false;
                         return;

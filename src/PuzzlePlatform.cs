@@ -144,9 +144,9 @@ namespace BlossomTales2
                     this.flashAlpha = false;
                     if (this.complete)
                     {
-                        // Only platforms already on frame 2 are recorded as permanent; the one
+                        // Only platforms not yet on frame 2 are recorded as permanent; the one
                         // level named here never is.
-                        if ((this.Frame == 2) && (Game1.LevelName != "changingPuzzle.tmx"))
+                        if ((this.Frame != 2) && (Game1.LevelName != "changingPuzzle.tmx"))
                         {
                             Game1.Perma_Objects.Add(new PermaListItem(Game1.CurrentLevel.Name, base.Name, base.Position, 0));
                         }

@@ -79,7 +79,7 @@ namespace BlossomTales2
                             Frame = 2;
                             Timer = 0;
                         }
-                        else if (new Rectangle((int)Position.X - AttackRadius.X, (int)Position.Z - AttackRadius.Y, AttackRadius.X * 2, AttackRadius.Y * 2).Contains(new Point((int)Position.X, (int)Position.Z)))
+                        else if (new Rectangle((int)StartPosition.X - AttackRadius.X, (int)StartPosition.Z - AttackRadius.Y, AttackRadius.X * 2, AttackRadius.Y * 2).Contains(new Point((int)Position.X, (int)Position.Z)))
                         {
                             AttackTimer = Game1.RandomNumber.Next(1000, 1800);
                             Vector2 v = AngleToVector(Game1.RandomNumber.Next(360)) * (Game1.RandomFloat(300, 400, 100));

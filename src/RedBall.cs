@@ -141,13 +141,12 @@ namespace BlossomTales2
                     // value listed there never reaches the partial-shape branches below.
                     if (Game1.CurrentLevel.Grid_Collision[y, x] > 0)
                     {
+                        // The rectangle is refreshed before every tile, so each shape tests
+                        // the position left by any earlier push this pass.
+                        sideR = GetRectangle();
                         //Complelte Tile
                         if (CollisionInts.Contains(Game1.CurrentLevel.Grid_Collision[y, x]))
                         {
-                            // The rectangle is refreshed only for full tiles. Partial shapes reuse
-                            // the rectangle from the last refresh, which may be stale after an
-                            // earlier push this pass.
-                            sideR = GetRectangle();
                             Rectangle tileRectangle = new Rectangle(x * Game1.TileSize, y * Game1.TileSize, Game1.TileSize, Game1.TileSize);
                             if (sideR.Intersects(tileRectangle))
                             {
@@ -333,10 +332,10 @@ namespace BlossomTales2
                 {
                     if (Game1.CurrentLevel.Grid_Collision[y, x] > 0)
                     {
+                        sideR = GetRectangle();
                         //Complelte Tile
                         if (CollisionInts.Contains(Game1.CurrentLevel.Grid_Collision[y, x]))
                         {
-                            sideR = GetRectangle();
                             Rectangle tileRectangle = new Rectangle(x * Game1.TileSize, y * Game1.TileSize, Game1.TileSize, Game1.TileSize);
                             if (sideR.Intersects(tileRectangle))
                             {

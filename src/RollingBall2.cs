@@ -63,12 +63,12 @@ namespace BlossomTales2
                 }
                 int maxY = Game1.CurrentLevel.Grid_Collision.GetLength(0);
                 int maxX = Game1.CurrentLevel.Grid_Collision.GetLength(1);
-                // Position is divided by 16 but cells span 64 units, so this scan window is wider
+                // Position is divided by the 64-unit cell size, so this scan window is wider
                 // than the ball's own cell; it is clamped to the grid below.
-                int x = ((int)Position.X / 16) - 2;
-                int maxx = ((int)Position.X / 16) + 3;
-                int y = ((int)Position.Z / 16) - 2;
-                int maxy = ((int)Position.Z / 16) + 3;
+                int x = ((int)Position.X / 64) - 2;
+                int maxx = ((int)Position.X / 64) + 3;
+                int y = ((int)Position.Z / 64) - 2;
+                int maxy = ((int)Position.Z / 64) + 3;
                 if (x < 0)
                     x = 0;
                 if (maxx > maxX)

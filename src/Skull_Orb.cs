@@ -100,12 +100,11 @@ namespace BlossomTales2
                         {
                             // The shield only counts when the player faces the incoming orb; e.g.
                             // an orb moving right at X speed 5 is blocked only while Direction is
-                            // 4. The Z tests compare against -3 and 3 the other way round from the
-                            // X tests, so they match for most Z speeds.
+                            // 4. The Z tests use the same thresholds as the X tests.
                             if (Velocity.X > 3 && Game1.player.Direction == 4 ||
                                 Velocity.X < -3 && Game1.player.Direction == 2 ||
-                                Velocity.Z > -3 && Game1.player.Direction == 1 ||
-                                Velocity.Z < 3 && Game1.player.Direction == 3)
+                                Velocity.Z > 3 && Game1.player.Direction == 1 ||
+                                Velocity.Z < -3 && Game1.player.Direction == 3)
                             {
                                 playerRicd = true;
                                 // Reverses the orb and slows it to 90 percent, e.g. (6,0,0)

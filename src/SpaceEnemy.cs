@@ -91,7 +91,7 @@ namespace BlossomTales2
 	                    
 	                    if (idleTimer > 0)
 	                        idleTimer -= gameTime.ElapsedGameTime.Milliseconds;
-	                    else
+	                    if (idleTimer <= 0)
 	                    {
 	                        // Clamped to zero so the overshoot from subtracting a whole frame's
 	                        // milliseconds does not leave a negative value that would loop back

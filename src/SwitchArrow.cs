@@ -99,6 +99,7 @@ namespace BlossomTales2
 				// the switch when the countdown runs out.
 				if (HasTimer)
 				{
+					bool wasActive = Row == 0;
 					Row = 0;
 					Timer = 0;
 					waitTimer = WaitTime;
@@ -141,7 +142,10 @@ namespace BlossomTales2
 					}
 					else
 					{
-						SwitchStuff();
+						if (!wasActive)
+						{
+							SwitchStuff();
+						}
 						return;
 					}
 				}

@@ -215,11 +215,11 @@ namespace BlossomTales2
                         }
                     }
                 }
-                if (Velocity.X < 0f)
+                if (Velocity.X < 0f && (animation != Animations.Swing || Frame > 0))
                 {
                     Se = SpriteEffects.FlipHorizontally;
                 }
-                else if (Velocity.X > 0f)
+                else if (Velocity.X > 0f && (animation != Animations.Swing || Frame > 0))
                 {
                     Se = SpriteEffects.None;
                 }

@@ -244,6 +244,7 @@ namespace BlossomTales2
         {
             if (animation != Animations.Dazed)
             {
+                bool wasRunning = animation == Animations.Run;
                 animation = Animations.Idle;
                 Frame = 0;
                 Row = 0;
@@ -256,7 +257,7 @@ namespace BlossomTales2
                 // Dazes the troll only when the player took no lasting damage timer and the charge
                 // has run at least one full loop.
                 if (Game1.player.DamageTimer < 1)
-                    if (SecondTimer > 0)
+                    if (wasRunning && SecondTimer > 0)
                     {
                         DazedTimer = 3000;
                         Game1.Particles.Add(new Shockwave(Position, 0, 6));

@@ -26,7 +26,7 @@ namespace BlossomTales2
             // Set after Position is assigned but before StartPosition, so both share the flying
             // height of 32.
             Position.Y = 32;
-            StartPosition = position;
+            StartPosition = Position;
             Size = new Vector3(14, 16, 6);
             Health = 2;
             DamageOffset = 1 * 17;

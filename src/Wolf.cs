@@ -285,6 +285,7 @@ namespace BlossomTales2
         public override void CollisionPlayer()
         {
             Velocity = Vector3.Zero;
+            pauseTimer = 0;
 
             if (animation != Animations.Bite)
             {
@@ -313,6 +314,7 @@ namespace BlossomTales2
         {
             if (animation != Animations.Bite)
             {
+                pauseTimer = 0;
                 animation = Animations.Idle;
                 Row = 1;
                 Frame = 0;

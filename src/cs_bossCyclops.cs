@@ -71,9 +71,8 @@ namespace BlossomTales2
                     if (LO is CameraOverrider)
                     {
                         LO.Alive = false;
-                        // The break stops the loop after the first overrider. Any raising walls
-                        // that come after it in the list are not flattened.
-                        break;
+                        // An overrider is not a raising wall, so move on to the next object.
+                        continue;
                     }
 
                     if (LO is RaisingWall && LO.IDNumber == (int)Globaler.IDs.RaisingWall.rex_cyclopes)

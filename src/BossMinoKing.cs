@@ -769,7 +769,7 @@ namespace BlossomTales2
                         // A level-3 shield that faces the boss within 0.3 reflects the beam
                         // instead of taking damage. doLaserTimer 2900 is also what DamageMe checks
                         // to cut the laser phase short.
-                        if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3)
+                        if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3 && Game1.player.IsFacing(Position, 0.3f))
                         {
                             if (Game1.player.IsFacing(Position, 0.3f))
                             {

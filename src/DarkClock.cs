@@ -282,7 +282,7 @@ namespace BlossomTales2
                             // Only a level-3 shield in a shield animation, facing the clock within
                             // the 0.3 tolerance, reflects the beam. Any other contact damages the
                             // player.
-                            if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3) // weapon = shield, good surface
+                            if (Game1.player.CurrentAnimation.ToString().Contains("Shield_") && Game1.player.ShieldLevel == 3 && Game1.player.IsFacing(Position, 0.3f)) // weapon = shield, good surface
                             {
                                 if (Game1.player.IsFacing(Position, 0.3f))
                                 {

@@ -9,6 +9,7 @@ namespace BlossomTales2
     {
         Color colour = new Color(255, 125, 0);
         public float alphaTo = 1;
+        private float animTimer = 0;
         public Orb(Vector3 position, Vector3 velocity, int row = 0,bool playSound=true) : base()
         {
             Size = new Point(6, 6);
@@ -59,11 +60,11 @@ namespace BlossomTales2
 
             // The product is truncated to int, so a very small TimeDelta can add 0 and hold the
             // frame.
-            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-            if (Timer > 80)
+            animTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            if (animTimer > 80)
             {
                 Frame++;
-                Timer = 0;
+                animTimer = 0;
                 if (Frame > 5)
                     Frame = 0;
             }

@@ -106,10 +106,10 @@ namespace BlossomTales2
 
 
 
-                // The offset from the centre is multiplied by TimeDelta as well, so the sway width
-                // scales with the time step.
-                Position.X = ogPosition.X + (rotVel.X * distanceAway) * Game1.TimeDelta;
-                Position.Z = ogPosition.Z + (rotVel.Y * distanceAway) * Game1.TimeDelta;
+                // The offset from the centre is not scaled by TimeDelta, so the sway width is the
+                // same at any game speed.
+                Position.X = ogPosition.X + (rotVel.X * distanceAway);
+                Position.Z = ogPosition.Z + (rotVel.Y * distanceAway);
             }
             else
             {

@@ -20,7 +20,7 @@ namespace BlossomTales2
         public int ignoreCollision;
         public Enemy enemyParent;
         public Vector2 enemyOffset;
-        public List<String> lightUpAnims = new List<String>() { "jungles/tikiTorch-10x29x6", "canyonlands/torch-16x17x4", "turtle/morklaTorch-15x20x8",
+        public List<String> lightUpAnims = new List<String>() { "jungles/tikiTorch-10x29x6", "canyonlands/torch-16x17x4", "canyonLands/torch-16x17x4", "turtle/morklaTorch-15x20x8",
         "temple/torchPot-16x20x4", "darklandsDungeon/groundTorch-16x21x5", "labyrinth/torch-15x19x8", "HouseDecor/torch-14x24x8"};
         public Arrow(Vector3 position, Vector3 velocity)
         {

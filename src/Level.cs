@@ -659,7 +659,7 @@ namespace BlossomTales2
                     emiss.SaveToMap = false;
                     LevelObjects.Add(emiss);
                 }
-                else if (Animations[i].name == "canyonlands/torch-16x17x4")
+                else if (Animations[i].name == "canyonlands/torch-16x17x4" || Animations[i].name == "canyonLands/torch-16x17x4")
                 {
                     Light light = new Light();
                     light = LightTypes.ReturnTile("wasteTorch-158x158");

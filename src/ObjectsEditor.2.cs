@@ -2500,6 +2500,7 @@ namespace BlossomTales2
                             Game1.pasteObjects.Clear();
                         }
                         Game1.selectedIndexes.Clear();
+                        Game1.subSelectedIndex = -1;
                         selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
                         for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
                         {

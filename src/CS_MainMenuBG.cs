@@ -138,15 +138,15 @@ namespace BlossomTales2
 
             // Clouds move a fixed amount per frame, not per second, so drift speed follows frame
             // rate. Nearer layers move faster. Once a layer is fully off the left edge (four frame
-            // widths), it jumps to 1280 on the right.
-            clouds1.myX = clouds1.myX - 0.5f; if (clouds1.myX < -clouds1.FrameSize.X * 4) { clouds1.myX = 1280; }
-            clouds2.myX = clouds2.myX - 0.3f; if (clouds2.myX < -clouds2.FrameSize.X * 4) { clouds2.myX = 1280; }
-            clouds3.myX = clouds3.myX - 0.1f; if (clouds3.myX < -clouds3.FrameSize.X * 4) { clouds3.myX = 1280; }
-            clouds4.myX = clouds4.myX - 0.05f; if (clouds4.myX < -clouds4.FrameSize.X * 4) { clouds4.myX = 1280; }
-            clouds11.myX = clouds11.myX - 0.5f; if (clouds11.myX < -clouds11.FrameSize.X * 4) { clouds11.myX = 1280; }
-            clouds22.myX = clouds22.myX - 0.3f; if (clouds22.myX < -clouds22.FrameSize.X * 4) { clouds22.myX = 1280; }
-            clouds33.myX = clouds33.myX - 0.1f; if (clouds33.myX < -clouds33.FrameSize.X * 4) { clouds33.myX = 1280; }
-            clouds44.myX = clouds44.myX - 0.05f; if (clouds44.myX < -clouds44.FrameSize.X * 4) { clouds44.myX = 1280; }
+            // widths), it jumps one copy spacing to the right of its partner.
+            clouds1.myX = clouds1.myX - 0.5f; if (clouds1.myX < -clouds1.FrameSize.X * 4) { clouds1.myX = clouds11.myX + clouds1.FrameSize.X * 4 - 128; }
+            clouds2.myX = clouds2.myX - 0.3f; if (clouds2.myX < -clouds2.FrameSize.X * 4) { clouds2.myX = clouds22.myX + clouds2.FrameSize.X * 4 - 128; }
+            clouds3.myX = clouds3.myX - 0.1f; if (clouds3.myX < -clouds3.FrameSize.X * 4) { clouds3.myX = clouds33.myX + clouds3.FrameSize.X * 4 - 128; }
+            clouds4.myX = clouds4.myX - 0.05f; if (clouds4.myX < -clouds4.FrameSize.X * 4) { clouds4.myX = clouds44.myX + clouds4.FrameSize.X * 4 - 128; }
+            clouds11.myX = clouds11.myX - 0.5f; if (clouds11.myX < -clouds11.FrameSize.X * 4) { clouds11.myX = clouds1.myX + clouds11.FrameSize.X * 4 - 128; }
+            clouds22.myX = clouds22.myX - 0.3f; if (clouds22.myX < -clouds22.FrameSize.X * 4) { clouds22.myX = clouds2.myX + clouds22.FrameSize.X * 4 - 128; }
+            clouds33.myX = clouds33.myX - 0.1f; if (clouds33.myX < -clouds33.FrameSize.X * 4) { clouds33.myX = clouds3.myX + clouds33.FrameSize.X * 4 - 128; }
+            clouds44.myX = clouds44.myX - 0.05f; if (clouds44.myX < -clouds44.FrameSize.X * 4) { clouds44.myX = clouds4.myX + clouds44.FrameSize.X * 4 - 128; }
 
 
         }

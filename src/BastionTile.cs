@@ -77,7 +77,7 @@ namespace BlossomTales2
                 mouseSpot = (int)(mouseSpot / 64) * 64;
             }
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0, new Vector2(16), Scale, SpriteEffects.None, 0+mouseSpot);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0, new Vector2(16), Scale, SpriteEffects.None, 0+mouseSpot);
 
         }
     }

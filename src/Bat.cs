@@ -172,7 +172,7 @@ namespace BlossomTales2
 
             // The editor preview always uses the first frame, raised 32 pixels to match the
             // in-game flying height.
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 32), new Rectangle(0, 0, 28, 13), Color.White, 0f, new Vector2(14, 11), Scale, SpriteEffects.None, zDepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 32), new Rectangle(TextureOffset.X, TextureOffset.Y, 28, 13), Color.White, 0f, new Vector2(14, 11), Scale, SpriteEffects.None, zDepth);
         }
 
         /// <summary>

@@ -239,7 +239,7 @@ namespace BlossomTales2
             }
             draw_worldly = (draw_worldly / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 16, 12), Color.White, 0.0f, new Vector2(8, 10), 4, SpriteEffects.None, draw_worldly);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 12), Color.White, 0.0f, new Vector2(8, 10), 4, SpriteEffects.None, draw_worldly);
         }
     }
 }

@@ -69,9 +69,7 @@ namespace BlossomTales2
             // Always snaps to 4-pixel steps, e.g. 131 becomes 128. This runs after the 64 snap, so
             // it never undoes it.
             depthTest = (depthTest / 4) * 4;
-            // This source rectangle has no TextureOffset, so the preview reads from the sheet
-            // origin even when TAOS offsets are in use.
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, IDNumber * 48, 32, 48), Color.White, 0, Center, 4, SpriteEffects.None, depthTest);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + IDNumber * 48, 32, 48), Color.White, 0, Center, 4, SpriteEffects.None, depthTest);
         }
 
         /// <summary>

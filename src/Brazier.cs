@@ -98,7 +98,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle?(new Rectangle(this.Frame * 28, 0, 28, 28)),
+                new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * 28, this.TextureOffset.Y, 28, 28)),
                 Color.White,
                 0.0f,
                 new Vector2(14, 18),
@@ -271,7 +271,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle?(new Rectangle(0, 0, 57, 66)),
+                new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 57, 66)),
                 Color.White,
                 0.0f,
                 new Vector2(30, 52),

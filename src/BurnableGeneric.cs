@@ -128,7 +128,7 @@ namespace BlossomTales2
 			spriteBatch.Draw(
 				Sprite,
 				new Vector2((int)position.X + 0, (int)position.Y + 0),
-				new Rectangle(0, IDNumber * 32, 48, 32),
+				new Rectangle(TextureOffset.X, TextureOffset.Y + IDNumber * 32, 48, 32),
 				Color.White, 0, Center, 4,
 				SpriteEffects.None,
 				yy);

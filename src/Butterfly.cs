@@ -218,7 +218,7 @@ namespace BlossomTales2
             }
             OffsetY = (OffsetY / 4) * 4;
             spriteBatch.Draw(Sprite, new Vector2((int)(position.X), (int)(position.Y)),
-              new Rectangle(0, 0, FrameSize.X, FrameSize.Y),
+              new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y),
               Color.White, 0.0f, Center, Scale, SpriteEffects.None, OffsetY);
 
         }

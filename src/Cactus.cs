@@ -112,7 +112,7 @@ namespace BlossomTales2
 			float layerDepth = (int)Game1.Camera.Center.Y - Game1.CameraHeight / 2 + Input.MousePosition.Y/4;
 					if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
 						layerDepth = layerDepth / 64 * 64;
- 					spriteBatch.Draw(Sprite, new Vector2((int)position.X , (int)position.Y ), new Rectangle(0, 0, 32,32), Color.White, 0f, new Vector2(16, 20), Scale, 0, layerDepth);
+ 					spriteBatch.Draw(Sprite, new Vector2((int)position.X , (int)position.Y ), new Rectangle(TextureOffset.X, TextureOffset.Y, 32,32), Color.White, 0f, new Vector2(16, 20), Scale, 0, layerDepth);
 			 }
 	}
 }

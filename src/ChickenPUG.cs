@@ -519,7 +519,7 @@ namespace BlossomTales2
 			// round down where 4 = amount of pixels to jump
 			zPosition = (zPosition / 4) * 4;
 
-			spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, zPosition);
+			spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, 4, SpriteEffects.None, zPosition);
 		}
 
 		// ************************

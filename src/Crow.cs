@@ -323,10 +323,10 @@ namespace BlossomTales2
             smallzdepth = smallzdepth / 4 * 4;
             //sprite
             spriteBatch.Draw(Sprite,
-            new Vector2((int)position.X, (int)position.Y - 128), new Rectangle(0, 0, 20, 20), Color.White, 0f,
+            new Vector2((int)position.X, (int)position.Y - 128), new Rectangle(TextureOffset.X, TextureOffset.Y, 20, 20), Color.White, 0f,
             new Vector2(10f, 12f), 4f, SpriteEffects.None, smallzdepth);
             spriteBatch.Draw(Sprite,
-                new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 20, 20), Color.Black * .4f, 0f,
+                new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 20, 20), Color.Black * .4f, 0f,
                 new Vector2(10f, 12f), 4f, SpriteEffects.None, smallzdepth);
         }
     }

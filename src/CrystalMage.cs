@@ -168,6 +168,6 @@ public class CrystalMage : Enemy
             // Both operations are float, so this rounding step leaves num unchanged.
             num = num / 64f * 64f;
         }
-        spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0f, new Vector2(16f, 25f), Scale, SpriteEffects.None, num);
+        spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 25f), Scale, SpriteEffects.None, num);
     }
 }

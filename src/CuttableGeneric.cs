@@ -320,7 +320,7 @@ namespace BlossomTales2
                 depth = depth / 64f * 64f;
             if (Input.IsKeyDown(Keys.RightShift))
                 depth = (float)((double)depth / 64.0 * 64.0 + 32.0);
-            spriteBatch.Draw(Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle?(new Rectangle(0, Row * FrameSize.Y, FrameSize.X, FrameSize.Y)), Color.White, 0f, Center, Scale, Se, depth);
+            spriteBatch.Draw(Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y)), Color.White, 0f, Center, Scale, Se, depth);
         }
     }
 }

@@ -110,7 +110,7 @@ namespace BlossomTales2
             {
                 y = y / 64f * 64f + 32f;
             }
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)position.X), (float)(((int)position.Y) - 0x40)), new Rectangle?(new Rectangle(((int)this.Frame) * ((int)this.FrameSize.X), 0, ((int)this.FrameSize.X), ((int)this.FrameSize.Y))), Color.White, 0f, this.Center, this.Scale, this.Se, y + 64f);
+            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)position.X), (float)(((int)position.Y) - 0x40)), new Rectangle?(new Rectangle(this.TextureOffset.X + ((int)this.Frame) * ((int)this.FrameSize.X), this.TextureOffset.Y, ((int)this.FrameSize.X), ((int)this.FrameSize.Y))), Color.White, 0f, this.Center, this.Scale, this.Se, y + 64f);
         }
 
         public override void LevelObjectColl(string xy)

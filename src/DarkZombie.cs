@@ -328,7 +328,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
                 z = (int)z / 64 * 64 + 32;
             spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(7 * FrameSize.X, 0, FrameSize.X, FrameSize.Y),
+                new Rectangle(TextureOffset.X + 7 * FrameSize.X, TextureOffset.Y, FrameSize.X, FrameSize.Y),
                 Color.White, 0, Center, Scale, Se, z);
         }
 

@@ -218,9 +218,9 @@ namespace BlossomTales2
                 z = (z / 64f) * 64f;
             }
             z = (z / 4f) * 4f;
-            // Reads the sprite from (0, Row * 32) directly, without TextureOffset or the 48px
-            // layout used for rows 20 and up.
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle?(new Rectangle(0, this.Row * 0x20, 0x20, 0x20)), Color.White, 0f, this.Center, 4f, SpriteEffects.None, z);
+            // Reads the sprite from (0, Row * 32) of its region, without the 48px layout used for
+            // rows 20 and up.
+            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + this.Row * 0x20, 0x20, 0x20)), Color.White, 0f, this.Center, 4f, SpriteEffects.None, z);
         }
 
         /// <summary>

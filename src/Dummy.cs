@@ -218,7 +218,7 @@ namespace BlossomTales2
             float y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
             { y = (y / 64) * 64; }
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0,0, 16, 21), Color.White, 0, new Vector2(8, 16), Scale, SpriteEffects.None, y);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 21), Color.White, 0, new Vector2(8, 16), Scale, SpriteEffects.None, y);
 
         }
 

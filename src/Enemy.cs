@@ -266,7 +266,7 @@ namespace BlossomTales2
                 realY = ((realY / 64) * 64) + 32;
 
             spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y),
-                    new Rectangle(Frame * FrameSize.X, 0,FrameSize.X,FrameSize.Y), Color.White, 0, Center, Scale, Se, realY);
+                    new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y,FrameSize.X,FrameSize.Y), Color.White, 0, Center, Scale, Se, realY);
         }
 
         public virtual void Die()

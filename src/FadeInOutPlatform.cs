@@ -146,7 +146,7 @@ namespace BlossomTales2
             ypos = Convert.ToInt32(ypos / 4.0f) * 4.0f;
 
             spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(0, 0, 16, 16), Color.White, 0.0f,
+                new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 16, 16), Color.White, 0.0f,
                 new Vector2(8, 12), 4.0f, SpriteEffects.None, ypos);
         }
 

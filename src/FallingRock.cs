@@ -154,7 +154,7 @@ namespace BlossomTales2
 				depth = (int)depth / 64 * 64 + 32;
 			}
 
-			spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle?(new Rectangle(0, 13, 26, 30)), Color.White, 0.0f, new Vector2(13f, 23f), this.Scale, this.Se, depth);
+			spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30)), Color.White, 0.0f, new Vector2(13f, 23f), this.Scale, this.Se, depth);
 		}
 	}
 }

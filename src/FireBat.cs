@@ -151,7 +151,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) { mouse = ((int)mouse / 64) * 64; }
             mouse = ((int)mouse / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 32), new Rectangle?(new Rectangle(0, 0, 32, 18)), Color.White, 0, new Vector2(16, 12),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 32), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 18)), Color.White, 0, new Vector2(16, 12),
                 Scale, SpriteEffects.None, mouse);
         }
 

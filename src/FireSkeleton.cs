@@ -239,7 +239,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) { mouse = ((int)mouse / 64) * 64; }
             mouse = ((int)mouse / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(0, 0, 32, 23)),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 23)),
                 Color.White, 0, new Vector2(16, 20), 4, SpriteEffects.None, mouse);
         }
 

@@ -326,11 +326,11 @@ namespace BlossomTales2
             }
         }
         /// <summary>
-        /// Editor preview. This draws from texture origin 0,0 and does not add TextureOffset.
+        /// Editor preview, drawn from the object's own region of the sheet (TextureOffset).
         /// </summary>
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(Frame * 24, 0, 24, 49), Color.White, 0, Center, 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + Frame * 24, TextureOffset.Y, 24, 49), Color.White, 0, Center, 4, SpriteEffects.None, 4);
 
         }
 

@@ -339,8 +339,8 @@ namespace BlossomTales2
             spriteBatch.Draw(Sprite,
                 new Vector2((int)position.X, (int)position.Y),
                 new Rectangle(
-                    0
-                    , 0
+                    TextureOffset.X
+                    , TextureOffset.Y
                     , 24, 28),
                 Color.White,
                 0f,

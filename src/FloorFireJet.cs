@@ -151,7 +151,7 @@ namespace BlossomTales2
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 64, 16, 16), Color.White, 0, new Vector2(0, 0), 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + 64, 16, 16), Color.White, 0, new Vector2(0, 0), 4, SpriteEffects.None, 4);
         }
 
 

@@ -529,7 +529,7 @@ namespace BlossomTales2
             depth = depth / 4f * 4f;
 
             //Base
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 32, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0, new Vector2(16, 13), 4f, SpriteEffects.None, depth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X + 32, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0, new Vector2(16, 13), 4f, SpriteEffects.None, depth);
         }
 
     }//End of class

@@ -250,15 +250,15 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.RightShift))
                 num = (float) ((int) num / 64 * 64 + 32);
             if (Frame == 0)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(0, 0, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 32f);
             else if (Frame == 1)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(60, 0, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(TextureOffset.X + 60, TextureOffset.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 32f);
             else if (Frame == 2)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(92, 0, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(TextureOffset.X + 92, TextureOffset.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 32f);
             else if (Frame == 3)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(140, 0, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 40f);
+                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(TextureOffset.X + 140, TextureOffset.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 40f);
             else if (Frame == 4)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(191, 0, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 44f);
+                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle?(new Rectangle(TextureOffset.X + 191, TextureOffset.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, num + 44f);
         }
     }
 }

@@ -269,7 +269,7 @@ namespace BlossomTales2
             }
             num = num / 4f * 4f;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0f, new Vector2(16f, 24f), 4f, SpriteEffects.None, num);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 24f), 4f, SpriteEffects.None, num);
         }
         public override void Die()
         {

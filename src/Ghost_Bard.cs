@@ -238,7 +238,7 @@ namespace BlossomTales2
             // become multiples of 4.
             offset = (float)Math.Floor(offset / 4) * 4; //Gets multiples of four anyway
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(0, 0, 32, 32)), Color.White, 0f, new Vector2(16, 24), 4, SpriteEffects.None, offset); //I'm looking for a way to make that z depth thing not get crazy small
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32)), Color.White, 0f, new Vector2(16, 24), 4, SpriteEffects.None, offset); //I'm looking for a way to make that z depth thing not get crazy small
 
         }
 

@@ -82,7 +82,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(Sprite,
                         new Vector2((int)position.X, (int)position.Y),
-                        new Rectangle(0, 0, 32, 32),
+                        new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32),
                         Color.White, 0f, Center, 4f, SpriteEffects.None, depth);
 
         }

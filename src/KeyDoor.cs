@@ -143,7 +143,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(Sprite,
                         new Vector2((int)position.X, (int)position.Y),
-                        new Rectangle(0, 0, 32, 16),
+                        new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 16),
                         Color.White, 0f, new Vector2(16, 10), 4f, SpriteEffects.None, 10.56f);
 
 

@@ -293,7 +293,7 @@ namespace BlossomTales2
             float depth = (int)Game1.Camera.Center.Y - Game1.CameraHeight / 2 + Input.MousePosition.Y / 4;
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) depth = depth / 16f * 16f;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0f, new Vector2(16f, 16f), Scale, SpriteEffects.None, depth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 16f), Scale, SpriteEffects.None, depth);
         }
 
         /// <summary>

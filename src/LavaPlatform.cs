@@ -168,7 +168,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(0, 0, 16, 16),
+                new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 16),
                 Color.White, 0f, new Vector2(0, 0), 4f, SpriteEffects.None, depth);
 
 

@@ -912,7 +912,7 @@ namespace BlossomTales2
             {
                 height = height / 64 * 64 + 32;
             }
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, height);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, height);
         }
         public virtual void Draw_Lights(SpriteBatch spriteBatch)
         {

@@ -319,8 +319,8 @@ namespace BlossomTales2
             spriteBatch.Draw(Sprite,
                 new Vector2((int)position.X, (int)position.Y),
                 new Rectangle(
-                    (Frame * 24) // frame
-                    , Row * 28
+                    TextureOffset.X + (Frame * 24) // frame
+                    , TextureOffset.Y + Row * 28
                     , 24, 28),
                 Color.White,
                 0f,

@@ -183,8 +183,8 @@ namespace BlossomTales2
             float zd = ((int)Game1.Camera.Center.Y - 360) + Input.MousePosition.Y;
             if (Input.IsKeyDown(Keys.LeftShift)) zd = zd / 64 * 64;
             if (Input.IsKeyDown(Keys.RightShift)) zd = zd / 64 * 64 + 32;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y-32), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, zd);
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(256, 0, 18, 8), Color.Black * 0.3f, 0, new Vector2(9, 2), Scale, Se, zd-1.0f);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y-32), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, zd);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + 256, TextureOffset.Y, 18, 8), Color.Black * 0.3f, 0, new Vector2(9, 2), Scale, Se, zd-1.0f);
         }
 
         public override void CollisionPlayer()

@@ -489,7 +489,7 @@ namespace BlossomTales2
 			}
 			layer /= 4;
 			layer *= 4;
-			spriteBatch.Draw(Sprite,new Vector2((int)position.X,(int)position.Y),new Rectangle(0,0,32,32),Color.White,0,new Vector2(0,0),4,SpriteEffects.None,layer);
+			spriteBatch.Draw(Sprite,new Vector2((int)position.X,(int)position.Y),new Rectangle(TextureOffset.X,TextureOffset.Y,32,32),Color.White,0,new Vector2(0,0),4,SpriteEffects.None,layer);
 
 		}
 	}

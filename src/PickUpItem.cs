@@ -376,7 +376,7 @@ namespace BlossomTales2
                 mouse = mouse / 64f * 64f;
             }
             mouse = mouse / 4f * 4f;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, IDNumber * 16, 16, 16), Color.White, 0, new Vector2(8, 12), 4, 0, mouse);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + IDNumber * 16, 16, 16), Color.White, 0, new Vector2(8, 12), 4, 0, mouse);
         }
 
         #region Collisions

@@ -569,7 +569,7 @@ namespace BlossomTales2
             }
             zdepth = zdepth / 4 * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, Row * 32, 32, 32), Color.White, 0f, Center, 4, SpriteEffects.None, zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + Row * 32, 32, 32), Color.White, 0f, Center, 4, SpriteEffects.None, zdepth);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(base.Sprite, new Vector2((float) ((int) position.X), (float) ((int) position.Y)), new Rectangle?(new Rectangle(this.Frame * 0x10, 0, 0x10, 0x10)), Color.White, 0f, new Vector2(), 4f, SpriteEffects.None, 2.13f);
+            spriteBatch.Draw(base.Sprite, new Vector2((float) ((int) position.X), (float) ((int) position.Y)), new Rectangle?(new Rectangle(base.TextureOffset.X + this.Frame * 0x10, base.TextureOffset.Y, 0x10, 0x10)), Color.White, 0f, new Vector2(), 4f, SpriteEffects.None, 2.13f);
         }
 
         public override void onCollision(string xz, Player entity)

@@ -167,7 +167,7 @@ namespace BlossomTales2
                 zz = zz / 64f * 64f;
             zz = zz / 4f * 4f;
 
-            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(0, 0, 16, 24)), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, zz);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 16, 24)), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, zz);
         }
     }
 }

@@ -168,7 +168,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                 zpos = zpos / 64f * 64;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 28, 18), Color.White, 0, new Vector2(14, 14), Scale, SpriteEffects.None, zpos);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 28, 18), Color.White, 0, new Vector2(14, 14), Scale, SpriteEffects.None, zpos);
         }
 
 

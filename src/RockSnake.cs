@@ -258,7 +258,7 @@ namespace BlossomTales2
 
 
             spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(32, 0, 16, 16), Color.White, 0, new Vector2(8, 12), Scale, SpriteEffects.None, Depth);
+                new Rectangle(TextureOffset.X + 32, TextureOffset.Y, 16, 16), Color.White, 0, new Vector2(8, 12), Scale, SpriteEffects.None, Depth);
 
         }
         public override void DamageMe(Vector3 otherPosition, int damage, float force)

@@ -96,7 +96,7 @@ namespace BlossomTales2
                 num6 = (num6 / 0x40) * 0x40;
             }
             num6 = (num6 / 4) * 4;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X,(int)position.Y), new Rectangle(0, 0, 14, 21), Color.White, 0, new Vector2(7, 17), 4f, SpriteEffects.None, 5);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X,(int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 14, 21), Color.White, 0, new Vector2(7, 17), 4f, SpriteEffects.None, 5);
         }
     }
 }

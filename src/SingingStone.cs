@@ -110,7 +110,7 @@ namespace BlossomTales2
                 zz = zz / 64f * 64f;
             zz = zz / 4f * 4f;
 
-            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(0, 0, 32, 32)), Color.White, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, zz);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32)), Color.White, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, zz);
         }
 
         /// <summary>

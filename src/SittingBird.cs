@@ -207,7 +207,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle?(new Rectangle(0, tY, FrameSize.X, FrameSize.Y)),
+                new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + tY, FrameSize.X, FrameSize.Y)),
                 Color.White,
                 0.0f,
                 Center,

@@ -296,7 +296,7 @@ namespace BlossomTales2
 
 
             spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(0, 0, 32, 23), Color.White, 0, new Vector2(16, 20), 4, SpriteEffects.None, Depth);
+                new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 23), Color.White, 0, new Vector2(16, 20), 4, SpriteEffects.None, Depth);
 
 
         }

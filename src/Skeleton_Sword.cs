@@ -151,7 +151,7 @@ namespace BlossomTales2
             // multiple of 16.
             float Z = (int)Game1.Camera.Center.Y - Game1.CameraHeight / 2 + Input.MousePosition.Y / 4;
             if (Input.IsKeyDown(Keys.LeftControl) || Input.IsKeyDown(Keys.RightControl)) Z = Z / 16 * 16;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0, Center, Scale, SpriteEffects.None, Z);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0, Center, Scale, SpriteEffects.None, Z);
         }
     }
 }

@@ -194,7 +194,7 @@ namespace BlossomTales2
             // 64.
             float Z = (int)Game1.Camera.Center.Y - Game1.CameraHeight / 2 + Input.MousePosition.Y;
             if (Input.IsKeyDown(Keys.LeftControl) || Input.IsKeyDown(Keys.RightControl)) Z = Z / 64 * 64;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 28, 24), Color.White, 0, new Vector2(14, 16), Scale, SpriteEffects.None, Z);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 28, 24), Color.White, 0, new Vector2(14, 16), Scale, SpriteEffects.None, Z);
         }
 
         public override void Die()

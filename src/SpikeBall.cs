@@ -169,7 +169,7 @@ namespace BlossomTales2
                 num6 = (num6 / 0x40) * 0x40;
             }
             num6 = (num6 / 4) * 4;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X,(int)position.Y), new Rectangle(0, 0, 16, 16), Color.White, 0, new Vector2(8), Scale, SpriteEffects.None, num6);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X,(int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 16), Color.White, 0, new Vector2(8), Scale, SpriteEffects.None, num6);
         }
     }
 }

@@ -342,7 +342,7 @@ namespace BlossomTales2
             }
 
 
-            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X + 32, (int)position.Y + 32), new Rectangle(0, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X + 32, (int)position.Y + 32), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, zdepth);
         }
     }
 }

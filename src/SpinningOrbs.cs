@@ -115,7 +115,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                 y = y / 64 * 64;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, Row * 38, 32, 38),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + Row * 38, 32, 38),
                 Color.White, 0, new Vector2(16, 27), Scale + scaAdd/2, SpriteEffects.None, y);
         }
 

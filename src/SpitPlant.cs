@@ -169,7 +169,7 @@ namespace BlossomTales2
             //============================
 
             spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(Frame * 32, 0, 32, 32), Color.White, 0,
+                new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y, 32, 32), Color.White, 0,
                 new Vector2(16, 24), Scale, Se,
                 maxValue);
         }

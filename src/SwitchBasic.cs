@@ -193,7 +193,7 @@ namespace BlossomTales2
             float y = (int)Game1.Camera.Center.Y - Game1.CameraHeight / 2 + Input.MousePosition.Y / 4;
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                 y = y / 64 * 64;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 24, 18),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 24, 18),
          Color.White, 0, new Vector2(12, 14), 4, SpriteEffects.None, 4);
         }
     }

@@ -432,7 +432,7 @@ namespace BlossomTales2
 				depth = depth / 64f * 64f;
 			}
 			depth = depth / 4f * 4f;
-			spriteBatch.Draw(Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle(0, 0, 32, 32), Color.White, 0f, new Vector2(16f, 21f), Scale, SpriteEffects.None, depth);
+			spriteBatch.Draw(Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 21f), Scale, SpriteEffects.None, depth);
 		}
 	}
 }

@@ -247,7 +247,7 @@ namespace BlossomTales2
             }
             draw_worldly = (draw_worldly / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 16, 16), Color.White, 0.0f, Center, 4, SpriteEffects.None, 4);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 16), Color.White, 0.0f, Center, 4, SpriteEffects.None, 4);
         }
     }
 }

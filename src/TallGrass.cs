@@ -210,7 +210,7 @@ namespace BlossomTales2
 
             depth = depth / 4 * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, IDNumber * 24, 24, 24), Color.White, 0, new Vector2(12, 11), Scale, SpriteEffects.None, depth - 12);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + IDNumber * 24, 24, 24), Color.White, 0, new Vector2(12, 11), Scale, SpriteEffects.None, depth - 12);
         }
 
         public void DropItem()

@@ -86,7 +86,7 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(Frame * FrameSize.X, 0, FrameSize.X, FrameSize.Y), Color.White, 0, Vector2.Zero, 4, SpriteEffects.None, 4.56f);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Vector2.Zero, 4, SpriteEffects.None, 4.56f);
         }
     }
 }

@@ -103,7 +103,7 @@ namespace BlossomTales2
         	spriteBatch.Draw(
                 Sprite,
                 new Vector2((int)position.X, (int)position.Y - 48),
-                new Rectangle(0, 0, 20, 20),
+                new Rectangle(TextureOffset.X, TextureOffset.Y, 20, 20),
                 Color.White,
                 0f,
                 new Vector2(10, 8),
@@ -114,7 +114,7 @@ namespace BlossomTales2
             spriteBatch.Draw(
                 Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(4 * 20 , 0, 20, 20),
+                new Rectangle(TextureOffset.X + 4 * 20 , TextureOffset.Y, 20, 20),
                 Color.White * .3f,
                 0f,
                 new Vector2(10, 8),

@@ -143,10 +143,10 @@ namespace BlossomTales2
 
             // The preview draws the wasp 48 above the cursor to match its flying height, with the
             // shadow under it at a slightly lower depth.
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 48), new Rectangle(0, 0, 20, 20), Color.White, 0f, new Vector2(10, 8), Scale, SpriteEffects.None, depth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 48), new Rectangle(TextureOffset.X, TextureOffset.Y, 20, 20), Color.White, 0f, new Vector2(10, 8), Scale, SpriteEffects.None, depth);
 
             //Shadow
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(80, 0, 20, 20), Color.White * 0.3f, 0f, new Vector2(10, 8), Scale, SpriteEffects.None, depth - 1f);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + 80, TextureOffset.Y, 20, 20), Color.White * 0.3f, 0f, new Vector2(10, 8), Scale, SpriteEffects.None, depth - 1f);
 
         }
     }

@@ -90,7 +90,7 @@ namespace BlossomTales2
             }
             draw_worldly = (draw_worldly / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(Frame*16, 0, 16, 16), Color.White, 0.0f, new Vector2(0, 0), 4, SpriteEffects.None, 2.13f);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + Frame*16, TextureOffset.Y, 16, 16), Color.White, 0.0f, new Vector2(0, 0), 4, SpriteEffects.None, 2.13f);
         }
     }
 }

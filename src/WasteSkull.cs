@@ -112,7 +112,7 @@ namespace BlossomTales2
                 num6 = (num6 / 0x40) * 0x40;
             }
             num6 = (num6 / 4) * 4;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle((Frame*18), 0, 18, 30), Color.White, rotation * MathHelper.PiOver2, new Vector2(9, 20), Scale, Se, num6);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + (Frame*18), TextureOffset.Y, 18, 30), Color.White, rotation * MathHelper.PiOver2, new Vector2(9, 20), Scale, Se, num6);
         }
     }
 }

@@ -117,7 +117,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift) || Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
                 depth = depth / 16 * 16;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 16, 16), Color.White, 0, new Vector2(8, 8), 4, SpriteEffects.None, depth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 16), Color.White, 0, new Vector2(8, 8), 4, SpriteEffects.None, depth);
         }
     }
 }

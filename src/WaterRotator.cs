@@ -284,7 +284,7 @@ namespace BlossomTales2
             spriteBatch.Draw(
                 Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle(0, 0, 48, 48),
+                new Rectangle(TextureOffset.X, TextureOffset.Y, 48, 48),
                 Color.White,
                 0,
                 new Vector2(24, 24),

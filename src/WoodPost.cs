@@ -72,7 +72,7 @@ namespace BlossomTales2
             spriteBatch.Draw(
             Sprite,
             new Vector2((int)position.X, (int)position.Y),
-            new Rectangle(0, 0, 8, 16),
+            new Rectangle(TextureOffset.X, TextureOffset.Y, 8, 16),
             Color.White,
             0,
             new Vector2(4, 14),

@@ -288,7 +288,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift)) depth = (int)depth / 64 * 64;
             if (Input.IsKeyDown(Keys.RightShift)) depth = (int)depth / 64 * 64 + 32;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(7 * FrameSize.X, 0, FrameSize.X, FrameSize.Y), Color.White, 0f, Center, Scale, Se, depth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + 7 * FrameSize.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0f, Center, Scale, Se, depth);
         }
 
         /// <summary>

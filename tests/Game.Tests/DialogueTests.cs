@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -163,6 +164,37 @@ namespace BlossomTales2.Tests
             {
                 Game1.Language = before;
             }
+        }
+
+        // A colour tag whose word runs to the end of the line, with nothing after it.
+        [Fact]
+        public async Task ColourWordAtTheEndOfTheLine_IsFormattedWithoutHanging()
+        {
+            EmptySceneWorld();
+            Task work = Task.Run(() =>
+            {
+                Game1.Dialoger.AddLine("Lily: Find the <R>Sword");
+                Game1.Narrator.AddLine("Grandpa: She found the <R>Sword", 12);
+            });
+
+            Assert.Same(work, await Task.WhenAny(work, Task.Delay(5000)));
+            Assert.Equal("Find the <R>Sword", Game1.Dialoger.DLines[0].line);
+            Assert.Equal("She found the <R>Sword", Game1.Narrator.DLines[0].line);
+        }
+
+        // On a later visit Init makes no bard, so standing in the trigger must not start his scene.
+        [Fact]
+        public void BardTrigger_AfterTheBardScene_DoesNothing()
+        {
+            EmptySceneWorld();
+            Game1.Globals.MainQuestObjective = Globaler.MainGameObjective.canyons_enterDungeon;
+            CS_CanyonBard scene = new CS_CanyonBard();
+            Game1.player.Position = new Vector3(992, 0, 1760);
+
+            for (int i = 0; i < 200; i++)
+                scene.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16)));
+
+            Assert.False(Game1.player.RemovePlayerControls);
         }
     }
 }

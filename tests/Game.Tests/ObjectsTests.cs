@@ -16,7 +16,7 @@ namespace BlossomTales2.Tests
         {
             Game1.USE_TAOS = true;
             Game1.PLAY_SFX = false;
-            foreach (string name in new[] { "TrackJunction", "Chest_Small", "DoorGate", "AlchemyPot" })
+            foreach (string name in new[] { "TrackJunction", "Chest_Small", "DoorGate", "AlchemyPot", "EscortNPC" })
                 Game1.TextureOffsets[name + ".png"] = Point.Zero;
             Game1.LevelName = "objects-test.tmx";
             Game1.TimeDelta = 1f;
@@ -153,6 +153,54 @@ namespace BlossomTales2.Tests
             Assert.Equal("buy_250_heartPiece", offer.flag);
             Assert.Equal(200, Game1.player.Gold);
             Assert.Equal(0, Game1.player.QuarterHearts);
+        }
+
+        [Fact]
+        public void AMinoBoltFlyingAtAWallBurstsOnIt()
+        {
+            // Column 6 (x 384..447) is a full wall.
+            Level level = PlayerTests.EmptyRoom(10, 3);
+            for (int row = 0; row < 3; row++)
+                level.Grid_Collision[row, 6] = 1;
+            Game1.player = new Player();
+            Game1.player.Position = new Vector3(40f, 0f, 96f);
+
+            B_MinoBolt bolt = new B_MinoBolt(new Vector3(200f, 0f, 96f), new Vector3(8f, 0f, 0f));
+            for (int i = 0; i < 60 && bolt.Alive; i++)
+                bolt.Update(Tick);
+
+            Assert.False(bolt.Alive);
+            Assert.True(bolt.Position.X < 384f);
+        }
+
+        [Fact]
+        public void BeamsThatRunOffTheRightOrBottomOfTheLevelDieInsteadOfIndexingPastTheGrid()
+        {
+            PlayerTests.EmptyRoom(4, 4);
+            Game1.player = new Player();
+            Game1.player.Position = new Vector3(900, 0, 900);
+
+            BeamShot enemyBeam = new BeamShot(new Vector3(200, 0, 100), new Vector3(8, 0, 0));
+            BeamShot_Player playerBeam = new BeamShot_Player(new Vector3(100, 0, 248), new Vector3(0, 0, 8));
+            for (int i = 0; i < 10; i++)
+            {
+                enemyBeam.Update(Tick);
+                playerBeam.Update(Tick);
+            }
+
+            Assert.False(enemyBeam.Alive);
+            Assert.False(playerBeam.Alive);
+        }
+
+        [Fact]
+        public void EscortNpcPushedOffAWallInTheTopRowDoesNotReadAboveTheGrid()
+        {
+            PlayerTests.EmptyRoom(4, 4).Grid_Collision[0, 1] = 1;
+            EscortNPC npc = new EscortNPC(new Vector3(60, 0, 30));
+
+            npc.CollisionX();
+
+            Assert.Equal(40f, npc.Position.X);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace BlossomTales2.Tests
         /// A width by height room with no walls (no map file or GraphicsDevice), made the current
         /// level.
         /// </summary>
-        static Level EmptyRoom(int width, int height)
+        internal static Level EmptyRoom(int width, int height)
         {
             Level level = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
             level.Width = width;
@@ -313,6 +313,34 @@ namespace BlossomTales2.Tests
             Assert.Equal(Player.Animations.GetItem, player.CurrentAnimation);
             Assert.True(EquipableItem.IsFish(player.fishingIngredient));
             Assert.Equal(1, player.Items_Count[(int)player.fishingIngredient]);
+        }
+
+        // A hook fired at an enemy right beside the hero grabs it and is back in the same step;
+        // the dead hook must not grab it again, or the enemy stays frozen for good.
+        [Fact]
+        public void AGrappleHookThatDragsInAnEnemyBesideTheHeroLetsItGoWhenCaught()
+        {
+            Game1.PLAY_SFX = false;
+            Game1.TimeDelta = 1f;
+            Level level = EmptyRoom(10, 10);
+            Game1.Camera = new Cameras.Camera2D();
+            Game1.Camera.Center = new Vector2(320f, 320f);
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(320f, 0f, 320f);
+            Enemy enemy = new Enemy();
+            enemy.Position = new Vector3(336f, 0f, 320f);
+            enemy.Size = new Vector3(8f, 0f, 8f);
+            level.Enemies.Add(enemy);
+            GrappleHook hook = new GrappleHook(player.Position, new Vector3(16f, 0f, 0f), 2);
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            hook.Update(frame);
+            Assert.Equal(2, enemy.GrapplePause);
+            hook.Update(frame);
+
+            Assert.False(hook.Alive);
+            Assert.Equal(0, enemy.GrapplePause);
         }
     }
 }

@@ -176,8 +176,8 @@ namespace BlossomTales2
                     Game1.makeLightOrb(Position, 30, 1, 0, 4);
                     Game1.makeParticleExplosion(Position, Color.White, 100, 50, 0.5f);
 
-                    // The chest appears at X = level width × 32, Z = 640, which is the horizontal
-                    // middle of the level when tiles are 32 wide.
+                    // The chest appears at X = level width × 32, Z = 640: tiles are 64 wide, so
+                    // that is the horizontal middle of the level, where CS_GenieBoss starts the boss.
                     Game1.Particles.Add(new SmokePuff(new Vector3(Game1.CurrentLevel.Width * 32, 0, 640) + new Vector3(0, 64, 0), 5, 6, true));
                     Chest chest = new Chest(new Vector3(Game1.CurrentLevel.Width * 32, 0, 640));
                     chest.IDNumber = 22;

@@ -41,7 +41,7 @@ namespace BlossomTales2
 
         public override void Update(GameTime gameTime)
         {
-            this.baseTimer += (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+            this.baseTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
             if (this.baseTimer > 1000)
             {
                 this.baseTimer = 0;
@@ -50,7 +50,7 @@ namespace BlossomTales2
             if (this.animation == PiranhaPlant.Animations.Idle)
             {
                 this.VelocityToZero(0.2f);
-                this.SecondTimer -= (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+                this.SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
                 if (this.SecondTimer < 1)
                 {
                     // Distance is measured from the base, 24 below the root, not from the head; a
@@ -82,13 +82,13 @@ namespace BlossomTales2
                         }
                         else
                         {
-                            float angle = this.VectorToAngle(new Vector2(this.StartPosition.X - this.Position.X, (float)((double)this.StartPosition.Z + 0.0 - (double)this.Position.Z)));
+                            float angle = this.VectorToAngle(new Vector2(this.StartPosition.X - this.Position.X, (float)(this.StartPosition.Z + 0.0 - this.Position.Z)));
                             Vector2 direction = this.AngleToVector(angle) * 2f;
                             this.Velocity = new Vector3(direction.X, 0.0f, direction.Y);
                         }
-                        if ((double)this.rotation > 0.0299999993294477)
+                        if (this.rotation > 0.0299999993294477)
                             this.rotation -= 0.02f;
-                        else if ((double)this.rotation < -0.0299999993294477)
+                        else if (this.rotation < -0.0299999993294477)
                             this.rotation += 0.02f;
                         else
                             this.rotation = 0.0f;
@@ -98,7 +98,7 @@ namespace BlossomTales2
             else if (this.animation == PiranhaPlant.Animations.Bite)
             {
                 this.VelocityToZero(0.1f);
-                this.Timer += (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+                this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
                 if (this.Timer > 80)
                 {
                     this.Timer = 0;
@@ -113,7 +113,7 @@ namespace BlossomTales2
                     {
                         this.Frame = 0;
                         --this.SecondTimer;
-                        if (this.SecondTimer < 1 || (double)this.GetDistanceToPlayer() > 200.0)
+                        if (this.SecondTimer < 1 || this.GetDistanceToPlayer() > 200.0)
                         {
                             this.Velocity = Vector3.Zero;
                             this.animation = PiranhaPlant.Animations.Idle;
@@ -133,11 +133,11 @@ namespace BlossomTales2
             // circle around the root, in the same direction.
             if ((double)Vector2.Distance(this.PositionV2(), new Vector2(this.StartPosition.X, this.StartPosition.Z + 0.0f)) > 220.0)
             {
-                float angle = this.VectorToAngle(new Vector2(this.Position.X - this.StartPosition.X, (float)((double)this.Position.Z - ((double)this.StartPosition.Z + 0.0))));
+                float angle = this.VectorToAngle(new Vector2(this.Position.X - this.StartPosition.X, (float)(this.Position.Z - (this.StartPosition.Z + 0.0))));
                 Vector2 offset = this.AngleToVector(angle) * 220f;
                 this.Position = this.StartPosition + new Vector3(offset.X, 0.0f, offset.Y);
             }
-            this.neckRotation = this.VectorToAngle(new Vector2(this.Position.X - this.StartPosition.X, (float)((double)this.Position.Z - ((double)this.StartPosition.Z + 24.0))));
+            this.neckRotation = this.VectorToAngle(new Vector2(this.Position.X - this.StartPosition.X, (float)(this.Position.Z - (this.StartPosition.Z + 24.0))));
             this.neckVelocity = this.AngleToVector(this.neckRotation) * 1f;
             // The neck is measured from the base point, 24 below the root, to match where the base
             // is drawn.
@@ -148,16 +148,16 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.StartPosition.X, (float)((int)this.StartPosition.Z + 24)), new Rectangle?(new Rectangle(this.TextureOffset.X + 156, this.TextureOffset.Y + this.baseFrame * 14, 22, 14)), Color.White, 0.0f, new Vector2(11f, 7f), this.Scale, this.Se, 10f + this.Zdepth);
-            spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y)), Color.White, (float)this.rotInt * 1.5707964f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
-            spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + 8)), new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y)), Color.Black * 0.3f, (float)this.rotInt * 1.5707964f, this.Center, this.Scale, this.Se, 5f + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.StartPosition.X, (int)this.StartPosition.Z + 24), new Rectangle(this.TextureOffset.X + 156, this.TextureOffset.Y + this.baseFrame * 14, 22, 14), Color.White, 0.0f, new Vector2(11f, 7f), this.Scale, this.Se, 10f + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, this.rotInt * 1.5707964f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z + 8), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.Black * 0.3f, this.rotInt * 1.5707964f, this.Center, this.Scale, this.Se, 5f + this.Zdepth);
             int step = 0;
             while (step < this.neckLength)
             {
                 // One neck segment is drawn every 16 pixels along the unit vector from the base.
                 // Each step adds a small depth bias so the segments order consistently.
-                Vector2 position = new Vector2((float)((int)this.StartPosition.X + (int)(this.neckVelocity.X * (float)step)), (float)((int)this.StartPosition.Z + 24 + (int)(this.neckVelocity.Y * (float)step)));
-                spriteBatch.Draw(this.Sprite, position, new Rectangle?(new Rectangle(this.TextureOffset.X + 156, this.TextureOffset.Y + 28, 8, 8)), Color.White, 0.0f, new Vector2(4f), this.Scale, this.Se, this.Position.Z + this.Zdepth - 10f + (float)step / 1000f);
+                Vector2 position = new Vector2((int)this.StartPosition.X + (int)(this.neckVelocity.X * step), (int)this.StartPosition.Z + 24 + (int)(this.neckVelocity.Y * step));
+                spriteBatch.Draw(this.Sprite, position, new Rectangle(this.TextureOffset.X + 156, this.TextureOffset.Y + 28, 8, 8), Color.White, 0.0f, new Vector2(4f), this.Scale, this.Se, this.Position.Z + this.Zdepth - 10f + step / 1000f);
                 step += 16;
             }
         }

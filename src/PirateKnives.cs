@@ -73,7 +73,7 @@ namespace BlossomTales2
                 if (AttackTimer > 0)
                     AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 
-                if ((int)animation == (int)Animations.Idle)
+                if (animation == (int)Animations.Idle)
                 {
                     VelocityToZero(.3f);
                     SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);

@@ -69,15 +69,15 @@ namespace BlossomTales2
                         // The cheap distance test against laserLength + 16 comes first, so
                         // switches beyond the currently grown beam are skipped before the segment
                         // test.
-                        if (Vector2.Distance(new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), ((LevelObject)Game1.CurrentLevel.LevelObjects[i]).PositionV2()) < laserLength + 16)
+                        if (Vector2.Distance(new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), Game1.CurrentLevel.LevelObjects[i].PositionV2()) < laserLength + 16)
                         {
-                            if (LineIntersectsRect(new Point((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Point((int)laserEnd.X, (int)laserEnd.Y), ((LevelObject)Game1.CurrentLevel.LevelObjects[i]).GetRectangle()))
+                            if (LineIntersectsRect(new Point((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Point((int)laserEnd.X, (int)laserEnd.Y), Game1.CurrentLevel.LevelObjects[i].GetRectangle()))
                             {
                                 ((SwitchLaser)Game1.CurrentLevel.LevelObjects[i]).ChargeMe();
                                 // Snapping the end to the switch makes later hits and the final
                                 // length stop at it; each later hit in the loop replaces the end
                                 // again.
-                                laserEnd = ((LevelObject)Game1.CurrentLevel.LevelObjects[i]).PositionV2();
+                                laserEnd = Game1.CurrentLevel.LevelObjects[i].PositionV2();
                             }
                         }
                     }

@@ -594,7 +594,7 @@ namespace BlossomTales2
                         {
                             // Under animation 0 grassFrame keeps its last value. Values are folded
                             // from 4–7 to 0–3 and then clamped to 0..3, so 9 becomes 5 and then 3.
-                            if ((int)CurrentAnimation != 0)
+                            if (CurrentAnimation != 0)
                                 grassFrame = Frame;
                             if (grassFrame > 3)
                                 grassFrame -= 4;
@@ -649,7 +649,7 @@ namespace BlossomTales2
             // This debug bar is Size.X*4 + 60 wide and centred on the player. It shows only while
             // A is held in animation-editor debugging.
             if (Input.IsKeyDown(Keys.A) && Game1.animEditor.debugging)
-                spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z + 8f), new Rectangle(0, 0, (int)Size.X * 4 + 60, 2), Color.White, 0f, new Vector2((float)((int)Size.X / 2 + 30), 1f), 1f, Se, depth + 1f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z + 8f), new Rectangle(0, 0, (int)Size.X * 4 + 60, 2), Color.White, 0f, new Vector2((int)Size.X / 2 + 30, 1f), 1f, Se, depth + 1f);
 
         }
     }

@@ -27,8 +27,8 @@ namespace BlossomTales2
                 // the origin (16, 23) matches the player sprite's anchor so the spark sits on the
                 // body.
                 spriteBatch.Draw(Game1.playersprite, 
-                    new Vector2((float)((int)Position.X), (float)((int)Position.Z - (int)Position.Y)), 
-                    new Rectangle?(new Rectangle(896, 288, 32, 32)), 
+                    new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), 
+                    new Rectangle(896, 288, 32, 32), 
                     Color.White * (float)Game1.RandomNumber.NextDouble()*0.5f, 
                     0.0f, new Vector2(16f, 23f), Scale, Se, 0);
 
@@ -36,8 +36,8 @@ namespace BlossomTales2
                 // the ground plane even while the hero is airborne; its scale also jitters each
                 // frame.
                 spriteBatch.Draw(Game1.masterTileset,
-                    new Vector2((float)((int)Position.X), (float)((int)Position.Z - 32)),
-                    new Rectangle?(new Rectangle(960, 144, 64, 63)), 
+                    new Vector2((int)Position.X, (int)Position.Z - 32),
+                    new Rectangle(960, 144, 64, 63), 
                     Color.MediumPurple*Game1.RandomFloat(20, 50, 300), 
                     0.0f, new Vector2(32f, 32f), Scale+Game1.RandomFloat(-50, 50, 100), 
                     SpriteEffects.None, 0.0f);
@@ -66,8 +66,8 @@ namespace BlossomTales2
                 // The 158x158 glow is centred on its middle and scaled by 5, about 790 px across,
                 // lifted 16 px so it centres on the torso rather than the feet.
                 spriteBatch.Draw(Game1.playersprite,
-                    new Vector2((float)((int)Position.X), (float)((int)Position.Z - (int)Position.Y - 16)),
-                    new Rectangle?(new Rectangle(1889, 865, 158, 158)),
+                    new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y - 16),
+                    new Rectangle(1889, 865, 158, 158),
                     Color.White *(a)* extra,
                     0.0f, new Vector2(158/2f, 158/2f), 5f,
                     Se, 0.0f);
@@ -77,8 +77,8 @@ namespace BlossomTales2
             if(this.CurrentAnimation == Animations.Ghost)
             {
                 spriteBatch.Draw(Game1.playersprite,
-                    new Vector2((float)((int)Position.X), (float)((int)Position.Z - (int)Position.Y-16)),
-                    new Rectangle?(new Rectangle(1889, 865, 158, 158)),
+                    new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y-16),
+                    new Rectangle(1889, 865, 158, 158),
                     Color.White * (0.5f),
                     0.0f, new Vector2(158 / 2f, 158 / 2f), 4f,
                     Se, 0.0f);
@@ -90,7 +90,7 @@ namespace BlossomTales2
             {
                 // beam
                 spriteBatch.Draw(Game1.masterTileset,
-                   new Vector2((float)((int)this.Position.X-this.laserOffset.X), (float)((int)this.Position.Z-this.laserOffset.Y)),
+                   new Vector2((int)this.Position.X-this.laserOffset.X, (int)this.Position.Z-this.laserOffset.Y),
                    new Rectangle(886,270,18,1),
                    Color.White*0.4f, 
                    this.laserRotation,
@@ -98,8 +98,8 @@ namespace BlossomTales2
                 // The 8-px cap is drawn rotated by an extra Pi so it faces back toward the hero at
                 // the beam's base.
                 spriteBatch.Draw(Game1.masterTileset,
-                new Vector2((float)((int)this.Position.X - this.laserOffset.X), 
-                    (float)((int)this.Position.Z - this.laserOffset.Y)),
+                new Vector2((int)this.Position.X - this.laserOffset.X, 
+                    (int)this.Position.Z - this.laserOffset.Y),
                 new Rectangle(886, 262, 18, 8),
                 Color.White * 0.4f, 
                 this.laserRotation + MathHelper.Pi,
@@ -108,8 +108,8 @@ namespace BlossomTales2
                 // length desLL, not while it is still extending.
                 if (this.laserLength >= this.desLL)
                 {
-                    spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)this.laserEnd.X,
-                        (float)(int)this.laserEnd.Y), 
+                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.laserEnd.X,
+                        (int)this.laserEnd.Y), 
                         new Rectangle(858, 262, 16, 16),
                         Color.White * 0.3f, 0
                         , new Vector2(8, 8), 3 + this.laserWidth * 2, SpriteEffects.None, 1f);

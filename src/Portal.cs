@@ -45,13 +45,13 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(base.Sprite, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(base.TextureOffset.X + (this.Frame * base.FrameSize.X), base.TextureOffset.Y, base.FrameSize.X, base.FrameSize.Y)), Color.White, 0f, base.Center, 4f, SpriteEffects.None, 6f + this.Zdepth);
+            spriteBatch.Draw(base.Sprite, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(base.TextureOffset.X + (this.Frame * base.FrameSize.X), base.TextureOffset.Y, base.FrameSize.X, base.FrameSize.Y), Color.White, 0f, base.Center, 4f, SpriteEffects.None, 6f + this.Zdepth);
         }
 
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(0x3d9, 0x130, 0x27, 0x9e)), Color.White * (this.lightAlpha - 0.05f), 0f, new Vector2(19f, 144f), 4f, SpriteEffects.None, 0f);
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(0x3a0, 0x130, 0x39, 0x6b)), Color.White * this.lightAlpha, 0f, new Vector2(28f, 90f), 4f, SpriteEffects.None, 0f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(0x3d9, 0x130, 0x27, 0x9e), Color.White * (this.lightAlpha - 0.05f), 0f, new Vector2(19f, 144f), 4f, SpriteEffects.None, 0f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(0x3a0, 0x130, 0x39, 0x6b), Color.White * this.lightAlpha, 0f, new Vector2(28f, 90f), 4f, SpriteEffects.None, 0f);
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace BlossomTales2
                     {
                         this.Frame++;
                     }
-                    P_RobParticle particle = new P_RobParticle(base.Position + new Vector3((float) Game1.RandomNumber.Next(-((int) base.Size.X) * 2, ((int) base.Size.X) * 2), 0f, (float) Game1.RandomNumber.Next(-((int) base.Size.Z) * 2, ((int) base.Size.Z) * 2)), new Vector3((float) Game1.RandomNumber.Next(1, 4)), new Microsoft.Xna.Framework.Color(0xff, 0xff, 0xff), Game1.RandomFloat(40, 60, 10f), Game1.RandomFloat(70, 80, 10f), Game1.RandomFloat(10, 40, 100f), "Default", new Vector3());
+                    P_RobParticle particle = new P_RobParticle(base.Position + new Vector3(Game1.RandomNumber.Next(-((int) base.Size.X) * 2, ((int) base.Size.X) * 2), 0f, Game1.RandomNumber.Next(-((int) base.Size.Z) * 2, ((int) base.Size.Z) * 2)), new Vector3(Game1.RandomNumber.Next(1, 4)), new Microsoft.Xna.Framework.Color(0xff, 0xff, 0xff), Game1.RandomFloat(40, 60, 10f), Game1.RandomFloat(70, 80, 10f), Game1.RandomFloat(10, 40, 100f), "Default", new Vector3());
                     particle.sineX();
                     particle.glow = true;
                     particle.scaleWobble();

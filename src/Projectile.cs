@@ -292,7 +292,7 @@ namespace BlossomTales2
         }
         public float VectorToAngle(Vector2 vector)
         {
-            return (float)Math.Atan2((double)vector.X, (double)(-vector.Y));
+            return (float)Math.Atan2(vector.X, -vector.Y);
         }
         public virtual Vector3 GetVelocityToPlayer(float force=4f)
         {

@@ -98,7 +98,7 @@ namespace BlossomTales2
             // length * 4. The player is tested even while the beam retracts.
             float angle = Rotation + (float)Math.PI;
             newend = AngleToVector(angle) * length * 4;
-            if (LineIntersectsRect(new Point((int)Position.X, (int)Position.Z), new Point((int)Position.X + (int)newend.X, (int)(int)Position.Z + (int)newend.Y), Game1.player.GetRectangle()))
+            if (LineIntersectsRect(new Point((int)Position.X, (int)Position.Z), new Point((int)Position.X + (int)newend.X, (int)Position.Z + (int)newend.Y), Game1.player.GetRectangle()))
             {
                 Stopped = true;
                 Game1.player.DamageMe(Position - Velocity, 1, 3f);

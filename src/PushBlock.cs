@@ -45,7 +45,7 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(base.Sprite, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(base.TextureOffset.X + (this.Frame * 0x20), base.TextureOffset.Y + (this.Row * 0x20), 0x20, 0x20)), Color.White, 0f, new Vector2(8f, 15f), 4f, SpriteEffects.None, base.Position.Z + 0.102f);
+            spriteBatch.Draw(base.Sprite, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(base.TextureOffset.X + (this.Frame * 0x20), base.TextureOffset.Y + (this.Row * 0x20), 0x20, 0x20), Color.White, 0f, new Vector2(8f, 15f), 4f, SpriteEffects.None, base.Position.Z + 0.102f);
         }
 
         /// <summary>
@@ -53,8 +53,8 @@ namespace BlossomTales2
         /// </summary>
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float) ((int) position.X), (float) ((int) position.Y)), new Rectangle?(new Rectangle(0, 0, (int) base.Size.X, (int) base.Size.Z)), Color.White * 0.3f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-            spriteBatch.DrawString(Game1.font0b, "Push\nBloc", new Vector2((float) ((int) position.X), (float) ((int) position.Y)) + new Vector2(base.Size.X * 2f, base.Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Push\nBloc") / 2f, 3f, SpriteEffects.None, 5999.1f);
+            spriteBatch.Draw(Game1.square, new Vector2((int) position.X, (int) position.Y), new Rectangle(0, 0, (int) base.Size.X, (int) base.Size.Z), Color.White * 0.3f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
+            spriteBatch.DrawString(Game1.font0b, "Push\nBloc", new Vector2((int) position.X, (int) position.Y) + new Vector2(base.Size.X * 2f, base.Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Push\nBloc") / 2f, 3f, SpriteEffects.None, 5999.1f);
         }
 
         public override void Init()
@@ -150,7 +150,7 @@ namespace BlossomTales2
                 {
                     Game1.playSoundCue("blank106");
                 }
-                Game1.Particles.Add(new P_Dust(new Vector3((float) dustX, 0f, (float) dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float) dustSize, 0f, (float) dustSize), Color.White, 1, 0));
+                Game1.Particles.Add(new P_Dust(new Vector3(dustX, 0f, dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3(dustSize, 0f, dustSize), Color.White, 1, 0));
             }
             else if (base.Velocity.X < 0f)
             {
@@ -161,7 +161,7 @@ namespace BlossomTales2
                 {
                     Game1.playSoundCue("blank106");
                 }
-                Game1.Particles.Add(new P_Dust(new Vector3((float) dustX, 0f, (float) dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float) dustSize, 0f, (float) dustSize), Color.White, 1, 0));
+                Game1.Particles.Add(new P_Dust(new Vector3(dustX, 0f, dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3(dustSize, 0f, dustSize), Color.White, 1, 0));
             }
             if (base.Velocity.Z > 0f)
             {
@@ -172,7 +172,7 @@ namespace BlossomTales2
                 {
                     Game1.playSoundCue("blank106");
                 }
-                Game1.Particles.Add(new P_Dust(new Vector3((float) dustX, 0f, (float) dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float) dustSize, 0f, (float) dustSize), Color.White, 1, 0));
+                Game1.Particles.Add(new P_Dust(new Vector3(dustX, 0f, dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3(dustSize, 0f, dustSize), Color.White, 1, 0));
             }
             else if (base.Velocity.Z < 0f)
             {
@@ -183,7 +183,7 @@ namespace BlossomTales2
                 {
                     Game1.playSoundCue("blank106");
                 }
-                Game1.Particles.Add(new P_Dust(new Vector3((float) dustX, 0f, (float) dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float) dustSize, 0f, (float) dustSize), Color.White, 1, 0));
+                Game1.Particles.Add(new P_Dust(new Vector3(dustX, 0f, dustZ), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3(dustSize, 0f, dustSize), Color.White, 1, 0));
             }
             // The charge decays to zero except while it is exactly 21, so a slide marker is held
             // until the block stops.

@@ -38,20 +38,20 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(base.Sprite, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(base.TextureOffset.X + (this.Frame * 0x10), base.TextureOffset.Y + (this.Row * 0x10), 0x10, 0x10)), Color.White, 0f, new Vector2(), 4f, SpriteEffects.None, 2.132f);
+            spriteBatch.Draw(base.Sprite, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(base.TextureOffset.X + (this.Frame * 0x10), base.TextureOffset.Y + (this.Row * 0x10), 0x10, 0x10), Color.White, 0f, new Vector2(), 4f, SpriteEffects.None, 2.132f);
             if (this.flashAlphaAlpha > 0f)
             {
-                spriteBatch.Draw(Game1.square, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(0, 0, 0x10, 0x10)), Color.White * this.flashAlphaAlpha, 0f, new Vector2(), 4f, SpriteEffects.None, 2.133f);
+                spriteBatch.Draw(Game1.square, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(0, 0, 0x10, 0x10), Color.White * this.flashAlphaAlpha, 0f, new Vector2(), 4f, SpriteEffects.None, 2.133f);
             }
             if (this.steppingOn)
             {
-                spriteBatch.Draw(Game1.square, new Vector2((float) ((int) base.Position.X), (float) ((int) base.Position.Z)), new Rectangle?(new Rectangle(0, 0, 0x10, 0x10)), Color.White * 0.2f, 0f, new Vector2(), 4f, SpriteEffects.None, 2.134f);
+                spriteBatch.Draw(Game1.square, new Vector2((int) base.Position.X, (int) base.Position.Z), new Rectangle(0, 0, 0x10, 0x10), Color.White * 0.2f, 0f, new Vector2(), 4f, SpriteEffects.None, 2.134f);
             }
         }
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(base.Sprite, new Vector2((float) ((int) position.X), (float) ((int) position.Y)), new Rectangle?(new Rectangle(base.TextureOffset.X + this.Frame * 0x10, base.TextureOffset.Y, 0x10, 0x10)), Color.White, 0f, new Vector2(), 4f, SpriteEffects.None, 2.13f);
+            spriteBatch.Draw(base.Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(base.TextureOffset.X + this.Frame * 0x10, base.TextureOffset.Y, 0x10, 0x10), Color.White, 0f, new Vector2(), 4f, SpriteEffects.None, 2.13f);
         }
 
         public override void onCollision(string xz, Player entity)

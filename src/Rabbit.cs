@@ -300,7 +300,7 @@ namespace BlossomTales2
         {
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)this.Position.X, (int)this.Position.Z - (int)Position.Y),
-                new Rectangle?(new Rectangle((this.TextureOffset.X + Frame * FrameSize.X), this.TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y)),
+                new Rectangle((this.TextureOffset.X + Frame * FrameSize.X), this.TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y),
                 Color.White,
                 0.0f,
                 Center,

@@ -152,10 +152,10 @@ namespace BlossomTales2
             // further across the sheet per frame.
             if (this.Frame > 0)
             {
-                spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X + (this.Frame * 16), this.TextureOffset.Y + (this.Row * 24), 16, 24)), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + (this.Frame * 16), this.TextureOffset.Y + (this.Row * 24), 16, 24), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, zdepth);
             }
 
-            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + (this.Row * 24), 16, 24)), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, 3.06f);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + (this.Row * 24), 16, 24), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, 3.06f);
         }
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
@@ -167,7 +167,7 @@ namespace BlossomTales2
                 zz = zz / 64f * 64f;
             zz = zz / 4f * 4f;
 
-            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 16, 24)), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, zz);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 16, 24), Color.White, 0f, new Vector2(8f, 18f), 4f, SpriteEffects.None, zz);
         }
     }
 }

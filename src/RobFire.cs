@@ -27,7 +27,7 @@ namespace BlossomTales2
         public override void Update(GameTime gameTime)
         {
 
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             // fps is really milliseconds per frame; the default of 80 plays the frames at about
             // 12.5 per second.
             if (Timer > fps)

@@ -62,7 +62,7 @@ namespace BlossomTales2
 
             // Plays frames 1 to 7 at 70 ms each and then stops on frame 7.
             if (Frame > 0 && Frame < 7) {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 70) {
                     Frame++;
                     Timer = 0;

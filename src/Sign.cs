@@ -79,14 +79,14 @@ namespace BlossomTales2
             // Signs are invisible in play and only drawn as a labelled box while debugging.
             if (Game1.objectEditor.debugging)
             {
-                spriteBatch.Draw(Game1.square, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), Color.White * .9f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 4.55f);
-                spriteBatch.DrawString(Game1.font0b, "Sign", new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)) + new Vector2(this.Size.X * 1, this.Size.Z * 1), Color.Black, 0f, Game1.font0b.MeasureString("Sign") / 2f, 2f, SpriteEffects.None, 5999.1f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), Color.White * .9f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 4.55f);
+                spriteBatch.DrawString(Game1.font0b, "Sign", new Vector2((int)this.Position.X, (int)this.Position.Z) + new Vector2(this.Size.X * 1, this.Size.Z * 1), Color.Black, 0f, Game1.font0b.MeasureString("Sign") / 2f, 2f, SpriteEffects.None, 5999.1f);
             }
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-            spriteBatch.DrawString(Game1.font0b, "Sign", new Vector2((float)((int)position.X), (float)((int)position.Y)) + new Vector2(this.Size.X * 1, this.Size.Z * 1), Color.Black, 0f, Game1.font0b.MeasureString("Sign") / 2f, 2f, SpriteEffects.None, 5999.1f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
+            spriteBatch.DrawString(Game1.font0b, "Sign", new Vector2((int)position.X, (int)position.Y) + new Vector2(this.Size.X * 1, this.Size.Z * 1), Color.Black, 0f, Game1.font0b.MeasureString("Sign") / 2f, 2f, SpriteEffects.None, 5999.1f);
         }
 
     }

@@ -93,13 +93,13 @@ namespace BlossomTales2
         /// </summary>
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle?(new Rectangle((this.TextureOffset.X + (Frame * 32)), (this.TextureOffset.Y + (this.Row * 32)), 32, 32)), (Color.White) * .25f, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, 1f);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle((this.TextureOffset.X + (Frame * 32)), (this.TextureOffset.Y + (this.Row * 32)), 32, 32), (Color.White) * .25f, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, 1f);
         }
         public override void Draw(SpriteBatch spriteBatch)
         {
            // Position.Y is the bob height, so it lifts the sprite on screen without changing its
            // depth sort.
-           spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle?(new Rectangle((this.TextureOffset.X + (Frame * 32)), (this.TextureOffset.Y + (this.Row * 32)), 32, 32)), Color.White, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, this.Position.Z + 8 + Zdepth);
+           spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle((this.TextureOffset.X + (Frame * 32)), (this.TextureOffset.Y + (this.Row * 32)), 32, 32), Color.White, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, this.Position.Z + 8 + Zdepth);
             
         }
 
@@ -110,7 +110,7 @@ namespace BlossomTales2
                 zz = zz / 64f * 64f;
             zz = zz / 4f * 4f;
 
-            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32)), Color.White, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, zz);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 24f), this.Scale, SpriteEffects.None, zz);
         }
 
         /// <summary>

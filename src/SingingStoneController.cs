@@ -181,8 +181,8 @@ namespace BlossomTales2
         {
             if (Game1.objectEditor.debugging)
             {
-                spriteBatch.Draw(Game1.square, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), Color.White * .3f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5997f);
-                spriteBatch.DrawString(Game1.font0b, "Stone\nRect", new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)) + new Vector2(this.Size.X * 2, this.Size.Z * 2), Color.Black, 0f, Game1.font0b.MeasureString("Stone\nRect") / 2f, 3f, SpriteEffects.None, 5999.1f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), Color.White * .3f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5997f);
+                spriteBatch.DrawString(Game1.font0b, "Stone\nRect", new Vector2((int)this.Position.X, (int)this.Position.Z) + new Vector2(this.Size.X * 2, this.Size.Z * 2), Color.Black, 0f, Game1.font0b.MeasureString("Stone\nRect") / 2f, 3f, SpriteEffects.None, 5999.1f);
             }
         }
 

@@ -166,7 +166,7 @@ namespace BlossomTales2
             {
                 spriteBatch.Draw(this.Sprite,
                     new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y),
-                    new Rectangle?(new Rectangle((this.TextureOffset.X + Frame * FrameSize.X), this.TextureOffset.Y + startY + Row * FrameSize.Y, FrameSize.X, FrameSize.Y)),
+                    new Rectangle((this.TextureOffset.X + Frame * FrameSize.X), this.TextureOffset.Y + startY + Row * FrameSize.Y, FrameSize.X, FrameSize.Y),
                     Color.White,
                     0.0f,
                     Center,
@@ -180,7 +180,7 @@ namespace BlossomTales2
                 {
                     spriteBatch.Draw(this.Sprite,
                         new Vector2((int)this.Position.X, (int)this.Position.Z),
-                        new Rectangle?(new Rectangle((this.TextureOffset.X + Frame * FrameSize.X), this.TextureOffset.Y + startY + Row * FrameSize.Y, FrameSize.X, FrameSize.Y)),
+                        new Rectangle((this.TextureOffset.X + Frame * FrameSize.X), this.TextureOffset.Y + startY + Row * FrameSize.Y, FrameSize.X, FrameSize.Y),
                         Color.Black * 0.3f,
                         0.0f,
                         Center,
@@ -207,7 +207,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + tY, FrameSize.X, FrameSize.Y)),
+                new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + tY, FrameSize.X, FrameSize.Y),
                 Color.White,
                 0.0f,
                 Center,

@@ -31,7 +31,7 @@ namespace BlossomTales2
             // The scale tween follows TimeDelta, the same as the frame timer.
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
 
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 60)
             {
                 Frame++;

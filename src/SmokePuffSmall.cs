@@ -20,7 +20,7 @@ namespace BlossomTales2
 
         public override void Update(GameTime gameTime)
         {
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 60)
             {
                 Frame++;

@@ -84,8 +84,8 @@ namespace BlossomTales2
             }
             // The increment is cast to int, so fractional milliseconds are dropped. Frames cycle 0
             // to 5, about every 80 ms.
-            this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-            if ((float)this.Timer > 80)
+            this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            if (this.Timer > 80)
             {
                 this.Frame++;
                 this.Timer = 0f;
@@ -122,9 +122,9 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.op1.X), (float)((int)this.op1.Y)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(320 + this.Frame * 29, 447 + this.Row * 29, 29, 29)), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(15f), this.Scale, this.Se, (float)this.Position.Z + 1.62f);
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.op2.X), (float)((int)this.op2.Y)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(320 + this.Frame * 29, 447 + this.Row * 29, 29, 29)), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(15f), this.Scale, this.Se, (float)this.Position.Z + 1.62f);
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.op3.X), (float)((int)this.op3.Y)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(320 + this.Frame * 29, 447 + this.Row * 29, 29, 29)), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(15f), this.Scale, this.Se, (float)this.Position.Z + 1.62f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.op1.X, (int)this.op1.Y), new Microsoft.Xna.Framework.Rectangle(320 + this.Frame * 29, 447 + this.Row * 29, 29, 29), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(15f), this.Scale, this.Se, this.Position.Z + 1.62f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.op2.X, (int)this.op2.Y), new Microsoft.Xna.Framework.Rectangle(320 + this.Frame * 29, 447 + this.Row * 29, 29, 29), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(15f), this.Scale, this.Se, this.Position.Z + 1.62f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.op3.X, (int)this.op3.Y), new Microsoft.Xna.Framework.Rectangle(320 + this.Frame * 29, 447 + this.Row * 29, 29, 29), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(15f), this.Scale, this.Se, this.Position.Z + 1.62f);
         }
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {

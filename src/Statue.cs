@@ -43,7 +43,7 @@ namespace BlossomTales2
 				Game1.playSoundCue("blank046", Position);
 				Game1.fadeController.flashScreen_Lights(Color.Blue, null, 0f, 1f, 0.1f, true, 1);
 				LightOrb lightOrb = new LightOrb(Position);
-				lightOrb.scaleThis((float)Game1.RandomNumber.Next(20, 30), 0.9f, true, 0, 0f);
+				lightOrb.scaleThis(Game1.RandomNumber.Next(20, 30), 0.9f, true, 0, 0f);
 				Game1.Particles.Add(lightOrb);
 				Game1.Camera.Shake(12f, 0.95f);
 				Game1.Particles.Add(new Shockwave(Position, 0f, 20, 0));
@@ -67,17 +67,17 @@ namespace BlossomTales2
 			{
 				// Frame * 89 steps down one full sprite height, so Frame 1 shows the broken row.
 				// The draw depth is Position.Z + 16.
-				spriteBatch.Draw(Sprite, new Vector2((float)((int)Position.X), (float)((int)Position.Z - (int)Position.Y)), new Rectangle(TextureOffset.X, TextureOffset.Y + Frame * 89, 67, 89), Color.White, 0f, new Vector2(33f, 81f), Scale, Se, Position.Z + 16f);
+				spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + Frame * 89, 67, 89), Color.White, 0f, new Vector2(33f, 81f), Scale, Se, Position.Z + 16f);
 				return;
 			}
 			if (IDNumber == 1)
 			{
-				spriteBatch.Draw(Sprite, new Vector2((float)((int)Position.X), (float)((int)Position.Z - (int)Position.Y)), new Rectangle(TextureOffset.X + 67, TextureOffset.Y + Frame * 89, 52, 89), Color.White, 0f, new Vector2(26f, 81f), Scale, Se, Position.Z + 16f);
+				spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + 67, TextureOffset.Y + Frame * 89, 52, 89), Color.White, 0f, new Vector2(26f, 81f), Scale, Se, Position.Z + 16f);
 				return;
 			}
 			if (IDNumber == 2)
 			{
-				spriteBatch.Draw(Sprite, new Vector2((float)((int)Position.X), (float)((int)Position.Z - (int)Position.Y)), new Rectangle(TextureOffset.X + 67 + 52, TextureOffset.Y + Frame * 89, 78, 89), Color.White, 0f, new Vector2(24f, 81f), Scale, Se, Position.Z + 16f);
+				spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + 67 + 52, TextureOffset.Y + Frame * 89, 78, 89), Color.White, 0f, new Vector2(24f, 81f), Scale, Se, Position.Z + 16f);
 			}
 		}
 
@@ -89,7 +89,7 @@ namespace BlossomTales2
 				depth = depth / 64f * 64f;
 			}
 			depth = depth / 4f * 4f;
-			spriteBatch.Draw(Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle(TextureOffset.X, TextureOffset.Y, 67, 89), Color.White, 0f, new Vector2(33f, 81f), 4f, SpriteEffects.None, depth);
+			spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 67, 89), Color.White, 0f, new Vector2(33f, 81f), 4f, SpriteEffects.None, depth);
 		}
 	}
 }

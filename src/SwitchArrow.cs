@@ -83,7 +83,7 @@ namespace BlossomTales2
 					Game1.playSoundCue("pressurePlate");
 					Game1.playSoundCue("blank027");
 					Game1.fadeController.flashScreen_Lights(Color.White, null, 0f, 0.2f, 0.1f, true, 1);
-					lightOrb.scaleThis((float)Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
+					lightOrb.scaleThis(Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
 					Game1.Particles.Add(lightOrb);
 				}
 				else
@@ -91,7 +91,7 @@ namespace BlossomTales2
 					Game1.playSoundCue("blank028");
 					Game1.playSoundCue("pressurePlate");
 					Game1.fadeController.flashScreen_Lights(Color.White, null, 0f, 0.2f, 0.1f, true, 1);
-					lightOrb.Scale = (float)Game1.RandomNumber.Next(10, 12);
+					lightOrb.Scale = Game1.RandomNumber.Next(10, 12);
 					lightOrb.scaleThis(0f, 0.5f, true, 0, 0f);
 					Game1.Particles.Add(lightOrb);
 				}
@@ -264,9 +264,9 @@ namespace BlossomTales2
 				// 1, a 16 ms frame takes 16 off waitTimer.
 				if (waitTimer > 0)
 				{
-					waitTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+					waitTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				}
-				Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				// Timed switches advance one frame per 25 ms or more of accumulated time.
 				if (Timer > 25)
 				{
@@ -294,7 +294,7 @@ namespace BlossomTales2
 							Game1.playSoundCue("blank027");
 							Game1.fadeController.flashScreen_Lights(Color.White, null, 0f, 0.2f, 0.1f, true, 1);
 							LightOrb lightOrb = new LightOrb(Position);
-							lightOrb.scaleThis((float)Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
+							lightOrb.scaleThis(Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
 							Game1.Particles.Add(lightOrb);
 							return;
 						}
@@ -310,7 +310,7 @@ namespace BlossomTales2
 			{
 				if (waitTimer > 0)
 				{
-					waitTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+					waitTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				}
 				// Untimed switches derive their animation from Velocity.Z. Row 0 plays pressing
 				// into Row 2, and Row 1 plays releasing into Row 3.
@@ -327,7 +327,7 @@ namespace BlossomTales2
 					Row = 1;
 					Frame = 0;
 				}
-				Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				// Any nonzero elapsed time advances a frame, so untimed arrows animate once per
 				// update.
 				if (Timer > 0)
@@ -376,10 +376,10 @@ namespace BlossomTales2
 			{
 				// Velocity.X and Velocity.Y select a variant block in the sheet, 256 pixels wide
 				// and 128 pixels tall.
-				spriteBatch.Draw(Sprite, new Vector2((float)((int)Position.X), (float)((int)Position.Z - 16)), new Rectangle(TextureOffset.X + (int)Velocity.X * 256 + Frame * FrameSize.X, TextureOffset.Y + (int)Velocity.Y * 128 + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, rotation * 1.57079637f, Center, Scale, SpriteEffects.None, Position.Z - 16f + Zdepth);
+				spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - 16), new Rectangle(TextureOffset.X + (int)Velocity.X * 256 + Frame * FrameSize.X, TextureOffset.Y + (int)Velocity.Y * 128 + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, rotation * 1.57079637f, Center, Scale, SpriteEffects.None, Position.Z - 16f + Zdepth);
 				return;
 			}
-			spriteBatch.Draw(Sprite, new Vector2((float)((int)Position.X), (float)((int)Position.Z)), new Rectangle(TextureOffset.X + (int)Velocity.X * 256 + Frame * FrameSize.X, TextureOffset.Y + (int)Velocity.Y * 128 + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, rotation * 1.57079637f, Center, Scale, SpriteEffects.None, Position.Z + Zdepth);
+			spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + (int)Velocity.X * 256 + Frame * FrameSize.X, TextureOffset.Y + (int)Velocity.Y * 128 + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, rotation * 1.57079637f, Center, Scale, SpriteEffects.None, Position.Z + Zdepth);
 		}
 	}
 }

@@ -95,7 +95,7 @@ namespace BlossomTales2
 						Game1.playSoundCue("pressurePlate");
 						Game1.playSoundCue("blank027");
 						Game1.fadeController.flashScreen_Lights(Color.White, null, 0f, 0.2f, 0.1f, true, 1);
-						lightOrb.scaleThis((float)Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
+						lightOrb.scaleThis(Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
 						Game1.Particles.Add(lightOrb);
 					}
 					else
@@ -103,7 +103,7 @@ namespace BlossomTales2
 						Game1.playSoundCue("blank028");
 						Game1.playSoundCue("pressurePlate");
 						Game1.fadeController.flashScreen_Lights(Color.White, null, 0f, 0.2f, 0.1f, true, 1);
-						lightOrb.Scale = (float)Game1.RandomNumber.Next(10, 12);
+						lightOrb.Scale = Game1.RandomNumber.Next(10, 12);
 						lightOrb.scaleThis(0f, 0.5f, true, 0, 0f);
 						Game1.Particles.Add(lightOrb);
 					}
@@ -309,9 +309,9 @@ namespace BlossomTales2
 			{
 				if (waitTimer > 0)
 				{
-					waitTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+					waitTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				}
-				Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (Timer > 25)
 				{
 					Timer = 0;
@@ -338,7 +338,7 @@ namespace BlossomTales2
 							Game1.playSoundCue("pressurePlate");
 							Game1.playSoundCue("blank027");
 							Game1.fadeController.flashScreen_Lights(Color.White, null, 0f, 0.2f, 0.1f, true, 1);
-							lightOrb.scaleThis((float)Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
+							lightOrb.scaleThis(Game1.RandomNumber.Next(10, 12), 0.5f, true, 0, 0f);
 							Game1.Particles.Add(lightOrb);
 							return;
 						}
@@ -354,7 +354,7 @@ namespace BlossomTales2
 			{
 				if (waitTimer > 0)
 				{
-					waitTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+					waitTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				}
 				if (Velocity.Z != 0f)
 				{
@@ -369,7 +369,7 @@ namespace BlossomTales2
 					Row = 1;
 					Frame = 0;
 				}
-				Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				// Untimed hit switches step a frame every 50 ms or more, which is slower than
 				// SwitchArrow.
 				if (Timer > 50)
@@ -416,7 +416,7 @@ namespace BlossomTales2
 		{
 			if (!blocked)
 			{
-				spriteBatch.Draw(Sprite, new Vector2((float)((int)Position.X), (float)((int)Position.Z)), new Rectangle(TextureOffset.X + (int)Velocity.X * 256 + Frame * 32, TextureOffset.Y + (int)Velocity.Y * 128 + Row * 32, 32, 32), Color.White, 0f, new Vector2(16f, 21f), Scale, SpriteEffects.None, Position.Z);
+				spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + (int)Velocity.X * 256 + Frame * 32, TextureOffset.Y + (int)Velocity.Y * 128 + Row * 32, 32, 32), Color.White, 0f, new Vector2(16f, 21f), Scale, SpriteEffects.None, Position.Z);
 			}
 		}
 
@@ -432,7 +432,7 @@ namespace BlossomTales2
 				depth = depth / 64f * 64f;
 			}
 			depth = depth / 4f * 4f;
-			spriteBatch.Draw(Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 21f), Scale, SpriteEffects.None, depth);
+			spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 21f), Scale, SpriteEffects.None, depth);
 		}
 	}
 }

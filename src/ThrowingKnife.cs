@@ -25,9 +25,9 @@ namespace BlossomTales2
                 this.Die();
                 return;
             }
-            this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             // Frames cycle 0 to 7, about every 40 ms.
-            if ((float)this.Timer > 40)
+            if (this.Timer > 40)
             {
                 this.Timer = 0f;
                 this.Frame++;
@@ -59,8 +59,8 @@ namespace BlossomTales2
         {
             // The knife is drawn 20 px above its ground point. Line 205 draws a faint black copy
             // at ground level as its shadow.
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - 20)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(676 + this.Frame * 15, 256, 15, 15)), Microsoft.Xna.Framework.Color.White, 0f, new Vector2(8f), this.Scale, this.Se, (float)this.Position.Z + this.Zdepth);
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(676 + this.Frame * 15, 256, 15, 15)), Microsoft.Xna.Framework.Color.Black * 0.2f, 0f, new Vector2(8f), this.Scale, this.Se, 5f + this.Zdepth);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - 20), new Microsoft.Xna.Framework.Rectangle(676 + this.Frame * 15, 256, 15, 15), Microsoft.Xna.Framework.Color.White, 0f, new Vector2(8f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z), new Microsoft.Xna.Framework.Rectangle(676 + this.Frame * 15, 256, 15, 15), Microsoft.Xna.Framework.Color.Black * 0.2f, 0f, new Vector2(8f), this.Scale, this.Se, 5f + this.Zdepth);
         }
 
         public override void Die()

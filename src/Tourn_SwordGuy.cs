@@ -51,7 +51,7 @@ namespace BlossomTales2
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
             // Counts up without limit between hits; DamageMe compares it with 2000 ms to decide
             // whether to counter-attack.
-            timeSinceDamage += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            timeSinceDamage += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Size.Y == 0f)
             {
                 Frame = 0;
@@ -59,7 +59,7 @@ namespace BlossomTales2
             else if (Size.Y == 1f)
             {
                 // Frame time is scaled by Game1.TimeDelta so slow-motion also slows the animation.
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 100)
                 {
                     Timer = 0;
@@ -98,7 +98,7 @@ namespace BlossomTales2
                 {
                     if (animation == Animations.Idle)
                     {
-                        Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         if (Timer > 220)
                         {
                             Timer = 0;
@@ -124,7 +124,7 @@ namespace BlossomTales2
                         if (GetDistanceToPlayer() > 80)
                         {
                             Velocity = GetVelocityToPlayer(2.5f, 0, 0);
-                            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                             if (Timer > 100)
                             {
                                 Timer = 0;
@@ -140,7 +140,7 @@ namespace BlossomTales2
                             }
                             // Here SecondTimer is milliseconds, not loops: after 2.5 s of walking
                             // he rests again.
-                            SecondTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                            SecondTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                             if (SecondTimer > 2500)
                             {
                                 SecondTimer = 0;
@@ -171,7 +171,7 @@ namespace BlossomTales2
                     }
                     else if (animation == Animations.Swing)
                     {
-                        Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         if (Timer > 100)
                         {
                             Timer = 0;

@@ -53,7 +53,7 @@ namespace BlossomTales2
 
                 // The shadow grows with height, for example 700 / 150 gives a scale of about 8.7,
                 // down to 4 on the ground.
-                shadowScale = 4 + ((float)Position.Y / 150);
+                shadowScale = 4 + (Position.Y / 150);
             }
         }
 

@@ -58,8 +58,8 @@ namespace BlossomTales2
             }
             else
             {
-                this.Timer += (float)gameTime.ElapsedGameTime.Milliseconds;
-                if ((float)this.Timer > 80)
+                this.Timer += gameTime.ElapsedGameTime.Milliseconds;
+                if (this.Timer > 80)
                 {
                     this.Frame++;
                     this.Timer = 0f;
@@ -117,7 +117,7 @@ namespace BlossomTales2
             }
             // Leaving the level by more than 32 px, or fading below 0 alpha, removes the ring
             // without the Die burst. This check runs even after Die.
-            if (this.Position.X > (float)(Game1.CurrentLevel.Width * 64 + 32) || this.Position.X < -32f || this.Position.Z > (float)(Game1.CurrentLevel.Height * 64 + 32) || this.Position.Z < -32f || this.Alpha < 0f)
+            if (this.Position.X > (Game1.CurrentLevel.Width * 64 + 32) || this.Position.X < -32f || this.Position.Z > (Game1.CurrentLevel.Height * 64 + 32) || this.Position.Z < -32f || this.Alpha < 0f)
             {
                 this.Alive = false;
             }
@@ -125,8 +125,8 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (float)(((int)this.Position.Z - (int)this.Position.Y))), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(490 + this.Frame * 60, 850, 60, 60)), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(30f), this.Scale, this.Se, (float)this.Position.Z + this.Zdepth);
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(490 + this.Frame * 60, 850, 60, 60)), Microsoft.Xna.Framework.Color.Black * 0.2f, this.Rotation, new Vector2(30f), this.Scale, this.Se, 6f + this.Zdepth);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Microsoft.Xna.Framework.Rectangle(490 + this.Frame * 60, 850, 60, 60), Microsoft.Xna.Framework.Color.White * this.Alpha, this.Rotation, new Vector2(30f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z), new Microsoft.Xna.Framework.Rectangle(490 + this.Frame * 60, 850, 60, 60), Microsoft.Xna.Framework.Color.Black * 0.2f, this.Rotation, new Vector2(30f), this.Scale, this.Se, 6f + this.Zdepth);
         }
 
         public override void Die()
@@ -142,7 +142,7 @@ namespace BlossomTales2
                 {
                     // 0.7853982 is π/4. Seven steps place giblets at 0° to 270° on a 64 px circle,
                     // leaving one point of the eight empty.
-                    Vector2 offset = AngleToVector((float)i * 0.7853982f) * 64f;
+                    Vector2 offset = AngleToVector(i * 0.7853982f) * 64f;
                     Game1.Particles.Add(new Giblet(base.Position + new Vector3(offset.X, 0, offset.Y), new Vector3(Game1.RandomFloat(-400, 400, 100), Game1.RandomFloat(500, 900, 100), Game1.RandomFloat(-400, 400, 100)), 60, true, true));
                 }
             }

@@ -36,8 +36,8 @@ namespace BlossomTales2
 		{
 			// Frames advance every 80 ms from 1 to 9. The ball spawns at 7, then the animation
 			// plays back from 6 to 0 and shootWait is set to 2000 ms.
-			if ((int)this.Frame > 0) {
-				this.Timer += (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+			if (this.Frame > 0) {
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
 
 				if (this.Timer > 80) {
 					this.Timer = 0;
@@ -66,20 +66,20 @@ namespace BlossomTales2
 							// (1 and 3) raise the spawn Z by 24.
 							this.Velocity.Z = 8f;
 
-							if ((double)this.Velocity.X == 0.0) {
+							if (this.Velocity.X == 0.0) {
 								cannonBall.Velocity.Z = -this.Velocity.Z;
 							}
 
-							if ((double)this.Velocity.X == 1.0) {
+							if (this.Velocity.X == 1.0) {
 								cannonBall.Velocity.X = this.Velocity.Z;
 								cannonBall.Position.Z += 24f;
 							}
 
-							if ((double)this.Velocity.X == 2.0) {
+							if (this.Velocity.X == 2.0) {
 								cannonBall.Velocity.Z = this.Velocity.Z;
 							}
 
-							if ((double)this.Velocity.X == 3.0) {
+							if (this.Velocity.X == 3.0) {
 								cannonBall.Velocity.X = -this.Velocity.Z;
 								cannonBall.Position.Z += 24f;
 							}
@@ -88,7 +88,7 @@ namespace BlossomTales2
 							// The ball is pushed 4 velocity steps ahead so it starts outside the
 							// cannon.
 							cannonBall.Position += cannonBall.Velocity * 4f;
-							Game1.Projectiles.Add((Projectile)cannonBall);
+							Game1.Projectiles.Add(cannonBall);
 						}
 
 						if (this.Frame > 9) {
@@ -100,17 +100,17 @@ namespace BlossomTales2
 				}
 			} else if (!this.bossRoom && !Game1.player.InWater) {
 				if (this.shootWait > 0) {
-					this.shootWait -= (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+					this.shootWait -= (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
 				} else if (Game1.CamRect.Contains((int)this.Position.X, (int)this.Position.Z)) {
 					// Trigger lane in front of the barrel. Facing 0 uses 100 x 600 upward and
 					// facing 2 downward; facings 1 and 3 use 700 x 90 sideways.
 					Rectangle rect = new Rectangle((int)this.Position.X - 50, (int)this.Position.Z - 600, 100, 600);
 
-					if ((double)this.Velocity.X == 2.0) {
+					if (this.Velocity.X == 2.0) {
 						rect = new Rectangle((int)this.Position.X - 50, (int)this.Position.Z, 100, 600);
-					} else if ((double)this.Velocity.X == 1.0) {
+					} else if (this.Velocity.X == 1.0) {
 						rect = new Rectangle((int)this.Position.X, (int)this.Position.Z - 30, 700, 90);
-					} else if ((double)this.Velocity.X == 3.0) {
+					} else if (this.Velocity.X == 3.0) {
 						rect = new Rectangle((int)this.Position.X - 700, (int)this.Position.Z - 30, 700, 90);
 					}
 
@@ -125,7 +125,7 @@ namespace BlossomTales2
 			// The muzzle flash runs 5 frames of 80 ms each, independent of the cannon frames, and
 			// -1 means it is hidden.
 			if (this.explosionFrame > -1) {
-				this.explosionTimer += (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+				this.explosionTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
 
 				if (this.explosionTimer > 80) {
 					this.explosionTimer = 0;
@@ -140,22 +140,22 @@ namespace BlossomTales2
 
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-			spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(this.TextureOffset.X + (int)this.Frame * (int)this.FrameSize.X, this.TextureOffset.Y + (int)this.Row * (int)this.FrameSize.Y, (int)this.FrameSize.X, (int)this.FrameSize.Y)), Color.White, (int)this.Velocity.X * 1.5707964f - 3.1415927f, this.Center, this.Scale, this.Se, 3.3f + this.Zdepth / 3f);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, (int)this.Velocity.X * 1.5707964f - 3.1415927f, this.Center, this.Scale, this.Se, 3.3f + this.Zdepth / 3f);
 
 			if (this.explosionFrame > -1) {
 				Point point = Point.Zero;
 
-				if ((double)this.Velocity.X == 0.0) {
+				if (this.Velocity.X == 0.0) {
 					point.Y = -48;
-				} else if ((double)this.Velocity.X == 2.0) {
+				} else if (this.Velocity.X == 2.0) {
 					point.Y = 48;
-				} else if ((double)this.Velocity.X == 1.0) {
+				} else if (this.Velocity.X == 1.0) {
 					point.X = 48;
-				} else if ((double)this.Velocity.X == 3.0) {
+				} else if (this.Velocity.X == 3.0) {
 					point.X = -48;
 				}
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + point.X), (float)((int)this.Position.Z - (int)this.Position.Y + point.Y)), new Rectangle?(new Rectangle(this.TextureOffset.X + 224 + this.explosionFrame * 32, this.TextureOffset.Y, 32, 36)), Color.White, 0.0f, new Vector2(16f, 18f), this.Scale, this.Se, this.Position.Z + 1f + this.Zdepth);
+				spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X + point.X, (int)this.Position.Z - (int)this.Position.Y + point.Y), new Rectangle(this.TextureOffset.X + 224 + this.explosionFrame * 32, this.TextureOffset.Y, 32, 36), Color.White, 0.0f, new Vector2(16f, 18f), this.Scale, this.Se, this.Position.Z + 1f + this.Zdepth);
 			}
 		}
 	}

@@ -104,7 +104,7 @@ namespace BlossomTales2
                     int dir = Game1.RandomNumber.Next(4);
                     while (dir == direction) dir = Game1.RandomNumber.Next(4);
                     direction = dir;
-                    Vector2 vel = AngleToVector(((float)dir * (float)Math.PI / 2) + ((float)Math.PI / 4)) * 4;
+                    Vector2 vel = AngleToVector((dir * (float)Math.PI / 2) + ((float)Math.PI / 4)) * 4;
                     Velocity = new Vector3(vel.X, 0, vel.Y);
 
                     // Five 400 ms zigzag legs, then back to drifting with SecondTimer at 0 or 1,

@@ -40,7 +40,7 @@ namespace BlossomTales2
 
 		public override void Update(GameTime gameTime)
 		{
-			this.Timer += (int)((double)gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
+			this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * (double)Game1.TimeDelta);
 
 			if (this.Timer > 80) {
 				this.Timer = 0;
@@ -80,13 +80,13 @@ namespace BlossomTales2
 
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-			spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(this.TextureOffset.X + (int)this.Frame * (int)this.FrameSize.X, this.TextureOffset.Y + this.addY + (int)this.Row * (int)this.FrameSize.Y, (int)this.FrameSize.X, (int)this.FrameSize.Y)), Color.White, (float)((double)this.Velocity.X * 1.5707963705062866 - 3.1415927410125732), this.Center, this.Scale, this.Se, this.Zdepth);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.addY + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, (float)(this.Velocity.X * 1.5707963705062866 - 3.1415927410125732), this.Center, this.Scale, this.Se, this.Zdepth);
 		}
 
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
 			// The preview leaves out addY and the boss-room depth bump.
-			spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X + (int)this.Frame * (int)this.FrameSize.X, this.TextureOffset.Y + (int)this.Row * (int)this.FrameSize.Y, (int)this.FrameSize.X, (int)this.FrameSize.Y)), Color.White, (float)((double)this.Velocity.X * 1.5707963705062866 - 3.1415927410125732), this.Center, this.Scale, this.Se, 3.1574f);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, (float)(this.Velocity.X * 1.5707963705062866 - 3.1415927410125732), this.Center, this.Scale, this.Se, 3.1574f);
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace BlossomTales2
                 this.Die();
                 return;
             }
-            Timer += (float)gameTime.ElapsedGameTime.Milliseconds;
+            Timer += gameTime.ElapsedGameTime.Milliseconds;
             if (Timer > 80)
             {
                 Frame++;

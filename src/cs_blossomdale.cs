@@ -60,8 +60,8 @@ namespace BlossomTales2
 
                     tweener.Tween(blacksmith, new
                     {
-                        myX = (int)480,
-                        myZ = (int)312
+                        myX = 480,
+                        myZ = 312
                     }, 2, 0).OnComplete(startWork);
                 }
             }

@@ -80,7 +80,7 @@ namespace BlossomTales2
             tweener.Tween(mayor, new
             {
                 myX = (int)(64 * 31.5f),
-                myZ = (int)(20 * 32 + 28)
+                myZ = 20 * 32 + 28
             }, 0.5f, 0).OnComplete(delegate 
             {
                 Game1.playSoundCue("unlock");
@@ -137,8 +137,8 @@ namespace BlossomTales2
 
                 tweener.Tween(grandma, new
                 {
-                    myX = (int)480, 
-                    myZ = (int)1976,
+                    myX = 480, 
+                    myZ = 1976,
                 }, 0.5f, 0).OnComplete(delegate 
                 {
                     Game1.Dialoger.AddLine("Grandma: *yawn* What's all this racket?!", goodness);

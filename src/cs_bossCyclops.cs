@@ -216,7 +216,7 @@ namespace BlossomTales2
             {
                 // The trigger rectangle covers tiles x 54–59 and z 58–59, checked against the
                 // player's X/Z position.
-                Rectangle rt = new Rectangle((int)(54 * 32), (int)(58 * 32), 6 * 32, 2 * 32);
+                Rectangle rt = new Rectangle(54 * 32, 58 * 32, 6 * 32, 2 * 32);
 
                 if (rt.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
                 {

@@ -111,18 +111,18 @@ namespace BlossomTales2
                     if (Game1.RandomNumber.Next(10) > 4)
                     {
 
-                        Game1.Particles.Add(new P_Dust(lily.getPosition() + new Vector3((float)Game1.RandomNumber.Next(-(int)(28), (int)(28)), (float)Game1.RandomNumber.Next((int)(52)), (float)Game1.RandomNumber.Next(-(int)(24), (int)(24))), new Vector3(Game1.RandomFloat(-(int)(100), (int)(100), 100f), Game1.RandomFloat((int)(10), (int)(200), 100f), Game1.RandomFloat(-(int)(100), (int)(100), 100f)), new Vector3(1, 0, 1), new Color((int)(255), (int)(255), (int)(255)), 1, 0));
+                        Game1.Particles.Add(new P_Dust(lily.getPosition() + new Vector3(Game1.RandomNumber.Next(-28, 28), Game1.RandomNumber.Next(52), Game1.RandomNumber.Next(-24, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100f), Game1.RandomFloat(10, 200, 100f), Game1.RandomFloat(-100, 100, 100f)), new Vector3(1, 0, 1), new Color(255, 255, 255), 1, 0));
                     }
                     else
                     {
 
-                        P_RobParticle robParticle = new P_RobParticle(lily.getPosition() + new Vector3((float)Game1.RandomNumber.Next(-(int)(24), (int)(24)), (float)Game1.RandomNumber.Next((int)(48)), (float)Game1.RandomNumber.Next(-(int)(4), (int)(20))), new Vector3(4, 0, 1), new Color((int)(255), (int)(255), (int)(255)), Game1.RandomFloat((int)(40), (int)(60), 10f), Game1.RandomFloat((int)(70), (int)(80), 10f), Game1.RandomFloat((int)(10), (int)(40), 100f), "Default", new Vector3());
+                        P_RobParticle robParticle = new P_RobParticle(lily.getPosition() + new Vector3(Game1.RandomNumber.Next(-24, 24), Game1.RandomNumber.Next(48), Game1.RandomNumber.Next(-4, 20)), new Vector3(4, 0, 1), new Color(255, 255, 255), Game1.RandomFloat(40, 60, 10f), Game1.RandomFloat(70, 80, 10f), Game1.RandomFloat(10, 40, 100f), "Default", new Vector3());
                         robParticle.sineX();
                         robParticle.glow = true;
                         robParticle.scaleWobble();
                         robParticle.Alpha = 1f;
                         robParticle.fadeOut(1, 0);
-                        robParticle.Velocity.Y = Game1.RandomFloat((int)(10), (int)(30), 10f);
+                        robParticle.Velocity.Y = Game1.RandomFloat(10, 30, 10f);
                         Game1.Particles.Add(robParticle);
                     }
 
@@ -216,18 +216,18 @@ namespace BlossomTales2
                 if (Game1.RandomNumber.Next(10) > 4)
                 {
 
-                    Game1.Particles.Add(new P_Dust(lily.getPosition() + new Vector3((float)Game1.RandomNumber.Next(-(int)(28), (int)(28)), (float)Game1.RandomNumber.Next((int)(52)), (float)Game1.RandomNumber.Next(-(int)(24), (int)(24))), new Vector3(Game1.RandomFloat(-(int)(100), (int)(100), 100f), Game1.RandomFloat((int)(10), (int)(200), 100f), Game1.RandomFloat(-(int)(100), (int)(100), 100f)), new Vector3(1, 0, 1), new Color((int)(255), (int)(255), (int)(255)), 1, 0));
+                    Game1.Particles.Add(new P_Dust(lily.getPosition() + new Vector3(Game1.RandomNumber.Next(-28, 28), Game1.RandomNumber.Next(52), Game1.RandomNumber.Next(-24, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100f), Game1.RandomFloat(10, 200, 100f), Game1.RandomFloat(-100, 100, 100f)), new Vector3(1, 0, 1), new Color(255, 255, 255), 1, 0));
                 }
                 else
                 {
 
-                    P_RobParticle robParticle = new P_RobParticle(lily.getPosition() + new Vector3((float)Game1.RandomNumber.Next(-(int)(24), (int)(24)), (float)Game1.RandomNumber.Next((int)(48)), (float)Game1.RandomNumber.Next(-(int)(4), (int)(20))), new Vector3(4, 0, 1), new Color((int)(255), (int)(255), (int)(255)), Game1.RandomFloat((int)(40), (int)(60), 10f), Game1.RandomFloat((int)(70), (int)(80), 10f), Game1.RandomFloat((int)(10), (int)(40), 100f), "Default", new Vector3());
+                    P_RobParticle robParticle = new P_RobParticle(lily.getPosition() + new Vector3(Game1.RandomNumber.Next(-24, 24), Game1.RandomNumber.Next(48), Game1.RandomNumber.Next(-4, 20)), new Vector3(4, 0, 1), new Color(255, 255, 255), Game1.RandomFloat(40, 60, 10f), Game1.RandomFloat(70, 80, 10f), Game1.RandomFloat(10, 40, 100f), "Default", new Vector3());
                     robParticle.sineX();
                     robParticle.glow = true;
                     robParticle.scaleWobble();
                     robParticle.Alpha = 1f;
                     robParticle.fadeOut(1, 0);
-                    robParticle.Velocity.Y = Game1.RandomFloat((int)(10), (int)(30), 10f);
+                    robParticle.Velocity.Y = Game1.RandomFloat(10, 30, 10f);
                     Game1.Particles.Add(robParticle);
                 }
 

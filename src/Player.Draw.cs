@@ -104,23 +104,23 @@ namespace BlossomTales2
                 spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z-(int)Position.Y), new Rectangle(PuppetFrame * 32, PuppetRow * 32, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
                 if (PuppetSwordFrame > -1)
                 {
-                    float num2 = 0.2f;
+                    float swordDepthOffset = 0.2f;
                     // Sword frames 2 to 4 sort 0.2 behind the body. All other frames sort 0.2 in
                     // front.
                     if (PuppetSwordFrame == 3 || PuppetSwordFrame == 2 || PuppetSwordFrame == 4)
-                        num2 = -0.2f;
+                        swordDepthOffset = -0.2f;
                     // The puppet sword uses the charge row chosen by SwordLevel.
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + PuppetSwordFrame * 64, swordChargeFrame * 64, 64, 64), Color.White, 0, new Vector2(32, 38), Scale, SpriteEffects.None, depth + num2);
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + PuppetSwordFrame * 64, swordChargeFrame * 64, 64, 64), Color.White, 0, new Vector2(32, 38), Scale, SpriteEffects.None, depth + swordDepthOffset);
 
                 }
                 // The puppet shadow depth is depth minus 70, but never below BAD_Z - 0.047. When
                 // entering a door it is pinned at BAD_Z - 0.046 instead.
-                float num3 = (float)(depth - 1f * 70f);
-                if (num3 < Game1.BAD_Z - 0.047f)
-                    num3 = Game1.BAD_Z - 0.047f;
+                float shadowDepth = depth - 1f * 70f;
+                if (shadowDepth < Game1.BAD_Z - 0.047f)
+                    shadowDepth = Game1.BAD_Z - 0.047f;
                 if (EnteringDoor)
-                    num3 = Game1.BAD_Z - 0.046f;
-                spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1008, 0, 16, 16), new Color(0, 0.0f, 0f) * 0.3f, 0f, new Vector2(8f, 8f), Scale, Se, num3);
+                    shadowDepth = Game1.BAD_Z - 0.046f;
+                spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1008, 0, 16, 16), new Color(0, 0.0f, 0f) * 0.3f, 0f, new Vector2(8f, 8f), Scale, Se, shadowDepth);
 
 
             }
@@ -144,37 +144,37 @@ namespace BlossomTales2
                 // This is the mount row offset. The base is 192 for the horse and 96 for the pig.
                 // Side adds 32, Down adds 64, and Idle adds 96, or 192 for the pig. Example: pig
                 // idle = 96 + 96 + 96 = 288.
-                int num = 3 * 64;
+                int rowY = 3 * 64;
                 if (ChosePig)
-                    num = 96;
+                    rowY = 96;
                 if (CurrentAnimation == Player.Animations.Horse_Side)
-                    num += 32;
+                    rowY += 32;
                 if (CurrentAnimation == Player.Animations.Horse_Down)
-                    num += 64;
+                    rowY += 64;
                 if (CurrentAnimation == Player.Animations.Horse_Idle)
                 {
-                    num += 96;
+                    rowY += 96;
                     if (ChosePig)
-                        num += 96;
+                        rowY += 96;
                 }
                 // The mount is drawn at Position.Z + Zdepth rather than depth, so the door depth
                 // override does not apply. It also ignores Alpha.
-                spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1024 + HorseFrame * 32, DamageHeight + num, 32, 32), Color.White, 0, new Vector2(16, 27), Scale, Se, Position.Z + Zdepth);
+                spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1024 + HorseFrame * 32, DamageHeight + rowY, 32, 32), Color.White, 0, new Vector2(16, 27), Scale, Se, Position.Z + Zdepth);
             }
             else
             {
                 if (CurrentAnimation == Player.Animations.Fishing)
                 {
-                    int num = 0;
+                    int rowY = 0;
                     if (Direction == 2 || Direction == 4)
-                        num += 40;
+                        rowY += 40;
                     else if (Direction == 3)
-                        num += 80;
-                    int num14 = Frame;
+                        rowY += 80;
+                    int column = Frame;
                     // On a small throw, frame 7 is taken from column 11 instead.
-                    if (num14 == 7 && !LureBigThrow)
-                        num14 = 11;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(544 + num14 * 40, (int)(128f + num), 40, 40), Color.White * a, 0, new Vector2(20, 25), Scale, Se, depth);
+                    if (column == 7 && !LureBigThrow)
+                        column = 11;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(544 + column * 40, (int)(128f + rowY), 40, 40), Color.White * a, 0, new Vector2(20, 25), Scale, Se, depth);
                     // The lure appears only after frame 6, and is hidden while LureState is 3.
                     if (Frame > 6 && LureState != 3)
                     {
@@ -247,28 +247,28 @@ namespace BlossomTales2
                 else if (stoneTimer > 0)
                 {
                     // Directions 2 and 4 share the same source row.
-                    int num = 0;
+                    int sheetRow = 0;
                     if (Direction == 2)
-                        num = 1;
+                        sheetRow = 1;
                     else if (Direction == 3)
-                        num = 2;
+                        sheetRow = 2;
                     else if (Direction == 4)
-                        num = 1;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(128, 128 + num * 32, 32, 32), Color.White * a,0, new Vector2(16, 22), Scale, Se, depth);
+                        sheetRow = 1;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(128, 128 + sheetRow * 32, 32, 32), Color.White * a,0, new Vector2(16, 22), Scale, Se, depth);
                 }
                 else if (CurrentAnimation == Player.Animations.Ghost)
                 {
-                    int num = 0;
+                    int sheetRow = 0;
                     if (Direction == 1)
-                        num = 0;
+                        sheetRow = 0;
                     if (Direction == 2)
-                        num = 1;
+                        sheetRow = 1;
                     if (Direction == 3)
-                        num = 2;
+                        sheetRow = 2;
                     if (Direction == 4)
-                        num = 1;
+                        sheetRow = 1;
                     // The ghost floats at ghostY instead of Position.Y and is drawn at 0.6 alpha.
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)ghostY), new Rectangle(128, 32 + num * 32, 32, 32), Color.White * a * 0.6f, 0, new Vector2(16, 22), Scale, Se, depth);
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)ghostY), new Rectangle(128, 32 + sheetRow * 32, 32, 32), Color.White * a * 0.6f, 0, new Vector2(16, 22), Scale, Se, depth);
                     spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)ghostY), new Rectangle(907 + Frame * 10, 66, 10, 4), Color.White * a * 0.6f, 0, new Vector2(5, 0), Scale, Se, depth);
                     // The ghost shadow stays at ground level and always uses the fixed depth
                     // 5.517.
@@ -277,14 +277,14 @@ namespace BlossomTales2
                 else if (CurrentAnimation == Player.Animations.RoundHouse)
                 {
                     spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(160 + Frame * 32, DamageHeight + 96, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, SpriteEffects.None, depth);
-                    float num2 = 0.2f;
+                    float swordDepthOffset = 0.2f;
                     // As with the puppet sword, frames 2 to 4 put the sword behind the body.
                     if (Frame == 3 || Frame == 2 || Frame == 4)
-                        num2 = -0.2f;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + Frame * 64, swordChargeFrame * 64, 64, 64), Color.White, 0, new Vector2(32, 38), Scale, SpriteEffects.None, depth + num2);
+                        swordDepthOffset = -0.2f;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + Frame * 64, swordChargeFrame * 64, 64, 64), Color.White, 0, new Vector2(32, 38), Scale, SpriteEffects.None, depth + swordDepthOffset);
 
                     if (ChargingSword && HasChargeSword)
-                        spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + Frame * 64, 128, 64, 64), Color.White, 0, new Vector2(32, 38), Scale, SpriteEffects.None, depth + num2 + 0.1f);
+                        spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + Frame * 64, 128, 64, 64), Color.White, 0, new Vector2(32, 38), Scale, SpriteEffects.None, depth + swordDepthOffset + 0.1f);
 
                     if (ShadowFrame > -1)
                     {
@@ -293,7 +293,7 @@ namespace BlossomTales2
                         // While charging with the charge sword, the trail uses the glow row at
                         // y=192 and is drawn 0.2 smaller.
                         if (ChargingSword && HasChargeSword)
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + ShadowFrame * 64, 192, 64, 64), color * 0.8f, 0, new Vector2(32, 38), Scale - 0.2f, SpriteEffects.None, depth + num2 - 0.1f);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + ShadowFrame * 64, 192, 64, 64), color * 0.8f, 0, new Vector2(32, 38), Scale - 0.2f, SpriteEffects.None, depth + swordDepthOffset - 0.1f);
                         else
                         {
                             // A level 1 sword tints the trail brown. Fire rage overrides this with
@@ -302,16 +302,16 @@ namespace BlossomTales2
                                 color = new Color(94, 60, 27);
                             if (FireRageTimer > 0)
                                 color = Color.Red;
-                            int num13 = 64;
+                            int trailY = 64;
                             // A backswing takes the trail from row y=320 instead of y=64.
                             if (backswing)
-                                num13 = 320;
+                                trailY = 320;
                             float add = 0f;
                             // The level 3 trail is scaled up by 1.3 on top of Scale.
                             if (SwordLevel == 3)
                                 add = 1.3f;
 
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + ShadowFrame * 64, num13, 64, 64), color, 0, new Vector2(32, 38), Scale + add, SpriteEffects.None, depth + num2 - 0.1f);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(1536 + ShadowFrame * 64, trailY, 64, 64), color, 0, new Vector2(32, 38), Scale + add, SpriteEffects.None, depth + swordDepthOffset - 0.1f);
 
 
                         }
@@ -405,22 +405,22 @@ namespace BlossomTales2
                 }
                 else if (CurrentAnimation == Player.Animations.Jump_Down || CurrentAnimation == Player.Animations.Jump_Side || CurrentAnimation == Player.Animations.Jump_Up)
                 {
-                    int num = 160;
+                    int rowY = 160;
                     if (CurrentAnimation == Player.Animations.Jump_Down)
-                        num -= 32;
+                        rowY -= 32;
                     else if (CurrentAnimation == Player.Animations.Jump_Up)
-                        num += 32;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(160 + Frame * 32, num + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 27), Scale, Se, depth);
+                        rowY += 32;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(160 + Frame * 32, rowY + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 27), Scale, Se, depth);
 
                 }
                 else if (CurrentAnimation == Player.Animations.Jump2_Down || CurrentAnimation == Player.Animations.Jump2_Side || CurrentAnimation == Player.Animations.Jump2_Up)
                 {
-                    int num = 160;
+                    int rowY = 160;
                     if (CurrentAnimation == Player.Animations.Jump2_Down)
-                        num -= 32;
+                        rowY -= 32;
                     else if (CurrentAnimation == Player.Animations.Jump2_Up)
-                        num += 32;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(160, num + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
+                        rowY += 32;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(160, rowY + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
 
                 }
                 else if (CurrentAnimation == Player.Animations.Guitar)
@@ -436,12 +436,12 @@ namespace BlossomTales2
                 else if (CurrentAnimation.ToString().Contains("Swim_"))
                 {
                     // Swim rows are 0 for Down, 32 for Side and 64 for Up.
-                    int num = 32;
+                    int rowY = 32;
                     if (CurrentAnimation == Player.Animations.Swim_Down)
-                        num -= 32;
+                        rowY -= 32;
                     if (CurrentAnimation == Player.Animations.Swim_Up)
-                        num += 32;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(416+ Frame * 32, num + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
+                        rowY += 32;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(416+ Frame * 32, rowY + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
 
                 }else
                 if (CurrentAnimation == Player.Animations.PetDog)
@@ -461,14 +461,14 @@ namespace BlossomTales2
                         point = new Point(544, 256 + ((int)CurrentAnimation - 31 - 1) * 32);
                     else if ((int)CurrentAnimation > 15)
                         point = new Point(160, ((int)CurrentAnimation - 15 - 1) * 32);
-                    int num9 = 0;
+                    int rollBob = 0;
                     // The roll bobs the sprite down 8 pixels on frames 1 and 4, and 16 pixels on
                     // frames 2 and 3.
                     if (Frame == 1 || Frame == 4)
-                        num9 = 8;
+                        rollBob = 8;
                     if (Frame == 2 || Frame == 3)
-                        num9 = 16;
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y + num9), new Rectangle(point.X + Frame * 32, point.Y + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
+                        rollBob = 16;
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y + rollBob), new Rectangle(point.X + Frame * 32, point.Y + DamageHeight, 32, 32), Color.White * a, 0, new Vector2(16, 22), Scale, Se, depth);
                 }
                 else
                 {
@@ -502,30 +502,30 @@ namespace BlossomTales2
                     }
                     if (TorchOut > 0)
                     {
-                        int num5 = -4;
+                        int torchBob = -4;
                         // The torch bob is -4 on even frames other than 2 and 6, 0 on odd frames,
                         // and +4 on frames 2 and 6.
                         if (Frame == 1 || Frame == 3 || Frame == 5 || Frame == 7)
-                            num5 = 0;
+                            torchBob = 0;
                         else if (Frame == 2 || Frame == 6)
-                            num5 = 4;
+                            torchBob = 4;
                         if (Direction == 1)
                         {
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X - 16, (int)Position.Z - (int)Position.Y - 40 + num5), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth - 0.01f);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X - 16, (int)Position.Z - (int)Position.Y - 40 + torchBob), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth - 0.01f);
                         }
                         else if (Direction == 3)
                         {
                             // When facing 3 the torch sorts a full unit above the body. The other
                             // directions place it just behind.
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X + 16, (int)Position.Z - (int)Position.Y + num5), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth + 1f + 0.01f);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X + 16, (int)Position.Z - (int)Position.Y + torchBob), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth + 1f + 0.01f);
                         }
                         else if (Direction == 2)
                         {
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X + 32, (int)Position.Z - (int)Position.Y - 24 + num5), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth - 0.01f);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X + 32, (int)Position.Z - (int)Position.Y - 24 + torchBob), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth - 0.01f);
                         }
                         else if (Direction == 4)
                         {
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X - 32, (int)Position.Z - (int)Position.Y - 24 + num5), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth - 0.01f);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X - 32, (int)Position.Z - (int)Position.Y - 24 + torchBob), new Rectangle(1504, 0, 32, 32), Color.White * a, 0, new Vector2(16, 16), Scale, Se, depth - 0.01f);
                         }
                     }
 
@@ -558,11 +558,11 @@ namespace BlossomTales2
                         // is below height 8.
                         if (InWater_Blue && Position.Y < 8f)
                         {
-                            int num8 = 0;
+                            int rippleColumn = 0;
                             // The ripple alternates between two 16-pixel columns, using the second
                             // on frames 2, 3, 6 and 7.
                             if (Frame == 2 || Frame == 3 || Frame == 6 || Frame == 7)
-                                num8 = 1;
+                                rippleColumn = 1;
                             if (CurrentAnimation != Animations.Teleport || RexTeleport_State >= 3)
                             {
                                 if (Direction == 1 || Direction == 3)
@@ -574,19 +574,19 @@ namespace BlossomTales2
                                     {
                                         if (Frame == 0 || Frame > 7)
                                         {
-                                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1296 + num8 * 16, 171, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
+                                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1296 + rippleColumn * 16, 171, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
 
                                         }
                                         else
-                                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1328 + num8 * 16, 171, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
+                                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1328 + rippleColumn * 16, 171, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
 
                                     }
                                     else
-                                        spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1296 + num8 * 16, 155, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
+                                        spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1296 + rippleColumn * 16, 155, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
 
                                 }
                                 else
-                                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1328 + num8 * 16, 155, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
+                                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1328 + rippleColumn * 16, 155, 16, 5), Color.White, 0, new Vector2(8, 1), Scale, Se, depth + 0.19f);
 
                             }
                         }
@@ -616,17 +616,17 @@ namespace BlossomTales2
                         {
                             // This uses the same clamping rule as the puppet shadow, but with an
                             // offset of 48.
-                            float num3 = (float)(depth - 1f * 48f);
-                            if (num3 < Game1.BAD_Z - 0.047f)
-                                num3 = Game1.BAD_Z - 0.047f;
+                            float shadowDepth = depth - 1f * 48f;
+                            if (shadowDepth < Game1.BAD_Z - 0.047f)
+                                shadowDepth = Game1.BAD_Z - 0.047f;
                             if (EnteringDoor)
-                                num3 = Game1.BAD_Z - 0.046f;
+                                shadowDepth = Game1.BAD_Z - 0.046f;
                             float alpha = 0.3f;
                             // A fake teleport fades the shadow with height. At Y=45 the alpha is
                             // 0.15, and at Y=90 it reaches 0.
                             if (FakeTeleport)
                                 alpha = alpha - Position.Y / 300f;
-                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1008, 0, 16, 16), new Color(0, 0.0f, 0f) * alpha, 0f, new Vector2(8f, 8f), Scale, Se, num3);
+                            spriteBatch.Draw(Game1.playersprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(1008, 0, 16, 16), new Color(0, 0.0f, 0f) * alpha, 0f, new Vector2(8f, 8f), Scale, Se, shadowDepth);
                         }
                     }
 

@@ -106,13 +106,13 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            float num6 = (((float)(int)Game1.Camera.Center.Y - 360) + Input.MousePosition.Y);
+            float depth = (((float)(int)Game1.Camera.Center.Y - 360) + Input.MousePosition.Y);
             if ((Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)))
             {
-                num6 = (num6 / 0x40) * 0x40;
+                depth = (depth / 0x40) * 0x40;
             }
-            num6 = (num6 / 4) * 4;
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + (Frame*18), TextureOffset.Y, 18, 30), Color.White, rotation * MathHelper.PiOver2, new Vector2(9, 20), Scale, Se, num6);
+            depth = (depth / 4) * 4;
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X + (Frame*18), TextureOffset.Y, 18, 30), Color.White, rotation * MathHelper.PiOver2, new Vector2(9, 20), Scale, Se, depth);
         }
     }
 }

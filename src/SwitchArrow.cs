@@ -108,25 +108,25 @@ namespace BlossomTales2
 					// pressure plate counts as pressed at Frame 1.
 					if (isGroup)
 					{
-						bool flag = true;
+						bool groupComplete = true;
 						for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
 						{
 							if (Game1.CurrentLevel.LevelObjects[i] is SwitchHit && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[i].Row == 3)
 							{
-								flag = false;
+								groupComplete = false;
 							}
 							if (Game1.CurrentLevel.LevelObjects[i] is SwitchArrow && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[i] != this && Game1.CurrentLevel.LevelObjects[i].Row == 3)
 							{
-								flag = false;
+								groupComplete = false;
 							}
 							if (Game1.CurrentLevel.LevelObjects[i] is SwitchPressure && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[i].Frame != 1)
 							{
-								flag = false;
+								groupComplete = false;
 							}
 						}
 						// When the group completes, the targets toggle once and every arrow in the
 						// group goes back to unpressed.
-						if (flag)
+						if (groupComplete)
 						{
 							SwitchStuff();
 							for (int j = 0; j < Game1.CurrentLevel.LevelObjects.Count; j++)
@@ -162,23 +162,23 @@ namespace BlossomTales2
 					}
 					if (isGroup)
 					{
-						bool flag2 = true;
+						bool groupComplete = true;
 						for (int l = 0; l < Game1.CurrentLevel.LevelObjects.Count; l++)
 						{
 							if (Game1.CurrentLevel.LevelObjects[l] is SwitchHit && Game1.CurrentLevel.LevelObjects[l].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[l].Row == 3)
 							{
-								flag2 = false;
+								groupComplete = false;
 							}
 							if (Game1.CurrentLevel.LevelObjects[l] is SwitchArrow && Game1.CurrentLevel.LevelObjects[l].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[l] != this && Game1.CurrentLevel.LevelObjects[l].Row == 3)
 							{
-								flag2 = false;
+								groupComplete = false;
 							}
 							if (Game1.CurrentLevel.LevelObjects[l] is SwitchPressure && Game1.CurrentLevel.LevelObjects[l].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[l].Frame != 1)
 							{
-								flag2 = false;
+								groupComplete = false;
 							}
 						}
-						if (flag2)
+						if (groupComplete)
 						{
 							SwitchStuff();
 							for (int m = 0; m < Game1.CurrentLevel.LevelObjects.Count; m++)
@@ -206,7 +206,7 @@ namespace BlossomTales2
 		/// </summary>
 		private void SwitchStuff()
 		{
-			bool flag = false;
+			bool cameraFocused = false;
 			for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
 			{
 				if (Game1.CurrentLevel.LevelObjects[i] is CameraOverrideObject && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber)
@@ -214,11 +214,11 @@ namespace BlossomTales2
 					Game1.CamController.focusCameraOnTarget(new Vector2(Game1.CurrentLevel.LevelObjects[i].Position.X, Game1.CurrentLevel.LevelObjects[i].Position.Z), Game1.CurrentLevel.LevelObjects[i].Velocity.X, Game1.CurrentLevel.LevelObjects[i].Velocity.Y, false);
 					Game1.CamController.IDNumber = IDNumber;
 					Game1.CamController.OpenBoth = true;
-					flag = true;
+					cameraFocused = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!cameraFocused)
 			{
 				for (int j = 0; j < Game1.CurrentLevel.LevelObjects.Count; j++)
 				{

@@ -75,17 +75,17 @@ namespace BlossomTales2
 			// below.
 			if (!lockit && waitTimer < 2)
 			{
-				bool flag = false;
+				bool covered = false;
 				for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
 				{
 					// A draggable or bombable object over the switch's centre absorbs the hit.
 					if ((Game1.CurrentLevel.LevelObjects[i] is DragableGeneric || Game1.CurrentLevel.LevelObjects[i] is BombableGeneric) && Game1.CurrentLevel.LevelObjects[i].GetRectangle().Contains((int)Position.X, (int)Position.Z))
 					{
-						flag = true;
+						covered = true;
 						break;
 					}
 				}
-				if (swordSwipe != Game1.player.SwordSwipeNumberObj && !flag)
+				if (swordSwipe != Game1.player.SwordSwipeNumberObj && !covered)
 				{
 					swordSwipe = Game1.player.SwordSwipeNumberObj;
 					bounce(5f, 0.15f, 1);
@@ -118,26 +118,26 @@ namespace BlossomTales2
 							waitTimer = WaitTime;
 							if (isGroup)
 							{
-								bool flag2 = true;
+								bool groupComplete = true;
 								for (int j = 0; j < Game1.CurrentLevel.LevelObjects.Count; j++)
 								{
 									if (Game1.CurrentLevel.LevelObjects[j] is SwitchHit && Game1.CurrentLevel.LevelObjects[j].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[j] != this && Game1.CurrentLevel.LevelObjects[j].Row == 3)
 									{
-										flag2 = false;
+										groupComplete = false;
 									}
 									if (Game1.CurrentLevel.LevelObjects[j] is SwitchArrow && Game1.CurrentLevel.LevelObjects[j].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[j].Row == 3)
 									{
-										flag2 = false;
+										groupComplete = false;
 									}
 									if (Game1.CurrentLevel.LevelObjects[j] is SwitchPressure && Game1.CurrentLevel.LevelObjects[j].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[j].Frame != 1)
 									{
-										flag2 = false;
+										groupComplete = false;
 									}
 								}
 								// A completed timed group locks every member pressed for good.
 								// Each member gets Row 2 and Velocity.Z 1, has its timer removed
 								// and is marked locked.
-								if (flag2)
+								if (groupComplete)
 								{
 									SwitchStuff();
 									for (int k = 0; k < Game1.CurrentLevel.LevelObjects.Count; k++)
@@ -173,23 +173,23 @@ namespace BlossomTales2
 							}
 							if (isGroup)
 							{
-								bool flag3 = true;
+								bool groupComplete = true;
 								for (int m = 0; m < Game1.CurrentLevel.LevelObjects.Count; m++)
 								{
 									if (Game1.CurrentLevel.LevelObjects[m] is SwitchHit && Game1.CurrentLevel.LevelObjects[m].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[m] != this && Game1.CurrentLevel.LevelObjects[m].Row == 3)
 									{
-										flag3 = false;
+										groupComplete = false;
 									}
 									if (Game1.CurrentLevel.LevelObjects[m] is SwitchArrow && Game1.CurrentLevel.LevelObjects[m].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[m].Row == 3)
 									{
-										flag3 = false;
+										groupComplete = false;
 									}
 									if (Game1.CurrentLevel.LevelObjects[m] is SwitchPressure && Game1.CurrentLevel.LevelObjects[m].IDNumber == IDNumber && Game1.CurrentLevel.LevelObjects[m].Frame != 1)
 									{
-										flag3 = false;
+										groupComplete = false;
 									}
 								}
-								if (flag3)
+								if (groupComplete)
 								{
 									SwitchStuff();
 									for (int n = 0; n < Game1.CurrentLevel.LevelObjects.Count; n++)
@@ -223,7 +223,7 @@ namespace BlossomTales2
 
 		public void SwitchStuff()
 		{
-			bool flag = false;
+			bool cameraFocused = false;
 			for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
 			{
 				if (Game1.CurrentLevel.LevelObjects[i] is CameraOverrideObject && Game1.CurrentLevel.LevelObjects[i].IDNumber == IDNumber)
@@ -231,14 +231,14 @@ namespace BlossomTales2
 					Game1.CamController.focusCameraOnTarget(new Vector2(Game1.CurrentLevel.LevelObjects[i].Position.X, Game1.CurrentLevel.LevelObjects[i].Position.Z), Game1.CurrentLevel.LevelObjects[i].Velocity.X, Game1.CurrentLevel.LevelObjects[i].Velocity.Y, false);
 					Game1.CamController.IDNumber = IDNumber;
 					Game1.CamController.OpenBoth = true;
-					flag = true;
+					cameraFocused = true;
 					break;
 				}
 			}
 			// On levels whose name contains "Octopus", any switch that fires here locks all hit
 			// switches and calls LowerRise on each BossOctopus. Same-ID walls and gates are then
 			// toggled as usual.
-			if (!flag)
+			if (!cameraFocused)
 			{
 				if (Game1.LevelName.Contains("Octopus"))
 				{

@@ -210,7 +210,7 @@ namespace BlossomTales2
                     // 37 px for vertical pushes, or Z within 20 to 44 px for horizontal ones.
                     if ((((Game1.player.Direction == 1) || (Game1.player.Direction == 3)) && ((Game1.player.Position.X < (base.Position.X + 37f)) && (Game1.player.Position.X > (base.Position.X + 27f)))) || (((Game1.player.Direction == 2) || (Game1.player.Direction == 4)) && ((Game1.player.Position.Z < (base.Position.Z + 44f)) && (Game1.player.Position.Z > (base.Position.Z + 20f)))))
                     {
-                        bool flag = false;
+                        bool pushed = false;
                         // Tile index of the block, with 4 px added so small float drift below a
                         // tile edge does not round down into the previous tile.
                         int tileX = ((int) (base.Position.X + 4f)) / 0x40;
@@ -233,7 +233,7 @@ namespace BlossomTales2
                             if (((Game1.CurrentLevel.Grid_Collision[tileZ - 1, tileX] == 0) || (Game1.CurrentLevel.Grid_Collision[tileZ - 1, tileX] == 20)) && !occupied.Contains(new Point(tileX, tileZ - 1)))
                             {
                                 base.Velocity.Z = 64f;
-                                flag = true;
+                                pushed = true;
                             }
                         }
                         else if (Game1.player.Direction == 3)
@@ -241,7 +241,7 @@ namespace BlossomTales2
                             if (((Game1.CurrentLevel.Grid_Collision[tileZ + 1, tileX] == 0) || (Game1.CurrentLevel.Grid_Collision[tileZ + 1, tileX] == 20)) && !occupied.Contains(new Point(tileX, tileZ + 1)))
                             {
                                 base.Velocity.Z = -64f;
-                                flag = true;
+                                pushed = true;
                             }
                         }
                         else if (Game1.player.Direction == 4)
@@ -249,7 +249,7 @@ namespace BlossomTales2
                             if (((Game1.CurrentLevel.Grid_Collision[tileZ, tileX - 1] == 0) || (Game1.CurrentLevel.Grid_Collision[tileZ, tileX - 1] == 20)) && !occupied.Contains(new Point(tileX - 1, tileZ)))
                             {
                                 base.Velocity.X = 64f;
-                                flag = true;
+                                pushed = true;
                             }
                         }
                         else if (Game1.player.Direction == 2)
@@ -257,10 +257,10 @@ namespace BlossomTales2
                             if (((Game1.CurrentLevel.Grid_Collision[tileZ, tileX + 1] == 0) || (Game1.CurrentLevel.Grid_Collision[tileZ, tileX + 1] == 20)) && !occupied.Contains(new Point(tileX + 1, tileZ)))
                             {
                                 base.Velocity.X = -64f;
-                                flag = true;
+                                pushed = true;
                             }
                         }
-                        if (flag)
+                        if (pushed)
                         {
                             Game1.player.ClearPlayer();
                             Game1.player.PushingBlock = true;
@@ -289,8 +289,7 @@ namespace BlossomTales2
             {
                 if (Game1.CurrentLevel.LevelObjects[i] is SwitchPressure)
                 {
-                    Rectangle rectangle = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
-                    if (rectangle.Contains(((int) base.Position.X) + 0x20, ((int) base.Position.Z) + 0x20))
+                    if (Game1.CurrentLevel.LevelObjects[i].GetRectangle().Contains(((int) base.Position.X) + 0x20, ((int) base.Position.Z) + 0x20))
                     {
                         this.Frame = 1;
                     }

@@ -102,9 +102,8 @@ namespace BlossomTales2
                 this.Position.Z += this.Velocity.Z * Game1.TimeDelta;
                 this.CollisionZ();
             }
-            Rectangle rectangle = this.GetRectangle();
             // The hit test uses GetRectangle at the centre, not the three drawn orbs.
-            if (Game1.player.GetRectangle().Intersects(rectangle))
+            if (Game1.player.GetRectangle().Intersects(this.GetRectangle()))
             {
                 this.Die();
                 Game1.player.DamageMe(this.Position - this.Velocity, 1, 8f, false);

@@ -42,8 +42,7 @@ namespace BlossomTales2
             // Update.
             this.Position.Z += this.Velocity.Z * Game1.TimeDelta;
             this.CollisionZ();
-            Rectangle rectangle = this.GetRectangle();
-            if (rectangle.Intersects(Game1.player.GetRectangle()))
+            if (this.GetRectangle().Intersects(Game1.player.GetRectangle()))
             {
                 Game1.player.DamageMe(Position - Velocity, 1, 8f, false);
                 // Die must run before Alive is cleared, because Die does nothing once Alive is

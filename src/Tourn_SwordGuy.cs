@@ -76,14 +76,14 @@ namespace BlossomTales2
                     }
                 }
                 // Fixed target spot in world pixels; X maps to Position.X and Y to Position.Z.
-                Vector2 vector = new Vector2(880f, 512f);
-                float angle = VectorToAngle(new Vector2(vector.X - Position.X, vector.Y - Position.Z));
+                Vector2 target = new Vector2(880f, 512f);
+                float angle = VectorToAngle(new Vector2(target.X - Position.X, target.Y - Position.Z));
                 // Moves 3 pixels per frame without scaling by TimeDelta, so the arrival threshold
                 // of 8 cannot be stepped over.
-                Vector2 vector2 = AngleToVector(angle) * 3f;
-                Position.X += vector2.X;
-                Position.Z += vector2.Y;
-                if (DistanceTo(new Vector3(vector.X, 0f, vector.Y)) < 8)
+                Vector2 step = AngleToVector(angle) * 3f;
+                Position.X += step.X;
+                Position.Z += step.Y;
+                if (DistanceTo(new Vector3(target.X, 0f, target.Y)) < 8)
                 {
                     // Once arrived, Size.Y = 0 freezes him on frame 0; something else must set
                     // Size.Y to start the fight.

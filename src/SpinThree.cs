@@ -111,12 +111,12 @@ namespace BlossomTales2
             // The arms turn 0.06 rad per update, unscaled by TimeDelta. The offsets 2.0943952 and
             // 4.1887903 are 2π/3 and 4π/3, so the three orbs sit 120° apart.
             this.armRotation += 0.06f;
-            Vector2 vector = AngleToVector(this.armRotation) * 40f;
-            this.op1 = new Vector2(this.Position.X + vector.X, this.Position.Z + vector.Y);
-            vector = AngleToVector(this.armRotation + 2.0943952f) * 40f;
-            this.op2 = new Vector2(this.Position.X + vector.X, this.Position.Z + vector.Y);
-            vector = AngleToVector(this.armRotation + 4.1887903f) * 40f;
-            this.op3 = new Vector2(this.Position.X + vector.X, this.Position.Z + vector.Y);
+            Vector2 armOffset = AngleToVector(this.armRotation) * 40f;
+            this.op1 = new Vector2(this.Position.X + armOffset.X, this.Position.Z + armOffset.Y);
+            armOffset = AngleToVector(this.armRotation + 2.0943952f) * 40f;
+            this.op2 = new Vector2(this.Position.X + armOffset.X, this.Position.Z + armOffset.Y);
+            armOffset = AngleToVector(this.armRotation + 4.1887903f) * 40f;
+            this.op3 = new Vector2(this.Position.X + armOffset.X, this.Position.Z + armOffset.Y);
         }
 
         public override void Draw(SpriteBatch spriteBatch)

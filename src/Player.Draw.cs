@@ -451,12 +451,12 @@ namespace BlossomTales2
                 else if (Rolling)
                 {
                     Point point = new Point(0, (int)CurrentAnimation * 32);
-                    // This maps the animation index to a sheet block. Above 38, x comes from
-                    // ChargeSwordWait and y = 256 + (n - 39)*32. From 32 to 38, x is 544 and y =
+                    // This maps the animation index to a sheet block. Above 38, x is 800 and
+                    // y = 256 + (n - 39)*32. From 32 to 38, x is 544 and y =
                     // 256 + (n - 32)*32. From 16 to 31, x is 160 and y = (n - 16)*32. Otherwise x
                     // is 0 and y = n*32. Example: n=20 gives (160,128).
                     if ((int)CurrentAnimation > 38)
-                        point = new Point(ChargeSwordWait, 256 + ((int)CurrentAnimation - 38 - 1) * 32);
+                        point = new Point(800, 256 + ((int)CurrentAnimation - 38 - 1) * 32);
                     else if ((int)CurrentAnimation > 31)
                         point = new Point(544, 256 + ((int)CurrentAnimation - 31 - 1) * 32);
                     else if ((int)CurrentAnimation > 15)
@@ -475,7 +475,7 @@ namespace BlossomTales2
                     Point point = new Point(0, (int)CurrentAnimation * 32);
                     // This uses the same index-to-block mapping as the rolling branch above.
                     if ((int)CurrentAnimation > 38)
-                        point = new Point(ChargeSwordWait, 256 + ((int)CurrentAnimation - 38 - 1) * 32);
+                        point = new Point(800, 256 + ((int)CurrentAnimation - 38 - 1) * 32);
                     else if ((int)CurrentAnimation > 31)
                         point = new Point(544, 256 + ((int)CurrentAnimation - 31 - 1) * 32);
                     else if ((int)CurrentAnimation > 15)
@@ -545,7 +545,7 @@ namespace BlossomTales2
                 {
                     // The teleport marker sorts by its own Y plus 1.23, independent of the player
                     // depth.
-                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)RexTeleport_Position.X, (int)RexTeleport_Position.Y), new Rectangle(ChargeSwordWait + RexTeleport_Frame * 32, 384, 32, 32), Color.White, 0, new Vector2(16, 22), Scale, SpriteEffects.None, RexTeleport_Position.Y + 1.23f);
+                    spriteBatch.Draw(Game1.playersprite, new Vector2((int)RexTeleport_Position.X, (int)RexTeleport_Position.Y), new Rectangle(800 + RexTeleport_Frame * 32, 384, 32, 32), Color.White, 0, new Vector2(16, 22), Scale, SpriteEffects.None, RexTeleport_Position.Y + 1.23f);
 
                 }
                 // Ripples, grass and shadow are skipped for Flip_ animations unless the player is

@@ -158,8 +158,7 @@ namespace BlossomTales2
                 dust.expandOut(a, a, Game1.RandomFloat(40, 100, 10));
                 Game1.Particles.Add(dust);
             }
-            P_LightParticle lp = new P_LightParticle(Position, new Vector3(Game1.RandomNumber.Next(4, 6)), Color.White, 0f, "Default");
-            Game1.Particles.Add(lp);
+            Game1.Particles.Add(new P_LightParticle(Position, new Vector3(Game1.RandomNumber.Next(4, 6)), Color.White, 0f, "Default"));
             Alive = false;
         }
 

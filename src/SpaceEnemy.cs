@@ -182,8 +182,7 @@ namespace BlossomTales2
         {
             Alive = false;
             Game1.playSoundCue("poof");
-            Particle p = new SmokePuff(new Vector3((int)Position.X, (int)Position.Y + puffOffset, (int)Position.Z), 5, 4);
-            Game1.Particles.Add(p);
+            Game1.Particles.Add(new SmokePuff(new Vector3((int)Position.X, (int)Position.Y + puffOffset, (int)Position.Z), 5, 4));
         }
 
         public override void Draw(SpriteBatch spriteBatch)

@@ -302,8 +302,7 @@ namespace BlossomTales2
             {
                 Alive = false;
                 Game1.playSoundCue("poof");
-                Particle particle = new SmokePuff(new Vector3((int)Position.X, (int)Position.Y + puffOffset, (int)Position.Z), puffScale, (puffScale));
-                Game1.Particles.Add(particle);
+                Game1.Particles.Add(new SmokePuff(new Vector3((int)Position.X, (int)Position.Y + puffOffset, (int)Position.Z), puffScale, (puffScale)));
             }
         }
         private enum Animations

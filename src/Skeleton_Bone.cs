@@ -15,7 +15,7 @@ namespace BlossomTales2
         int waitBeforeSlowdown = 0;
         int stage = 0;
         Vector3 originalVelocity;
-        float thingy = 0;
+        float returnSpeed = 0;
         public Skeleton_Bone(Vector3 position, Vector3 velocity, int startx=536)
             : base()
         {
@@ -111,10 +111,10 @@ namespace BlossomTales2
                 {
                     // The return speeds up from 1% to 100% of originalVelocity over about 100
                     // frames.
-                    if (thingy < 1)
+                    if (returnSpeed < 1)
                     {
-                        thingy += 0.01f;
-                        Velocity = originalVelocity*thingy;
+                        returnSpeed += 0.01f;
+                        Velocity = originalVelocity*returnSpeed;
                     }
                     // Bursts when it reaches the square 16 units either side of the launch point.
                     // If the return path misses that square, it keeps flying until it leaves the

@@ -56,8 +56,8 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            // The knife is drawn 20 px above its ground point. Line 205 draws a faint black copy
-            // at ground level as its shadow.
+            // The knife is drawn 20 px above its ground point. The second draw puts a faint
+            // black copy at ground level as its shadow.
             spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - 20), new Microsoft.Xna.Framework.Rectangle(676 + this.Frame * 15, 256, 15, 15), Microsoft.Xna.Framework.Color.White, 0f, new Vector2(8f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
             spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z), new Microsoft.Xna.Framework.Rectangle(676 + this.Frame * 15, 256, 15, 15), Microsoft.Xna.Framework.Color.Black * 0.2f, 0f, new Vector2(8f), this.Scale, this.Se, 5f + this.Zdepth);
         }

@@ -87,8 +87,8 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            // The ball is raised by its height. Line 436 draws a fixed shadow tile at ground
-            // level.
+            // The ball is raised by its height. The second draw puts a fixed shadow tile at
+            // ground level.
             spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(672 + (Frame * 16), 400, 16, 16), Color.White * Alpha, Rotation, new Vector2(8, 12), Scale, Se, Position.Z + Zdepth);
             spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(800, 400, 16, 16), Color.White * Alpha, Rotation, new Vector2(8, 12), Scale, Se, 5 + Zdepth);
         }

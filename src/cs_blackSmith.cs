@@ -111,10 +111,10 @@ namespace BlossomTales2
             this.blacksmith.Alive = false;
             // A real NPC_2 takes the place of the puppet, 4 units nearer in Z. It gets ID 20 and
             // starts at dialogue line 102.
-            NPC_2 npc_ = new NPC_2(this.blacksmith.getPosition() + new Vector3(0f, 0f, -4f));
-            npc_.IDNumber = 20;
-            npc_.linePointer = 102;
-            Game1.CurrentLevel.LevelObjects.Add(npc_);
+            NPC_2 smithNpc = new NPC_2(this.blacksmith.getPosition() + new Vector3(0f, 0f, -4f));
+            smithNpc.IDNumber = 20;
+            smithNpc.linePointer = 102;
+            Game1.CurrentLevel.LevelObjects.Add(smithNpc);
         }
 
         public override void Update(GameTime gameTime)

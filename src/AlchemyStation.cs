@@ -740,11 +740,11 @@ namespace BlossomTales2
 		public void Draw(SpriteBatch spriteBatch)
 		{
 			string text = "";
-			spriteBatch.Draw(Game1.square, new Vector2(0f, 0f), new Rectangle?(new Rectangle(0, 0, Game1.ScreenWidth, Game1.ScreenHeight)), Color.Black * 0.5f, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
-			spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2(8f, 4f), new Rectangle?(new Rectangle(1566, 644, 238, 158)), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
+			spriteBatch.Draw(Game1.square, new Vector2(0f, 0f), new Rectangle(0, 0, Game1.ScreenWidth, Game1.ScreenHeight), Color.Black * 0.5f, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+			spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2(8f, 4f), new Rectangle(1566, 644, 238, 158), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
 			if (this.menuState == AlchemyStation.MenuStates.SellFish || this.menuState == AlchemyStation.MenuStates.SellFlowers)
 			{
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2(112f, 68f), new Rectangle?(new Rectangle(20, 624, 20, 20)), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2(112f, 68f), new Rectangle(20, 624, 20, 20), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 				// Shows gold minus any amount the GUI is still subtracting, so the displayed total
 				// matches the HUD.
 				int shownGold = Game1.player.Gold - Game1.Gui.SubtractGold;
@@ -786,22 +786,22 @@ namespace BlossomTales2
 				{
 					int slot = i * 5 + j;
 					int row = i - this.itemsStartRow;
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle?(new Rectangle(400, 272, 22, 20)), Color.White, 0f, new Vector2(11f, 10f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle(400, 272, 22, 20), Color.White, 0f, new Vector2(11f, 10f), 4f, SpriteEffects.None, 0f);
 					// The selection frame blinks with the 900 ms cycle and is hidden while the
 					// recipe panel has focus.
 					if (slot == this.selectedInt && this.oneSecondTimer < 500 && !this.selectingPotions)
 					{
-						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle?(new Rectangle(400, 294, 22, 20)), Color.White, 0f, new Vector2(11f, 10f), 4f, SpriteEffects.None, 0f);
+						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle(400, 294, 22, 20), Color.White, 0f, new Vector2(11f, 10f), 4f, SpriteEffects.None, 0f);
 					}
 					if (Game1.player.Ingredients.Count > 0 && slot < Game1.player.Ingredients.Count)
 					{
-						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle?(new Rectangle((int)Game1.player.Ingredients[slot] * 20, 624, 20, 20)), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle((int)Game1.player.Ingredients[slot] * 20, 624, 20, 20), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 						// In the sell menus, items that cannot be sold are dimmed with a
 						// translucent black copy of the icon. In forced health-potion mode,
 						// non-health ingredients are dimmed the same way.
 						if (this.menuState == AlchemyStation.MenuStates.SellFish && !EquipableItem.IsFish(Game1.player.Ingredients[slot]) || (this.menuState == AlchemyStation.MenuStates.SellFlowers && !EquipableItem.IsFlower(Game1.player.Ingredients[slot]) || (this.ForceHealthPotion && Game1.player.Ingredients[slot] != EquipableItem.IngredientList.Apple && Game1.player.Ingredients[slot] != EquipableItem.IngredientList.Tulip && Game1.player.Ingredients[slot] != EquipableItem.IngredientList.Mushroom && Game1.player.Ingredients[slot] != EquipableItem.IngredientList.Clover)))
 						{
-							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle?(new Rectangle((int)Game1.player.Ingredients[slot] * 20, 624, 20, 20)), Color.Black * 0.6f, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + j * 88), (float)(top + row * 80)), new Rectangle((int)Game1.player.Ingredients[slot] * 20, 624, 20, 20), Color.Black * 0.6f, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 						}
 						int count = Game1.player.Items_Count[(int)Game1.player.Ingredients[slot]];
 						if (count != 0)
@@ -826,11 +826,11 @@ namespace BlossomTales2
 			// there are 26 items.
 			if (this.itemsStartRow > 0)
 			{
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 44), (float)(top - 64)), new Rectangle?(new Rectangle(1264, 560, 110, 6)), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 44), (float)(top - 64)), new Rectangle(1264, 560, 110, 6), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
 			}
 			if (this.itemsStartRow * 5 + 25 < Game1.player.Ingredients.Count)
 			{
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 44), (float)(top - 64 + 428)), new Rectangle?(new Rectangle(1264, 567, 110, 6)), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 44), (float)(top - 64 + 428)), new Rectangle(1264, 567, 110, 6), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
 			}
 			left = 520;
 			top = 136;
@@ -838,7 +838,7 @@ namespace BlossomTales2
 			{
 				top -= 16;
 			}
-			spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle?(new Rectangle(320, 343, 94, 18)), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
+			spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle(320, 343, 94, 18), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
 			text = "";
 			if (!this.selectingPotions)
 			{
@@ -873,8 +873,8 @@ namespace BlossomTales2
 			if (this.menuState == AlchemyStation.MenuStates.SellFish || this.menuState == AlchemyStation.MenuStates.SellFlowers)
 			{
 				top += 80;
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle?(new Rectangle(320, 343, 94, 18)), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + 70), (float)(top + 36)), new Rectangle?(new Rectangle(20, 624, 20, 20)), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle(320, 343, 94, 18), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + 70), (float)(top + 36)), new Rectangle(20, 624, 20, 20), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 				if (this.selectedInt < Game1.player.Ingredients.Count && this.selectedInt > -1)
 				{
 					if (this.menuState == AlchemyStation.MenuStates.SellFish)
@@ -987,11 +987,11 @@ namespace BlossomTales2
 					{
 						buttonX += 11;
 					}
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle?(new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 				}
 				else
 				{
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 					string keyName = Game1.KeyName(Input.A_Key.ToString());
 					// Only the first character of the key name is drawn, so it fits inside the key
 					// icon.
@@ -1035,11 +1035,11 @@ namespace BlossomTales2
 					{
 						buttonX -= 11;
 					}
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle?(new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 				}
 				else
 				{
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 					string keyName = Game1.KeyName(Input.C_Key.ToString());
 					if (keyName.Length > 1)
 					{
@@ -1064,7 +1064,7 @@ namespace BlossomTales2
 			{
 				left = 508;
 				top = 184;
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle?(new Rectangle(320, 366, 100, 54)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle(320, 366, 100, 54), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 				text = "Recipes";
 				if (Game1.Language != Game1.Languages.English)
 				{
@@ -1087,7 +1087,7 @@ namespace BlossomTales2
 						int potionIndex = k * 5 + l;
 						if (potionIndex < Game1.Globals.Learned_Potions.Count)
 						{
-							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + l * 76), (float)(top + k * 76 - 4)), new Rectangle?(new Rectangle((int)Game1.Globals.Learned_Potions[potionIndex] * 32, 592, 32, 32)), Color.White, 0f, new Vector2(16f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + l * 76), (float)(top + k * 76 - 4)), new Rectangle((int)Game1.Globals.Learned_Potions[potionIndex] * 32, 592, 32, 32), Color.White, 0f, new Vector2(16f), 4f, SpriteEffects.None, 0f);
 						}
 						if (potionIndex == this.selectedInt && this.selectingPotions)
 						{
@@ -1096,13 +1096,13 @@ namespace BlossomTales2
 							{
 								alpha = 1f;
 							}
-							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + l * 76), (float)(top + k * 76)), new Rectangle?(new Rectangle(470, 292, 22, 22)), Color.White * alpha, 0f, new Vector2(11f, 11f), 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + l * 76), (float)(top + k * 76)), new Rectangle(470, 292, 22, 22), Color.White * alpha, 0f, new Vector2(11f, 11f), 4f, SpriteEffects.None, 1f);
 						}
 					}
 				}
 				left = 580;
 				top = 446;
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 50), (float)(top - 42)), new Rectangle?(new Rectangle(464, 400, 82, 22)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 50), (float)(top - 42)), new Rectangle(464, 400, 82, 22), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 0f);
 				for (int m = 0; m < 4; m++)
 				{
 					if (this.BrewState == 0)
@@ -1123,7 +1123,7 @@ namespace BlossomTales2
 								// never indexes past its one element.
 								if (recipe.Length > 3)
 								{
-									spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 2 + m * 76), (float)(top - 2)), new Rectangle?(new Rectangle(recipe[m] * 20, 624, 20, 20)), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+									spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 2 + m * 76), (float)(top - 2)), new Rectangle(recipe[m] * 20, 624, 20, 20), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 									int owned = Game1.player.Items_Count[recipe[m]];
 									spriteBatch.DrawString(Game1.font0b, owned.ToString(), this.leftCorner + new Vector2((float)(left + m * 76), (float)top) + new Vector2(36f, 48f), Color.Black, 0f, Game1.font0b.MeasureString(owned.ToString()), 2f, SpriteEffects.None, 0f);
 									spriteBatch.DrawString(Game1.font0b, owned.ToString(), this.leftCorner + new Vector2((float)(left + m * 76), (float)top) + new Vector2(44f, 48f), Color.Black, 0f, Game1.font0b.MeasureString(owned.ToString()), 2f, SpriteEffects.None, 0f);
@@ -1135,21 +1135,21 @@ namespace BlossomTales2
 									if (owned == 0)
 									{
 										spriteBatch.DrawString(Game1.font0b, owned.ToString(), this.leftCorner + new Vector2((float)(left + m * 76), (float)top) + new Vector2(40f, 48f), Color.Red * 0.9f, 0f, Game1.font0b.MeasureString(owned.ToString()), 2f, SpriteEffects.None, 0f);
-										spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + m * 76), (float)top), new Rectangle?(new Rectangle(recipe[m] * 20, 624, 20, 20)), Color.Black * 0.3f, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+										spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left + m * 76), (float)top), new Rectangle(recipe[m] * 20, 624, 20, 20), Color.Black * 0.3f, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 									}
 								}
 							}
 						}
 						else if (m < this.ingredients.Count)
 						{
-							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 2 + m * 76), (float)(top - 2)), new Rectangle?(new Rectangle((int)this.ingredients[m] * 20, 624, 20, 20)), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)(left - 2 + m * 76), (float)(top - 2)), new Rectangle((int)this.ingredients[m] * 20, 624, 20, 20), Color.White, 0f, new Vector2(10f), 4f, SpriteEffects.None, 0f);
 						}
 					}
 				}
 				left = 588;
 				top = 532;
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle?(new Rectangle(400, 272, 22, 20)), Color.White, 0f, new Vector2(11f, 10f), 4f, SpriteEffects.None, 0f);
-				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle?(new Rectangle(352, 592, 32, 32)), Color.White, 0f, new Vector2(16f), this.emptyJarScale, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle(400, 272, 22, 20), Color.White, 0f, new Vector2(11f, 10f), 4f, SpriteEffects.None, 0f);
+				spriteBatch.Draw(Game1.masterTileset, this.leftCorner + new Vector2((float)left, (float)top), new Rectangle(352, 592, 32, 32), Color.White, 0f, new Vector2(16f), this.emptyJarScale, SpriteEffects.None, 0f);
 				// Counts every empty jar in the inventory, since each jar is a separate entry.
 				int jarCount = 0;
 				for (int n = 0; n < Game1.player.Inventory.Count; n++)
@@ -1172,11 +1172,11 @@ namespace BlossomTales2
 					{
 						buttonX += 11;
 					}
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle?(new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 				}
 				else
 				{
-					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 					string keyName = Game1.KeyName(Input.A_Key.ToString());
 					if (keyName.Length > 1)
 					{
@@ -1216,11 +1216,11 @@ namespace BlossomTales2
 					if (Input.UsingController)
 					{
 						int buttonX = 22;
-						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle?(new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position + new Vector2(4f, 2f), new Rectangle(buttonX, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 					}
 					else
 					{
-						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw(Game1.masterTileset, this.leftCorner + position, new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 						string keyName = Game1.KeyName(Input.B_Key.ToString());
 						if (keyName.Length > 1)
 						{

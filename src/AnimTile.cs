@@ -105,26 +105,26 @@ namespace BlossomTales2
 					// A third row is never reached.
 					if (this.frame > 14)
 					{
-						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle?(new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
 					}
 					else
 					{
-						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle?(new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
 					}
 				}
 				else if (this.frameOrder[this.frame] > 14)
 				{
-					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle?(new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
 				}
 				else
 				{
-					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle?(new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
 				}
 				// Debug line for the collision width, widened by 60 and centred on the draw point.
 				// It draws one depth unit above the tile.
 				if (Input.IsKeyDown(Keys.A) && Game1.animEditor.debugging)
 				{
-					spriteBatch.Draw(Game1.square, this.finalDrawVector, new Rectangle?(new Rectangle(0, 0, this.collWidth * 4 + 60, 2)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * 1f, 0f, new Vector2((float)(this.collWidth * 2 + 30), 1f), 1f, this.Se, this.zDepth + 1f);
+					spriteBatch.Draw(Game1.square, this.finalDrawVector, new Rectangle(0, 0, this.collWidth * 4 + 60, 2), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * 1f, 0f, new Vector2((float)(this.collWidth * 2 + 30), 1f), 1f, this.Se, this.zDepth + 1f);
 				}
 			}
 		}
@@ -153,20 +153,20 @@ namespace BlossomTales2
 			{
 				if (this.frame > 14)
 				{
-					spriteBatch.Draw(this.sprite, position, new Rectangle?(new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+					spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
 					return;
 				}
-				spriteBatch.Draw(this.sprite, position, new Rectangle?(new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+				spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
 				return;
 			}
 			else
 			{
 				if (this.frameOrder[this.frame] > 14)
 				{
-					spriteBatch.Draw(this.sprite, position, new Rectangle?(new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+					spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
 					return;
 				}
-				spriteBatch.Draw(this.sprite, position, new Rectangle?(new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height)), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+				spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
 				return;
 			}
 		}

@@ -392,18 +392,18 @@ namespace BlossomTales2
             if (Row == 3)
             {
                 // Row 3 reuses the Row 0 sprite strip.
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(696 + (this.Frame * 26), 768, 26, 54)), Color.White * Alpha,
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(696 + (this.Frame * 26), 768, 26, 54), Color.White * Alpha,
                     Rotation, new Vector2(13, 27), Scale, Se, Position.Z + 300 + Zdepth);
             }
             else
             {
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(696 + (this.Frame * 26), 768 + (this.Row * 54), 26, 54)), Color.White * Alpha,
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(696 + (this.Frame * 26), 768 + (this.Row * 54), 26, 54), Color.White * Alpha,
                                  Rotation, new Vector2(13, 27), Scale, Se, Position.Z + 300 + Zdepth);
             }
         }
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(851, 368, 77, 59)), Color.White * 0.2f,
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(851, 368, 77, 59), Color.White * 0.2f,
                                  Rotation, new Vector2(60, 29), Scale, Se, 0f);
         }
         public override void Die()

@@ -61,11 +61,11 @@ namespace BlossomTales2
         }
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(176, 208, 16, 16)), Color.White * Alpha,
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(176, 208, 16, 16), Color.White * Alpha,
                                  0f, new Vector2(8, 8), 4, Se, Position.Z + Zdepth);
 
             // The shadow is drawn at ground level by leaving out the height.
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z), new Rectangle?(new Rectangle(176, 208, 16, 16)), Color.Black * .3f,
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(176, 208, 16, 16), Color.Black * .3f,
                                  0f, new Vector2(8, 8), 4, Se, 4 + Zdepth);
         }
         /// <summary>

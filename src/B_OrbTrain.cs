@@ -150,7 +150,7 @@ namespace BlossomTales2
         }
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(320 + (this.Frame * 29), 447 + (this.Row * 29), 29, 29)), Color.White * Alpha,
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(320 + (this.Frame * 29), 447 + (this.Row * 29), 29, 29), Color.White * Alpha,
                                  Rotation, new Vector2(15), Scale, Se, Position.Z + 1000);
         }
 

@@ -119,69 +119,69 @@ namespace BlossomTales2
 			float zBase = this.Zdepth;
 
 			if (this.Velocity.Z == 0f) {
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32)), Color.White, 0.0f, new Vector2(8f, 16f), this.Scale, this.Se, zBase);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32), Color.White, 0.0f, new Vector2(8f, 16f), this.Scale, this.Se, zBase);
 
 				int extraH = 64;
 				// Tile 1 and the tail already cover two tiles, so the middle count is Size.Y - 2.
 				// For example, Size.Y = 4 draws two middles at +64 and +128, and the tail then
 				// starts at +192 + growingAdd.
 				for (int i = 2; (float)i < this.Size.Y; i++) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + extraH)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 16)), Color.White, 0.0f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + extraH)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 16), Color.White, 0.0f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase);
 					extraH += 64;
 				}
 
 				// This source row is 1 pixel tall, so a Y scale of growingAdd makes it exactly
 				// growingAdd pixels long and closes the gap before the tail.
 				if (this.growingAdd > 0) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + extraH)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 1)), Color.White, 0.0f, new Vector2(8f, 0f), new Vector2(this.Scale, this.growingAdd), this.Se, zBase + 0.1f);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + extraH)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 1), Color.White, 0.0f, new Vector2(8f, 0f), new Vector2(this.Scale, this.growingAdd), this.Se, zBase + 0.1f);
 				}
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + extraH + this.growingAdd)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 48, 32, 32)), Color.White, 0.0f, new Vector2(8f, 0f), this.Scale, this.Se, zBase);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + extraH + this.growingAdd)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 48, 32, 32), Color.White, 0.0f, new Vector2(8f, 0f), this.Scale, this.Se, zBase);
 
 				// water level extra rendering
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y, 32, 32)), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 16f), this.Scale, this.Se, zBase - 0.2f);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y, 32, 32), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 16f), this.Scale, this.Se, zBase - 0.2f);
 
 				int extraHWater = 64;
 				for (int i = 2; (float)i < this.Size.Y; i++) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z + extraHWater)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 16)), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase - 0.2f);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z + extraHWater)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 16), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase - 0.2f);
 					extraHWater += 64;
 				}
 
 				if (this.growingAdd > 0) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z + extraHWater)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 1)), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 0f), new Vector2(this.Scale, (float)this.growingAdd), this.Se, zBase - 0.3f);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z + extraHWater)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 1), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 0f), new Vector2(this.Scale, (float)this.growingAdd), this.Se, zBase - 0.3f);
 				}
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z + extraHWater + this.growingAdd)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 48, 32, 32)), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 0f), this.Scale, this.Se, zBase - 0.2f);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z + extraHWater + this.growingAdd)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 48, 32, 32), Color.White * Game1.WaterLevelAlpha, 0.0f, new Vector2(8f, 0f), this.Scale, this.Se, zBase - 0.2f);
 			} else {
 				// Velocity Z != 0 (horizontal orientation)
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32)), Color.White, -1.57079637f, new Vector2(8f, 16f), this.Scale, this.Se, zBase);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32), Color.White, -1.57079637f, new Vector2(8f, 16f), this.Scale, this.Se, zBase);
 
 				int extraHH = 64;
 				for (int i = 2; (float)i < this.Size.Y; i++) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHH), (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 16)), Color.White, -1.57079637f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHH), (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 16), Color.White, -1.57079637f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase);
 					extraHH += 64;
 				}
 
 				if (this.growingAdd > 0) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHH), (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 1)), Color.White, -1.57079637f, new Vector2(8f, 0f), new Vector2(this.Scale, this.growingAdd), this.Se, zBase + 0.1f);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHH), (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 32, 32, 1), Color.White, -1.57079637f, new Vector2(8f, 0f), new Vector2(this.Scale, this.growingAdd), this.Se, zBase + 0.1f);
 				}
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHH + this.growingAdd), (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 48, 32, 32)), Color.White, -1.57079637f, new Vector2(8f, 0f), this.Scale, this.Se, zBase);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHH + this.growingAdd), (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 48, 32, 32), Color.White, -1.57079637f, new Vector2(8f, 0f), this.Scale, this.Se, zBase);
 
 				// water level extra rendering
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y, 32, 32)), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 16f), this.Scale, this.Se, zBase - 0.2f);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y, 32, 32), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 16f), this.Scale, this.Se, zBase - 0.2f);
 
 				int extraHHW = 64;
 				for (int i = 2; (float)i < this.Size.Y; i++) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHHW), (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 16)), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase - 0.2f);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHHW), (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 16), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 0.0f), this.Scale, this.Se, zBase - 0.2f);
 					extraHHW += 64;
 				}
 
 				if (this.growingAdd > 0) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHHW), (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 1)), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 0f), new Vector2(this.Scale, this.growingAdd), this.Se, zBase - 0.3f);
+					spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHHW), (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 32, 32, 1), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 0f), new Vector2(this.Scale, this.growingAdd), this.Se, zBase - 0.3f);
 				}
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHHW + this.growingAdd), (float)((int)this.Position.Z + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 48, 32, 32)), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 0f), this.Scale, this.Se, zBase - 0.2f);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X + extraHHW + this.growingAdd), (float)((int)this.Position.Z + 64)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + 48, 32, 32), Color.White * Game1.WaterLevelAlpha, -1.57079637f, new Vector2(8f, 0f), this.Scale, this.Se, zBase - 0.2f);
 			}
 		}
 
@@ -192,9 +192,9 @@ namespace BlossomTales2
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
 			if (this.Velocity.Z == 0f) {
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32)), Color.White, 0.0f, new Vector2(8f, 16f), this.Scale, this.Se, 10f);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 32, 32), Color.White, 0.0f, new Vector2(8f, 16f), this.Scale, this.Se, 10f);
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)((int)position.Y + 64)), new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 48, 32, 32)), Color.White, 0.0f, new Vector2(8f, 0.0f), this.Scale, this.Se, 10f);
+				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)((int)position.Y + 64)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 48, 32, 32), Color.White, 0.0f, new Vector2(8f, 0.0f), this.Scale, this.Se, 10f);
 			}
 		}
 	}

@@ -480,22 +480,22 @@ namespace BlossomTales2
         {
             // The source row is shifted down by DamageHeight, three rows (DamageOffset), to draw
             // the hurt flash variant of the frame.
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y + DamageHeight + (Row * FrameSize.Y), FrameSize.X, FrameSize.Y)), Color.White, 0, Center, Scale, Se, Position.Z + Zdepth);
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle?(new Rectangle(TextureOffset.X + 304, TextureOffset.Y + 38*0, 38, FrameSize.Y)), Color.White * 0.3f, 0, new Vector2(19, 28), Scale, Se, 5 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y + DamageHeight + (Row * FrameSize.Y), FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, Position.Z + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + 304, TextureOffset.Y + 38*0, 38, FrameSize.Y), Color.White * 0.3f, 0, new Vector2(19, 28), Scale, Se, 5 + Zdepth);
            
             // The beam and its glow are drawn only from 1000 on, which matches when laserLength
             // starts to grow.
             if(laserTimer > 1000)
             {
-                spriteBatch.Draw(Sprite, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - (int)Position.Y - laserOffset.Y), new Rectangle?(new Rectangle(TextureOffset.X + 38 * 8, TextureOffset.Y + 38 * 1, 16, 16)), Color.White * 0.8f, 0, new Vector2(8, 8), new Vector2(Scale + laserWidth * 2, Scale + (laserWidth * 2) - 1), Se, Position.Z + Zdepth + 16f);
+                spriteBatch.Draw(Sprite, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - (int)Position.Y - laserOffset.Y), new Rectangle(TextureOffset.X + 38 * 8, TextureOffset.Y + 38 * 1, 16, 16), Color.White * 0.8f, 0, new Vector2(8, 8), new Vector2(Scale + laserWidth * 2, Scale + (laserWidth * 2) - 1), Se, Position.Z + Zdepth + 16f);
                 // A one-pixel-tall strip is scaled in Y by laserLength and rotated, so its height
                 // equals the beam length in pixels.
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(874, 266, 12, 1)), Color.White, laserRotation, new Vector2(6, 1), new Vector2(3 + laserWidth, laserLength), SpriteEffects.None, Position.Z + 1f + Zdepth);
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(874, 262, 12, 4)), Color.White, laserRotation + (float)Math.PI, new Vector2(6, 4), new Vector2(3 + laserWidth, 4), SpriteEffects.None, Position.Z + 2f + Zdepth);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(874, 266, 12, 1), Color.White, laserRotation, new Vector2(6, 1), new Vector2(3 + laserWidth, laserLength), SpriteEffects.None, Position.Z + 1f + Zdepth);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(874, 262, 12, 4), Color.White, laserRotation + (float)Math.PI, new Vector2(6, 4), new Vector2(3 + laserWidth, 4), SpriteEffects.None, Position.Z + 2f + Zdepth);
 
                 if (laserLength >= desLL)
                 {
-                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle?(new Rectangle(858, 262, 16, 16)), Color.White, 0, new Vector2(8, 8), 3 + (laserWidth * 2), SpriteEffects.None, Position.Z + 2f + Zdepth);
+                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(858, 262, 16, 16), Color.White, 0, new Vector2(8, 8), 3 + (laserWidth * 2), SpriteEffects.None, Position.Z + 2f + Zdepth);
                 }
             }
         }
@@ -503,12 +503,12 @@ namespace BlossomTales2
         {
             if (laserTimer > 1000)
             {
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(874+12, 270, 18, 1)), Color.White * 0.4f, laserRotation, new Vector2(9, 1), new Vector2(3 + laserWidth, laserLength), SpriteEffects.None, 1f);
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(874+12, 262, 18, 8)), Color.White * 0.4f, laserRotation + (float)Math.PI, new Vector2(9, 8), new Vector2(3 + laserWidth, 4), SpriteEffects.None, 1f);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(874+12, 270, 18, 1), Color.White * 0.4f, laserRotation, new Vector2(9, 1), new Vector2(3 + laserWidth, laserLength), SpriteEffects.None, 1f);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(874+12, 262, 18, 8), Color.White * 0.4f, laserRotation + (float)Math.PI, new Vector2(9, 8), new Vector2(3 + laserWidth, 4), SpriteEffects.None, 1f);
 
                 if (laserLength >= desLL)
                 {
-                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle?(new Rectangle(858, 262, 16, 16)), Color.White * 0.3f, 0, new Vector2(8, 8), 3 + (laserWidth * 2), SpriteEffects.None, 1f);   
+                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(858, 262, 16, 16), Color.White * 0.3f, 0, new Vector2(8, 8), 3 + (laserWidth * 2), SpriteEffects.None, 1f);   
                 }
             }
         }

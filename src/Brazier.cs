@@ -68,7 +68,7 @@ namespace BlossomTales2
         {
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)this.Position.X, (int)this.Position.Z),
-                new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * 28, this.TextureOffset.Y, 28, 28)),
+                new Rectangle(this.TextureOffset.X + this.Frame * 28, this.TextureOffset.Y, 28, 28),
                 Color.White,
                 0.0f,
                 new Vector2(14, 18),
@@ -81,7 +81,7 @@ namespace BlossomTales2
                 // The flame strips start 56 pixels across, past the two 28-pixel brazier frames.
                 spriteBatch.Draw(this.Sprite,
                     new Vector2((int)this.Position.X, (int)this.Position.Z - 16),
-                new Rectangle?(new Rectangle(this.TextureOffset.X + 56 + flameFrame * 21, this.TextureOffset.Y, 21, 28)),
+                new Rectangle(this.TextureOffset.X + 56 + flameFrame * 21, this.TextureOffset.Y, 21, 28),
                     Color.White,
                     0.0f,
                 new Vector2(11, 22),
@@ -98,7 +98,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * 28, this.TextureOffset.Y, 28, 28)),
+                new Rectangle(this.TextureOffset.X + this.Frame * 28, this.TextureOffset.Y, 28, 28),
                 Color.White,
                 0.0f,
                 new Vector2(14, 18),
@@ -114,7 +114,7 @@ namespace BlossomTales2
                 spriteBatch.Draw(Game1.playersprite,
                 new Vector2((int)Position.X,
                     (int)Position.Z - (int)Position.Y - 32),
-                    new Rectangle?(new Rectangle(1889, 865, 158, 158)),
+                    new Rectangle(1889, 865, 158, 158),
                     Color.White * tla * 0.7f,
                     0.0f,
                     new Vector2(79, 79),
@@ -255,7 +255,7 @@ namespace BlossomTales2
         {
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)this.Position.X, (int)this.Position.Z),
-                new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * 57, this.TextureOffset.Y, 57, 66)),
+                new Rectangle(this.TextureOffset.X + this.Frame * 57, this.TextureOffset.Y, 57, 66),
                 Color.White,
                 0.0f,
                 new Vector2(30, 52),
@@ -271,7 +271,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(this.Sprite,
                 new Vector2((int)position.X, (int)position.Y),
-                new Rectangle?(new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 57, 66)),
+                new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 57, 66),
                 Color.White,
                 0.0f,
                 new Vector2(30, 52),
@@ -365,7 +365,7 @@ namespace BlossomTales2
                 //debugging hitbox
                 spriteBatch.Draw(Game1.square,
                     new Vector2((int)this.Position.X - 32, (int)this.Position.Z - 32),
-                    new Rectangle?(new Rectangle(0, 0, (int)Size.X, (int)Size.Z)),
+                    new Rectangle(0, 0, (int)Size.X, (int)Size.Z),
                     Color.White * 0.3f,
                     0,
                     Vector2.Zero,
@@ -388,7 +388,7 @@ namespace BlossomTales2
         {
             spriteBatch.Draw(Game1.square,
                 new Vector2((int)position.X - 32, (int)position.Y - 32),
-                new Rectangle?(new Rectangle(0, 0, (int)Size.X, (int)Size.Z)),
+                new Rectangle(0, 0, (int)Size.X, (int)Size.Z),
                 Color.White * 0.3f,
                 0,
                 Vector2.Zero,

@@ -68,7 +68,7 @@ namespace BlossomTales2
 					new Vector2(
 					   (int)this.Position.X + 0,
 					   (int)this.Position.Z + 0),
-					new Rectangle?(new Rectangle((int)30 * 16, 0 * 16, 16, 16)),
+					new Rectangle((int)30 * 16, 0 * 16, 16, 16),
 					Color.White * this.Velocity.Y, 0,
 					Vector2.Zero, 4, SpriteEffects.None,
 					2.1f);
@@ -80,7 +80,7 @@ namespace BlossomTales2
 				new Vector2(
 				   (int)this.Position.X + 0,
 				   (int)this.Position.Z + 0),
-				new Rectangle?(new Rectangle(0, 0, 16, 16)),
+				new Rectangle(0, 0, 16, 16),
 				Color.Red, 0,
 				Vector2.Zero, 4, SpriteEffects.None,
 				5000f);
@@ -89,7 +89,7 @@ namespace BlossomTales2
 
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
-			spriteBatch.Draw(Game1.square, new Vector2((int)position.X + 0, (int)position.Y + 0), new Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), Color.White * 0.3f, 0f, Vector2.Zero, 4, SpriteEffects.None, 5999f);
+			spriteBatch.Draw(Game1.square, new Vector2((int)position.X + 0, (int)position.Y + 0), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), Color.White * 0.3f, 0f, Vector2.Zero, 4, SpriteEffects.None, 5999f);
 			spriteBatch.DrawString(Game1.font0b, "Bur\nTreas", new Vector2((int)position.X + 0, (int)position.Y + 0) + new Vector2(this.Size.X * 2, this.Size.Z * 2), Color.Black, 0f, Game1.font0b.MeasureString("Bur\nTreas") / 2, 3, SpriteEffects.None, 5999.100f);
 		}
 

@@ -55,7 +55,7 @@ namespace BlossomTales2
                 new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
                 Game1.Particles.Add(new P_Dust(this.Position + new Vector3(Game1.RandomNumber.Next(-4, 4), 0, Game1.RandomNumber.Next(-4, 4)),
                     new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)),
-                    new Vector3(1f, 0f, 1f), new Color((int)255, (int)200, (int)100), 1, 0));
+                    new Vector3(1f, 0f, 1f), new Color(255, 200, 100), 1, 0));
             }
             if (Stopped)
             {

@@ -71,7 +71,7 @@ namespace BlossomTales2
                         // keeps the arrow from hitting the trap on launch.
                         arrow.ignoreCollision = 10;
                         arrow.Position += arrow.Velocity * 5;
-                        Game1.Projectiles.Add((B_Arrow)arrow);
+                        Game1.Projectiles.Add(arrow);
                     }
                     if (Frame > 6) Frame = 0;
                 }

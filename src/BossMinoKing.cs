@@ -841,9 +841,9 @@ namespace BlossomTales2
             {
                 // The body is drawn at Z minus height so raised objects sit higher on screen. It
                 // is depth-sorted by Z.
-                spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle((int)TextureOffset.X + Frame * FrameSize.X, (int)TextureOffset.Y + (int)DamageHeight + 32 + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + Zdepth);
-                spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle((int)TextureOffset.X + 240, (int)TextureOffset.Y + 64, 48, 18), Color.White * 0.3f, 0.0f, new Vector2(24, 9), Scale, Se, 5.55f + Zdepth);
-                spriteBatch.Draw(Sprite, new Vector2((int)ballPX, (int)ballPZ - (int)ballPY - (int)ballYOffset), new Rectangle((int)TextureOffset.X + ballFrame * 32, (int)TextureOffset.Y, 32, 32), Color.White * ballAlpha, 0.0f, new Vector2(16, 16), Scale, Se, ballPZ + Zdepth);
+                spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + DamageHeight + 32 + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + Zdepth);
+                spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + 240, TextureOffset.Y + 64, 48, 18), Color.White * 0.3f, 0.0f, new Vector2(24, 9), Scale, Se, 5.55f + Zdepth);
+                spriteBatch.Draw(Sprite, new Vector2((int)ballPX, (int)ballPZ - (int)ballPY - (int)ballYOffset), new Rectangle(TextureOffset.X + ballFrame * 32, TextureOffset.Y, 32, 32), Color.White * ballAlpha, 0.0f, new Vector2(16, 16), Scale, Se, ballPZ + Zdepth);
                 spriteBatch.Draw(Game1.masterTileset, new Vector2((int)ballPX, (int)ballPZ), new Rectangle(690, 360, 18, 8), Color.White * 0.3f * ballAlpha, 0.0f, new Vector2(9, 3), 4, SpriteEffects.None, 4 + Zdepth);
             }
 
@@ -870,7 +870,7 @@ namespace BlossomTales2
             if (Animation != Animations.Invisible)
             {
                 // The glow is drawn at the ball point without the bob offset.
-                spriteBatch.Draw(Sprite, new Vector2((int)ballPX, (int)ballPZ - (int)ballPY), new Rectangle((int)TextureOffset.X + ballFrame * 32, (int)TextureOffset.Y, 32, 32), Color.White * lightAlpha * ballAlpha, 0.0f, new Vector2(16, 16), Scale, Se, 0);
+                spriteBatch.Draw(Sprite, new Vector2((int)ballPX, (int)ballPZ - (int)ballPY), new Rectangle(TextureOffset.X + ballFrame * 32, TextureOffset.Y, 32, 32), Color.White * lightAlpha * ballAlpha, 0.0f, new Vector2(16, 16), Scale, Se, 0);
             }
 
             for (int i = 0; i < 4; i++)

@@ -168,7 +168,7 @@ namespace BlossomTales2
                     // The brute form stands still between attacks; leftover charge velocity is
                     // bled off here.
                     VelocityToZero(.3f);
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 160)
                     {
                         Timer = 0;
@@ -197,7 +197,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.Jump)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -272,7 +272,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.ThrowBottle)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -298,7 +298,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.DrinkPotion)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -317,7 +317,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.TransformHyde)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 100)
                     {
                         Timer = 0;
@@ -329,7 +329,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.TransformJekyl)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -341,7 +341,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.RaiseArms)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -368,7 +368,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.WalkHyde)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 40)
                     {
                         Timer = 0;
@@ -402,7 +402,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.Dazed)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -419,7 +419,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.GroundPound)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 70)
                     {
                         Timer = 0;
@@ -443,7 +443,7 @@ namespace BlossomTales2
                 }
                 else if (Animation == BossScientist.Animations.ShootSide || Animation == BossScientist.Animations.ShootDown)
                 {
-                    Timer += (int)gameTime.ElapsedGameTime.Milliseconds;
+                    Timer += gameTime.ElapsedGameTime.Milliseconds;
                     if (Timer > 70)
                     {
                         Timer = 0;

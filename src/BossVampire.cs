@@ -724,7 +724,7 @@ namespace BlossomTales2
 							// The three spawn points are the two side corners and the centre of
 							// the row. A random flip swaps between top and bottom rows. dir picks
 							// which one the real boss takes; the decoys get the others.
-							Vector2 d1 = new Vector2((int)(minX), (int)(minY));
+							Vector2 d1 = new Vector2(minX, minY);
 							Vector2 d2 = new Vector2(maxX, minY);
 							Vector2 t = new Vector2((Game1.CurrentLevel.Width) * 32, maxY);
 							if (Game1.RandomNumber.Next(10) > 4)
@@ -1028,7 +1028,7 @@ namespace BlossomTales2
 			{
 				// The laser runs from the room centre. MoveToPosition walks there, and the Timer
 				// of -1000 adds a wind-up.
-				Vector2 midPoint = new Vector2((int)(Game1.CurrentLevel.Width * 64 / 2), (int)(Game1.CurrentLevel.Height * 64 / 2));
+				Vector2 midPoint = new Vector2(Game1.CurrentLevel.Width * 64 / 2, Game1.CurrentLevel.Height * 64 / 2);
 				MoveToPosition(new Vector3(midPoint.X, 0, midPoint.Y));
 
 				Frame = 0;
@@ -1141,7 +1141,7 @@ namespace BlossomTales2
 			{
 				for (int col = left; col < right; col++)
 				{
-					int correctedCoordinatesPlusX = (int)((col) * 64);
+					int correctedCoordinatesPlusX = (col) * 64;
 					if (Game1.CurrentLevel.Grid_Collision[row, col] > 0 && CollisionInts.Contains(Game1.CurrentLevel.Grid_Collision[row, col]))
 					{
 						Rectangle collider = new Rectangle(col * 64, row * 64, 64, 64);
@@ -1184,7 +1184,7 @@ namespace BlossomTales2
 			{
 				for (int col = left; col < right; col++)
 				{
-					int correctedCoordinatesPlusZ = (int)((row) * 64);
+					int correctedCoordinatesPlusZ = (row) * 64;
 					if (Game1.CurrentLevel.Grid_Collision[row, col] > 0 && CollisionInts.Contains(Game1.CurrentLevel.Grid_Collision[row, col]))
 					{
 						Rectangle collider = new Rectangle(col * 64, row * 64, 64, 64);

@@ -68,7 +68,7 @@ namespace BlossomTales2
 					new Vector2(
 					   (int)this.Position.X + 0,
 					   (int)this.Position.Z + 0),
-					new Rectangle((int)30 * 16, 0 * 16, 16, 16),
+					new Rectangle(30 * 16, 0 * 16, 16, 16),
 					Color.White * this.Velocity.Y, 0,
 					Vector2.Zero, 4, SpriteEffects.None,
 					2.1f);

@@ -118,7 +118,7 @@ namespace BlossomTales2
             doorTop.Zdepth = -doorTop.myZ + 3;
             // The light fades out and is then pushed 5000 along X. openDoor adds another 5000, and
             // placeMorklaOutOfWater subtracts 5000, so these shifts must stay balanced.
-            tweener.Tween(light, new { opacity = (int)0  }, 0.5f, 0).OnComplete(delegate { light.position.X += 5000;});
+            tweener.Tween(light, new { opacity = 0  }, 0.5f, 0).OnComplete(delegate { light.position.X += 5000;});
             tweener.Timer(0.5f, 0).OnComplete(delegate { Game1.playSoundCue("doorShut"); Game1.Camera.Shake(8, 0.98f); raiseMorkla(); });
         }
         public void raiseMorkla()
@@ -537,7 +537,7 @@ namespace BlossomTales2
             tweener.Tween(head, new { rotation = 0 }, 0.4f, 0).Ease(Ease.BackOut);
             // The overlay takes 0.4 seconds to cover the player, and shakeOffSnot starts only once
             // it is opaque.
-            tweener.Tween(slimeOverlay, new { Alpha = (int)1 }, 0.4f, 0).OnComplete(shakeOffSnot);
+            tweener.Tween(slimeOverlay, new { Alpha = 1 }, 0.4f, 0).OnComplete(shakeOffSnot);
             head.play("idle", "none", "none");
             Game1.playSoundCue("blank113");
             Game1.Camera.Shake(9, 0.98f);
@@ -590,7 +590,7 @@ namespace BlossomTales2
             {
                 // Small upward hop as the player shakes off the snot.
                 Game1.player.Velocity.Y = 6;
-                tweener.Tween(slimeOverlay, new { Alpha = (int)0 }, 0.5f, 0);
+                tweener.Tween(slimeOverlay, new { Alpha = 0 }, 0.5f, 0);
                 tweener.Timer(1, 0).OnComplete(delegate
                 {
                     Game1.player.MoveToTarget = true;
@@ -740,7 +740,7 @@ namespace BlossomTales2
                 door.play("open", "hide", "none");
             // Pushes the light back onto the scene and fades it to full, then returns control to
             // the player.
-            tweener.Timer(0.1f, 0).OnComplete(delegate { light.opacity = 0; light.position.X +=5000;  tweener.Tween(light, new { opacity = (int)255 }, 0.75f, 0); Game1.player.RemovePlayerControls = false; });
+            tweener.Timer(0.1f, 0).OnComplete(delegate { light.opacity = 0; light.position.X +=5000;  tweener.Tween(light, new { opacity = 255 }, 0.75f, 0); Game1.player.RemovePlayerControls = false; });
             });
 
             tweener.Tween(flipperR, new { rotation = 25 }, 2, 0).Reflect().Repeat();

@@ -27,7 +27,7 @@ namespace BlossomTales2
         {
             // State 9 is moved to 10 here, so reaching 9 is enough to open the castle on the next
             // load.
-            if ((int)Game1.Globals.SandCastle_State == 9)
+            if (Game1.Globals.SandCastle_State == 9)
             {
                 Game1.Globals.SandCastle_State = 10;
             }

@@ -128,7 +128,7 @@ namespace BlossomTales2 {
 			
 			// Whole seconds left are shown as 0:SS, e.g. 7400 ms gives "0:07" and 38000 gives
 			// "0:38".
-			this.TimerString = ((int)(this.TimerTimer/1000)).ToString();
+			this.TimerString = (this.TimerTimer/1000).ToString();
 			if (this.TimerString.Length < 2) {
 				this.TimerString = "0:0" + this.TimerString.ToString();
 			} else {

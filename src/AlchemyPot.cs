@@ -366,7 +366,7 @@ namespace BlossomTales2
                 particleTimer = 0;
                 // Particles spawn at a fixed height of 44, within ±24 px horizontally and 2 to 20
                 // px in front of the pot, tinted with the current goo colour.
-                P_RobParticle p = new P_RobParticle(new Vector3(Position.X + (float)Game1.RandomNumber.Next(-24, 24), 44, Position.Z + (float)Game1.RandomNumber.Next(2, 20)), new Vector3((float)1.000f * (float)Game1.RandomNumber.Next(1, 4)), colour, Game1.RandomFloat(40, 60, 10), Game1.RandomFloat(70, 80, 10), Game1.RandomFloat(10, 40, 100), "Default");
+                P_RobParticle p = new P_RobParticle(new Vector3(Position.X + (float)Game1.RandomNumber.Next(-24, 24), 44, Position.Z + (float)Game1.RandomNumber.Next(2, 20)), new Vector3(1.000f * (float)Game1.RandomNumber.Next(1, 4)), colour, Game1.RandomFloat(40, 60, 10), Game1.RandomFloat(70, 80, 10), Game1.RandomFloat(10, 40, 100), "Default");
                 p.sineX();
                 p.glow = true;
                 p.scaleWobble();

@@ -94,7 +94,7 @@ namespace BlossomTales2
 				float num = this.zDepth + this.additionalZdepth;
 				// Position is cut to whole units. Adding center * 4 offsets the rotation origin at
 				// the default scale of 4, so a rotated tile still has its top-left at position.
-				this.finalDrawVector = new Vector2((float)((int)this.position.X + this.center.X * 4f), (float)((int)this.position.Y + this.center.Y * 4f));
+				this.finalDrawVector = new Vector2((int)this.position.X + this.center.X * 4f, (int)this.position.Y + this.center.Y * 4f);
 				// With fewer than 3 entries, frameOrder is ignored and frame picks the sheet cell
 				// directly. Otherwise frame indexes frameOrder, which then needs at least
 				// totalFrames entries.
@@ -131,7 +131,7 @@ namespace BlossomTales2
 
 		public void Draw(SpriteBatch spriteBatch, Vector2 pos)
 		{
-			Vector2 position = new Vector2((float)((int)pos.X + this.center.X * 4f), (float)((int)pos.Y + this.center.Y * 4f));
+			Vector2 position = new Vector2((int)pos.X + this.center.X * 4f, (int)pos.Y + this.center.Y * 4f);
 			// Preview depth follows the mouse Y in world space, so the preview sorts like a placed
 			// tile at that height.
 			float num = (float)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);

@@ -81,7 +81,7 @@ namespace BlossomTales2
                     if (particleTimer > 8)
                     {
                         particleTimer = 0;
-                        Game1.Particles.Add(new P_Dust(new Vector3((float)Game1.RandomNumber.Next((int)Position.X - 12, (int)Position.X + 12), (float)Game1.RandomNumber.Next(20, 40), (float)Game1.RandomNumber.Next((int)Position.Z + 2, (int)Position.Z + 8)), new Vector3((float)Game1.RandomFloat(-600, 600, 100f), (float)Game1.RandomFloat(-600, 600, 100f), (float)Game1.RandomFloat(-600, 600, 100f)), new Vector3(1f, 0f, 1f), new Color(49, 167, 255), 1, 0));
+                        Game1.Particles.Add(new P_Dust(new Vector3((float)Game1.RandomNumber.Next((int)Position.X - 12, (int)Position.X + 12), (float)Game1.RandomNumber.Next(20, 40), (float)Game1.RandomNumber.Next((int)Position.Z + 2, (int)Position.Z + 8)), new Vector3(Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f)), new Vector3(1f, 0f, 1f), new Color(49, 167, 255), 1, 0));
                     }
                     Position.X += Velocity.X * Game1.TimeDelta;
                     CollisionX();
@@ -135,7 +135,7 @@ namespace BlossomTales2
                     int num = Game1.RandomNumber.Next((int)Position.X - 12, (int)Position.X + 12);
                     int num2 = Game1.RandomNumber.Next((int)Position.Z + 2, (int)Position.Z + 12);
                     int num3 = Game1.RandomNumber.Next(1, 3);
-                    Game1.Particles.Add(new P_Dust(new Vector3((float)num, (float)Game1.RandomNumber.Next(20, 40), (float)num2), new Vector3((float)Game1.RandomFloat(-600, 600, 100f), (float)Game1.RandomFloat(-600, 600, 100f), (float)Game1.RandomFloat(-600, 600, 100f)), new Vector3((float)num3, 0f, (float)num3), new Color(49, 167, 255), 1, 0));
+                    Game1.Particles.Add(new P_Dust(new Vector3((float)num, (float)Game1.RandomNumber.Next(20, 40), (float)num2), new Vector3(Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f)), new Vector3((float)num3, 0f, (float)num3), new Color(49, 167, 255), 1, 0));
                 }
             }
         }

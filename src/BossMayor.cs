@@ -368,8 +368,8 @@ namespace BlossomTales2
                             Vector2 velocity = AngleToVector(f) * 3f;
                             if ((int)Vector2.Distance(Game1.player.PositionV2(), laserEnd) > 16)
                             {
-                                laserEnd.X += velocity.X * (float)Game1.TimeDelta;
-                                laserEnd.Y += velocity.Y * (float)Game1.TimeDelta;
+                                laserEnd.X += velocity.X * Game1.TimeDelta;
+                                laserEnd.Y += velocity.Y * Game1.TimeDelta;
                             }
                         }
                         if (laserTimer > 1000)

@@ -368,7 +368,7 @@ namespace BlossomTales2
                             int num = Game1.RandomNumber.Next((int)this.Position.X - 10, (int)this.Position.X + 10);
                             int num2 = Game1.RandomNumber.Next((int)this.Position.Z + 8, (int)this.Position.Z + 12);
                             int num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)num2), new Vector3((float)Game1.RandomFloat(-100, 100, 100f), 0f, (float)Game1.RandomFloat(0, 100, 100f)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)num2), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
                             if (this.Position.X > (float)(Game1.CurrentLevel.Width * 64 + 32) || this.Position.X < -32f)
                             {
                                 this.SecondTimer++;
@@ -555,7 +555,7 @@ namespace BlossomTales2
             {
                 // Body frames are 112×78 and sit 64 px below the FastFlap row. Higher posY draws
                 // the sprite further up the screen.
-                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - posY)), new Rectangle((int)this.TextureOffset.X + this.Frame * 112, (int)this.TextureOffset.Y + (int)this.DamageHeight + 64, 112, 78), Color.White, 0f, new Vector2(60f, 34f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + this.Frame * 112, this.TextureOffset.Y + this.DamageHeight + 64, 112, 78), Color.White, 0f, new Vector2(60f, 34f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
                 // The head is shifted so it stays on the body when the sprite is mirrored.
                 num = -7;
                 if (this.Se == SpriteEffects.FlipHorizontally)
@@ -566,24 +566,24 @@ namespace BlossomTales2
                 {
                     // While cawing, the head is taken from the row 38 px up (the open-beak
                     // frames).
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - posY)), new Rectangle((int)this.TextureOffset.X + 608 + this.Frame * 34, (int)this.TextureOffset.Y + (int)this.DamageHeight + 102 - 38, 34, 38), Color.White, 0f, new Vector2(17 + num, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 34, this.TextureOffset.Y + this.DamageHeight + 102 - 38, 34, 38), Color.White, 0f, new Vector2(17 + num, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
                 }
                 else
                 {
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - posY)), new Rectangle((int)this.TextureOffset.X + 608 + this.Frame * 34, (int)this.TextureOffset.Y + (int)this.DamageHeight + 102, 34, 38), Color.White, 0f, new Vector2(17 + num, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 34, this.TextureOffset.Y + this.DamageHeight + 102, 34, 38), Color.White, 0f, new Vector2(17 + num, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
                 }
             }
             else if (this.drawAnimation == Animations.FastFlap)
             {
-                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - posY)), new Rectangle((int)this.TextureOffset.X + this.Frame * 112, (int)this.TextureOffset.Y + (int)this.DamageHeight, 112, 64), Color.White, 0f, new Vector2(60f, 34f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + this.Frame * 112, this.TextureOffset.Y + this.DamageHeight, 112, 64), Color.White, 0f, new Vector2(60f, 34f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
             }
             else if (this.drawAnimation == Animations.Swoop)
             {
-                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - posY)), new Rectangle((int)this.TextureOffset.X + 608 + this.Frame * 96, (int)this.TextureOffset.Y + (int)this.DamageHeight, 96, 48), Color.White, 0f, new Vector2(48f, 24f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 96, this.TextureOffset.Y + this.DamageHeight, 96, 48), Color.White, 0f, new Vector2(48f, 24f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
             }
             // The shadow stays on the ground at Position.Z. It grows and fades with height: at
             // posY 600 alpha is 0.3-0.3=0, so it vanishes while high up.
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle((int)this.TextureOffset.X + 560, (int)this.TextureOffset.Y, 48, 32), Color.White * (0.3f - this.posY / 2000), 0f, new Vector2(24f, 6f), this.Scale + this.posY / 300, this.Se, 3f + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle(this.TextureOffset.X + 560, this.TextureOffset.Y, 48, 32), Color.White * (0.3f - this.posY / 2000), 0f, new Vector2(24f, 6f), this.Scale + this.posY / 300, this.Se, 3f + this.Zdepth);
         }
 
         private enum Animations

@@ -229,19 +229,19 @@ namespace BlossomTales2
                             int num = Game1.RandomNumber.Next((int)Position.X - 30, (int)Position.X + 30);
                             int y = Game1.RandomNumber.Next((int)Position.Z + 28, (int)Position.Z + 32);
                             int num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3((float)Game1.RandomFloat(-100, 100, 100), 0f, (float)Game1.RandomFloat(0, 100, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, 100, 100), 0f, Game1.RandomFloat(0, 100, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
                             num = Game1.RandomNumber.Next((int)Position.X - 30, (int)Position.X + 30);
                             y = Game1.RandomNumber.Next((int)Position.Z - 32, (int)Position.Z - 28);
                             num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3((float)Game1.RandomFloat(50, 100, 100), 0f, (float)Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(50, 100, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
                             num = Game1.RandomNumber.Next((int)Position.X - 32, (int)Position.X - 28);
                             y = Game1.RandomNumber.Next((int)Position.Z - 30, (int)Position.Z + 30);
                             num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3((float)Game1.RandomFloat(-100, -50, 100), 0f, (float)Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, -50, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
                             num = Game1.RandomNumber.Next((int)Position.X + 28, (int)Position.X + 32);
                             y = Game1.RandomNumber.Next((int)Position.Z - 30, (int)Position.Z + 30);
                             num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3((float)Game1.RandomFloat(-100, -50, 100), 0f, (float)Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, -50, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
                         }
                     }
                 }

@@ -212,33 +212,33 @@ namespace BlossomTales2
         {
             // Dimension 0 is rows (Z) and dimension 1 is columns (X). Only the 3 by 3 tiles of 64
             // units around the bolt are scanned, clamped to the grid.
-            int length = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            int length2 = Game1.CurrentLevel.Grid_Collision.GetLength(1);
-            int num = (int)(Position.X / 64f) - 1;
-            int num2 = (int)(Position.X / 64f) + 2;
-            int num3 = (int)(Position.Z / 64f) - 1;
-            int num4 = (int)(Position.Z / 64f) + 2;
-            if (num < 0)
+            int rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int left = (int)(Position.X / 64f) - 1;
+            int right = (int)(Position.X / 64f) + 2;
+            int top = (int)(Position.Z / 64f) - 1;
+            int bottom = (int)(Position.Z / 64f) + 2;
+            if (left < 0)
             {
-                num = 0;
+                left = 0;
             }
-            if (num2 > length2)
+            if (right > columns)
             {
-                num2 = length2;
+                right = columns;
             }
-            if (num3 < 0)
+            if (top < 0)
             {
-                num3 = 0;
+                top = 0;
             }
-            if (num4 > length)
+            if (bottom > rows)
             {
-                num4 = length;
+                bottom = rows;
             }
             // The probe is 8 by 8 around the centre, independent of Size.
             Rectangle assetRect = new Rectangle((int)Position.X - 4, (int)Position.Z - 4, 8, 8);
-            for (int i = num3; i < num4; i++)
+            for (int i = top; i < bottom; i++)
             {
-                for (int j = num; j < num2; j++)
+                for (int j = left; j < right; j++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0 && Game1.CurrentLevel.Grid_Collision[i, j] == 1)
                     {
@@ -265,32 +265,32 @@ namespace BlossomTales2
 
         public override void CollisionZ()
         {
-            int length = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            int length2 = Game1.CurrentLevel.Grid_Collision.GetLength(1);
-            int num = (int)(Position.X / 64f) - 1;
-            int num2 = (int)(Position.X / 64f) + 2;
-            int num3 = (int)(Position.Z / 64f) - 1;
-            int num4 = (int)(Position.Z / 64f) + 2;
-            if (num < 0)
+            int rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int left = (int)(Position.X / 64f) - 1;
+            int right = (int)(Position.X / 64f) + 2;
+            int top = (int)(Position.Z / 64f) - 1;
+            int bottom = (int)(Position.Z / 64f) + 2;
+            if (left < 0)
             {
-                num = 0;
+                left = 0;
             }
-            if (num2 > length2)
+            if (right > columns)
             {
-                num2 = length2;
+                right = columns;
             }
-            if (num3 < 0)
+            if (top < 0)
             {
-                num3 = 0;
+                top = 0;
             }
-            if (num4 > length)
+            if (bottom > rows)
             {
-                num4 = length;
+                bottom = rows;
             }
             Rectangle assetRect = new Rectangle((int)Position.X - 4, (int)Position.Z - 4, 8, 8);
-            for (int i = num3; i < num4; i++)
+            for (int i = top; i < bottom; i++)
             {
-                for (int j = num; j < num2; j++)
+                for (int j = left; j < right; j++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0 && Game1.CurrentLevel.Grid_Collision[i, j] == 1)
                     {

@@ -132,10 +132,10 @@ namespace BlossomTales2
                 Alive = false;
                 for (int i = 0; i < 14; i++)
                 {
-                    int num = Game1.RandomNumber.Next((int)Position.X - 12, (int)Position.X + 12);
-                    int num2 = Game1.RandomNumber.Next((int)Position.Z + 2, (int)Position.Z + 12);
-                    int num3 = Game1.RandomNumber.Next(1, 3);
-                    Game1.Particles.Add(new P_Dust(new Vector3((float)num, (float)Game1.RandomNumber.Next(20, 40), (float)num2), new Vector3(Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f)), new Vector3((float)num3, 0f, (float)num3), new Color(49, 167, 255), 1, 0));
+                    int x = Game1.RandomNumber.Next((int)Position.X - 12, (int)Position.X + 12);
+                    int z = Game1.RandomNumber.Next((int)Position.Z + 2, (int)Position.Z + 12);
+                    int size = Game1.RandomNumber.Next(1, 3);
+                    Game1.Particles.Add(new P_Dust(new Vector3((float)x, (float)Game1.RandomNumber.Next(20, 40), (float)z), new Vector3(Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f), Game1.RandomFloat(-600, 600, 100f)), new Vector3((float)size, 0f, (float)size), new Color(49, 167, 255), 1, 0));
                 }
             }
         }

@@ -365,10 +365,10 @@ namespace BlossomTales2
                         {
                             // Moves 16 px per frame, so a full pass takes about Width*4 frames.
                             this.Position.X += 16 * this.velX;
-                            int num = Game1.RandomNumber.Next((int)this.Position.X - 10, (int)this.Position.X + 10);
-                            int num2 = Game1.RandomNumber.Next((int)this.Position.Z + 8, (int)this.Position.Z + 12);
-                            int num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)num2), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            int x = Game1.RandomNumber.Next((int)this.Position.X - 10, (int)this.Position.X + 10);
+                            int z = Game1.RandomNumber.Next((int)this.Position.Z + 8, (int)this.Position.Z + 12);
+                            int size = Game1.RandomNumber.Next(1, 3);
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)x, 0f, (float)z), new Vector3(Game1.RandomFloat(-100, 100, 100f), 0f, Game1.RandomFloat(0, 100, 100f)), new Vector3((float)size, 0f, (float)size), Color.White, 1, 0));
                             if (this.Position.X > (float)(Game1.CurrentLevel.Width * 64 + 32) || this.Position.X < -32f)
                             {
                                 this.SecondTimer++;
@@ -550,27 +550,27 @@ namespace BlossomTales2
         
         public override void Draw(SpriteBatch spriteBatch)
         {
-            int num;
+            int headOffsetX;
             if (this.drawAnimation == Animations.IdleFlap)
             {
                 // Body frames are 112×78 and sit 64 px below the FastFlap row. Higher posY draws
                 // the sprite further up the screen.
                 spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + this.Frame * 112, this.TextureOffset.Y + this.DamageHeight + 64, 112, 78), Color.White, 0f, new Vector2(60f, 34f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
                 // The head is shifted so it stays on the body when the sprite is mirrored.
-                num = -7;
+                headOffsetX = -7;
                 if (this.Se == SpriteEffects.FlipHorizontally)
                 {
-                    num = 15;
+                    headOffsetX = 15;
                 }
                 if (this.cawing)
                 {
                     // While cawing, the head is taken from the row 38 px up (the open-beak
                     // frames).
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 34, this.TextureOffset.Y + this.DamageHeight + 102 - 38, 34, 38), Color.White, 0f, new Vector2(17 + num, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 34, this.TextureOffset.Y + this.DamageHeight + 102 - 38, 34, 38), Color.White, 0f, new Vector2(17 + headOffsetX, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
                 }
                 else
                 {
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 34, this.TextureOffset.Y + this.DamageHeight + 102, 34, 38), Color.White, 0f, new Vector2(17 + num, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
+                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - posY), new Rectangle(this.TextureOffset.X + 608 + this.Frame * 34, this.TextureOffset.Y + this.DamageHeight + 102, 34, 38), Color.White, 0f, new Vector2(17 + headOffsetX, 31f), this.Scale, this.Se, this.Position.Z + this.Zdepth);
                 }
             }
             else if (this.drawAnimation == Animations.FastFlap)

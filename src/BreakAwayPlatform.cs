@@ -54,32 +54,32 @@ namespace BlossomTales2
                 state = 4;
                 stateTimer = 0;
                 offsetTimer = 140;
-                int num3 = Game1.RandomNumber.Next(1, 5);
+                int direction = Game1.RandomNumber.Next(1, 5);
                 // Rerolls until the direction differs from the last one, so consecutive shakes
                 // never repeat a direction.
-                while (num3 == lastoffset)
+                while (direction == lastoffset)
                 {
-                    num3 = Game1.RandomNumber.Next(1, 5);
+                    direction = Game1.RandomNumber.Next(1, 5);
                 }
-                if (num3 == 1)
+                if (direction == 1)
                 {
                     // Only one axis is set, but the other keeps any old value until offsetTimer
                     // clears both to zero.
                     offset.Y = -4;
                 }
-                else if (num3 == 3)
+                else if (direction == 3)
                 {
                     offset.Y = 4;
                 }
-                else if (num3 == 2)
+                else if (direction == 2)
                 {
                     offset.X = 4;
                 }
-                else if (num3 == 4)
+                else if (direction == 4)
                 {
                     offset.X = -4;
                 }
-                lastoffset = num3;
+                lastoffset = direction;
             }
         }
 
@@ -167,28 +167,28 @@ namespace BlossomTales2
                         // varies the shake rhythm.
                         stateTimer = Game1.RandomNumber.Next(300);
                         state++;
-                        int num2 = Game1.RandomNumber.Next(1, 5);
-                        while (num2 == lastoffset)
+                        int direction = Game1.RandomNumber.Next(1, 5);
+                        while (direction == lastoffset)
                         {
-                            num2 = Game1.RandomNumber.Next(1, 5);
+                            direction = Game1.RandomNumber.Next(1, 5);
                         }
-                        if (num2 == 1)
+                        if (direction == 1)
                         {
                             offset.Y = -4;
                         }
-                        else if (num2 == 3)
+                        else if (direction == 3)
                         {
                             offset.Y = 4;
                         }
-                        else if (num2 == 2)
+                        else if (direction == 2)
                         {
                             offset.X = 4;
                         }
-                        else if (num2 == 4)
+                        else if (direction == 4)
                         {
                             offset.X = -4;
                         }
-                        lastoffset = num2;
+                        lastoffset = direction;
                         offsetTimer = 140;
                     }
                 }
@@ -199,49 +199,49 @@ namespace BlossomTales2
                     {
                         stateTimer = 0;
                         state++;
-                        int num2 = Game1.RandomNumber.Next(1, 5);
-                        while (num2 == lastoffset)
+                        int direction = Game1.RandomNumber.Next(1, 5);
+                        while (direction == lastoffset)
                         {
-                            num2 = Game1.RandomNumber.Next(1, 5);
+                            direction = Game1.RandomNumber.Next(1, 5);
                         }
-                        if (num2 == 1)
+                        if (direction == 1)
                         {
                             offset.Y = -4;
                         }
-                        else if (num2 == 3)
+                        else if (direction == 3)
                         {
                             offset.Y = 4;
                         }
-                        else if (num2 == 2)
+                        else if (direction == 2)
                         {
                             offset.X = 4;
                         }
-                        else if (num2 == 4)
+                        else if (direction == 4)
                         {
                             offset.X = -4;
                         }
-                        lastoffset = num2;
+                        lastoffset = direction;
                         offsetTimer = 140;
                         // Dust rises from the tile's edges, four puffs per side per loop pass, 16
                         // in all.
                         for (int i = 0; i < 4; i++)
                         {
-                            int num = Game1.RandomNumber.Next((int)Position.X - 30, (int)Position.X + 30);
+                            int x = Game1.RandomNumber.Next((int)Position.X - 30, (int)Position.X + 30);
                             int y = Game1.RandomNumber.Next((int)Position.Z + 28, (int)Position.Z + 32);
-                            int num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, 100, 100), 0f, Game1.RandomFloat(0, 100, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
-                            num = Game1.RandomNumber.Next((int)Position.X - 30, (int)Position.X + 30);
+                            int size = Game1.RandomNumber.Next(1, 3);
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)x, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, 100, 100), 0f, Game1.RandomFloat(0, 100, 100)), new Vector3((float)size, 0f, (float)size), Color.White, 1, 0));
+                            x = Game1.RandomNumber.Next((int)Position.X - 30, (int)Position.X + 30);
                             y = Game1.RandomNumber.Next((int)Position.Z - 32, (int)Position.Z - 28);
-                            num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(50, 100, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
-                            num = Game1.RandomNumber.Next((int)Position.X - 32, (int)Position.X - 28);
+                            size = Game1.RandomNumber.Next(1, 3);
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)x, 0f, (float)y), new Vector3(Game1.RandomFloat(50, 100, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)size, 0f, (float)size), Color.White, 1, 0));
+                            x = Game1.RandomNumber.Next((int)Position.X - 32, (int)Position.X - 28);
                             y = Game1.RandomNumber.Next((int)Position.Z - 30, (int)Position.Z + 30);
-                            num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, -50, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
-                            num = Game1.RandomNumber.Next((int)Position.X + 28, (int)Position.X + 32);
+                            size = Game1.RandomNumber.Next(1, 3);
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)x, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, -50, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)size, 0f, (float)size), Color.White, 1, 0));
+                            x = Game1.RandomNumber.Next((int)Position.X + 28, (int)Position.X + 32);
                             y = Game1.RandomNumber.Next((int)Position.Z - 30, (int)Position.Z + 30);
-                            num3 = Game1.RandomNumber.Next(1, 3);
-                            Game1.Particles.Add(new P_Dust(new Vector3((float)num, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, -50, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)num3, 0f, (float)num3), Color.White, 1, 0));
+                            size = Game1.RandomNumber.Next(1, 3);
+                            Game1.Particles.Add(new P_Dust(new Vector3((float)x, 0f, (float)y), new Vector3(Game1.RandomFloat(-100, -50, 100), 0f, Game1.RandomFloat(-100, 0, 100)), new Vector3((float)size, 0f, (float)size), Color.White, 1, 0));
                         }
                     }
                 }

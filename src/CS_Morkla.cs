@@ -154,9 +154,9 @@ namespace BlossomTales2
                 Game1.playSoundCue("blank057");
                 for (int i = 0; i < 50; i++)
                 {
-                    int num = Game1.RandomNumber.Next(1, 3);
+                    int size = Game1.RandomNumber.Next(1, 3);
                     Game1.Particles.Add(new P_WaterSquare(new Vector3(1280 + Game1.RandomNumber.Next(-64, 64), 0, 
-                        1790 + Game1.RandomNumber.Next(-64, 64)), Game1.GetRandomVelocity(5, 10, 5, 10), new Vector3((float)num, 0, (float)num), Color.LightBlue));
+                        1790 + Game1.RandomNumber.Next(-64, 64)), Game1.GetRandomVelocity(5, 10, 5, 10), new Vector3((float)size, 0, (float)size), Color.LightBlue));
                 }
             });
             // Sets absolute depths here, unlike the -myZ based values used elsewhere.
@@ -705,9 +705,9 @@ namespace BlossomTales2
                 Game1.playSoundCue("blank057");
                 for (int i = 0; i < 50; i++)
                 {
-                    int num = Game1.RandomNumber.Next(1, 3);
+                    int size = Game1.RandomNumber.Next(1, 3);
                     Game1.Particles.Add(new P_WaterSquare(new Vector3(1280 + Game1.RandomNumber.Next(-64, 64), 0,
-                        1790 + Game1.RandomNumber.Next(-64, 64)), Game1.GetRandomVelocity(5, 10, 5, 10), new Vector3((float)num, 0, (float)num), Color.LightBlue));
+                        1790 + Game1.RandomNumber.Next(-64, 64)), Game1.GetRandomVelocity(5, 10, 5, 10), new Vector3((float)size, 0, (float)size), Color.LightBlue));
                 }
             });
             // Adds 128 to Z, the reverse of raiseMorkla. Only the door's tween ends the chain, so
@@ -725,9 +725,9 @@ namespace BlossomTales2
             Game1.playSoundCue("doorShut");
             for (int i = 0; i < 50; i++)
             {
-                int num = Game1.RandomNumber.Next(1, 3);
+                int size = Game1.RandomNumber.Next(1, 3);
                 Game1.Particles.Add(new P_WaterSquare(new Vector3(1280 + Game1.RandomNumber.Next(-64, 64), 0,
-                    1790 + Game1.RandomNumber.Next(-64, 64)), Game1.GetRandomVelocity(5, 10, 5, 10), new Vector3((float)num, 0, (float)num), Color.LightBlue));
+                    1790 + Game1.RandomNumber.Next(-64, 64)), Game1.GetRandomVelocity(5, 10, 5, 10), new Vector3((float)size, 0, (float)size), Color.LightBlue));
             }
             Game1.Camera.Shake(8, 0.98f);
             // Puts the sunk depths back after the door sound, the same values as

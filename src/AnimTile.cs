@@ -91,7 +91,7 @@ namespace BlossomTales2
 		{
 			if (this.randomStarWaitTimer < 1)
 			{
-				float num = this.zDepth + this.additionalZdepth;
+				float depth = this.zDepth + this.additionalZdepth;
 				// Position is cut to whole units. Adding center * 4 offsets the rotation origin at
 				// the default scale of 4, so a rotated tile still has its top-left at position.
 				this.finalDrawVector = new Vector2((int)this.position.X + this.center.X * 4f, (int)this.position.Y + this.center.Y * 4f);
@@ -105,20 +105,20 @@ namespace BlossomTales2
 					// A third row is never reached.
 					if (this.frame > 14)
 					{
-						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth);
 					}
 					else
 					{
-						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+						spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth);
 					}
 				}
 				else if (this.frameOrder[this.frame] > 14)
 				{
-					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth);
 				}
 				else
 				{
-					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num);
+					spriteBatch.Draw(this.sprite, this.finalDrawVector, new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth);
 				}
 				// Debug line for the collision width, widened by 60 and centred on the draw point.
 				// It draws one depth unit above the tile.
@@ -134,17 +134,17 @@ namespace BlossomTales2
 			Vector2 position = new Vector2((int)pos.X + this.center.X * 4f, (int)pos.Y + this.center.Y * 4f);
 			// Preview depth follows the mouse Y in world space, so the preview sorts like a placed
 			// tile at that height.
-			float num = (float)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
+			float depth = (float)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
 			if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
 			{
-				num = num / 64f * 64f;
+				depth = depth / 64f * 64f;
 			}
-			num = num / 4f * 4f;
-			num += this.center.Y * 4f;
+			depth = depth / 4f * 4f;
+			depth += this.center.Y * 4f;
 			// Holding 3 without LeftAlt pins the preview depth at 600.
 			if (Input.IsKeyDown(Keys.D3) && Input.IsKeyUp(Keys.LeftAlt))
 			{
-				num = 600f;
+				depth = 600f;
 			}
 			// This overwrites the field for good, so later Draw calls on this tile also use the
 			// sheet origin.
@@ -153,20 +153,20 @@ namespace BlossomTales2
 			{
 				if (this.frame > 14)
 				{
-					spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+					spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + (this.frame - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth + this.additionalZdepth);
 					return;
 				}
-				spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+				spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + this.frame * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth + this.additionalZdepth);
 				return;
 			}
 			else
 			{
 				if (this.frameOrder[this.frame] > 14)
 				{
-					spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+					spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + (this.frameOrder[this.frame] - 15) * this.width, this.texture_offset.Y + this.height, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth + this.additionalZdepth);
 					return;
 				}
-				spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, num + this.additionalZdepth);
+				spriteBatch.Draw(this.sprite, position, new Rectangle(this.texture_offset.X + this.frameOrder[this.frame] * this.width, this.texture_offset.Y, this.width, this.height), new Color(255 - this.dim, 255 - this.dim, 255 - this.dim) * this.opacity, MathHelper.ToRadians(this.rotation), this.center, new Vector2(this.scale, this.scaleY), this.Se, depth + this.additionalZdepth);
 				return;
 			}
 		}

@@ -131,16 +131,16 @@ namespace BlossomTales2
             }
             else if (IDNumber == 6 || IDNumber == 18)
             {
-                int num = 0;
+                int gibletCount = 0;
                 if (IDNumber == 6)
                 {
-                    num = 10;
+                    gibletCount = 10;
                 }
                 else
                 {
-                    num = 5;
+                    gibletCount = 5;
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < gibletCount; i++)
                 {
                     Giblet g = new Giblet(Position, new Vector3(Game1.RandomFloat(-1400, 1400, 100), Game1.RandomFloat(700, 1200, 100), Game1.RandomFloat(-700, 700, 100)), Game1.RandomNumber.Next(260, 269), true, true);
                     g.Alpha = 2.5f;
@@ -182,8 +182,8 @@ namespace BlossomTales2
                 // of 3 to 29.
                 if (Game1.RandomNumber.Next(10) > 7)
                 {
-                    int num = Game1.RandomNumber.Next(3, 30);
-                    for (int i = 0; i < num; i++)
+                    int coinCount = Game1.RandomNumber.Next(3, 30);
+                    for (int i = 0; i < coinCount; i++)
                     {
                         // Coins go into LevelObjects while they are spawned, not into Particles,
                         // so the level handles and collects them.

@@ -153,11 +153,11 @@ namespace BlossomTales2
             {
                 Position.Z = Game1.player.Position.Z;
             }
-            Rectangle rectangle = GetRectangle();
+            Rectangle boomerangRect = GetRectangle();
             // The catch box is 48 by 32 and centred on the player. It is only checked after the
             // return starts and the grab delay has run out.
-            Rectangle rectangle2 = new Rectangle((int)(Game1.player.Position.X) - 24, (int)(Game1.player.Position.Z) - 16, 48, 32);
-            if (rectangle.Intersects(rectangle2) && stage > 0 && canGrab < 1)
+            Rectangle otherRect = new Rectangle((int)(Game1.player.Position.X) - 24, (int)(Game1.player.Position.Z) - 16, 48, 32);
+            if (boomerangRect.Intersects(otherRect) && stage > 0 && canGrab < 1)
             {
                 Alive = false;
                 Game1.playSoundCue("blank017");
@@ -165,7 +165,7 @@ namespace BlossomTales2
                 Game1.player.bounce(4.2f, 0.1f, 1);
             }
 
-            rectangle = GetRectangle();
+            boomerangRect = GetRectangle();
 
             for (int i = 0; i < Game1.CurrentLevel.Enemies.Count; i++)
             {
@@ -173,8 +173,8 @@ namespace BlossomTales2
                 // same enemy every frame.
                 if (Game1.CurrentLevel.Enemies[i].CanAttack() && Game1.CurrentLevel.Enemies[i].DamageTimer < 1)
                 {
-                    rectangle2 = Game1.CurrentLevel.Enemies[i].GetRectangle();
-                    if (rectangle2.Intersects(rectangle))
+                    otherRect = Game1.CurrentLevel.Enemies[i].GetRectangle();
+                    if (otherRect.Intersects(boomerangRect))
                     {
                         bounce(4.5f, 0.1f, 1, false);
                         Game1.playSoundCue("blank013");
@@ -187,7 +187,7 @@ namespace BlossomTales2
             }
             // The pickup box is eight times Size, 64 by 64 centred on the weapon, so coins and
             // items are collected well outside the hit box.
-            rectangle = new Rectangle((int)Position.X - Size.X * 4, (int)Position.Z - Size.Y * 4, Size.X * 8, Size.Y * 8);
+            boomerangRect = new Rectangle((int)Position.X - Size.X * 4, (int)Position.Z - Size.Y * 4, Size.X * 8, Size.Y * 8);
             for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
             {
                 if (Game1.CurrentLevel.LevelObjects[i] is Coin_PU)
@@ -196,8 +196,8 @@ namespace BlossomTales2
                     // bouncing out of a chest or enemy are ignored.
                     if (((Coin_PU)Game1.CurrentLevel.LevelObjects[i]).Stopped)
                     {
-                        rectangle2 = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
-                        if (rectangle2.Intersects(rectangle))
+                        otherRect = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
+                        if (otherRect.Intersects(boomerangRect))
                         {
                             Game1.CurrentLevel.LevelObjects[i].Alive = false;
                             Game1.player.ChangeGoldAmount(1);
@@ -209,8 +209,8 @@ namespace BlossomTales2
                 {
                     if (((PickUpItem)Game1.CurrentLevel.LevelObjects[i]).Stopped)
                     {
-                        rectangle2 = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
-                        if (rectangle2.Intersects(rectangle))
+                        otherRect = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
+                        if (otherRect.Intersects(boomerangRect))
                         {
                             Game1.CurrentLevel.LevelObjects[i].onCollision("x", Game1.player);
                         }
@@ -218,8 +218,8 @@ namespace BlossomTales2
                 }
                 else if (Game1.CurrentLevel.LevelObjects[i].Breakable)
                 {
-                    rectangle2 = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
-                    if (rectangle2.Intersects(rectangle))
+                    otherRect = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
+                    if (otherRect.Intersects(boomerangRect))
                     {
                         Game1.CurrentLevel.LevelObjects[i].WeaponCollision(4, LevelObject.WeaponTypes.Boomerang);
                     }

@@ -301,8 +301,8 @@ namespace BlossomTales2
                             // position at the moment of firing, with the height ignored.
                             if (this.SecondTimer == 15 || this.SecondTimer == 40 || this.SecondTimer == 65)
                             {
-                                Vector3 vector = GetVelocityToPlayer(10f, 0, 0);
-                                Game1.Projectiles.Add(new Vulture_FeatherCircle(new Vector3(this.Position.X, 16f, this.Position.Z + 8f), new Vector3(vector.X, 0f, vector.Z)));
+                                Vector3 velocity = GetVelocityToPlayer(10f, 0, 0);
+                                Game1.Projectiles.Add(new Vulture_FeatherCircle(new Vector3(this.Position.X, 16f, this.Position.Z + 8f), new Vector3(velocity.X, 0f, velocity.Z)));
                                 Game1.playSoundCue("blank154");
                             }
                         }

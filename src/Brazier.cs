@@ -334,13 +334,13 @@ namespace BlossomTales2
 
                         // Every switch must be locked; since the check reruns only when a switch
                         // locks, the doors open once, on the last lock.
-                        bool flag = true;
+                        bool allLocked = true;
                         foreach (LevelObject lo in Game1.CurrentLevel.LevelObjects)
                         {
-                            if (lo is CemeterySwitch && !(lo as CemeterySwitch).locked) flag = false;
+                            if (lo is CemeterySwitch && !(lo as CemeterySwitch).locked) allLocked = false;
                         }
 
-                        if (flag)
+                        if (allLocked)
                         {
                             this.OpenDoorsAndShit();
 

@@ -271,8 +271,7 @@ namespace BlossomTales2
             TourTimer = 0;
             tweener.Timer(0.05f, 0).Repeat(30).OnBegin(() =>
             {
-                int num = Game1.RandomNumber.Next(puppets.Count);
-                Puppet pup = puppets[num];
+                Puppet pup = puppets[Game1.RandomNumber.Next(puppets.Count)];
                 if (pup.name != "chrysSword" && pup.name != "lily")
                 {
                     pup.jump(8, 0.2f, false, false, false);
@@ -609,8 +608,7 @@ namespace BlossomTales2
             // puppets stay still.
             tweener.Timer(0.05f, 0).Repeat(60).OnBegin(() =>
                 {
-                    int num = Game1.RandomNumber.Next(puppets.Count);
-                    Puppet pup = puppets[num];
+                    Puppet pup = puppets[Game1.RandomNumber.Next(puppets.Count)];
                     if (pup.name != "chrysSword" && pup.name != "lily")
                     {
                         pup.jump(8, 0.2f, false, false, false);

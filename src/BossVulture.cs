@@ -178,9 +178,9 @@ namespace BlossomTales2
                     chest.IDNumber = 12;
                     chest.opendoors = true;
                     Game1.CurrentLevel.LevelObjects.Add(chest);
-                    // Only moves the quest forward. Save data already past objective 28 is never
+                    // Only moves the quest forward. Save data already past canyons_headToGolem is never
                     // pulled back.
-                    if ((int)Game1.Globals.MainQuestObjective < 28)
+                    if (Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.canyons_headToGolem)
                     {
                         Game1.Globals.MainQuestObjective = Globaler.MainGameObjective.canyons_headToGolem;
                     }

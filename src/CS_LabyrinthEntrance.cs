@@ -55,9 +55,9 @@ namespace BlossomTales2
 			puppets.AddRange(new List<Puppet>(){doorL, doorR, lockTop, lockBottom});
 			puppetList.AddRange(new List<Puppet>(){doorL, doorR, lockTop, lockBottom});
 			
-			// From objective value 48 on, the gate is already open. The blocking object at X 1280
+			// From lab_enterLabyrinth on, the gate is already open. The blocking object at X 1280
 			// (80*16), Z 436 is removed, and the door and lock puppets are hidden.
-			if((int)Game1.Globals.MainQuestObjective >= 48)
+			if(Game1.Globals.MainQuestObjective >= Globaler.MainGameObjective.lab_enterLabyrinth)
 			{
 				foreach(LevelObject obj in Game1.CurrentLevel.LevelObjects)
 				{
@@ -79,9 +79,9 @@ namespace BlossomTales2
 		public void startScene()
 		{
 			
-			// A first visit before objective 47 plays only the narration and then returns control.
+			// A first visit before lab_openDoor plays only the narration and then returns control.
 			// FirstLabyrinthVisit is cleared so it won't replay.
-			if((int)Game1.Globals.MainQuestObjective < 47 && Game1.Globals.FirstLabyrinthVisit)
+			if(Game1.Globals.MainQuestObjective < Globaler.MainGameObjective.lab_openDoor && Game1.Globals.FirstLabyrinthVisit)
 			{
 				Game1.Globals.FirstLabyrinthVisit 		= false;
 				focusCam 	= true;

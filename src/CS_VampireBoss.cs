@@ -20,9 +20,9 @@ namespace BlossomTales2
 
         public override void Init()
         {
-            // Quest objectives up to 41 mean the boss hasn't been beaten. Later ones skip the
+            // Quest objectives up to dark_headToVlad mean the boss hasn't been beaten. Later ones skip the
             // scene and place only the reward chest.
-            if ((int)Game1.Globals.MainQuestObjective <= 41)
+            if (Game1.Globals.MainQuestObjective <= Globaler.MainGameObjective.dark_headToVlad)
             {
                 coffinOpen = new Puppet("coffinOpen", new Vector3(688 + 60, 0f, 188f));
                 coffinOpen.play("closed", "none", "none");

@@ -150,7 +150,7 @@ namespace BlossomTales2
                 }
 
                 //IDLE
-                if ((int)Animation == (int)Animations.Idle)
+                if (Animation == Animations.Idle)
                 {
                     Row = 0;
                     Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);

@@ -152,8 +152,8 @@ namespace BlossomTales2
                 {
                     // The enemy hit box is built from the enemy's Size: 4 times X wide and 8 times
                     // Z tall, reaching 6Z above and 2Z below its position.
-                    Rectangle rectangle = new Rectangle((int)Game1.CurrentLevel.Enemies[i].Position.X - (int)Game1.CurrentLevel.Enemies[i].Size.X * 2, (int)Game1.CurrentLevel.Enemies[i].Position.Z - (int)Game1.CurrentLevel.Enemies[i].Size.Z * 6, (int)Game1.CurrentLevel.Enemies[i].Size.X * 4, (int)Game1.CurrentLevel.Enemies[i].Size.Z * 8);
-                    if (rectangle.Intersects(trect))
+                    Rectangle enemyRect = new Rectangle((int)Game1.CurrentLevel.Enemies[i].Position.X - (int)Game1.CurrentLevel.Enemies[i].Size.X * 2, (int)Game1.CurrentLevel.Enemies[i].Position.Z - (int)Game1.CurrentLevel.Enemies[i].Size.Z * 6, (int)Game1.CurrentLevel.Enemies[i].Size.X * 4, (int)Game1.CurrentLevel.Enemies[i].Size.Z * 8);
+                    if (enemyRect.Intersects(trect))
                     {
                         Game1.player.SwordSwipeNumber++;
                         // A cooldown of exactly 400 is moved to 399 before DamageMe, so an enemy
@@ -242,8 +242,8 @@ namespace BlossomTales2
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0 && Game1.CurrentLevel.Grid_Collision[i, j] == 1)
                     {
-                        Rectangle rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                        if (assetRect.Intersects(rectangle))
+                        Rectangle tileRect = new Rectangle(j * 64, i * 64, 64, 64);
+                        if (assetRect.Intersects(tileRect))
                         {
                             // The bolt snaps to the near face of the wall tile it entered, using
                             // the tile centre at j*64+32 to choose the side.
@@ -294,8 +294,8 @@ namespace BlossomTales2
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0 && Game1.CurrentLevel.Grid_Collision[i, j] == 1)
                     {
-                        Rectangle rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                        if (assetRect.Intersects(rectangle))
+                        Rectangle tileRect = new Rectangle(j * 64, i * 64, 64, 64);
+                        if (assetRect.Intersects(tileRect))
                         {
                             // Unlike X, both Z snaps add a 32 unit offset. A bolt coming from
                             // below lands at i*64+96, and one from above at i*64+32.

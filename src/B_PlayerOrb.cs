@@ -91,8 +91,7 @@ namespace BlossomTales2
                         CollisionZ();
                     }
                 }
-                Rectangle rectangle = GetRectangle();
-                EnemyCollision(rectangle);
+                EnemyCollision(GetRectangle());
             }
             // The bounds check only applies after launch, because an orbiting orb follows the
             // player and is never removed for leaving the map.

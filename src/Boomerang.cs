@@ -18,7 +18,7 @@ namespace BlossomTales2
         /// Frames left before the player can catch it; this stops it being caught the moment it
         /// leaves the hand, since it starts inside the catch box.
         /// </summary>
-        private int canGrab = 20;
+        private int grabDelay = 20;
 
         public Boomerang(Vector3 position, Vector3 velocity, int dir)
         {
@@ -35,9 +35,9 @@ namespace BlossomTales2
         {
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
             tweener1.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
-            if (canGrab > 0)
+            if (grabDelay > 0)
             {
-                canGrab--;
+                grabDelay--;
             }
             // Milliseconds is truncated to int after scaling, so very small TimeDelta values can
             // add zero and stall the animation.
@@ -157,7 +157,7 @@ namespace BlossomTales2
             // The catch box is 48 by 32 and centred on the player. It is only checked after the
             // return starts and the grab delay has run out.
             Rectangle otherRect = new Rectangle((int)(Game1.player.Position.X) - 24, (int)(Game1.player.Position.Z) - 16, 48, 32);
-            if (boomerangRect.Intersects(otherRect) && stage > 0 && canGrab < 1)
+            if (boomerangRect.Intersects(otherRect) && stage > 0 && grabDelay < 1)
             {
                 Alive = false;
                 Game1.playSoundCue("blank017");

@@ -2102,34 +2102,34 @@ namespace BlossomTales2
                 uint first = uint.Parse(doc.ChildNodes[0].ChildNodes[0].ChildNodes[node].Attributes[0].Value);
                 node++;//Must increment since we have each tile value separated
                 int tileval = 0;
-                int DiagTopLe = 0;
+                int xflip = 0;
                 // Tiled stores flip flags in the top three bits of each gid: bit 31 horizontal,
-                // bit 30 vertical, bit 29 diagonal. Here they are kept as DiagTopLe, DiagTopRight
-                // and DiagBottomP and stripped from tileval.
-                DiagTopLe = (int)(first & 0x80000000);
-                if (DiagTopLe != 0)
+                // bit 30 vertical, bit 29 diagonal. Here they are kept as xflip, yflip
+                // and zflip and stripped from tileval.
+                xflip = (int)(first & 0x80000000);
+                if (xflip != 0)
                 {
-                    DiagTopLe = 1;
+                    xflip = 1;
                     if (tileval != 0)
                         tileval = tileval & 0x7FFFFFFF;
                     else
                         tileval = (int)first & 0x7FFFFFFF;
                 }
-                int DiagTopRight = 0;
-                DiagTopRight = (int)first & 0x40000000;
-                if (DiagTopRight != 0)
+                int yflip = 0;
+                yflip = (int)first & 0x40000000;
+                if (yflip != 0)
                 {
-                    DiagTopRight = 1;
+                    yflip = 1;
                     if (tileval != 0)
                         tileval = tileval & ~0x40000000;
                     else
                         tileval = (int)first & ~0x40000000;
                 }
-                int DiagBottomP = 0;
-                DiagBottomP = (int)first & 0x20000000;
-                if (DiagBottomP != 0)
+                int zflip = 0;
+                zflip = (int)first & 0x20000000;
+                if (zflip != 0)
                 {
-                    DiagBottomP = 1;
+                    zflip = 1;
                     if (tileval != 0)
                         tileval = tileval & ~0x20000000;
                     else
@@ -2146,32 +2146,32 @@ namespace BlossomTales2
                 // 2. Other ids keep their stripped value and lose the flags.
                 if (tileval == 2)
                 {
-                    if (DiagTopLe == 1 && DiagBottomP == 1) { tileval = 3; }
-                    else if (DiagTopRight == 1 && DiagBottomP == 1) { tileval = 5; }
+                    if (xflip == 1 && zflip == 1) { tileval = 3; }
+                    else if (yflip == 1 && zflip == 1) { tileval = 5; }
                     else
                     {
-                        if (DiagTopLe == 1) { tileval = 2; }
-                        if (DiagTopRight == 1) { tileval = 4; }
+                        if (xflip == 1) { tileval = 2; }
+                        if (yflip == 1) { tileval = 4; }
                     }
                 }
                 if (tileval == 6)
                 {
-                    if (DiagTopLe == 1 && DiagBottomP == 1) { tileval = 7; }
-                    else if (DiagTopRight == 1 && DiagBottomP == 1) { tileval = 9; }
+                    if (xflip == 1 && zflip == 1) { tileval = 7; }
+                    else if (yflip == 1 && zflip == 1) { tileval = 9; }
                     else
                     {
-                        if (DiagTopLe == 1) { tileval = 6; }
-                        if (DiagTopRight == 1) { tileval = 8; }
+                        if (xflip == 1) { tileval = 6; }
+                        if (yflip == 1) { tileval = 8; }
                     }
                 }
                 if (tileval == 11)
                 {
-                    if (DiagTopLe == 1 && DiagBottomP == 1) { tileval = 12; }
-                    else if (DiagTopRight == 1 && DiagBottomP == 1) { tileval = 14; }
+                    if (xflip == 1 && zflip == 1) { tileval = 12; }
+                    else if (yflip == 1 && zflip == 1) { tileval = 14; }
                     else
                     {
-                        if (DiagTopLe == 1) { tileval = 11; }
-                        if (DiagTopRight == 1) { tileval = 13; }
+                        if (xflip == 1) { tileval = 11; }
+                        if (yflip == 1) { tileval = 13; }
                     }
                 }
                 

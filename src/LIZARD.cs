@@ -48,25 +48,25 @@ namespace BlossomTales2
             base.Position.X += Game1.RandomNumber.Next(0x10, 0x31);
             base.Position.Z = (((int) base.Position.Z) / 0x40) * 0x40;
             base.Position.Z += Game1.RandomNumber.Next(0x10, 0x31);
-            int num = ((int) base.Position.X) / 0x40;
-            int num2 = ((int) base.Position.Z) / 0x40;
-            if (((num > 0) && (num2 > 0)) && ((num < (Game1.CurrentLevel.Width - 1)) && (num2 < (Game1.CurrentLevel.Height - 1))))
+            int tileX = ((int) base.Position.X) / 0x40;
+            int tileZ = ((int) base.Position.Z) / 0x40;
+            if (((tileX > 0) && (tileZ > 0)) && ((tileX < (Game1.CurrentLevel.Width - 1)) && (tileZ < (Game1.CurrentLevel.Height - 1))))
             {
-                if (Game1.CurrentLevel.Grid_Collision[num2, num] != 0)
+                if (Game1.CurrentLevel.Grid_Collision[tileZ, tileX] != 0)
                 {
-                    if (Game1.CurrentLevel.Grid_Collision[num2, num + 1] == 0)
+                    if (Game1.CurrentLevel.Grid_Collision[tileZ, tileX + 1] == 0)
                     {
                         base.Position.X += 64f;
                     }
-                    else if (Game1.CurrentLevel.Grid_Collision[num2, num - 1] == 0)
+                    else if (Game1.CurrentLevel.Grid_Collision[tileZ, tileX - 1] == 0)
                     {
                         base.Position.X -= 64f;
                     }
-                    else if (Game1.CurrentLevel.Grid_Collision[num2 + 1, num] == 0)
+                    else if (Game1.CurrentLevel.Grid_Collision[tileZ + 1, tileX] == 0)
                     {
                         base.Position.Z += 64f;
                     }
-                    else if (Game1.CurrentLevel.Grid_Collision[num2 - 1, num] == 0)
+                    else if (Game1.CurrentLevel.Grid_Collision[tileZ - 1, tileX] == 0)
                     {
                         base.Position.Z -= 64f;
                     }
@@ -98,15 +98,15 @@ namespace BlossomTales2
                     // Walks last 10..19 frame steps, counted per frame, not per cycle as for the
                     // frog.
                     this.SecondTimer = Game1.RandomNumber.Next(10, 20);
-                    float num = Game1.RandomFloat(-314, 0x13a, 100f);
+                    float angle = Game1.RandomFloat(-314, 0x13a, 100f);
                     // More than 130 units from home, head back toward home instead of a random
                     // direction.
                     if (Vector2.Distance(new Vector2((int)Position.X, (int)Position.Z), new Vector2(startPosition.X, startPosition.Z)) > 130f)
                     {
-                        num = VectorToAngle(new Vector2(startPosition.X - Position.X, startPosition.Z - Position.Z));
+                        angle = VectorToAngle(new Vector2(startPosition.X - Position.X, startPosition.Z - Position.Z));
                     }
-                    Vector2 vector = AngleToVector(num) * 1.5f;
-                    base.Velocity = new Vector3(vector.X, 0f, vector.Y);
+                    Vector2 direction = AngleToVector(angle) * 1.5f;
+                    base.Velocity = new Vector3(direction.X, 0f, direction.Y);
                 }
             }
             else if (this.animation == Animations.Walk)
@@ -174,89 +174,89 @@ namespace BlossomTales2
             }
             if (this.animation != Animations.RunToTree)
             {
-                float num4 = Vector2.Distance(PositionV2(), Game1.player.PositionV2());
-                if (num4 < 160f)
+                float distance = Vector2.Distance(PositionV2(), Game1.player.PositionV2());
+                if (distance < 160f)
                 {
                     // Player quadrant: 1 right-above, 2 right-below, 3 left-below, 4 left-above.
-                    int num5 = 0;
+                    int quadrant = 0;
                     if (Game1.player.Position.X > Position.X)
                     {
                         if (Game1.player.Position.Z < Position.Z)
                         {
-                            num5 = 1;
+                            quadrant = 1;
                         }
                         else
                         {
-                            num5 = 2;
+                            quadrant = 2;
                         }
                     }
                     else if (Game1.player.Position.Z < Position.Z)
                     {
-                        num5 = 4;
+                        quadrant = 4;
                     }
                     else
                     {
-                        num5 = 3;
+                        quadrant = 3;
                     }
-                    int num6 = -1;
+                    int treeIndex = -1;
                     // Reused as the best tree distance so far; trees beyond 10000 are ignored.
-                    num4 = 10000f;
-                    Vector2 vector3 = Vector2.Zero;
+                    distance = 10000f;
+                    Vector2 treeAnchor = Vector2.Zero;
                     for (int i = 0; i < Game1.CurrentLevel.Animations.Count; i++)
                     {
                         if (Game1.CurrentLevel.Animations[i].name.ToLower().Contains("tree"))
                         {
                             // Anchor: horizontal centre and 64 above the base of the tree sprite,
                             // taking world size as 4x the stored size.
-                            vector3.X = Game1.CurrentLevel.Animations[i].position.X + (Game1.CurrentLevel.Animations[i].width * 2);
-                            vector3.Y = Game1.CurrentLevel.Animations[i].position.Y + (Game1.CurrentLevel.Animations[i].height * 4) - 64f;
-                            if ((num5 == 1) && ((vector3.X < Position.X) || (vector3.Y > Position.Z)))
+                            treeAnchor.X = Game1.CurrentLevel.Animations[i].position.X + (Game1.CurrentLevel.Animations[i].width * 2);
+                            treeAnchor.Y = Game1.CurrentLevel.Animations[i].position.Y + (Game1.CurrentLevel.Animations[i].height * 4) - 64f;
+                            if ((quadrant == 1) && ((treeAnchor.X < Position.X) || (treeAnchor.Y > Position.Z)))
                             {
-                                float num8 = Vector2.Distance(PositionV2(), vector3);
-                                if (num8 < num4)
+                                float treeDistance = Vector2.Distance(PositionV2(), treeAnchor);
+                                if (treeDistance < distance)
                                 {
-                                    num4 = num8;
-                                    num6 = i;
+                                    distance = treeDistance;
+                                    treeIndex = i;
                                 }
                             }
-                            else if ((num5 == 2) && ((vector3.X < Position.X) || (vector3.Y < Position.Z)))
+                            else if ((quadrant == 2) && ((treeAnchor.X < Position.X) || (treeAnchor.Y < Position.Z)))
                             {
-                                float num9 = Vector2.Distance(PositionV2(), vector3);
-                                if (num9 < num4)
+                                float treeDistance = Vector2.Distance(PositionV2(), treeAnchor);
+                                if (treeDistance < distance)
                                 {
-                                    num4 = num9;
-                                    num6 = i;
+                                    distance = treeDistance;
+                                    treeIndex = i;
                                 }
                             }
-                            else if ((num5 == 3) && ((vector3.X > Position.X) || (vector3.Y < Position.Z)))
+                            else if ((quadrant == 3) && ((treeAnchor.X > Position.X) || (treeAnchor.Y < Position.Z)))
                             {
-                                float num10 = Vector2.Distance(PositionV2(), vector3);
-                                if (num10 < num4)
+                                float treeDistance = Vector2.Distance(PositionV2(), treeAnchor);
+                                if (treeDistance < distance)
                                 {
-                                    num4 = num10;
-                                    num6 = i;
+                                    distance = treeDistance;
+                                    treeIndex = i;
                                 }
                             }
-                            else if ((num5 == 4) && ((vector3.X > Position.X) || (vector3.Y > Position.Z)))
+                            else if ((quadrant == 4) && ((treeAnchor.X > Position.X) || (treeAnchor.Y > Position.Z)))
                             {
-                                float num11 = Vector2.Distance(PositionV2(), vector3);
-                                if (num11 < num4)
+                                float treeDistance = Vector2.Distance(PositionV2(), treeAnchor);
+                                if (treeDistance < distance)
                                 {
-                                    num4 = num11;
-                                    num6 = i;
+                                    distance = treeDistance;
+                                    treeIndex = i;
                                 }
                             }
                         }
                     }
                     // With no allowed tree the lizard keeps its state and tries again next frame.
-                    if (num6 != -1)
+                    if (treeIndex != -1)
                     {
-                        vector3.X = Game1.CurrentLevel.Animations[num6].position.X + (Game1.CurrentLevel.Animations[num6].width * 2);
-                        vector3.Y = Game1.CurrentLevel.Animations[num6].position.Y + (Game1.CurrentLevel.Animations[num6].height * 4) - 64f;
-                        float num12 = VectorToAngle(new Vector2(vector3.X - Position.X, vector3.Y - Position.Z));
-                        Vector2 vector4 = AngleToVector(num12) * 5f;
-                        Velocity = new Vector3(vector4.X, 0f, vector4.Y);
-                        this.treePosition = vector3;
+                        treeAnchor.X = Game1.CurrentLevel.Animations[treeIndex].position.X + (Game1.CurrentLevel.Animations[treeIndex].width * 2);
+                        treeAnchor.Y = Game1.CurrentLevel.Animations[treeIndex].position.Y + (Game1.CurrentLevel.Animations[treeIndex].height * 4) - 64f;
+                        float angle = VectorToAngle(new Vector2(treeAnchor.X - Position.X, treeAnchor.Y - Position.Z));
+                        Vector2 direction = AngleToVector(angle) * 5f;
+                        Velocity = new Vector3(direction.X, 0f, direction.Y);
+                        this.treePosition = treeAnchor;
                         this.animation = Animations.RunToTree;
                     }
                 }

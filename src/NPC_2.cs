@@ -75,10 +75,10 @@ namespace BlossomTales2
 			// the target becomes 1 and the direction flips to -1.
 			if (this.StartRandom == true && this.TotalWayPoints > 1)
 			{
-				int num = Game1.RandomNumber.Next(this.TotalWayPoints);
-				this.Position.X = this.wayPointPosition[num].X;
-				this.Position.Z = this.wayPointPosition[num].Y;
-				this.nextWaypoint = num + 1;
+				int startPoint = Game1.RandomNumber.Next(this.TotalWayPoints);
+				this.Position.X = this.wayPointPosition[startPoint].X;
+				this.Position.Z = this.wayPointPosition[startPoint].Y;
+				this.nextWaypoint = startPoint + 1;
 				if (this.PingPong)
 				{
 					if (this.nextWaypoint > this.TotalWayPoints - 1)
@@ -171,9 +171,9 @@ namespace BlossomTales2
 					// side. With Size 12 by 6 it spans 112 by 88 and starts 56 left of and 44
 					// above the NPC. The same box is built again further down for the normal
 					// state.
-					Rectangle rectangle = Game1.player.GetRectangle();
-					Rectangle rectangle2 = new Rectangle((int)this.Position.X - (int)this.Size.X * 2 - 32, (int)this.Position.Z - (int)this.Size.Z * 2 - 32, (int)this.Size.X * 4 + 64, (int)this.Size.Z * 4 + 64);
-					if (rectangle.Intersects(rectangle2))
+					Rectangle playerRect = Game1.player.GetRectangle();
+					Rectangle nearBox = new Rectangle((int)this.Position.X - (int)this.Size.X * 2 - 32, (int)this.Position.Z - (int)this.Size.Z * 2 - 32, (int)this.Size.X * 4 + 64, (int)this.Size.Z * 4 + 64);
+					if (playerRect.Intersects(nearBox))
 					{
 						this.playerInWayTimer = 600;
 						// Talking needs the player to be facing the NPC (direction 1 while below
@@ -228,8 +228,8 @@ namespace BlossomTales2
 				}
 				else
 				{
-					Rectangle rectangle3 = Game1.player.GetRectangle();
-					Rectangle rectangle4 = new Rectangle((int)this.Position.X - (int)this.Size.X * 2 - 32, (int)this.Position.Z - (int)this.Size.Z * 2 - 32, (int)this.Size.X * 4 + 64, (int)this.Size.Z * 4 + 64);
+					Rectangle playerRect = Game1.player.GetRectangle();
+					Rectangle nearBox = new Rectangle((int)this.Position.X - (int)this.Size.X * 2 - 32, (int)this.Position.Z - (int)this.Size.Z * 2 - 32, (int)this.Size.X * 4 + 64, (int)this.Size.Z * 4 + 64);
 					// Gravity adds 0.4 per frame, scaled, up to a fall speed of 8. On reaching the
 					// ground, Y and the fall speed are both clamped to 0.
 					if (this.Velocity.Y > -8f)
@@ -250,37 +250,37 @@ namespace BlossomTales2
 					}
 					// After the player leaves the box, the NPC keeps facing them until
 					// playerInWayTimer, refilled to 600 each frame while they overlap, runs out.
-					if (this.disablePlayerInteraction < 1 && (rectangle3.Intersects(rectangle4) || this.playerInWayTimer > 0))
+					if (this.disablePlayerInteraction < 1 && (playerRect.Intersects(nearBox) || this.playerInWayTimer > 0))
 					{
 						this.playerInWayTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 						base.Row = 0;
 						base.Frame = 0;
-						float num = this.VectorToAngle(new Vector2(this.Position.X - Game1.player.Position.X, this.Position.Z - Game1.player.Position.Z));
-						num = MathHelper.ToDegrees(num);
-						num += 180f;
-						if (num < 0f)
+						float playerAngle = this.VectorToAngle(new Vector2(this.Position.X - Game1.player.Position.X, this.Position.Z - Game1.player.Position.Z));
+						playerAngle = MathHelper.ToDegrees(playerAngle);
+						playerAngle += 180f;
+						if (playerAngle < 0f)
 						{
-							num += 360f;
+							playerAngle += 360f;
 						}
-						if (num > 360f)
+						if (playerAngle > 360f)
 						{
-							num -= 360f;
+							playerAngle -= 360f;
 						}
 						// The angle toward the player is cut into four 90 degree sectors. Each
 						// sector picks a standing pose. Side views share row 2 and differ only by
 						// flip.
-						if (num > 315f || num <= 45f)
+						if (playerAngle > 315f || playerAngle <= 45f)
 						{
 							base.Row = 0;
 							base.Frame = 1;
 						}
-						else if (num > 45f && num <= 135f)
+						else if (playerAngle > 45f && playerAngle <= 135f)
 						{
 							base.Row = 2;
 							base.Frame = 0;
 							this.Se = SpriteEffects.None;
 						}
-						else if (num > 135f && num <= 225f)
+						else if (playerAngle > 135f && playerAngle <= 225f)
 						{
 							base.Row = 0;
 							base.Frame = 0;
@@ -291,7 +291,7 @@ namespace BlossomTales2
 							base.Frame = 0;
 							this.Se = SpriteEffects.FlipHorizontally;
 						}
-						if (rectangle3.Intersects(rectangle4))
+						if (playerRect.Intersects(nearBox))
 						{
 							this.playerInWayTimer = 600;
 							if (this.linePointer != -1 && ((Game1.player.Direction == 1 && Game1.player.Position.Z > this.Position.Z) || (Game1.player.Direction == 3 && Game1.player.Position.Z < this.Position.Z) || (Game1.player.Direction == 2 && Game1.player.Position.X < this.Position.X) || (Game1.player.Direction == 4 && Game1.player.Position.X > this.Position.X)) && Game1.Dialoger.DLines.Count < 1 && !Game1.player.PickedUpObject && !Game1.player.ShowOpenButton && !Game1.player.ShowTeleportButton && !Game1.player.ShowPickUpButton && Game1.player.SongTimer < 1)
@@ -325,10 +325,10 @@ namespace BlossomTales2
 						// from walking into a block being pushed.
 						if (this.waitTimer < 10)
 						{
-							rectangle4 = new Rectangle((int)this.Position.X - (int)this.Size.X * 2 - 8, (int)this.Position.Z - (int)this.Size.Z * 2 - 8, (int)this.Size.X * 4 + 16, (int)this.Size.Z * 4 + 16);
+							nearBox = new Rectangle((int)this.Position.X - (int)this.Size.X * 2 - 8, (int)this.Position.Z - (int)this.Size.Z * 2 - 8, (int)this.Size.X * 4 + 16, (int)this.Size.Z * 4 + 16);
 							for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
 							{
-								if (Game1.CurrentLevel.LevelObjects[i] is DragableGeneric && rectangle4.Intersects(Game1.CurrentLevel.LevelObjects[i].GetRectangle()))
+								if (Game1.CurrentLevel.LevelObjects[i] is DragableGeneric && nearBox.Intersects(Game1.CurrentLevel.LevelObjects[i].GetRectangle()))
 								{
 									this.waitTimer = 500;
 								}
@@ -354,29 +354,29 @@ namespace BlossomTales2
 							// stand in the pose set by wayPointAction.
 							if (this.TotalWayPoints > 1)
 							{
-								float num2 = this.VectorToAngle(new Vector2(this.wayPointPosition[this.nextWaypoint].X - this.Position.X, this.wayPointPosition[this.nextWaypoint].Y - this.Position.Z));
-								Vector2 vector = this.AngleToVector(num2) * this.Velocity.X;
-								if (num2 < 0f)
+								float angle = this.VectorToAngle(new Vector2(this.wayPointPosition[this.nextWaypoint].X - this.Position.X, this.wayPointPosition[this.nextWaypoint].Y - this.Position.Z));
+								Vector2 step = this.AngleToVector(angle) * this.Velocity.X;
+								if (angle < 0f)
 								{
-									num2 += 6.28318548f;
+									angle += 6.28318548f;
 								}
 								// Adding a quarter turn (pi/4) and dividing by a half turn (pi/2)
 								// gives the walk sector. For example, an angle of pi/2 becomes
 								// 3pi/4, which gives sector 1. Sector 4 can only come from an
 								// angle of exactly 2pi minus pi/4, and it falls to the else branch
 								// along with sector 0.
-								num2 += 0.7853982f;
-								int num3 = (int)(num2 / 1.57079637f);
-								if (num3 == 1)
+								angle += 0.7853982f;
+								int sector = (int)(angle / 1.57079637f);
+								if (sector == 1)
 								{
 									base.Row = 2;
 									this.Se = SpriteEffects.None;
 								}
-								else if (num3 == 2)
+								else if (sector == 2)
 								{
 									base.Row = 1;
 								}
-								else if (num3 == 3)
+								else if (sector == 3)
 								{
 									base.Row = 2;
 									this.Se = SpriteEffects.FlipHorizontally;
@@ -389,8 +389,8 @@ namespace BlossomTales2
 								// that could skip past it.
 								if (Vector2.Distance(this.wayPointPosition[this.nextWaypoint], this.PositionV2()) > 4f)
 								{
-									this.Position.X += vector.X * Game1.TimeDelta;
-									this.Position.Z += vector.Y * Game1.TimeDelta;
+									this.Position.X += step.X * Game1.TimeDelta;
+									this.Position.Z += step.Y * Game1.TimeDelta;
 								}
 								else if (this.wayPointAction[this.nextWaypoint] == 9)
 								{
@@ -482,8 +482,8 @@ namespace BlossomTales2
 					// one.
 					if (this.proxInt != 0 && !Game1.player.EnteringDoor)
 					{
-						Rectangle rectangle5 = new Rectangle((int)this.Position.X - this.proxRadius.X, (int)this.Position.Z - this.proxRadius.Y, this.proxRadius.X * 2, this.proxRadius.Y * 2);
-						if (rectangle5.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
+						Rectangle proxBox = new Rectangle((int)this.Position.X - this.proxRadius.X, (int)this.Position.Z - this.proxRadius.Y, this.proxRadius.X * 2, this.proxRadius.Y * 2);
+						if (proxBox.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
 						{
 							DialogLibrary.RunLine(this.proxInt);
 							this.proxInt = 0;
@@ -540,14 +540,14 @@ namespace BlossomTales2
 			// Each NPC owns a 64 by 128 block of npcsheet: 2 frames of 32 px and 4 rows of 32 px,
 			// with 16 blocks per row. ID 37 starts at x 320, y 256. A non-zero TextureLeftCorner
 			// replaces this block.
-			int num = base.IDNumber / 16;
-			int num2 = base.IDNumber % 16;
-			num *= 128;
-			num2 *= 64;
+			int sheetY = base.IDNumber / 16;
+			int sheetX = base.IDNumber % 16;
+			sheetY *= 128;
+			sheetX *= 64;
 			if (this.TextureLeftCorner != Point.Zero)
 			{
-				num = this.TextureLeftCorner.Y;
-				num2 = this.TextureLeftCorner.X;
+				sheetY = this.TextureLeftCorner.Y;
+				sheetX = this.TextureLeftCorner.X;
 			}
 			if (this.isGhost > 0)
 			{
@@ -555,17 +555,17 @@ namespace BlossomTales2
 				// and otherwise only while ghostTimer runs.
 				if (Game1.player.ghostTimer > 0 || this.isGhost > 1)
 				{
-					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.ypos)), new Rectangle?(new Rectangle(num2, num + base.Row * 32, 32, 32)), Color.White * 0.6f, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.ypos)), new Rectangle?(new Rectangle(sheetX, sheetY + base.Row * 32, 32, 32)), Color.White * 0.6f, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.ypos)), new Rectangle?(new Rectangle(this.swirlFrame * 10, 800, 10, 4)), Color.White * 0.6f, 0f, new Vector2(5f, 1f), this.Scale, this.Se, this.Position.Z + this.Zdepth - 0.01f);
 				}
 			}
 			else if (base.IDNumber == 49)
 			{
-				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y - this.ypos)), new Rectangle?(new Rectangle(num2, num, 32, 32)), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y - this.ypos)), new Rectangle?(new Rectangle(sheetX, sheetY, 32, 32)), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 			}
 			else
 			{
-				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(num2 + base.Frame * 32, num + base.Row * 32, 32, 32)), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(sheetX + base.Frame * 32, sheetY + base.Row * 32, 32, 32)), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 				// The shadow uses a fixed depth of 5 plus Zdepth, and it ignores height, so it
 				// stays on the ground while the NPC falls.
 				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle?(new Rectangle(992, 1008, 32, 16)), Color.White, 0f, new Vector2(16f, 7f), this.Scale, this.Se, 5f + this.Zdepth);
@@ -593,7 +593,7 @@ namespace BlossomTales2
 				for (int i = 0; i < this.TotalWayPoints; i++)
 				{
 					spriteBatch.Draw(Game1.square, new Vector2((float)((int)this.wayPointPosition[i].X), (float)((int)this.wayPointPosition[i].Y)), new Rectangle?(new Rectangle(0, 0, 72, 32)), Color.White * 0.3f, 0f, new Vector2(32f, 16f), 1f, SpriteEffects.None, 10f);
-					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.wayPointPosition[i].X - 20), (float)((int)this.wayPointPosition[i].Y + 4)), new Rectangle?(new Rectangle(num2, num, 32, 32)), Color.White, 0f, this.Center, 1f, this.Se, 11f);
+					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.wayPointPosition[i].X - 20), (float)((int)this.wayPointPosition[i].Y + 4)), new Rectangle?(new Rectangle(sheetX, sheetY, 32, 32)), Color.White, 0f, this.Center, 1f, this.Se, 11f);
 					spriteBatch.DrawString(Game1.font0b, "Wp " + (i + 1).ToString(), new Vector2((float)((int)this.wayPointPosition[i].X), (float)((int)this.wayPointPosition[i].Y)) + new Vector2(-8f, -6f), Color.Black, 0f, Vector2.Zero, 1f, SpriteEffects.None, 12.1f);
 				}
 				if (Input.IsKeyDown(Keys.K))
@@ -623,13 +623,13 @@ namespace BlossomTales2
 		}
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
-			float num = (float)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
+			float depth = (float)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
 			if (Input.IsKeyDown(Keys.RightShift) || Input.IsKeyDown(Keys.LeftShift))
 			{
-				num = num / 64f * 64f;
+				depth = depth / 64f * 64f;
 			}
-			num = num / 4f * 4f;
-			spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle?(new Rectangle(0, 0, 32, 32)), Color.White, 0f, this.Center, 4f, SpriteEffects.None, num);
+			depth = depth / 4f * 4f;
+			spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle?(new Rectangle(0, 0, 32, 32)), Color.White, 0f, this.Center, 4f, SpriteEffects.None, depth);
 		}
 		public override void WeaponCollision(int damage, LevelObject.WeaponTypes damageType)
 		{

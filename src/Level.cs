@@ -529,8 +529,8 @@ namespace BlossomTales2
                     // flowers-7x8x7 picks the bounce variant matching its own frame, while the
                     // single-colour flowers pick one of 0 to 6. The source tile is hidden and the
                     // bouncing copy is drawn instead.
-                    string num = Animations[i].name == "Overworld/flowers-7x8x7" ? Animations[i].frame.ToString() : Game1.RandomNumber.Next(7).ToString();
-                    AnimTile animo = AnimationsTypes.ReturnTile("Overworld/flowerBounce" + num + "-7x9x7");
+                    string variant = Animations[i].name == "Overworld/flowers-7x8x7" ? Animations[i].frame.ToString() : Game1.RandomNumber.Next(7).ToString();
+                    AnimTile animo = AnimationsTypes.ReturnTile("Overworld/flowerBounce" + variant + "-7x9x7");
                     animo.position = new Vector2(Animations[i].position.X, Animations[i].position.Y);
                     animo.saveToMap = false;
                     // Next(10) > 5 means 40% of the bouncing flowers start at a random frame at
@@ -2264,7 +2264,7 @@ namespace BlossomTales2
         /// <param name="spriteBatch">Sprite batch to draw on.</param>
         public void DrawTiles(SpriteBatch spriteBatch)
         {
-            int num;
+            int tileId;
             int tiley = 0;
             int tilex = 0;
 
@@ -2360,7 +2360,7 @@ namespace BlossomTales2
                             spriteBatch.Draw(Game1.tileset1, new Vector2(x * 64 + 32, y * 64 + 32), new Rectangle((Grid_Collision[y, x] - 1) * 16, 0, 16, 16), Color.White * 0.5f, 0f, new Vector2(8, 8), 4f, SpriteEffects.None, 6000f);
                         }
 
-                        num = grid[y][x][0];
+                        tileId = grid[y][x][0];
 
                         tilesetToUse = Game1.tileset1;
                         // The default source offset for tileset1 within masterTileset. It only
@@ -2369,10 +2369,10 @@ namespace BlossomTales2
 
                         // Ids above 3600 belong to the second tileset and are rebased, so 3601
                         // becomes id 1 of tileset2.
-                        if (num > 3600)
+                        if (tileId > 3600)
                         {
                             tilesetToUse = Game1.tileset2;
-                            num -= 3600;
+                            tileId -= 3600;
                             loca2.X = 960;
                             loca2.Y = 1024;
                         }
@@ -2388,7 +2388,7 @@ namespace BlossomTales2
                             loca2 = new Point(0, 0);
                         }
 
-                        if (num != 0)
+                        if (tileId != 0)
                         {
                             float alpha = 1f;
                             se = SpriteEffects.None;
@@ -2426,13 +2426,13 @@ namespace BlossomTales2
                             // Ids are 1-based across a sheet 60 tiles wide. Id 60 gives row 0,
                             // column 59, and id 61 gives row 1, column 0. The decrement handles
                             // exact multiples of 60, which would otherwise land one row too far.
-                            tiley = num / 60;
-                            if (tiley * 60 == num)
+                            tiley = tileId / 60;
+                            if (tiley * 60 == tileId)
                             {
                                 tiley--;
                             }
 
-                            tilex = num - (tiley * 60) - 1;
+                            tilex = tileId - (tiley * 60) - 1;
 
                             // Tiles are 16 pixels drawn at scale 4 around origin (8, 8). Each cell
                             // is therefore 64 world units, and this position is its centre.

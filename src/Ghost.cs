@@ -261,15 +261,15 @@ namespace BlossomTales2
         {
             // Depth follows the mouse Y in world space, so this draw must run where Input and
             // Camera are set.
-            float num = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+            float depth = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
             {
                 // Integer division cancels here; the float result is unchanged.
-                num = num / 64f * 64f;
+                depth = depth / 64f * 64f;
             }
-            num = num / 4f * 4f;
+            depth = depth / 4f * 4f;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 24f), 4f, SpriteEffects.None, num);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 24f), 4f, SpriteEffects.None, depth);
         }
         public override void Die()
         {

@@ -24,8 +24,8 @@ namespace BlossomTales2
             base.Position = position;
             base.Size = new Vector3(64f, 0f, 700f);
             // Same diagonal drift as the fog: equal random speed on X and Z.
-            float num = Game1.RandomFloat(-15, -10, 100f);
-            base.Velocity = new Vector3(num, 0f, num);
+            float speed = Game1.RandomFloat(-15, -10, 100f);
+            base.Velocity = new Vector3(speed, 0f, speed);
             base.Zdepth = Game1.RandomFloat(0, 1000, 1000f);
             base.Frame = Game1.RandomNumber.Next(3);
             // Origin at the top centre so rotation and scaling pivot at the top of the shaft.
@@ -54,17 +54,6 @@ namespace BlossomTales2
             base.tweener.Update((float) gameTime.ElapsedGameTime.TotalSeconds);
             // Drift is per update with no TimeDelta and no wrap-around.
             base.Position += base.Velocity;
-            float num = Game1.player.Position.X - base.Position.X;
-            float num2 = Game1.player.Position.Z - base.Position.Z;
-            if (num < 0f)
-            {
-                num *= -1f;
-            }
-            if (num2 < 0f)
-            {
-                num2 *= -1f;
-            }
-            num += num2;
         }
 
         /// <summary>

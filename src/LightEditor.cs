@@ -183,27 +183,27 @@ namespace BlossomTales2
                         // 22.
                         if (Input.MousePosition.Y > 105 && Input.MousePosition.Y < 605)
                         {
-                            int num = -1;
-                            num = (Input.MousePosition.Y - 105) / 25;
+                            int typeIndex = -1;
+                            typeIndex = (Input.MousePosition.Y - 105) / 25;
                             if (Input.MousePosition.X > (240) && Input.MousePosition.X < (240 + 800))
                             {
                                 if (Input.MousePosition.X >= (440))
                                 {
                                     if (Input.MousePosition.X < (640))
-                                        num += 20;
+                                        typeIndex += 20;
                                     else if (Input.MousePosition.X < (840))
-                                        num += 40;
+                                        typeIndex += 40;
                                     else
-                                        num += 60;
+                                        typeIndex += 60;
                                 }
                             }
-                            // A click outside the row range leaves num untouched. Picks past the
+                            // A click outside the row range leaves typeIndex untouched. Picks past the
                             // end of lighttypes, which happens when there are fewer than 80 types,
                             // are ignored.
-                            if (num < LightTypes.lighttypes.Length && num > -1)
+                            if (typeIndex < LightTypes.lighttypes.Length && typeIndex > -1)
                             {
-                                scrollNum = num;
-                                LightTypes.cursorTarget = LightTypes.ReturnTile(LightTypes.lighttypes[num]);
+                                scrollNum = typeIndex;
+                                LightTypes.cursorTarget = LightTypes.ReturnTile(LightTypes.lighttypes[typeIndex]);
                             }
                         }
                     }
@@ -520,18 +520,18 @@ namespace BlossomTales2
                                         {
                                             // The step here is 5, and Shift makes it finer (1).
                                             // This is the reverse of the other Shift modifiers.
-                                            int num5 = 5;
+                                            int plusNum = 5;
                                             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
-                                                num5 = 1;
+                                                plusNum = 1;
 
                                             if (Input.KeyPressed(Keys.Up))
-                                                Game1.CurrentLevel.Lights[i].minOpacity += num5;
+                                                Game1.CurrentLevel.Lights[i].minOpacity += plusNum;
                                             if (Input.KeyPressed(Keys.Down))
-                                                Game1.CurrentLevel.Lights[i].minOpacity -= num5;
+                                                Game1.CurrentLevel.Lights[i].minOpacity -= plusNum;
                                             if (Input.KeyPressed(Keys.Right))
-                                                Game1.CurrentLevel.Lights[i].maxOpacity += num5;
+                                                Game1.CurrentLevel.Lights[i].maxOpacity += plusNum;
                                             if (Input.KeyPressed(Keys.Left))
-                                                Game1.CurrentLevel.Lights[i].maxOpacity -= num5;
+                                                Game1.CurrentLevel.Lights[i].maxOpacity -= plusNum;
                                             if (Input.KeyPressed(Keys.OemPeriod))
                                             {
                                                 Game1.CurrentLevel.Lights[i].minOpacity = 255;
@@ -554,18 +554,18 @@ namespace BlossomTales2
                                             // Pause times step by 10, or by 50 with Shift. Up/Down
                                             // change pauseOn and Right/Left change pauseOff. They
                                             // are not bounded, and . zeroes both.
-                                            int num5 = 10;
+                                            int plusNum = 10;
                                             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
-                                                num5 = 50;
+                                                plusNum = 50;
 
                                             if (Input.KeyPressed(Keys.Up))
-                                                Game1.CurrentLevel.Lights[i].pauseOn += num5;
+                                                Game1.CurrentLevel.Lights[i].pauseOn += plusNum;
                                             if (Input.KeyPressed(Keys.Down))
-                                                Game1.CurrentLevel.Lights[i].pauseOn -= num5;
+                                                Game1.CurrentLevel.Lights[i].pauseOn -= plusNum;
                                             if (Input.KeyPressed(Keys.Right))
-                                                Game1.CurrentLevel.Lights[i].pauseOff += num5;
+                                                Game1.CurrentLevel.Lights[i].pauseOff += plusNum;
                                             if (Input.KeyPressed(Keys.Left))
-                                                Game1.CurrentLevel.Lights[i].pauseOff -= num5;
+                                                Game1.CurrentLevel.Lights[i].pauseOff -= plusNum;
 
                                             if (Input.KeyPressed(Keys.OemPeriod))
                                             {
@@ -969,18 +969,18 @@ namespace BlossomTales2
                             }
                             else if (Input.IsKeyDown(Keys.O))
                             {
-                                int num5 = 5;
+                                int plusNum = 5;
                                 if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
-                                    num5 = 1;
+                                    plusNum = 1;
 
                                 if (Input.KeyPressed(Keys.Up))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].minOpacity += num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].minOpacity += plusNum;
                                 if (Input.KeyPressed(Keys.Down))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].minOpacity -= num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].minOpacity -= plusNum;
                                 if (Input.KeyPressed(Keys.Right))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].maxOpacity += num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].maxOpacity += plusNum;
                                 if (Input.KeyPressed(Keys.Left))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].maxOpacity -= num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].maxOpacity -= plusNum;
                                 if (Input.KeyPressed(Keys.OemPeriod))
                                 {
                                     Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].minOpacity = 255;
@@ -998,18 +998,18 @@ namespace BlossomTales2
                             }
                             else if (Input.IsKeyDown(Keys.P))
                             {
-                                int num5 = 10;
+                                int plusNum = 10;
                                 if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
-                                    num5 = 50;
+                                    plusNum = 50;
 
                                 if (Input.KeyPressed(Keys.Up))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOn += num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOn += plusNum;
                                 if (Input.KeyPressed(Keys.Down))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOn -= num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOn -= plusNum;
                                 if (Input.KeyPressed(Keys.Right))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOff += num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOff += plusNum;
                                 if (Input.KeyPressed(Keys.Left))
-                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOff -= num5;
+                                    Game1.CurrentLevel.Lights[Game1.selectedIndexes[Game1.subSelectedIndex]].pauseOff -= plusNum;
 
                                 if (Input.KeyPressed(Keys.OemPeriod))
                                 {

@@ -1615,35 +1615,35 @@ namespace BlossomTales2
                         if (songname != "")
                             for (int k = 0; k < wandheads.Length; k++)
                             {
-                                int n1 = 389;
-                                int n2 = -32;
+                                int sheetX = 389;
+                                int offsetY = -32;
 
                                 if (wandheads[k] == 0)
                                 {
-                                    n1 += 11 * 0;
-                                    n2 += 32 * 0;
+                                    sheetX += 11 * 0;
+                                    offsetY += 32 * 0;
                                 }
                                 if (wandheads[k] == 1)
                                 {
-                                    n1 += 11 * 1;
-                                    n2 += 32 * 1;
+                                    sheetX += 11 * 1;
+                                    offsetY += 32 * 1;
                                 }
                                 if (wandheads[k] == 2)
                                 {
-                                    n1 += 11 * 2;
-                                    n2 += 32 * 2;
+                                    sheetX += 11 * 2;
+                                    offsetY += 32 * 2;
                                 }
                                 if (wandheads[k] == 3)
                                 {
-                                    n1 += 11 * 3;
-                                    n2 += 32 * 3;
+                                    sheetX += 11 * 3;
+                                    offsetY += 32 * 3;
                                 }
                                 if (wandheads[k] == 4)
                                 {
-                                    n1 += 11 * 4;
-                                    n2 += 32 * 4;
+                                    sheetX += 11 * 4;
+                                    offsetY += 32 * 4;
                                 }
-                                spriteBatch.Draw(Game1.masterTileset, new Vector2(Left_Corner.X + 28 + 300 - 130 + k * 60, Left_Corner.Y + 474 - 50 + n2), new Rectangle(n1, 656, 11, 11), Color.White, 0, new Vector2(5, 5), 4, SpriteEffects.None, 1f);
+                                spriteBatch.Draw(Game1.masterTileset, new Vector2(Left_Corner.X + 28 + 300 - 130 + k * 60, Left_Corner.Y + 474 - 50 + offsetY), new Rectangle(sheetX, 656, 11, 11), Color.White, 0, new Vector2(5, 5), 4, SpriteEffects.None, 1f);
                             }
 
                         for (int k = 0; k < 4; k++)

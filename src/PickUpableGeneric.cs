@@ -108,16 +108,15 @@ namespace BlossomTales2
             underwater = false;
 
             // Grid_Collision is indexed [row, column], so the row index comes from Z and the
-            // column from X; the names here are swapped relative to ax3/ay3 below, and the bounds
-            // check pairs them to match. Example: Position (130, 0, 70) gives column 2, row 1.
-            int ay = (int)Position.X / 64;
-            int ax = (int)Position.Z / 64;
+            // column from X. Example: Position (130, 0, 70) gives column 2, row 1.
+            int ax = (int)Position.X / 64;
+            int ay = (int)Position.Z / 64;
 
-            if (ay > -1 && ax > -1 && ay < Game1.CurrentLevel.Width && ax < Game1.CurrentLevel.Height)
+            if (ax > -1 && ay > -1 && ax < Game1.CurrentLevel.Width && ay < Game1.CurrentLevel.Height)
             {
                 // Tile value 21 marks water; the flag only changes draw depth in Draw, not
                 // physics.
-                if (Game1.CurrentLevel.Grid_Collision[ax, ay] == 21)
+                if (Game1.CurrentLevel.Grid_Collision[ay, ax] == 21)
                 {
                     underwater = true;
                 }

@@ -344,25 +344,24 @@ namespace BlossomTales2
 
         public override void CollisionX()
         {
-            int maxX = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            int maxZ = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int maxZ = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int maxX = Game1.CurrentLevel.Grid_Collision.GetLength(1);
 
-            // Scans a 5x5 tile window around the worm. Grid index is [row by Z, column by X], and
-            // the bounds are clamped against the opposite array dimensions.
-            int top = (int)(Position.X / 64) - 2;
-            int bottom = (int)(Position.X / 64) + 3;
-            int left = (int)(Position.Z / 64) - 2;
-            int right = (int)(Position.Z / 64) + 3;
+            // Scans a 5x5 tile window around the worm. Grid index is [row by Z, column by X].
+            int left = (int)(Position.X / 64) - 2;
+            int right = (int)(Position.X / 64) + 3;
+            int top = (int)(Position.Z / 64) - 2;
+            int bottom = (int)(Position.Z / 64) + 3;
 
-            if (top < 0) top = 0;
-            if (bottom > maxZ) bottom = maxZ;
             if (left < 0) left = 0;
             if (right > maxX) right = maxX;
+            if (top < 0) top = 0;
+            if (bottom > maxZ) bottom = maxZ;
 
             Rectangle rect = this.GetRectangle();
-            for (int y = left; y < right; y++)
+            for (int y = top; y < bottom; y++)
             {
-                for (int x = top; x < bottom; x++)
+                for (int x = left; x < right; x++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[y, x] > 0)
                     {
@@ -392,23 +391,23 @@ namespace BlossomTales2
 
         public override void CollisionZ()
         {
-            int maxX = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            int maxZ = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int maxZ = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int maxX = Game1.CurrentLevel.Grid_Collision.GetLength(1);
 
-            int top = (int)(Position.X / 64) - 2;
-            int bottom = (int)(Position.X / 64) + 3;
-            int left = (int)(Position.Z / 64) - 2;
-            int right = (int)(Position.Z / 64) + 3;
+            int left = (int)(Position.X / 64) - 2;
+            int right = (int)(Position.X / 64) + 3;
+            int top = (int)(Position.Z / 64) - 2;
+            int bottom = (int)(Position.Z / 64) + 3;
 
-            if (top < 0) top = 0;
-            if (bottom > maxZ) bottom = maxZ;
             if (left < 0) left = 0;
             if (right > maxX) right = maxX;
+            if (top < 0) top = 0;
+            if (bottom > maxZ) bottom = maxZ;
 
             Rectangle rect = this.GetRectangle();
-            for (int y = left; y < right; y++)
+            for (int y = top; y < bottom; y++)
             {
-                for (int x = top; x < bottom; x++)
+                for (int x = left; x < right; x++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[y, x] > 0)
                     {

@@ -46,7 +46,7 @@ namespace BlossomTales2
         {
             // The anchor is the player position raised by 8. This must match the offset in the
             // depth term so the layering agrees with the drawn spot.
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)Game1.player.Position.X, (float)((int)Game1.player.Position.Z - 8)) + new Vector2((float)(int)Position.X, (float)(int)Position.Z), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), 4f, SpriteEffects.None, Game1.player.Position.Z + this.Position.Z + 8f + this.Zdepth);
+            spriteBatch.Draw(Game1.square, new Vector2((int)Game1.player.Position.X, (int)Game1.player.Position.Z - 8) + new Vector2((int)Position.X, (int)Position.Z), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), 4f, SpriteEffects.None, Game1.player.Position.Z + this.Position.Z + 8f + this.Zdepth);
         }
     }
 }

@@ -54,10 +54,10 @@ namespace BlossomTales2
         {
             // Full-size and half-size copies are each drawn twice at half alpha, which stacks into
             // a brighter core inside a softer ring.
-            spriteBatch.Draw(Game1.playersprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(913, 0, 64, 64)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(Game1.playersprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(913, 0, 64, 64)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale / 2f, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(Game1.playersprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(913, 0, 64, 64)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(Game1.playersprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(913, 0, 64, 64)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale / 2f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.playersprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(913, 0, 64, 64), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.playersprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(913, 0, 64, 64), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale / 2f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.playersprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(913, 0, 64, 64), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.playersprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(913, 0, 64, 64), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(32f, 32f), this.Scale / 2f, SpriteEffects.None, 0.0f);
         }
     }
 }

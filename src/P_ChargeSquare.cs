@@ -52,7 +52,7 @@ namespace BlossomTales2
             // below 0.5 at 24, so the alpha limit ends the flash.
             this.Scale -= 0.5f;
             this.Alpha += 0.05f;
-            if ((double)this.Alpha <= 1.0 && (double)this.Scale >= 0.5)
+            if (this.Alpha <= 1.0 && this.Scale >= 0.5)
                 return;
             this.Alive = false;
         }
@@ -61,7 +61,7 @@ namespace BlossomTales2
         {
             // The origin (4, 8) is the centre of the 8x16 source, so the rotation turns the flash
             // around its middle.
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(0, 0, 8, 16)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 8f), this.Scale, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, 8, 16), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 8f), this.Scale, SpriteEffects.None, 0.0f);
         }
 
         /// <summary>

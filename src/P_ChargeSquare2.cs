@@ -52,7 +52,7 @@ namespace BlossomTales2
             // flash.
             --this.Scale;
             this.Alpha -= 0.05f;
-            if ((double)this.Alpha >= 0.100000001490116 && (double)this.Scale >= 4.0)
+            if (this.Alpha >= 0.100000001490116 && this.Scale >= 4.0)
                 return;
             this.Alive = false;
         }
@@ -60,8 +60,8 @@ namespace BlossomTales2
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
             // A full-size and a half-size copy at half alpha give the flash a brighter centre.
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(0, 0, 8, 12)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(0, 0, 8, 12)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale / 2f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, 8, 12), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, 8, 12), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale / 2f, SpriteEffects.None, 0.0f);
         }
 
         /// <summary>

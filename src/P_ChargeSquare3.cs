@@ -51,15 +51,15 @@ namespace BlossomTales2
             // updates, before Scale reaches its limit.
             --this.Scale;
             this.Alpha -= 0.05f;
-            if ((double)this.Alpha >= 0.100000001490116 && (double)this.Scale >= 4.0)
+            if (this.Alpha >= 0.100000001490116 && this.Scale >= 4.0)
                 return;
             this.Alive = false;
         }
 
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(0, 0, 8, 12)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(0, 0, 8, 12)), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale / 2f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, 8, 12), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, 8, 12), this.Colour * this.Alpha * 0.5f, this.Rotation, new Vector2(4f, 6f), this.Scale / 2f, SpriteEffects.None, 0.0f);
         }
 
         /// <summary>

@@ -29,11 +29,11 @@ namespace BlossomTales2
         public override void Update(GameTime gameTime)
         {
             ++this.Position.Z;
-            this.Timer += (float)gameTime.ElapsedGameTime.Milliseconds;
+            this.Timer += gameTime.ElapsedGameTime.Milliseconds;
             // Sideways jitter starts only after two seconds, so the first stretch of the fall is
             // straight down.
-            if ((double)this.Timer > 2000.0)
-                this.Position.X += (float)Game1.RandomNumber.Next(-1, 2);
+            if (this.Timer > 2000.0)
+                this.Position.X += Game1.RandomNumber.Next(-1, 2);
             this.Alpha -= 0.005f;
             // Pieces that leave the view 16 pixels past either side reappear at the opposite edge,
             // keeping the view filled.
@@ -55,7 +55,7 @@ namespace BlossomTales2
         /// <param name="spriteBatch">The sprite batch.</param>
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)Position.X, (float)(int)Position.Z), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(784 + this.Frame * 3, 573, 3, 3)), Color.White * this.Alpha, this.Rotation, new Vector2(2f, 2f), 4f, SpriteEffects.None, 5000f + this.Zdepth);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z), new Microsoft.Xna.Framework.Rectangle(784 + this.Frame * 3, 573, 3, 3), Color.White * this.Alpha, this.Rotation, new Vector2(2f, 2f), 4f, SpriteEffects.None, 5000f + this.Zdepth);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace BlossomTales2
                 }
                 else
                     this.Colour = colour;
-                scaleThis((float)Game1.RandomNumber.Next(3, 12), (Game1.RandomFloat(20, 50, 100.0f)), true);
+                scaleThis(Game1.RandomNumber.Next(3, 12), (Game1.RandomFloat(20, 50, 100.0f)), true);
             }
             else
             {
@@ -46,13 +46,13 @@ namespace BlossomTales2
                 this.Colour = Color.White;
                 // The round dust sets Scale first, before scaleThis. Keep this order so scaleThis
                 // runs last.
-                this.Scale = (float)Game1.RandomNumber.Next(2, 5);
-                scaleThis((float)Game1.RandomNumber.Next(4, 8), (Game1.RandomFloat(20, 50, 100.0f)), true);
+                this.Scale = Game1.RandomNumber.Next(2, 5);
+                scaleThis(Game1.RandomNumber.Next(4, 8), (Game1.RandomFloat(20, 50, 100.0f)), true);
             }
             this.Size = size;
             // zadd lets the caller push this dust in front of or behind others without changing
             // its random spread.
-            this.Zdepth = Game1.RandomFloat(500, 1000, 500.0f) + (float)zadd;
+            this.Zdepth = Game1.RandomFloat(500, 1000, 500.0f) + zadd;
         }
 
         /// <summary>
@@ -65,33 +65,33 @@ namespace BlossomTales2
             // movement below.
             this.tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * 0.7f * Game1.TimeDelta);
             // Friction pulls each horizontal axis toward zero by 0.07 per step.
-            if ((double)this.Velocity.X > 0.0)
+            if (this.Velocity.X > 0.0)
                 this.Velocity.X -= 0.07f * Game1.TimeDelta;
-            if ((double)this.Velocity.X < 0.0)
+            if (this.Velocity.X < 0.0)
                 this.Velocity.X += 0.07f * Game1.TimeDelta;
             // Snapping values inside ±0.2 to zero stops the friction step from flipping the sign
             // back and forth forever. Y gets no friction, so vertical drift is kept.
-            if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+            if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                 this.Velocity.X = 0.0f;
-            if ((double)this.Velocity.Z > 0.0)
+            if (this.Velocity.Z > 0.0)
                 this.Velocity.Z -= 0.07f * Game1.TimeDelta;
-            if ((double)this.Velocity.Z < 0.0)
+            if (this.Velocity.Z < 0.0)
                 this.Velocity.Z += 0.07f * Game1.TimeDelta;
-            if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+            if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                 this.Velocity.Z = 0.0f;
             this.Position.X += this.Velocity.X * 0.7f * Game1.TimeDelta;
             this.Position.Z += this.Velocity.Z * 0.7f * Game1.TimeDelta;
             this.Position.Y += this.Velocity.Y * 0.7f * Game1.TimeDelta;
             // Dust that was 1x1 grows to 2x2 once it is half faded. This happens once, because
             // Size.X is no longer 1 after it.
-            if ((double)this.Alpha < 0.5 && (double)this.Size.X == 1.0)
+            if (this.Alpha < 0.5 && this.Size.X == 1.0)
             {
                 this.Size.X = 2f;
                 this.Size.Z = 2f;
             }
             // Alpha is never lowered here, so removal depends on the tween set up by scaleThis
             // driving alpha below 0.1.
-            if ((double)this.Alpha >= 0.100000001490116)
+            if (this.Alpha >= 0.100000001490116)
                 return;
             this.Alive = false;
         }
@@ -103,9 +103,9 @@ namespace BlossomTales2
         public override void Draw(SpriteBatch spriteBatch)
         {
             if (this.isSquare)
-                spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), this.Scale, SpriteEffects.None, (float)(int)this.Position.Z + this.Zdepth);
+                spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), this.Scale, SpriteEffects.None, (int)this.Position.Z + this.Zdepth);
             else
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(611, 178, 4, 4)), this.Colour * this.Alpha, 0.0f, new Vector2(2f, 2f), this.Scale, SpriteEffects.None, (float)(int)this.Position.Z + this.Zdepth);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(611, 178, 4, 4), this.Colour * this.Alpha, 0.0f, new Vector2(2f, 2f), this.Scale, SpriteEffects.None, (int)this.Position.Z + this.Zdepth);
         }
     }
 }

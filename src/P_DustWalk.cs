@@ -44,25 +44,25 @@ namespace BlossomTales2
             // scale.
             this.tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
             // Friction is 0.1 per step, stronger than P_Dust's 0.07, so walk dust settles sooner.
-            if ((double)this.Velocity.X > 0.0)
+            if (this.Velocity.X > 0.0)
                 this.Velocity.X -= 0.1f * Game1.TimeDelta;
-            if ((double)this.Velocity.X < 0.0)
+            if (this.Velocity.X < 0.0)
                 this.Velocity.X += 0.1f * Game1.TimeDelta;
-            if ((double)this.Velocity.Z > 0.0)
+            if (this.Velocity.Z > 0.0)
                 this.Velocity.Z -= 0.1f * Game1.TimeDelta;
-            if ((double)this.Velocity.Z < 0.0)
+            if (this.Velocity.Z < 0.0)
                 this.Velocity.Z += 0.1f * Game1.TimeDelta;
             // The snap runs after friction, so a value that friction pushes inside ±0.2 stops on
             // the same update.
-            if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+            if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                 this.Velocity.X = 0.0f;
-            if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+            if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                 this.Velocity.Z = 0.0f;
             this.Position.X += this.Velocity.X * Game1.TimeDelta;
             this.Position.Z += this.Velocity.Z * Game1.TimeDelta;
             this.Position.Y += this.Velocity.Y * Game1.TimeDelta;
             // Removal relies on the tween lowering alpha, since Update never lowers it directly.
-            if ((double)this.Alpha >= 0.100000001490116)
+            if (this.Alpha >= 0.100000001490116)
                 return;
             this.Alive = false;
         }
@@ -73,7 +73,7 @@ namespace BlossomTales2
         /// <param name="spriteBatch">The sprite batch.</param>
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), this.Scale, SpriteEffects.None, (float)(int)this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), this.Scale, SpriteEffects.None, (int)this.Position.Z + this.Zdepth);
         }
     }
 }

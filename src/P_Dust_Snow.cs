@@ -25,7 +25,7 @@ namespace BlossomTales2
             this.Position = position;
             this.Velocity = velocity;
             this.Colour = Color.White;
-            scaleThis((float)Game1.RandomNumber.Next(3, 20), (Game1.RandomFloat(20, 50, 100.0f)), true);
+            scaleThis(Game1.RandomNumber.Next(3, 20), (Game1.RandomFloat(20, 50, 100.0f)), true);
             this.Size = size;
             this.Zdepth = Game1.RandomFloat(500, 1000, 500.0f);
         }
@@ -39,28 +39,28 @@ namespace BlossomTales2
             // This tween uses raw elapsed seconds with no TimeDelta factor, unlike the walk dust.
             this.tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
             // Friction here is a fixed 0.1 per update, so the slowdown depends on frame count.
-            if ((double)this.Velocity.X > 0.0)
+            if (this.Velocity.X > 0.0)
                 this.Velocity.X -= 0.1f;
-            if ((double)this.Velocity.X < 0.0)
+            if (this.Velocity.X < 0.0)
                 this.Velocity.X += 0.1f;
-            if ((double)this.Velocity.Z > 0.0)
+            if (this.Velocity.Z > 0.0)
                 this.Velocity.Z -= 0.1f;
-            if ((double)this.Velocity.Z < 0.0)
+            if (this.Velocity.Z < 0.0)
                 this.Velocity.Z += 0.1f;
-            if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+            if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                 this.Velocity.X = 0.0f;
-            if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+            if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                 this.Velocity.Z = 0.0f;
             // The whole velocity is applied, including Y, which has no friction.
             this.Position += this.Velocity;
             // 1x1 flakes grow to 2x2 once half faded, and only once.
-            if ((double)this.Alpha < 0.5 && (double)this.Size.X == 1.0)
+            if (this.Alpha < 0.5 && this.Size.X == 1.0)
             {
                 this.Size.X = 2f;
                 this.Size.Z = 2f;
             }
             // Removal relies on the tween driving alpha below 0.1.
-            if ((double)this.Alpha >= 0.100000001490116)
+            if (this.Alpha >= 0.100000001490116)
                 return;
             this.Alive = false;
         }
@@ -71,7 +71,7 @@ namespace BlossomTales2
         /// <param name="spriteBatch">The sprite batch.</param>
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), this.Scale, SpriteEffects.None, (float)(int)this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), this.Colour * this.Alpha, 0.0f, new Vector2(1f, 1f), this.Scale, SpriteEffects.None, (int)this.Position.Z + this.Zdepth);
         }
     }
 }

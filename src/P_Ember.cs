@@ -29,9 +29,9 @@ namespace BlossomTales2
         /// <param name="gameTime">The game time.</param>
         public override void Update(GameTime gameTime)
         {
-            this.Timer += (float)gameTime.ElapsedGameTime.Milliseconds;
+            this.Timer += gameTime.ElapsedGameTime.Milliseconds;
             // The four frames advance every 50 ms of game time, cycling 0 to 3.
-            if ((double)this.Timer > 50.0)
+            if (this.Timer > 50.0)
             {
                 this.Timer = 0f;
                 ++this.Frame;
@@ -42,33 +42,33 @@ namespace BlossomTales2
             // Once landed, all motion stops, but the fade and the frame cycling continue.
             if (!this.Stopped)
             {
-                if ((double)this.Velocity.X > 0.0)
+                if (this.Velocity.X > 0.0)
                     this.Velocity.X -= 0.25f;
-                if ((double)this.Velocity.X < 0.0)
+                if (this.Velocity.X < 0.0)
                     this.Velocity.X += 0.25f;
-                if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+                if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                     this.Velocity.X = 0.0f;
-                if ((double)this.Velocity.Z > 0.0)
+                if (this.Velocity.Z > 0.0)
                     this.Velocity.Z -= 0.25f;
-                if ((double)this.Velocity.Z < 0.0)
+                if (this.Velocity.Z < 0.0)
                     this.Velocity.Z += 0.25f;
-                if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+                if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                     this.Velocity.Z = 0.0f;
                 // Gravity of 0.5 per update, capped at a falling speed of 10.
-                if ((double)this.Velocity.Y > -10.0)
+                if (this.Velocity.Y > -10.0)
                     this.Velocity.Y -= 0.5f;
                 this.Position.X += this.Velocity.X;
                 this.Position.Z += this.Velocity.Z;
                 this.Position.Y += this.Velocity.Y;
                 // Reaching the ground clamps height to 0 so the spark never sinks below it.
-                if ((double)this.Position.Y < 0.0)
+                if (this.Position.Y < 0.0)
                 {
                     this.Position.Y = 0.0f;
                     this.Stopped = true;
                     this.Frame = 1;
                 }
             }
-            if ((double)this.Alpha >= 0.100000001490116)
+            if (this.Alpha >= 0.100000001490116)
                 return;
             this.Alive = false;
         }
@@ -81,7 +81,7 @@ namespace BlossomTales2
         {
             // Frames are 18-pixel cells side by side. The origin (9, 16) sits near the bottom
             // centre, so the spark rests on its point.
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(704 + this.Frame * 18, 64, 18, 18)), this.Colour * this.Alpha, 0.0f, new Vector2(9f, 16f), 4f, SpriteEffects.None, (float)(int)this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(704 + this.Frame * 18, 64, 18, 18), this.Colour * this.Alpha, 0.0f, new Vector2(9f, 16f), 4f, SpriteEffects.None, (int)this.Position.Z + this.Zdepth);
         }
     }
 }

@@ -38,76 +38,76 @@ namespace BlossomTales2
             // Direction 0 damps X and Z and accelerates Y upward, up to a speed of 2.
             if (this.direction == 0)
             {
-                if ((double)this.Velocity.X > 0.0)
+                if (this.Velocity.X > 0.0)
                     this.Velocity.X -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.X < 0.0)
+                if (this.Velocity.X < 0.0)
                     this.Velocity.X += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z > 0.0)
+                if (this.Velocity.Z > 0.0)
                     this.Velocity.Z -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z < 0.0)
+                if (this.Velocity.Z < 0.0)
                     this.Velocity.Z += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+                if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                     this.Velocity.X = 0.0f;
-                if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+                if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                     this.Velocity.Z = 0.0f;
-                if ((double)this.Velocity.Y < 2.0)
+                if (this.Velocity.Y < 2.0)
                     this.Velocity.Y += 0.01f * Game1.TimeDelta;
             }
             else if (this.direction == 2)
             {
-                if ((double)this.Velocity.X > 0.0)
+                if (this.Velocity.X > 0.0)
                     this.Velocity.X -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.X < 0.0)
+                if (this.Velocity.X < 0.0)
                     this.Velocity.X += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z > 0.0)
+                if (this.Velocity.Z > 0.0)
                     this.Velocity.Z -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z < 0.0)
+                if (this.Velocity.Z < 0.0)
                     this.Velocity.Z += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+                if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                     this.Velocity.X = 0.0f;
-                if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+                if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                     this.Velocity.Z = 0.0f;
-                if ((double)this.Velocity.Y > -2.0)
+                if (this.Velocity.Y > -2.0)
                     this.Velocity.Y -= 0.01f * Game1.TimeDelta;
             }
             else if (this.direction == 1)
             {
-                if ((double)this.Velocity.Y > 0.0)
+                if (this.Velocity.Y > 0.0)
                     this.Velocity.Y -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Y < 0.0)
+                if (this.Velocity.Y < 0.0)
                     this.Velocity.Y += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z > 0.0)
+                if (this.Velocity.Z > 0.0)
                     this.Velocity.Z -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z < 0.0)
+                if (this.Velocity.Z < 0.0)
                     this.Velocity.Z += 0.1f * Game1.TimeDelta;
                 // Values inside ±0.2 snap to zero so friction cannot oscillate around zero.
-                if ((double)this.Velocity.Y > -0.200000002980232 && (double)this.Velocity.Y < 0.200000002980232)
+                if (this.Velocity.Y > -0.200000002980232 && this.Velocity.Y < 0.200000002980232)
                     this.Velocity.Y = 0.0f;
-                if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+                if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                     this.Velocity.Z = 0.0f;
-                if ((double)this.Velocity.X < 2.0)
+                if (this.Velocity.X < 2.0)
                     this.Velocity.X += 0.01f * Game1.TimeDelta;
             }
             else if (this.direction == 3)
             {
-                if ((double)this.Velocity.Y > 0.0)
+                if (this.Velocity.Y > 0.0)
                     this.Velocity.Y -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Y < 0.0)
+                if (this.Velocity.Y < 0.0)
                     this.Velocity.Y += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z > 0.0)
+                if (this.Velocity.Z > 0.0)
                     this.Velocity.Z -= 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Z < 0.0)
+                if (this.Velocity.Z < 0.0)
                     this.Velocity.Z += 0.1f * Game1.TimeDelta;
-                if ((double)this.Velocity.Y > -0.200000002980232 && (double)this.Velocity.Y < 0.200000002980232)
+                if (this.Velocity.Y > -0.200000002980232 && this.Velocity.Y < 0.200000002980232)
                     this.Velocity.Y = 0.0f;
-                if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+                if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                     this.Velocity.Z = 0.0f;
-                if ((double)this.Velocity.X > -2.0)
+                if (this.Velocity.X > -2.0)
                     this.Velocity.X -= 0.01f * Game1.TimeDelta;
             }
             // Movement is scaled by TimeDelta, consistent with the scaled velocity changes above.
             this.Position += this.Velocity * Game1.TimeDelta;
-            if ((double)this.Alpha >= 0.100000001490116)
+            if (this.Alpha >= 0.100000001490116)
                 return;
             this.Alive = false;
         }
@@ -120,14 +120,14 @@ namespace BlossomTales2
         {
             // The depth follows Position.Z plus 3, so the flame sorts just in front of objects at
             // the same ground line.
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(736, 544, 48, 48)), Color.White * this.Alpha, this.Rotation, new Vector2(24f, 24f), this.Scale, this.Se, this.Position.Z + 3f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(736, 544, 48, 48), Color.White * this.Alpha, this.Rotation, new Vector2(24f, 24f), this.Scale, this.Se, this.Position.Z + 3f);
         }
 
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
             // The light pass uses a different 48x48 cell at a fixed 0.3 alpha, so the glow does
             // not fade with the flame.
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(736, 496, 48, 48)), Color.White * 0.3f, this.Rotation, new Vector2(24f, 24f), this.Scale, this.Se, 0.0f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(736, 496, 48, 48), Color.White * 0.3f, this.Rotation, new Vector2(24f, 24f), this.Scale, this.Se, 0.0f);
         }
     }
 }

@@ -34,24 +34,24 @@ namespace BlossomTales2
             // frame count.
             this.Alpha -= Game1.RandomFloat(10, 50, 500f);
             this.Scale += Game1.RandomFloat(10, 100, 500f);
-            if ((double)this.Velocity.X > 0.0)
+            if (this.Velocity.X > 0.0)
                 this.Velocity.X -= 0.1f;
-            if ((double)this.Velocity.X < 0.0)
+            if (this.Velocity.X < 0.0)
                 this.Velocity.X += 0.1f;
-            if ((double)this.Velocity.Z > 0.0)
+            if (this.Velocity.Z > 0.0)
                 this.Velocity.Z -= 0.1f;
-            if ((double)this.Velocity.Z < 0.0)
+            if (this.Velocity.Z < 0.0)
                 this.Velocity.Z += 0.1f;
-            if ((double)this.Velocity.X > -0.200000002980232 && (double)this.Velocity.X < 0.200000002980232)
+            if (this.Velocity.X > -0.200000002980232 && this.Velocity.X < 0.200000002980232)
                 this.Velocity.X = 0.0f;
-            if ((double)this.Velocity.Z > -0.200000002980232 && (double)this.Velocity.Z < 0.200000002980232)
+            if (this.Velocity.Z > -0.200000002980232 && this.Velocity.Z < 0.200000002980232)
                 this.Velocity.Z = 0.0f;
             // Upward acceleration of 0.01 per update, capped at 4, which is twice the cap used in
             // P_Fire.
-            if ((double)this.Velocity.Y < 4.0)
+            if (this.Velocity.Y < 4.0)
                 this.Velocity.Y += 0.01f;
             this.Position += this.Velocity;
-            if ((double)this.Alpha >= 0.100000001490116)
+            if (this.Alpha >= 0.100000001490116)
                 return;
             this.Alive = false;
         }
@@ -64,7 +64,7 @@ namespace BlossomTales2
         {
             // A 1x1 pixel scaled by Scale with origin (0, 0), so it grows down and to the right
             // from its position.
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Microsoft.Xna.Framework.Rectangle?(new Rectangle(0, 0, 1, 1)), Color.Pink * this.Alpha, this.Rotation, new Vector2(0f, 0f), this.Scale, this.Se, this.Position.Z + 3f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(0, 0, 1, 1), Color.Pink * this.Alpha, this.Rotation, new Vector2(0f, 0f), this.Scale, this.Se, this.Position.Z + 3f);
         }
 
         public override void Draw_Lights(SpriteBatch spriteBatch)

@@ -137,7 +137,7 @@ namespace BlossomTales2
             new Vector2((int)myX, ((int)myZ - (int)myY)),
             new Rectangle(0, 0, (int)Size.X, (int)Size.Z),
             Colour * Alpha, 0,
-            new Vector2((float)Size.X / 2, (float)Size.Z / 2),
+            new Vector2(Size.X / 2, Size.Z / 2),
             Scale, SpriteEffects.None, Position.Z + Zdepth);
 
         }
@@ -152,7 +152,7 @@ namespace BlossomTales2
                 new Vector2((int)myX, ((int)myZ - (int)myY)),
                 new Rectangle(0, 0, (int)Size.X, (int)Size.Z),
                 Colour * glowAlpha, 0,
-                new Vector2((float)Size.X / 2, (float)Size.Z / 2),
+                new Vector2(Size.X / 2, Size.Z / 2),
                 glowScale, SpriteEffects.None, 0);
             }
         }

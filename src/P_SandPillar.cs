@@ -64,7 +64,7 @@ namespace BlossomTales2
             // Scaled by TimeDelta so the tweens follow slowed game time.
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
 
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 60)
             {
                 Timer = 0;

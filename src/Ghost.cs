@@ -72,7 +72,7 @@ namespace BlossomTales2
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
             if (pauseAttackTimer > 0)
             {
-                pauseAttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                pauseAttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
             if (alive)
             {
@@ -112,7 +112,7 @@ namespace BlossomTales2
                 {
                     if (Game1.player.TorchOut > 0)
                     {
-                        integrateTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        integrateTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         if (Alpha < 1f)
                         {
                             Alpha += 0.05f;
@@ -120,12 +120,12 @@ namespace BlossomTales2
                         // Two rising dust motes per update while it materialises.
                         for (int i = 0; i < 2; i++)
                         {
-                            Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next((-28), 28), Game1.RandomNumber.Next(16, 60), 8f), new Vector3(0f, 1f, 0f), new Vector3(((float)Game1.RandomNumber.Next(1, 3))), Color.White, 1));
+                            Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next((-28), 28), Game1.RandomNumber.Next(16, 60), 8f), new Vector3(0f, 1f, 0f), new Vector3(Game1.RandomNumber.Next(1, 3)), Color.White, 1));
                         }
                     }
                     else
                     {
-                        integrateTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        integrateTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         // Fades back toward 0.5 once the torch is away and the timer drops under
                         // 500; below 800 it re-enters the first branch.
                         if (integrateTimer < 500 && Alpha > 0.5f)
@@ -143,7 +143,7 @@ namespace BlossomTales2
             }
             if (animation == Animations.Idle)
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 100)
                 {
                     Timer = 0;
@@ -163,7 +163,7 @@ namespace BlossomTales2
                 }
                 else
                 {
-                    SecondTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    SecondTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     // Alternates every 2 s between drifting one way at speed 1 and staying still.
                     if (SecondTimer > 2000)
                     {
@@ -187,7 +187,7 @@ namespace BlossomTales2
             }
             else if (animation == Animations.Moving)
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 100)
                 {
                     Timer = 0;
@@ -200,7 +200,7 @@ namespace BlossomTales2
                 if (GetDistanceToPlayer() < 300)
                 {
                     Velocity = GetVelocityToPlayer(1f, 0, 0);
-                    SecondTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    SecondTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace BlossomTales2
                 }
                 for (int j = 0; j < 2; j++)
                 {
-                    Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next((-28), 28), Game1.RandomNumber.Next(16, 60), 8f), new Vector3(0f, 1f, 0f), new Vector3(((float)Game1.RandomNumber.Next(1, 3))), Color.White, 1));
+                    Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next((-28), 28), Game1.RandomNumber.Next(16, 60), 8f), new Vector3(0f, 1f, 0f), new Vector3(Game1.RandomNumber.Next(1, 3)), Color.White, 1));
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace BlossomTales2
             Alive = false;
             for (int i = 0; i < 32; i++)
             {
-                Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next((-28), 28), Game1.RandomNumber.Next(16, 60), 8f), new Vector3(0f, 1f, 0f), new Vector3(((float)Game1.RandomNumber.Next(1, 3))), Color.White, 1));
+                Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next((-28), 28), Game1.RandomNumber.Next(16, 60), 8f), new Vector3(0f, 1f, 0f), new Vector3(Game1.RandomNumber.Next(1, 3)), Color.White, 1));
             }
         }
         private enum Animations

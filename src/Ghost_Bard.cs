@@ -83,7 +83,7 @@ namespace BlossomTales2
 
             if (pauseAttackTimer > 0)
             {
-                pauseAttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                pauseAttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
 
             if (alive)
@@ -151,7 +151,7 @@ namespace BlossomTales2
             if (animation == Animations.Moving)
             {
 
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 100)
                 {
                     Timer = 0;
@@ -207,11 +207,11 @@ namespace BlossomTales2
         public override void Draw(SpriteBatch spriteBatch)
         {
 
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X + xpadd, ((int)Position.Z - ypos + zpadd)), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + ((int)animation * 32), 32, 32)), Color.White * Alpha, 0.0f, new Vector2(16, 24), Scale, Se, Position.Z + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X + xpadd, ((int)Position.Z - ypos + zpadd)), new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + ((int)animation * 32), 32, 32), Color.White * Alpha, 0.0f, new Vector2(16, 24), Scale, Se, Position.Z + Zdepth);
 
             // Shadow fades as the ghost grows solid: alpha 0.6 gives 0.24, alpha 1 gives 0.2; its
             // scale shrinks as ypos rises.
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle?(new Rectangle(TextureOffset.X + 192, TextureOffset.Y, 32, 32)), Color.White * (0.3f - (Alpha / 10)), 0.0f, new Vector2(16, 24), Scale - (ypos / 50), Se, 6 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + 192, TextureOffset.Y, 32, 32), Color.White * (0.3f - (Alpha / 10)), 0.0f, new Vector2(16, 24), Scale - (ypos / 50), Se, 6 + Zdepth);
 
 
         }
@@ -221,7 +221,7 @@ namespace BlossomTales2
 
             // Light glow dims as the ghost bobs higher: at ypos 0 it is 0.5 times Alpha, at ypos
             // 16 about 0.27 times Alpha.
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X + xpadd, ((int)Position.Z - ypos + zpadd)), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + ((int)animation * 32), 32, 32)), Color.White * (0.5f - (ypos / 70)) * Alpha, 0.0f, new Vector2(16, 24), Scale, Se, 1f);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X + xpadd, ((int)Position.Z - ypos + zpadd)), new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + ((int)animation * 32), 32, 32), Color.White * (0.5f - (ypos / 70)) * Alpha, 0.0f, new Vector2(16, 24), Scale, Se, 1f);
         }
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
@@ -238,7 +238,7 @@ namespace BlossomTales2
             // become multiples of 4.
             offset = (float)Math.Floor(offset / 4) * 4; //Gets multiples of four anyway
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32)), Color.White, 0f, new Vector2(16, 24), 4, SpriteEffects.None, offset); //I'm looking for a way to make that z depth thing not get crazy small
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16, 24), 4, SpriteEffects.None, offset); //I'm looking for a way to make that z depth thing not get crazy small
 
         }
 

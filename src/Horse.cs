@@ -44,7 +44,7 @@ namespace BlossomTales2
             // Tweens here are not scaled by TimeDelta, though the frame timer below is.
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
 
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 150)
             {
                 Timer = 0;
@@ -60,7 +60,7 @@ namespace BlossomTales2
         {
 
 
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, Position.Z + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + Zdepth);
 
         }
     }

@@ -177,10 +177,10 @@ namespace BlossomTales2
         }
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle?(new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y)), Color.White, 0, Center, Scale, Se, Position.Z + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0, Center, Scale, Se, Position.Z + Zdepth);
             // Second pass draws a fixed frame (column 7, row 1) at 30% opacity with a depth near
             // 4, giving a shadow that does not follow the animation.
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle?(new Rectangle(TextureOffset.X + 7 * FrameSize.X, TextureOffset.Y + 1 * FrameSize.Y, FrameSize.X, FrameSize.Y)), Color.White * 0.3f, 0, Center, Scale, Se, 4 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + 7 * FrameSize.X, TextureOffset.Y + 1 * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White * 0.3f, 0, Center, Scale, Se, 4 + Zdepth);
         }
         /// <summary>
         /// hitDir is kept for movePlayer, which uses 1 to 4 to choose where the player is placed;

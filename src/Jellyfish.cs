@@ -58,7 +58,7 @@ namespace BlossomTales2
             if (state == 0)
             {
 
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 100)
                 {
                     Timer = 0;
@@ -69,7 +69,7 @@ namespace BlossomTales2
                     }
                 }
 
-                AttackTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                AttackTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 // Stops at 1400 and starts charging after 1500, leaving 100 ms still before the
                 // charge.
                 if (AttackTimer > 1400)
@@ -93,7 +93,7 @@ namespace BlossomTales2
             else if (state == 1)
             {
                 // Charge frames run from 4 up to 13, then loop 8 to 13.
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 100)
                 {
                     Timer = 0;
@@ -106,7 +106,7 @@ namespace BlossomTales2
 
                 if (AttackTimer < 1400)
                 {
-                    AttackTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    AttackTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     // Fires once, on the frame AttackTimer first reaches 1400; later frames go to
                     // the else branch.
                     if (AttackTimer >= 1400)
@@ -121,7 +121,7 @@ namespace BlossomTales2
                 }
                 else
                 {
-                    AttackTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    AttackTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 }
                 // 200 ms after firing it returns to drifting.
                 if (AttackTimer > 1600)
@@ -180,10 +180,10 @@ namespace BlossomTales2
         {
 
             // Adding 32 to depth sorts it in front of objects up to 32 units lower on screen.
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y + DamageHeight + (Row * FrameSize.Y), FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, Position.Z + 32 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y + DamageHeight + (Row * FrameSize.Y), FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + 32 + Zdepth);
 
             //Shadow
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + 448, TextureOffset.Y, 32, 32)), Color.White * 0.3f, 0.0f, new Vector2(16, 10), Scale, Se, 5 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle(TextureOffset.X + 448, TextureOffset.Y, 32, 32), Color.White * 0.3f, 0.0f, new Vector2(16, 10), Scale, Se, 5 + Zdepth);
 
         }
 

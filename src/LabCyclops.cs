@@ -83,14 +83,14 @@ namespace BlossomTales2
             laserTweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
             if (AttackTimer > 0)
             {
-                AttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
             if (DamageTimer < 1)
             {
                 if (animation == Animations.Idle)
                 {
                     VelocityToZero(0.2f);
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 2000)
                     {
                         Velocity = GetNewVelocity(1.5f);
@@ -107,8 +107,8 @@ namespace BlossomTales2
                 }
                 else if (animation == Animations.Walk)
                 {
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-                    SecondTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    SecondTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -134,7 +134,7 @@ namespace BlossomTales2
                         }
                         // The range and cooldown are only checked on frame ticks, every 80 ms,
                         // while walking.
-                        if ((double)GetDistanceToPlayer() < (double)AttackRadius.X && AttackTimer < 1)
+                        if (GetDistanceToPlayer() < AttackRadius.X && AttackTimer < 1)
                         {
                             Row = 1;
                             animation = Animations.Attack;
@@ -152,8 +152,8 @@ namespace BlossomTales2
                 else if (animation == Animations.Attack)
                 {
                     VelocityToZero(0.2f);
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-                    SecondTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    SecondTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -209,7 +209,7 @@ namespace BlossomTales2
                 {
                     laserTimer = 3500;
                 }
-                laserTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                laserTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (laserTimer > 3500)
                 {
                     if (laserLength > 0)
@@ -244,7 +244,7 @@ namespace BlossomTales2
                     }
                     if (laserTimer > 1000)
                     {
-                        laserSfxTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        laserSfxTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         if (laserSfxTimer > 225)
                         {
                             laserSfxTimer = 0;
@@ -264,7 +264,7 @@ namespace BlossomTales2
                         }
                         else
                         {
-                            laserEnd = new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y) + AngleToVector(laserRotation) * (float)desLL;
+                            laserEnd = new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y) + AngleToVector(laserRotation) * desLL;
                         }
                         // The beam grows 32 units per frame (scaled) until it reaches desLL;
                         // impact dust, scorch marks and the end glow only appear once it has fully
@@ -278,7 +278,7 @@ namespace BlossomTales2
                             laserLength = desLL;
                             for (int i = 0; i < 2; i++)
                             {
-                                Game1.Particles.Add(new P_Dust(new Vector3(laserEnd.X + (float)Game1.RandomNumber.Next(-12, 12), 0f, laserEnd.Y + (float)Game1.RandomNumber.Next(-12, 12)), new Vector3(Game1.RandomFloat(-200, 200, 100f), Game1.RandomFloat(20, 200, 100f), Game1.RandomFloat(-100, 100, 100f)), new Vector3(2f, 0f, 2f), Color.White, 1, 0));
+                                Game1.Particles.Add(new P_Dust(new Vector3(laserEnd.X + Game1.RandomNumber.Next(-12, 12), 0f, laserEnd.Y + Game1.RandomNumber.Next(-12, 12)), new Vector3(Game1.RandomFloat(-200, 200, 100f), Game1.RandomFloat(20, 200, 100f), Game1.RandomFloat(-100, 100, 100f)), new Vector3(2f, 0f, 2f), Color.White, 1, 0));
                             }
                             // Scorch marks go down on every second full-length frame, and only
                             // after the chase phase has started.

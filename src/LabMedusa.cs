@@ -102,7 +102,7 @@ namespace BlossomTales2
             // time UnavoidableDamage can kill.
             if (Frame == 6)
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 5000)
                 {
                     Frame = 0;
@@ -116,7 +116,7 @@ namespace BlossomTales2
             }
             else if (waitTimer > 0 || DamageTimer > 1)
             {
-                waitTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                waitTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 // No new stare starts while the player is already stone.
                 if (Game1.player.stoneTimer < 1)
                 {
@@ -146,7 +146,7 @@ namespace BlossomTales2
             }
             else if (attacking)
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 70)
                 {
                     Timer = 0;
@@ -186,7 +186,7 @@ namespace BlossomTales2
             }
             else
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 80)
                 {
                     Timer = 0;

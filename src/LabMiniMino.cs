@@ -144,7 +144,7 @@ namespace BlossomTales2
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
             if (this.AttackTimer > 0)
             {
-                this.AttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                this.AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
 
             if (forceIdle)
@@ -179,7 +179,7 @@ namespace BlossomTales2
                     if (animation == Animations.Idle)
                     {
                         VelocityToZero(0.2f);
-                        Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 
                         // Idle lasts until Timer passes 2000 ms. After a block, Timer restarts at
                         // 500, so the next idle lasts about 1.5 s.
@@ -215,7 +215,7 @@ namespace BlossomTales2
                         {
                             if (Frame < 10)
                             {
-                                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                                 if (this.Timer > 80)
                                 {
                                     this.Timer = 0;
@@ -227,7 +227,7 @@ namespace BlossomTales2
                         {
                             if (Frame > 7)
                             {
-                                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                                 if (this.Timer > 80)
                                 {
                                     this.Timer = 0;
@@ -246,8 +246,8 @@ namespace BlossomTales2
                     }
                     else if (animation == Animations.Walk)
                     {
-                        Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-                        SecondTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        SecondTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         // Frames advance every 80 ms, giving an 8-frame walk cycle (0 to 7). The
                         // end-of-walk and attack checks run only on these ticks.
                         if (this.Timer > 80)
@@ -291,7 +291,7 @@ namespace BlossomTales2
                     else if (animation == Animations.Stab)
                     {
                         VelocityToZero(0.2f);
-                        Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         if (this.Timer > 80)
                         {
                             this.Timer = 0;

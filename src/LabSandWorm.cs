@@ -104,7 +104,7 @@ namespace BlossomTales2
                 // 8, firing on frame 6. Frame 0 after frame 8 ends the pause.
                 if (this.pauseTimer > 1000)
                 {
-                    this.pauseTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    this.pauseTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace BlossomTales2
             switchz = false;
             if (moveTimerX > 0)
             {
-                moveTimerX -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                moveTimerX -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
             else
             {
@@ -191,7 +191,7 @@ namespace BlossomTales2
             }
             if (moveTimerZ > 0)
             {
-                moveTimerZ -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                moveTimerZ -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
             else
             {

@@ -173,7 +173,7 @@ namespace BlossomTales2
                         // same angle, and the length is measured again.
                         if (desLL > 500)
                         {
-                            float q = VectorToAngle(new Vector2((float)(laserEnd.X - (Position.X - laserOffset.X)), (float)(laserEnd.Y - (Position.Z - laserOffset.Y))));
+                            float q = VectorToAngle(new Vector2(laserEnd.X - (Position.X - laserOffset.X), laserEnd.Y - (Position.Z - laserOffset.Y)));
                             laserEnd = new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y) + AngleToVector(q) * 500;
                             desLL = (int)Vector2.Distance(new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), laserEnd);
                         }
@@ -205,7 +205,7 @@ namespace BlossomTales2
                             }
 
                         }
-                        laserRotation = VectorToAngle(new Vector2((float)(laserEnd.X - (Position.X - laserOffset.X)), (float)(laserEnd.Y - (Position.Z - laserOffset.Y))));
+                        laserRotation = VectorToAngle(new Vector2(laserEnd.X - (Position.X - laserOffset.X), laserEnd.Y - (Position.Z - laserOffset.Y)));
                     }
                     
                 }
@@ -252,25 +252,25 @@ namespace BlossomTales2
         }
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + 0, FrameSize.X, FrameSize.Y)), Color.White, 0f, Center, Scale, Se, Position.Z + Velocity.Z + 16 + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + 0, FrameSize.X, FrameSize.Y), Color.White, 0f, Center, Scale, Se, Position.Z + Velocity.Z + 16 + Zdepth);
             if (laserTimer > 1000)
             {
                 // A 1 pixel high slice is stretched by laserLength, turned, and placed at the
                 // muzzle.
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(874, 266, 12, 1)), Color.White, laserRotation, new Vector2(6, 1), new Vector2((float)(2.5 + laserWidth), (float)laserLength), SpriteEffects.None, Position.Z + Velocity.Z + 16 + 1 + Zdepth);
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(874, 262, 12, 4)), Color.White, laserRotation + (float)Math.PI, new Vector2(6, 4), new Vector2((float)(2.5 + laserWidth), 4), SpriteEffects.None, Position.Z + Velocity.Z + 16 + 2 + Zdepth);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(874, 266, 12, 1), Color.White, laserRotation, new Vector2(6, 1), new Vector2((float)(2.5 + laserWidth), (float)laserLength), SpriteEffects.None, Position.Z + Velocity.Z + 16 + 1 + Zdepth);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(874, 262, 12, 4), Color.White, laserRotation + (float)Math.PI, new Vector2(6, 4), new Vector2((float)(2.5 + laserWidth), 4), SpriteEffects.None, Position.Z + Velocity.Z + 16 + 2 + Zdepth);
                 if (laserLength >= desLL)
-                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle?(new Rectangle(858, 262, 16, 16)), Color.White, 0, new Vector2(8, 8), (float)(2.5 + laserWidth * 2f), SpriteEffects.None, Position.Z + Velocity.Z + 16 + 2 + Zdepth);
+                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(858, 262, 16, 16), Color.White, 0, new Vector2(8, 8), (float)(2.5 + laserWidth * 2f), SpriteEffects.None, Position.Z + Velocity.Z + 16 + 2 + Zdepth);
             }
         }
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
             if (laserTimer > 1000)
             {
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(886, 270, 18, 1)), Color.White * 0.4f, laserRotation, new Vector2(9, 1), new Vector2((float)(2.5 + laserWidth), (float)laserLength), SpriteEffects.None, 1);
-                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle?(new Rectangle(886, 262, 18, 8)), Color.White * 0.4f, laserRotation + (float)Math.PI, new Vector2(9, 8), new Vector2((float)(2.5 + laserWidth), 4), SpriteEffects.None, 1);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(886, 270, 18, 1), Color.White * 0.4f, laserRotation, new Vector2(9, 1), new Vector2((float)(2.5 + laserWidth), (float)laserLength), SpriteEffects.None, 1);
+                spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X - laserOffset.X, (int)Position.Z - laserOffset.Y), new Rectangle(886, 262, 18, 8), Color.White * 0.4f, laserRotation + (float)Math.PI, new Vector2(9, 8), new Vector2((float)(2.5 + laserWidth), 4), SpriteEffects.None, 1);
                 if (laserLength >= desLL)
-                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle?(new Rectangle(858, 262, 16, 16)), Color.White * 0.3f, 0, new Vector2(8, 8), (float)(2.5 + laserWidth * 2f), SpriteEffects.None, 1);
+                    spriteBatch.Draw(Game1.masterTileset, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(858, 262, 16, 16), Color.White * 0.3f, 0, new Vector2(8, 8), (float)(2.5 + laserWidth * 2f), SpriteEffects.None, 1);
             }
         }
         /// <summary>

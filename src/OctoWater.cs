@@ -111,13 +111,13 @@ namespace BlossomTales2
         {
             this.Alive = false;
             Game1.playSoundCue("blank053");
-            SmokePuff smokePuff = new SmokePuff(new Vector3((float)(int)this.Position.X, (float)((int)this.Position.Y + this.puffOffset), (float)(int)this.Position.Z), 5f, 4f, false);
+            SmokePuff smokePuff = new SmokePuff(new Vector3((int)this.Position.X, (int)this.Position.Y + this.puffOffset, (int)this.Position.Z), 5f, 4f, false);
             Game1.Particles.Add((Particle)smokePuff);
         }
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + 0 * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y)), Color.White, 0.0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + 0 * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0.0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
         }
     }
 }

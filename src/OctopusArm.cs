@@ -147,7 +147,7 @@ namespace BlossomTales2
                         if (this.Animation == OctopusArm.Animations.Slap)
                         {
                             this.Se = SpriteEffects.None;
-                            if ((double)this.Position.X > (double)Game1.player.Position.X)
+                            if (this.Position.X > Game1.player.Position.X)
                                 this.Se = SpriteEffects.FlipHorizontally;
                         }
                     }
@@ -186,7 +186,7 @@ namespace BlossomTales2
             }
             else if (this.Animation == OctopusArm.Animations.ChasePlayer)
             {
-                if ((double)this.Alpha < 1.0)
+                if (this.Alpha < 1.0)
                     this.Alpha += 0.025f;
                 // The shadow follows the player for 1800 ms, then stops and leaves a single
                 // ripple. waitTimer guards the ripple so it spawns once, and Idle resets
@@ -262,13 +262,13 @@ namespace BlossomTales2
             // fixed depth above the ground and ignores Se.
             if (this.Animation == OctopusArm.Animations.ChasePlayer)
             {
-                spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * 19, this.TextureOffset.Y + this.DamageHeight, 19, 30)), Color.White * 0.8f * this.Alpha, 0.0f, new Vector2(10f, 24f), 4f, SpriteEffects.None, 7f + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + this.Frame * 19, this.TextureOffset.Y + this.DamageHeight, 19, 30), Color.White * 0.8f * this.Alpha, 0.0f, new Vector2(10f, 24f), 4f, SpriteEffects.None, 7f + this.Zdepth);
             }
             else
             {
                 if (this.Row == 0)
                 {
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X + this.Frame * 19, this.TextureOffset.Y + this.DamageHeight, 19, 30)), Color.White, 0.0f, new Vector2(10f, 24f), 4f, this.Se, this.Position.Z);
+                    spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + this.Frame * 19, this.TextureOffset.Y + this.DamageHeight, 19, 30), Color.White, 0.0f, new Vector2(10f, 24f), 4f, this.Se, this.Position.Z);
                 }
                 else
                 {
@@ -282,7 +282,7 @@ namespace BlossomTales2
                         column -= 6;
                         y = 69;
                     }
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle?(new Rectangle(this.TextureOffset.X + column * 50, this.TextureOffset.Y + this.DamageHeight + y, 50, 39)), Color.White, 0.0f, new Vector2(22f, 25f), 4f, this.Se, this.Position.Z);
+                    spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + column * 50, this.TextureOffset.Y + this.DamageHeight + y, 50, 39), Color.White, 0.0f, new Vector2(22f, 25f), 4f, this.Se, this.Position.Z);
                 }
             }
         }
@@ -352,10 +352,10 @@ namespace BlossomTales2
                             // The arm is pushed to whichever side of the tile its centre lies on,
                             // offset by twice its half-size. For column 2 with Size.X 12 that is X
                             // = 216 or X = 104.
-                            if ((double)this.Position.X > (double)(column * 64 + 32))
-                                this.Position.X = (float)(column * 64 + 64 + (int)this.Size.X * 2);
+                            if (this.Position.X > column * 64 + 32)
+                                this.Position.X = column * 64 + 64 + (int)this.Size.X * 2;
                             else
-                                this.Position.X = (float)(column * 64 - (int)this.Size.X * 2);
+                                this.Position.X = column * 64 - (int)this.Size.X * 2;
                             this.switchx = true;
                         }
                     }
@@ -390,10 +390,10 @@ namespace BlossomTales2
                         if (bounds.Intersects(tile))
                         {
                             // Same push-out as CollisionX, on the Z axis using Size.Z.
-                            if ((double)this.Position.Z > (double)(row * 64 + 32))
-                                this.Position.Z = (float)(row * 64 + 64 + (int)this.Size.Z * 2);
+                            if (this.Position.Z > row * 64 + 32)
+                                this.Position.Z = row * 64 + 64 + (int)this.Size.Z * 2;
                             else
-                                this.Position.Z = (float)(row * 64 - (int)this.Size.Z * 2);
+                                this.Position.Z = row * 64 - (int)this.Size.Z * 2;
                             this.switchz = true;
                         }
                     }

@@ -88,8 +88,8 @@ namespace BlossomTales2
         /// </summary>
         public Vector3 GetRandomVelocity(int min, int max, int ymin, int ymax)
         {
-            Vector2 v = this.AngleToVector((float)Game1.RandomFloat(-314, 314, 100)) * (float)Game1.RandomFloat(min * 10, max * 10, 10);
-            return new Vector3(v.X, (float)Game1.RandomFloat(ymin * 10, ymax * 10, 10), v.Y);
+            Vector2 v = this.AngleToVector(Game1.RandomFloat(-314, 314, 100)) * Game1.RandomFloat(min * 10, max * 10, 10);
+            return new Vector3(v.X, Game1.RandomFloat(ymin * 10, ymax * 10, 10), v.Y);
         }
         /// <summary>
         /// Pushes the player out of this object along one axis. xz must be "x" or "z"; any other

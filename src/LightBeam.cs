@@ -34,7 +34,7 @@ namespace BlossomTales2
             base.Alpha = Game1.RandomFloat(10, 50, 100f);
             // Tween runs for 3..6 seconds, repeats forever and reverses each time, so the light
             // pulses.
-            base.tweener.Tween(this, new { Alpha = 0.1f }, (float) Game1.RandomNumber.Next(3, 7), 0f).Repeat(-1).Reflect();
+            base.tweener.Tween(this, new { Alpha = 0.1f }, Game1.RandomNumber.Next(3, 7), 0f).Repeat(-1).Reflect();
             if (Game1.USE_TAOS)
             {
                 TextureOffset = Game1.TextureOffsets[Name + ".png"];
@@ -61,7 +61,7 @@ namespace BlossomTales2
         /// </summary>
         public override void Draw_Lights(SpriteBatch spriteBatch){
             if (Game1.TakingScreensTimer != 3){
-                spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X, TextureOffset.Y, 0x40, 700), Color.White * Alpha, rotation, Center, new Vector2((float)width, (float)height), SpriteEffects.None, 0f);
+                spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X, TextureOffset.Y, 0x40, 700), Color.White * Alpha, rotation, Center, new Vector2(width, height), SpriteEffects.None, 0f);
             }
         }
     }

@@ -427,8 +427,8 @@ namespace BlossomTales2
 				// player.
 				if (Game1.LevelName == "temple-vultureBoss.tmx")
 				{
-					pX = (float)(0.52f);
-					pY = (float)(0.1f);
+					pX = 0.52f;
+					pY = 0.1f;
 				}
 
 				// The marker is drawn only in the first section whose name matches the current

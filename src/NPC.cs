@@ -541,7 +541,7 @@ namespace BlossomTales2
                 if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.K))
                 {
                     spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(0, 0, proxRadius.X * 2, proxRadius.Y * 2), Color.Red * 0.2f,
-                        0, new Vector2((float)proxRadius.X, (float)proxRadius.Y), 1, Se, Position.Z - 16f);
+                        0, new Vector2(proxRadius.X, proxRadius.Y), 1, Se, Position.Z - 16f);
                 }
             }
         }

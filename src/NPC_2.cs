@@ -139,7 +139,7 @@ namespace BlossomTales2
 					// Each dance frame lasts partyFPS ms, a value picked per NPC between 130 and
 					// 199. A new pose is picked only after partyCount dance cycles, which is 2 or
 					// 4.
-					base.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+					base.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 					if (base.Timer > this.partyFPS)
 					{
 						base.Timer = 0;
@@ -190,7 +190,7 @@ namespace BlossomTales2
 								{
 									Game1.player.ClearPlayer();
 								}
-								DialogLibrary.NPC_RunLine(base.IDNumber, this.linePointer, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)));
+								DialogLibrary.NPC_RunLine(base.IDNumber, this.linePointer, new Vector2((int)this.Position.X, (int)this.Position.Z));
 								base.bounce(4.2f, 0.1f, 1);
 								// A ghost that has been spoken to becomes isGhost 2 and is stored
 								// in Perma_Objects, so it stays visible without ghostTimer.
@@ -252,7 +252,7 @@ namespace BlossomTales2
 					// playerInWayTimer, refilled to 600 each frame while they overlap, runs out.
 					if (this.disablePlayerInteraction < 1 && (playerRect.Intersects(nearBox) || this.playerInWayTimer > 0))
 					{
-						this.playerInWayTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+						this.playerInWayTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 						base.Row = 0;
 						base.Frame = 0;
 						float playerAngle = this.VectorToAngle(new Vector2(this.Position.X - Game1.player.Position.X, this.Position.Z - Game1.player.Position.Z));
@@ -303,7 +303,7 @@ namespace BlossomTales2
 									{
 										Game1.player.ClearPlayer();
 									}
-									DialogLibrary.NPC_RunLine(base.IDNumber, this.linePointer, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)));
+									DialogLibrary.NPC_RunLine(base.IDNumber, this.linePointer, new Vector2((int)this.Position.X, (int)this.Position.Z));
 									base.bounce(4.2f, 0.1f, 1);
 									if (this.isGhost == 1)
 									{
@@ -336,11 +336,11 @@ namespace BlossomTales2
 						}
 						if (this.waitTimer > 0)
 						{
-							this.waitTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+							this.waitTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 						}
 						else
 						{
-							base.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+							base.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 							if (base.Timer > 150)
 							{
 								base.Timer = 0;
@@ -503,13 +503,13 @@ namespace BlossomTales2
 					}
 					// An NPC more than 64 px outside the map (Width and Height in 64 px tiles) is
 					// removed.
-					if (this.Position.X < -64f || this.Position.X > (float)(Game1.CurrentLevel.Width * 64 + 64) || this.Position.Z < -64f || this.Position.Z > (float)(Game1.CurrentLevel.Height * 64 + 64))
+					if (this.Position.X < -64f || this.Position.X > Game1.CurrentLevel.Width * 64 + 64 || this.Position.Z < -64f || this.Position.Z > Game1.CurrentLevel.Height * 64 + 64)
 					{
 						this.Alive = false;
 					}
 					if (this.isGhost > 0)
 					{
-						this.swirlTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+						this.swirlTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 						if (this.swirlTimer > 150)
 						{
 							this.swirlTimer = 0;
@@ -555,20 +555,20 @@ namespace BlossomTales2
 				// and otherwise only while ghostTimer runs.
 				if (Game1.player.ghostTimer > 0 || this.isGhost > 1)
 				{
-					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.ypos)), new Rectangle?(new Rectangle(sheetX, sheetY + base.Row * 32, 32, 32)), Color.White * 0.6f, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
-					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.ypos)), new Rectangle?(new Rectangle(this.swirlFrame * 10, 800, 10, 4)), Color.White * 0.6f, 0f, new Vector2(5f, 1f), this.Scale, this.Se, this.Position.Z + this.Zdepth - 0.01f);
+					spriteBatch.Draw(Game1.npcsheet, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.ypos), new Rectangle(sheetX, sheetY + base.Row * 32, 32, 32), Color.White * 0.6f, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+					spriteBatch.Draw(Game1.npcsheet, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.ypos), new Rectangle(this.swirlFrame * 10, 800, 10, 4), Color.White * 0.6f, 0f, new Vector2(5f, 1f), this.Scale, this.Se, this.Position.Z + this.Zdepth - 0.01f);
 				}
 			}
 			else if (base.IDNumber == 49)
 			{
-				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y - this.ypos)), new Rectangle?(new Rectangle(sheetX, sheetY, 32, 32)), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+				spriteBatch.Draw(Game1.npcsheet, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y - this.ypos), new Rectangle(sheetX, sheetY, 32, 32), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 			}
 			else
 			{
-				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle?(new Rectangle(sheetX + base.Frame * 32, sheetY + base.Row * 32, 32, 32)), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+				spriteBatch.Draw(Game1.npcsheet, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(sheetX + base.Frame * 32, sheetY + base.Row * 32, 32, 32), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 				// The shadow uses a fixed depth of 5 plus Zdepth, and it ignores height, so it
 				// stays on the ground while the NPC falls.
-				spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle?(new Rectangle(992, 1008, 32, 16)), Color.White, 0f, new Vector2(16f, 7f), this.Scale, this.Se, 5f + this.Zdepth);
+				spriteBatch.Draw(Game1.npcsheet, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(992, 1008, 32, 16), Color.White, 0f, new Vector2(16f, 7f), this.Scale, this.Se, 5f + this.Zdepth);
 			}
 			// Status 1 or 2 shows a post icon over the NPC named as the delivery target on this
 			// map. Type 0 and type 1 use different icons.
@@ -578,11 +578,11 @@ namespace BlossomTales2
 				{
 					if (Game1.Globals.Postal_DeliveryType == 0)
 					{
-						spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - 80)), new Rectangle?(new Rectangle(685, 336, 14, 10)), Color.White * 0.6f, 0f, new Vector2(7f, 5f), this.Scale, this.Se, this.Position.Z + this.Zdepth + 1f);
+						spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - 80), new Rectangle(685, 336, 14, 10), Color.White * 0.6f, 0f, new Vector2(7f, 5f), this.Scale, this.Se, this.Position.Z + this.Zdepth + 1f);
 					}
 					if (Game1.Globals.Postal_DeliveryType == 1)
 					{
-						spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - 80)), new Rectangle?(new Rectangle(699, 336, 14, 14)), Color.White * 0.6f, 0f, new Vector2(7f, 8f), this.Scale, this.Se, this.Position.Z + this.Zdepth + 1f);
+						spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - 80), new Rectangle(699, 336, 14, 14), Color.White * 0.6f, 0f, new Vector2(7f, 8f), this.Scale, this.Se, this.Position.Z + this.Zdepth + 1f);
 					}
 				}
 			}
@@ -592,13 +592,13 @@ namespace BlossomTales2
 			{
 				for (int i = 0; i < this.TotalWayPoints; i++)
 				{
-					spriteBatch.Draw(Game1.square, new Vector2((float)((int)this.wayPointPosition[i].X), (float)((int)this.wayPointPosition[i].Y)), new Rectangle?(new Rectangle(0, 0, 72, 32)), Color.White * 0.3f, 0f, new Vector2(32f, 16f), 1f, SpriteEffects.None, 10f);
-					spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)this.wayPointPosition[i].X - 20), (float)((int)this.wayPointPosition[i].Y + 4)), new Rectangle?(new Rectangle(sheetX, sheetY, 32, 32)), Color.White, 0f, this.Center, 1f, this.Se, 11f);
-					spriteBatch.DrawString(Game1.font0b, "Wp " + (i + 1).ToString(), new Vector2((float)((int)this.wayPointPosition[i].X), (float)((int)this.wayPointPosition[i].Y)) + new Vector2(-8f, -6f), Color.Black, 0f, Vector2.Zero, 1f, SpriteEffects.None, 12.1f);
+					spriteBatch.Draw(Game1.square, new Vector2((int)this.wayPointPosition[i].X, (int)this.wayPointPosition[i].Y), new Rectangle(0, 0, 72, 32), Color.White * 0.3f, 0f, new Vector2(32f, 16f), 1f, SpriteEffects.None, 10f);
+					spriteBatch.Draw(Game1.npcsheet, new Vector2((int)this.wayPointPosition[i].X - 20, (int)this.wayPointPosition[i].Y + 4), new Rectangle(sheetX, sheetY, 32, 32), Color.White, 0f, this.Center, 1f, this.Se, 11f);
+					spriteBatch.DrawString(Game1.font0b, "Wp " + (i + 1).ToString(), new Vector2((int)this.wayPointPosition[i].X, (int)this.wayPointPosition[i].Y) + new Vector2(-8f, -6f), Color.Black, 0f, Vector2.Zero, 1f, SpriteEffects.None, 12.1f);
 				}
 				if (Input.IsKeyDown(Keys.K))
 				{
-					spriteBatch.Draw(Game1.square, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle?(new Rectangle(0, 0, this.proxRadius.X * 2, this.proxRadius.Y * 2)), Color.Red * 0.2f, 0f, new Vector2((float)this.proxRadius.X, (float)this.proxRadius.Y), 1f, this.Se, this.Position.Z - 16f);
+					spriteBatch.Draw(Game1.square, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(0, 0, this.proxRadius.X * 2, this.proxRadius.Y * 2), Color.Red * 0.2f, 0f, new Vector2(this.proxRadius.X, this.proxRadius.Y), 1f, this.Se, this.Position.Z - 16f);
 				}
 			}
 		}
@@ -608,7 +608,7 @@ namespace BlossomTales2
 			{
 				// The glow fades as ypos rises: with Alpha at 1 it is 0.4 on the ground and about
 				// 0.29 at ypos 16.
-				spriteBatch.Draw(Game1.masterTileset, new Vector2((float)((int)this.Position.X), (int)this.Position.Z - this.ypos), new Rectangle?(new Rectangle(368, 776, 122, 125)), Color.White * (0.4f - this.ypos / 140f) * this.Alpha, 0f, new Vector2(61f, 77f), new Vector2(2.2f, 2.7f), this.Se, 1f);
+				spriteBatch.Draw(Game1.masterTileset, new Vector2((int)this.Position.X, (int)this.Position.Z - this.ypos), new Rectangle(368, 776, 122, 125), Color.White * (0.4f - this.ypos / 140f) * this.Alpha, 0f, new Vector2(61f, 77f), new Vector2(2.2f, 2.7f), this.Se, 1f);
 			}
 		}
 		public void extraDraw(SpriteBatch spriteBatch)
@@ -617,19 +617,19 @@ namespace BlossomTales2
 			{
 				for (int i = 0; i < this.TotalWayPoints; i++)
 				{
-					spriteBatch.Draw(Game1.square, new Vector2((float)((int)this.wayPointPosition[i].X), (float)((int)this.wayPointPosition[i].Y)), new Rectangle?(new Rectangle(0, 0, 72, 32)), Color.White * 0.7f, 0f, new Vector2(32f, 16f), 1f, SpriteEffects.None, 9.9f);
+					spriteBatch.Draw(Game1.square, new Vector2((int)this.wayPointPosition[i].X, (int)this.wayPointPosition[i].Y), new Rectangle(0, 0, 72, 32), Color.White * 0.7f, 0f, new Vector2(32f, 16f), 1f, SpriteEffects.None, 9.9f);
 				}
 			}
 		}
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
-			float depth = (float)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
+			float depth = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
 			if (Input.IsKeyDown(Keys.RightShift) || Input.IsKeyDown(Keys.LeftShift))
 			{
 				depth = depth / 64f * 64f;
 			}
 			depth = depth / 4f * 4f;
-			spriteBatch.Draw(Game1.npcsheet, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle?(new Rectangle(0, 0, 32, 32)), Color.White, 0f, this.Center, 4f, SpriteEffects.None, depth);
+			spriteBatch.Draw(Game1.npcsheet, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, 32, 32), Color.White, 0f, this.Center, 4f, SpriteEffects.None, depth);
 		}
 		public override void WeaponCollision(int damage, LevelObject.WeaponTypes damageType)
 		{

@@ -69,7 +69,7 @@ namespace BlossomTales2
 							// Position and size are truncated to multiples of 4 by integer
 							// division. For negative coordinates this rounds toward zero: -6 / 4 *
 							// 4 is -4, not -8.
-							spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(rectX / 4 * 4, rectY / 4 * 4), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 0, rectWidth / 4 * 4, rectHeight / 4 * 4)), new Microsoft.Xna.Framework.Color(0, 0, 255) * 0.5f, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0001f);
+							spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(rectX / 4 * 4, rectY / 4 * 4), new Microsoft.Xna.Framework.Rectangle(0, 0, rectWidth / 4 * 4, rectHeight / 4 * 4), new Microsoft.Xna.Framework.Color(0, 0, 255) * 0.5f, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0001f);
 							// The label sits 4 pixels right of the snapped corner and is drawn at
 							// scale 2. Its depth is a little above the rectangle's.
 							spriteBatch.DrawString(Game1.font0b, label, new Microsoft.Xna.Framework.Vector2((rectX / 4 * 4) + 4, rectY / 4 * 4), Microsoft.Xna.Framework.Color.White, 0f, Microsoft.Xna.Framework.Vector2.Zero, 2f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0002f);
@@ -102,7 +102,7 @@ namespace BlossomTales2
 							int collisionHeight = (((int)(snappedPosition.Y - selectingRectStart.Y) / 8) * 8) / 4;
 							// Scale 4f multiplies the source rectangle size. It cannot be changed
 							// without also changing the divide by 4 above.
-							spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(collisionX, collisionY), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 0, collisionWidth, collisionHeight)), new Microsoft.Xna.Framework.Color(255, 255, 255) * 0.5f, 0f, Microsoft.Xna.Framework.Vector2.Zero, 4f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0001f);
+							spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(collisionX, collisionY), new Microsoft.Xna.Framework.Rectangle(0, 0, collisionWidth, collisionHeight), new Microsoft.Xna.Framework.Color(255, 255, 255) * 0.5f, 0f, Microsoft.Xna.Framework.Vector2.Zero, 4f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0001f);
 						}
 					}
 					// Right-button drag draws the selection box with the same sign normalisation
@@ -127,11 +127,11 @@ namespace BlossomTales2
 							selectionY -= selectionHeight;
 						}
 						Microsoft.Xna.Framework.Rectangle selectionRect = new Microsoft.Xna.Framework.Rectangle(selectionX, selectionY, selectionWidth, selectionHeight);
-						spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(selectionX, selectionY), new Microsoft.Xna.Framework.Rectangle?(selectionRect), new Microsoft.Xna.Framework.Color(255, 0, 0) * 0.5f, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0001f);
+						spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(selectionX, selectionY), selectionRect, new Microsoft.Xna.Framework.Color(255, 0, 0) * 0.5f, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 100.0001f);
 						// A white 8x8 marker at the box centre. The origin (4, 4) centres the
 						// square on that point. Depth 5999.1 keeps it far above the other overlay
 						// layers.
-						spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(selectionX + (selectionRect.Width / 2), selectionY + (selectionRect.Height / 2)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 0, 8, 8)), new Microsoft.Xna.Framework.Color(255, 255, 255), 0f, new Microsoft.Xna.Framework.Vector2(4f, 4f), 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 5999.1f);
+						spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2(selectionX + (selectionRect.Width / 2), selectionY + (selectionRect.Height / 2)), new Microsoft.Xna.Framework.Rectangle(0, 0, 8, 8), new Microsoft.Xna.Framework.Color(255, 255, 255), 0f, new Microsoft.Xna.Framework.Vector2(4f, 4f), 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 5999.1f);
 					}
 					if (debugging)
 					{
@@ -165,8 +165,8 @@ namespace BlossomTales2
 						// A 4x20 vertical bar and a 20x4 horizontal bar share the same top-left
 						// point. Together they form a corner marker whose corner is exactly the
 						// snapped position.
-						spriteBatch.Draw(Game1.square, pixelPerfectPosition, new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 0, 4, 20)), Microsoft.Xna.Framework.Color.White, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 101f);
-						spriteBatch.Draw(Game1.square, pixelPerfectPosition, new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 0, 20, 4)), Microsoft.Xna.Framework.Color.White, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 102f);
+						spriteBatch.Draw(Game1.square, pixelPerfectPosition, new Microsoft.Xna.Framework.Rectangle(0, 0, 4, 20), Microsoft.Xna.Framework.Color.White, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 101f);
+						spriteBatch.Draw(Game1.square, pixelPerfectPosition, new Microsoft.Xna.Framework.Rectangle(0, 0, 20, 4), Microsoft.Xna.Framework.Color.White, 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 102f);
 					}
 				
 					if (debugging)
@@ -182,7 +182,7 @@ namespace BlossomTales2
 						int panelOffsetX = 465;
 						// Translucent black panel background (alpha 230) at depth 99. All panel
 						// text uses depth 100 or higher.
-						spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X + panelOffsetX - 10, (int)Game1.Camera.Center.Y - 355), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 0, 190, 700)), new Microsoft.Xna.Framework.Color(0, 0, 0, 230), 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 99f);
+						spriteBatch.Draw(Game1.square, new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X + panelOffsetX - 10, (int)Game1.Camera.Center.Y - 355), new Microsoft.Xna.Framework.Rectangle(0, 0, 190, 700), new Microsoft.Xna.Framework.Color(0, 0, 0, 230), 0f, Microsoft.Xna.Framework.Vector2.Zero, 1f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 99f);
 						// A fresh LevelObject is the fallback when none of the branches below
 						// assigns one, so the reads of Name and Position below always have an
 						// object to work on.

@@ -306,16 +306,16 @@ namespace BlossomTales2
                 // only Velocity.X while the item keeps sliding along Z.
                 if (Velocity.X != 0)
                 {
-                    Position.X += (float)Velocity.X * Game1.TimeDelta;
+                    Position.X += Velocity.X * Game1.TimeDelta;
                     CollisionX();
                 }
                 if (!Stopped && Velocity.Z != 0 )
                 {
-                    Position.Z += (float)Velocity.Z * Game1.TimeDelta;
+                    Position.Z += Velocity.Z * Game1.TimeDelta;
                     CollisionZ();
                 }
 
-                Position.Y += (float)Velocity.Y * Game1.TimeDelta;
+                Position.Y += Velocity.Y * Game1.TimeDelta;
 
                 if (Position.Y < 0)
                 {

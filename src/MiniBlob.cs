@@ -282,8 +282,8 @@ namespace BlossomTales2
             spriteBatch.Draw(Sprite,
                 new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y/3),
                 new Rectangle(
-                    (int)TextureOffset.X + (Frame  * 24) // frame
-                    , (int)TextureOffset.Y + this.DamageHeight + (Row * 28)
+                    TextureOffset.X + (Frame  * 24) // frame
+                    , TextureOffset.Y + this.DamageHeight + (Row * 28)
                     , 24, 28),
                 Color.White,
                 0f,

@@ -202,8 +202,8 @@ namespace BlossomTales2
                 spriteBatch.Draw(Sprite,
               new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y),
               new Rectangle(
-               (int)TextureOffset.X + (Frame * FrameSize.X) // frame
-               , (int)TextureOffset.Y + this.DamageHeight
+               TextureOffset.X + (Frame * FrameSize.X) // frame
+               , TextureOffset.Y + this.DamageHeight
                , FrameSize.X, FrameSize.Y),
                Color.White,
                0f,
@@ -216,8 +216,8 @@ namespace BlossomTales2
                 spriteBatch.Draw(Sprite,
               new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y),
               new Rectangle(
-               (int)TextureOffset.X + (Frame * FrameSize.X) // frame
-               , (int)TextureOffset.Y + Row*FrameSize.Y
+               TextureOffset.X + (Frame * FrameSize.X) // frame
+               , TextureOffset.Y + Row*FrameSize.Y
                , FrameSize.X, FrameSize.Y),
                Color.White,
                0f,
@@ -230,7 +230,7 @@ namespace BlossomTales2
 
             spriteBatch.Draw(Sprite,
                    new Vector2((int)Position.X, (int)Position.Z),
-                   new Rectangle((int)TextureOffset.X + (7 * FrameSize.X), (int)TextureOffset.Y, FrameSize.X, FrameSize.Y),
+                   new Rectangle(TextureOffset.X + (7 * FrameSize.X), TextureOffset.Y, FrameSize.X, FrameSize.Y),
                    Color.White * shadowAlpha,
                    0f,
                    new Vector2(FrameSize.X, FrameSize.Y) / 2,

@@ -112,7 +112,7 @@ namespace BlossomTales2
             this.Alive = false;
             Game1.playSoundCue("blank053");
             SmokePuff smokePuff = new SmokePuff(new Vector3((int)this.Position.X, (int)this.Position.Y + this.puffOffset, (int)this.Position.Z), 5f, 4f, false);
-            Game1.Particles.Add((Particle)smokePuff);
+            Game1.Particles.Add(smokePuff);
         }
 
         public override void Draw(SpriteBatch spriteBatch)

@@ -120,7 +120,7 @@ namespace BlossomTales2
                     if (this.Frame > 13)
                     {
                         this.InitAnimation(OctopusArm.Animations.UnderWater);
-                        Game1.Particles.Add((Particle)new WaterRipple(this.Position, 2, 4f));
+                        Game1.Particles.Add(new WaterRipple(this.Position, 2, 4f));
                     }
                 }
             }
@@ -199,7 +199,7 @@ namespace BlossomTales2
                 else if (this.waitTimer == 0)
                 {
                     this.waitTimer = 1;
-                    Game1.Particles.Add((Particle)new WaterRipple(this.Position, 2, 5f));
+                    Game1.Particles.Add(new WaterRipple(this.Position, 2, 5f));
                 }
                 // After a 100 ms pause the arm rises in place and runs Rise, Slap, Sink. Anything
                 // left in the queue is discarded.
@@ -219,7 +219,7 @@ namespace BlossomTales2
                     this.Timer = 0;
                     ++this.Frame;
                     if (this.Frame == 1 || this.Frame == 4)
-                        Game1.Particles.Add((Particle)new WaterRipple(this.Position, 3, 4f));
+                        Game1.Particles.Add(new WaterRipple(this.Position, 3, 4f));
                     if (this.Frame > 5)
                         this.Frame = 0;
                 }

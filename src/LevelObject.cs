@@ -431,11 +431,11 @@ namespace BlossomTales2
                     // Cells with value 0 or below never block.
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0)
                     {
-                        Rectangle rectangle = new Rectangle(j * 64, i * 64, 64, 64);
+                        Rectangle tileRect = new Rectangle(j * 64, i * 64, 64, 64);
                         if (CollisionInts.Contains(Game1.CurrentLevel.Grid_Collision[i, j]))
                         {
-                            rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 64, 64);
+                            if (rect.Intersects(tileRect))
                             {
                                 // The side is picked by comparing Position with the middle of the
                                 // solid part of the tile. The object is then put flush against
@@ -456,8 +456,8 @@ namespace BlossomTales2
                         {
                             // Code 2 blocks only the top half of the cell. On X the full cell
                             // width still applies, so the midpoint stays at +32.
-                            rectangle = new Rectangle(j * 64, i * 64, 64, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 64, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 32)
                                 {
@@ -474,8 +474,8 @@ namespace BlossomTales2
                         {
                             // Code 3 blocks the right half, so the split is at +48 and the left
                             // stop is at +32.
-                            rectangle = new Rectangle(j * 64 + 32, i * 64, 32, 64);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64 + 32, i * 64, 32, 64);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 48)
                                 {
@@ -491,8 +491,8 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                         {
                             // Code 4 blocks the bottom half.
-                            rectangle = new Rectangle(j * 64, i * 64 + 32, 64, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64 + 32, 64, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 32)
                                 {
@@ -509,8 +509,8 @@ namespace BlossomTales2
                         {
                             // Code 5 blocks the left half, so the split is at +16 and the right
                             // stop is at +32.
-                            rectangle = new Rectangle(j * 64, i * 64, 32, 64);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 32, 64);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 16)
                                 {
@@ -527,8 +527,8 @@ namespace BlossomTales2
                         {
                             // Codes 6 to 9 block one quarter cell: 6 top-left, 7 top-right, 8
                             // bottom-right, 9 bottom-left.
-                            rectangle = new Rectangle(j * 64, i * 64, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 16)
                                 {
@@ -543,8 +543,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                         {
-                            rectangle = new Rectangle(j * 64 + 32, i * 64, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64 + 32, i * 64, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 48)
                                 {
@@ -559,8 +559,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                         {
-                            rectangle = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 48)
                                 {
@@ -575,8 +575,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                         {
-                            rectangle = new Rectangle(j * 64, i * 64 + 32, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64 + 32, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.X > j * 64 + 16)
                                 {
@@ -649,11 +649,11 @@ namespace BlossomTales2
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0)
                     {
-                        Rectangle rectangle = new Rectangle(j * 64, i * 64, 64, 64);
+                        Rectangle tileRect = new Rectangle(j * 64, i * 64, 64, 64);
                         if (CollisionInts.Contains(Game1.CurrentLevel.Grid_Collision[i, j]))
                         {
-                            rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 64, 64);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 32)
                                 {
@@ -668,8 +668,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 2)
                         {
-                            rectangle = new Rectangle(j * 64, i * 64, 64, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 64, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 // Code 2 covers only the upper 32 pixels, so the split is at +16
                                 // and the lower stop is at +32.
@@ -686,8 +686,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 3)
                         {
-                            rectangle = new Rectangle(j * 64 + 32, i * 64, 32, 64);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64 + 32, i * 64, 32, 64);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 32)
                                 {
@@ -702,8 +702,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                         {
-                            rectangle = new Rectangle(j * 64, i * 64 + 32, 64, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64 + 32, 64, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 48)
                                 {
@@ -718,8 +718,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 5)
                         {
-                            rectangle = new Rectangle(j * 64, i * 64, 32, 64);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 32, 64);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 32)
                                 {
@@ -734,8 +734,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 6)
                         {
-                            rectangle = new Rectangle(j * 64, i * 64, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 16)
                                 {
@@ -750,8 +750,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                         {
-                            rectangle = new Rectangle(j * 64 + 32, i * 64, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64 + 32, i * 64, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 16)
                                 {
@@ -766,8 +766,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                         {
-                            rectangle = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 48)
                                 {
@@ -782,8 +782,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                         {
-                            rectangle = new Rectangle(j * 64, i * 64 + 32, 32, 32);
-                            if (rect.Intersects(rectangle))
+                            tileRect = new Rectangle(j * 64, i * 64 + 32, 32, 32);
+                            if (rect.Intersects(tileRect))
                             {
                                 if (Position.Z > i * 64 + 48)
                                 {

@@ -75,25 +75,21 @@ namespace BlossomTales2
 			// Keeps the untranslated text so the speaker name used for colour and sound is the
 			// source-language name, even when the shown name is translated.
 			string text2 = line;
-			bool flag2 = Game1.Language != Game1.Languages.English;
-			if (flag2)
+			if (Game1.Language != Game1.Languages.English)
 			{
 				line = TranslationLibrary.translate(line);
 			}
 			// The full-width colon is checked on the translated text. The untranslated name is
 			// then cut at whichever colon it contains.
-			bool flag3 = line.IndexOf('：') > -1;
-			if (flag3)
+			if (line.IndexOf('：') > -1)
 			{
-				bool flag4 = text2.IndexOf('：') > -1;
-				if (flag4)
+				if (text2.IndexOf('：') > -1)
 				{
 					text2 = text2.Substring(0, text2.IndexOf('：'));
 				}
 				else
 				{
-					bool flag5 = text2.IndexOf(':') > -1;
-					if (flag5)
+					if (text2.IndexOf(':') > -1)
 					{
 						text2 = text2.Substring(0, text2.IndexOf(':'));
 					}
@@ -103,8 +99,7 @@ namespace BlossomTales2
 			}
 			else
 			{
-				bool flag6 = line.IndexOf(':') > -1;
-				if (flag6)
+				if (line.IndexOf(':') > -1)
 				{
 					text2 = text2.Substring(0, text2.IndexOf(':'));
 					text = line.Substring(0, line.IndexOf(':'));
@@ -113,8 +108,7 @@ namespace BlossomTales2
 					line = line.Substring(line.IndexOf(':') + 2);
 				}
 			}
-			bool flag7 = color != "";
-			if (flag7)
+			if (color != "")
 			{
 				this.nameColours.Add(Globaler.ReturnColour(color.Substring(1, 1)));
 			}
@@ -122,8 +116,7 @@ namespace BlossomTales2
 			{
 				// A name that begins with '<' carries its own colour. The tag takes three
 				// characters, so the name starts at index 3. An empty name here throws.
-				bool flag8 = text.Substring(0, 1) == "<";
-				if (flag8)
+				if (text.Substring(0, 1) == "<")
 				{
 					string color2 = text.Substring(1, 1);
 					this.nameColours.Add(Globaler.ReturnColour(color2));
@@ -137,13 +130,11 @@ namespace BlossomTales2
 			string line2 = line;
 			// Only the first queued line is formatted at once. Later lines are formatted when they
 			// reach the head of the queue in Update.
-			bool flag9 = this.DLines.Count < 1;
-			if (flag9)
+			if (this.DLines.Count < 1)
 			{
 				this.FormatAndAdd(line);
 			}
-			bool flag10 = Game1.Language != Game1.Languages.English && thequestions != null;
-			if (flag10)
+			if (Game1.Language != Game1.Languages.English && thequestions != null)
 			{
 				for (int i = 0; i < thequestions.Length; i++)
 				{
@@ -186,8 +177,7 @@ namespace BlossomTales2
 				string text = "";
 				for (int i = 0; i < line.Length; i++)
 				{
-					bool flag = line[i] == '@';
-					if (flag)
+					if (line[i] == '@')
 					{
 						// A break is stored as a character position with the '@' removed. Stepping
 						// i back re-reads the character that has moved into that slot.
@@ -197,8 +187,7 @@ namespace BlossomTales2
 					}
 					else
 					{
-						bool flag2 = line[i] == '<';
-						if (flag2)
+						if (line[i] == '<')
 						{
 							num2 = i;
 							num3 = 2;
@@ -208,8 +197,7 @@ namespace BlossomTales2
 							// line, and this copy is kept so the tag can be written back in after
 							// a hyphen.
 							text = line.Substring(i, 3);
-							bool flag3 = Game1.Language == Game1.Languages.Japanese;
-							if (flag3)
+							if (Game1.Language == Game1.Languages.Japanese)
 							{
 								item.StartInt = num2;
 								item.Word = line.Substring(num2 + 3, 1);
@@ -220,11 +208,9 @@ namespace BlossomTales2
 							}
 						}
 						// Only characters after the tag's own '<' can end the word.
-						bool flag4 = num3 == 2 && num2 != i;
-						if (flag4)
+						if (num3 == 2 && num2 != i)
 						{
-							bool flag5 = line[i] == '-';
-							if (flag5)
+							if (line[i] == '-')
 							{
 								item.StartInt = num2;
 								item.Word = line.Substring(num2 + 3, i - (num2 + 3) + 1);
@@ -233,8 +219,7 @@ namespace BlossomTales2
 								line = line.Substring(0, num2) + line.Substring(num2 + 3);
 								// Reads the character right after the coloured word, so a hyphen
 								// cannot be the last character of the line.
-								bool flag6 = line.Substring(num2 + item.Length, 1) != "<";
-								if (flag6)
+								if (line.Substring(num2 + item.Length, 1) != "<")
 								{
 									line = line.Insert(num2 + item.Length, text);
 								}
@@ -243,8 +228,7 @@ namespace BlossomTales2
 							// A space, punctuation or the next '<' ends the word without being
 							// coloured. A word that runs to the end of the line hits none of
 							// these and is closed at the last character below.
-							bool flag7 = line[i] == ' ' || line[i] == ' ' || line[i] == ' ' || line[i] == '!' || line[i] == '.' || line[i] == ',' || line[i] == '?' || line[i] == '<' || line[i] == '\u00A0' || line[i] == '?';
-							if (flag7)
+							if (line[i] == ' ' || line[i] == ' ' || line[i] == ' ' || line[i] == '!' || line[i] == '.' || line[i] == ',' || line[i] == '?' || line[i] == '<' || line[i] == '\u00A0' || line[i] == '?')
 							{
 								item.StartInt = num2;
 								item.Word = line.Substring(num2 + 3, i - (num2 + 3));
@@ -253,8 +237,7 @@ namespace BlossomTales2
 								line = line.Substring(0, num2) + line.Substring(num2 + 3);
 								break;
 							}
-							bool flagEnd = i == line.Length - 1;
-							if (flagEnd)
+							if (i == line.Length - 1)
 							{
 								item.StartInt = num2;
 								item.Word = line.Substring(num2 + 3, i - (num2 + 3) + 1);
@@ -276,8 +259,7 @@ namespace BlossomTales2
 			bool flag9 = false;
 			// 840 is the text width in pixels that fits inside the box. A line that fits is kept
 			// whole as a single row.
-			bool flag8 = Game1.fontPS18.MeasureString(line).X * num > 840f;
-			if (flag8)
+			if (Game1.fontPS18.MeasureString(line).X * num > 840f)
 			{
 				flag9 = true;
 			}
@@ -293,14 +275,12 @@ namespace BlossomTales2
 				{
 					text2 += line[num4].ToString();
 					num4++;
-					bool flag10 = num4 >= line.Length;
-					if (flag10)
+					if (num4 >= line.Length)
 					{
 						break;
 					}
 				}
-				bool flag11 = Game1.Language == Game1.Languages.Japanese;
-				if (flag11)
+				if (Game1.Language == Game1.Languages.Japanese)
 				{
 					// In Japanese, where there are no spaces, the row breaks right before the
 					// character that overflowed.
@@ -315,15 +295,13 @@ namespace BlossomTales2
 					{
 						text2 = text2.Substring(0, text2.Length - 1);
 						num4--;
-						bool flag12 = text2.Length < 1;
-						if (flag12)
+						if (text2.Length < 1)
 						{
 							break;
 						}
 					}
 				}
-				bool flag13 = Game1.Language == Game1.Languages.Japanese;
-				if (flag13)
+				if (Game1.Language == Game1.Languages.Japanese)
 				{
 					text2 = text2.Substring(0, text2.Length);
 				}
@@ -337,8 +315,7 @@ namespace BlossomTales2
 				}
 				// Strips a leading space left by double spacing, but only on rows longer than two
 				// characters.
-				bool flag14 = text2.Length > 2 && text2[0] == ' ';
-				if (flag14)
+				if (text2.Length > 2 && text2[0] == ' ')
 				{
 					text2 = text2.Substring(1);
 				}
@@ -347,8 +324,7 @@ namespace BlossomTales2
 				flag9 = false;
 				line = line.Substring(num4);
 				num4 = 0;
-				bool flag15 = Game1.fontPS18.MeasureString(line).X * num > 840f;
-				if (flag15)
+				if (Game1.fontPS18.MeasureString(line).X * num > 840f)
 				{
 					flag9 = true;
 				}
@@ -361,8 +337,7 @@ namespace BlossomTales2
 			for (int j = 0; j < this.colourWords.Count; j++)
 			{
 				int num5 = 0;
-				bool flag16 = Game1.Language == Game1.Languages.Japanese;
-				if (flag16)
+				if (Game1.Language == Game1.Languages.Japanese)
 				{
 					// Japanese rows lose no characters at a wrap, so the plain row lengths are
 					// subtracted.
@@ -384,10 +359,9 @@ namespace BlossomTales2
 						num5++;
 					}
 					this.colourWords[j].StartInt -= num5;
-					bool flag17 = this.colourWords[j].StartInt < 0;
 					// A word that started on the dropped space ends up at -1. It is moved back to
 					// the end of the previous row.
-					if (flag17)
+					if (this.colourWords[j].StartInt < 0)
 					{
 						this.colourWords[j].StartInt += this.CurrentLines[num5 - 1].Length + 1;
 						this.colourWords[j].Line = num5 - 1;
@@ -420,35 +394,30 @@ namespace BlossomTales2
 		public void Update(GameTime gameTime)
 		{
 			float value = 1f;
-			bool flag = Game1.Language == Game1.Languages.Japanese;
-			if (flag)
+			if (Game1.Language == Game1.Languages.Japanese)
 			{
 				value = 1f;
 			}
 			bool flag2 = false;
 			// The intro level uses a taller, frameless layout. The box slides to 240 instead of
 			// 200, and text is drawn in white.
-			bool flag3 = Game1.LevelName == "intro.tmx";
-			if (flag3)
+			if (Game1.LevelName == "intro.tmx")
 			{
 				flag2 = true;
 			}
 			// The box waits while the Narrator has lines or while an item-giving particle is
 			// active.
-			bool flag4 = this.DLines.Count > 0 && Game1.Narrator.DLines.Count < 1;
-			if (flag4)
+			if (this.DLines.Count > 0 && Game1.Narrator.DLines.Count < 1)
 			{
 				bool flag5 = false;
 				foreach (Particle current in Game1.Particles)
 				{
-					bool flag6 = current is P_GiveNPCItem;
-					if (flag6)
+					if (current is P_GiveNPCItem)
 					{
 						flag5 = true;
 					}
 				}
-				bool flag7 = !flag5;
-				if (flag7)
+				if (!flag5)
 				{
 					// Keeps the player's dialogue buffer topped up while the box is open.
 					Game1.player.noDialogBuffer = 600;
@@ -457,16 +426,14 @@ namespace BlossomTales2
 					{
 						// Closing slides the box to 0. The head line is removed only once the
 						// slide finishes.
-						bool flag8 = this.offsetY > 1f;
-						if (flag8)
+						if (this.offsetY > 1f)
 						{
 							this.offsetY = MathHelper.Lerp(this.offsetY, 0f, 0.3f);
 						}
 						else
 						{
 							this.CloseBox = false;
-							bool flag9 = this.DLines[0].flag != "";
-							if (flag9)
+							if (this.DLines[0].flag != "")
 							{
 								// The trigger gets the chosen answer plus one, so 0 can mean "no
 								// choice made".
@@ -476,15 +443,13 @@ namespace BlossomTales2
 							// parallel.
 							this.DLines.RemoveAt(0);
 							this.nameColours.RemoveAt(0);
-							bool flag10 = this.DLines.Count > 0;
-							if (flag10)
+							if (this.DLines.Count > 0)
 							{
 								this.FormatAndAdd(this.DLines[0].line);
 							}
 							else
 							{
-								bool flag11 = this.nameColours.Count > 0;
-								if (flag11)
+								if (this.nameColours.Count > 0)
 								{
 									this.nameColours.Clear();
 								}
@@ -493,36 +458,30 @@ namespace BlossomTales2
 					}
 					else
 					{
-						bool flag12 = flag2;
-						if (flag12)
+						if (flag2)
 						{
-							bool flag13 = this.offsetY < 239f;
-							if (flag13)
+							if (this.offsetY < 239f)
 							{
 								this.offsetY = MathHelper.Lerp(this.offsetY, 240f, 0.3f);
 							}
 							else
 							{
 								this.typingTimer += (float)gameTime.ElapsedGameTime.Milliseconds;
-								bool flag14 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
-								if (flag14)
+								if (this.printLineLength < this.CurrentLines[this.currentLine].Length)
 								{
 									// One character every 20 ms or more. The timer is reset to 0,
 									// not reduced by 20, so slow frames do not type more than one
 									// character.
-									bool flag15 = this.typingTimer > 20f;
-									if (flag15)
+									if (this.typingTimer > 20f)
 									{
 										this.typingTimer = 0f;
 										this.printLineLength++;
-										bool flag16 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
-										if (flag16)
+										if (this.printLineLength < this.CurrentLines[this.currentLine].Length)
 										{
 											Game1.playSoundCue("blank014");
 											for (int i = 0; i < this.breakList.Count; i++)
 											{
-												bool flag17 = this.currentLine == this.breakList[i].Line && this.printLineLength == this.breakList[i].StartInt;
-												if (flag17)
+												if (this.currentLine == this.breakList[i].Line && this.printLineLength == this.breakList[i].StartInt)
 												{
 													// A break sets the timer to -500, so the next
 													// character waits about 520 ms.
@@ -535,8 +494,7 @@ namespace BlossomTales2
 											// A box shows rows topLine to topLine+2. Typing moves
 											// to the next row only inside that window. Otherwise
 											// it stops and waits for the confirm button.
-											bool flag18 = this.currentLine < this.CurrentLines.Count - 1 && this.currentLine < this.topLine + 2;
-											if (flag18)
+											if (this.currentLine < this.CurrentLines.Count - 1 && this.currentLine < this.topLine + 2)
 											{
 												this.currentLine++;
 												this.printLineLength = 0;
@@ -545,8 +503,7 @@ namespace BlossomTales2
 											{
 												// Answers open automatically only when the last page
 												// of the line has finished typing.
-												bool flag19 = this.topLine + 3 >= this.CurrentLines.Count && this.DLines[0].questions != null;
-												if (flag19)
+												if (this.topLine + 3 >= this.CurrentLines.Count && this.DLines[0].questions != null)
 												{
 													this.choiceMode = true;
 													this.choices_Selected = 0;
@@ -561,8 +518,7 @@ namespace BlossomTales2
 													{
 														// (int) binds only to X here, so the product is a
 														// float. Where value is 1, this makes no difference.
-														bool flag20 = (int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * value > this.choiceXMAX;
-														if (flag20)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * value > this.choiceXMAX)
 														{
 															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * (int)value;
 														}
@@ -573,8 +529,7 @@ namespace BlossomTales2
 													// px answer gives (314 / 40) * 40 + 40 = 320. Any
 													// result under 300 is raised to 300.
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
-													bool flag21 = this.choiceXMAX < 300;
-													if (flag21)
+													if (this.choiceXMAX < 300)
 													{
 														this.choiceXMAX = 300;
 													}
@@ -587,64 +542,53 @@ namespace BlossomTales2
 								{
 									// Once a row is fully typed, the timer simply cycles, so the
 									// break timing does not matter then.
-									bool flag22 = this.typingTimer > 800f;
-									if (flag22)
+									if (this.typingTimer > 800f)
 									{
 										this.typingTimer = 0f;
 									}
 								}
-								bool flag23 = this.choiceMode;
-								if (flag23)
+								if (this.choiceMode)
 								{
 									// Input is ignored until the answer panel has nearly finished
 									// sliding in.
-									bool flag24 = this.choiceX > this.choiceXMAX - 10;
-									if (flag24)
+									if (this.choiceX > this.choiceXMAX - 10)
 									{
-										bool flag25 = Input.PressedDown();
-										if (flag25)
+										if (Input.PressedDown())
 										{
 											Game1.playSoundCue("blank016");
 											this.choices_Selected++;
 											// Down and up wrap around the list of answers.
-											bool flag26 = this.choices_Selected > this.choices_Names.Count - 1;
-											if (flag26)
+											if (this.choices_Selected > this.choices_Names.Count - 1)
 											{
 												this.choices_Selected = 0;
 											}
 										}
-										bool flag27 = Input.PressedUp();
-										if (flag27)
+										if (Input.PressedUp())
 										{
 											Game1.playSoundCue("blank016");
 											this.choices_Selected--;
-											bool flag28 = this.choices_Selected < 0;
-											if (flag28)
+											if (this.choices_Selected < 0)
 											{
 												this.choices_Selected = this.choices_Names.Count - 1;
 											}
 										}
-										bool flag29 = Input.A_Menu_Pressed();
-										if (flag29)
+										if (Input.A_Menu_Pressed())
 										{
 											Game1.playSoundCue("blank015");
 											this.choiceMode = false;
-											bool flag30 = this.DLines[0].flag != "";
-											if (flag30)
+											if (this.DLines[0].flag != "")
 											{
 												DialogLibrary.LineTrigger(this.DLines[0].flag, this.choices_Selected + 1);
 											}
 											this.DLines.RemoveAt(0);
 											this.nameColours.RemoveAt(0);
-											bool flag31 = this.DLines.Count > 0;
-											if (flag31)
+											if (this.DLines.Count > 0)
 											{
 												this.FormatAndAdd(this.DLines[0].line);
 											}
 											else
 											{
-												bool flag32 = this.nameColours.Count > 0;
-												if (flag32)
+												if (this.nameColours.Count > 0)
 												{
 													this.nameColours.Clear();
 												}
@@ -655,18 +599,15 @@ namespace BlossomTales2
 								}
 								else
 								{
-									bool flag33 = Input.A_Menu_Pressed();
-									if (flag33)
+									if (Input.A_Menu_Pressed())
 									{
 										// Confirm acts on a fully typed page. It either turns to
 										// the next three rows or ends the line. Pressed mid-page,
 										// it instead shows the whole page at once.
 										bool flag34 = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
-										bool flag35 = flag34 && this.printLineLength >= this.CurrentLines[this.currentLine].Length;
-										if (flag35)
+										if (flag34 && this.printLineLength >= this.CurrentLines[this.currentLine].Length)
 										{
-											bool flag36 = this.currentLine < this.CurrentLines.Count - 1;
-											if (flag36)
+											if (this.currentLine < this.CurrentLines.Count - 1)
 											{
 												this.printLineLength = 0;
 												this.currentLine++;
@@ -678,8 +619,7 @@ namespace BlossomTales2
 											}
 											else
 											{
-												bool flag37 = this.DLines[0].flag != "";
-												if (flag37)
+												if (this.DLines[0].flag != "")
 												{
 													// A line ended without a choice passes 0 to its
 													// trigger.
@@ -687,8 +627,7 @@ namespace BlossomTales2
 												}
 												this.DLines.RemoveAt(0);
 												this.nameColours.RemoveAt(0);
-												bool flag38 = this.DLines.Count > 0;
-												if (flag38)
+												if (this.DLines.Count > 0)
 												{
 													// Plays the next speaker's sound only on this path.
 													// The answer and slide-close paths go to the next
@@ -702,8 +641,7 @@ namespace BlossomTales2
 										{
 											// Skipping typing jumps to the end of the current
 											// page, or to the final row on the last page.
-											bool flag39 = this.topLine + 3 < this.CurrentLines.Count;
-											if (flag39)
+											if (this.topLine + 3 < this.CurrentLines.Count)
 											{
 												this.currentLine = this.topLine + 2;
 												this.printLineLength = this.CurrentLines[this.currentLine].Length;
@@ -712,8 +650,7 @@ namespace BlossomTales2
 											{
 												this.currentLine = this.CurrentLines.Count - 1;
 												this.printLineLength = this.CurrentLines[this.currentLine].Length;
-												bool flag40 = this.DLines[0].questions != null;
-												if (flag40)
+												if (this.DLines[0].questions != null)
 												{
 													this.choiceMode = true;
 													this.choices_Selected = 0;
@@ -726,15 +663,13 @@ namespace BlossomTales2
 													this.choiceXMAX = 0;
 													for (int m = 0; m < this.choices_Names.Count; m++)
 													{
-														bool flag41 = (int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * value > this.choiceXMAX;
-														if (flag41)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * value > this.choiceXMAX)
 														{
 															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * (int)value;
 														}
 													}
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
-													bool flag42 = this.choiceXMAX < 300;
-													if (flag42)
+													if (this.choiceXMAX < 300)
 													{
 														this.choiceXMAX = 300;
 													}
@@ -747,30 +682,25 @@ namespace BlossomTales2
 						}
 						else
 						{
-							bool flag43 = this.offsetY < 199f;
-							if (flag43)
+							if (this.offsetY < 199f)
 							{
 								this.offsetY = MathHelper.Lerp(this.offsetY, 200f, 0.3f);
 							}
 							else
 							{
 								this.typingTimer += (float)gameTime.ElapsedGameTime.Milliseconds;
-								bool flag44 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
-								if (flag44)
+								if (this.printLineLength < this.CurrentLines[this.currentLine].Length)
 								{
-									bool flag45 = this.typingTimer > 20f;
-									if (flag45)
+									if (this.typingTimer > 20f)
 									{
 										this.typingTimer = 0f;
 										this.printLineLength++;
-										bool flag46 = this.printLineLength < this.CurrentLines[this.currentLine].Length;
-										if (flag46)
+										if (this.printLineLength < this.CurrentLines[this.currentLine].Length)
 										{
 											Game1.playSoundCue("blank014");
 											for (int n = 0; n < this.breakList.Count; n++)
 											{
-												bool flag47 = this.currentLine == this.breakList[n].Line && this.printLineLength == this.breakList[n].StartInt;
-												if (flag47)
+												if (this.currentLine == this.breakList[n].Line && this.printLineLength == this.breakList[n].StartInt)
 												{
 													this.typingTimer = -500f;
 												}
@@ -778,16 +708,14 @@ namespace BlossomTales2
 										}
 										else
 										{
-											bool flag48 = this.currentLine < this.CurrentLines.Count - 1 && this.currentLine < this.topLine + 2;
-											if (flag48)
+											if (this.currentLine < this.CurrentLines.Count - 1 && this.currentLine < this.topLine + 2)
 											{
 												this.currentLine++;
 												this.printLineLength = 0;
 											}
 											else
 											{
-												bool flag49 = this.topLine + 3 >= this.CurrentLines.Count && this.DLines[0].questions != null;
-												if (flag49)
+												if (this.topLine + 3 >= this.CurrentLines.Count && this.DLines[0].questions != null)
 												{
 													this.choiceMode = true;
 													this.choices_Selected = 0;
@@ -800,15 +728,13 @@ namespace BlossomTales2
 													this.choiceXMAX = 0;
 													for (int num2 = 0; num2 < this.choices_Names.Count; num2++)
 													{
-														bool flag50 = (int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * value > this.choiceXMAX;
-														if (flag50)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * value > this.choiceXMAX)
 														{
 															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * (int)value;
 														}
 													}
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
-													bool flag51 = this.choiceXMAX < 300;
-													if (flag51)
+													if (this.choiceXMAX < 300)
 													{
 														this.choiceXMAX = 300;
 													}
@@ -819,61 +745,50 @@ namespace BlossomTales2
 								}
 								else
 								{
-									bool flag52 = this.typingTimer > 800f;
-									if (flag52)
+									if (this.typingTimer > 800f)
 									{
 										this.typingTimer = 0f;
 									}
 								}
-								bool flag53 = this.choiceMode;
-								if (flag53)
+								if (this.choiceMode)
 								{
-									bool flag54 = this.choiceX > this.choiceXMAX - 10;
-									if (flag54)
+									if (this.choiceX > this.choiceXMAX - 10)
 									{
-										bool flag55 = Input.PressedDown();
-										if (flag55)
+										if (Input.PressedDown())
 										{
 											Game1.playSoundCue("blank016");
 											this.choices_Selected++;
-											bool flag56 = this.choices_Selected > this.choices_Names.Count - 1;
-											if (flag56)
+											if (this.choices_Selected > this.choices_Names.Count - 1)
 											{
 												this.choices_Selected = 0;
 											}
 										}
-										bool flag57 = Input.PressedUp();
-										if (flag57)
+										if (Input.PressedUp())
 										{
 											Game1.playSoundCue("blank016");
 											this.choices_Selected--;
-											bool flag58 = this.choices_Selected < 0;
-											if (flag58)
+											if (this.choices_Selected < 0)
 											{
 												this.choices_Selected = this.choices_Names.Count - 1;
 											}
 										}
-										bool flag59 = Input.A_Menu_Pressed();
-										if (flag59)
+										if (Input.A_Menu_Pressed())
 										{
 											Game1.playSoundCue("blank015");
 											this.choiceMode = false;
-											bool flag60 = this.DLines[0].flag != "";
-											if (flag60)
+											if (this.DLines[0].flag != "")
 											{
 												DialogLibrary.LineTrigger(this.DLines[0].flag, this.choices_Selected + 1);
 											}
 											this.DLines.RemoveAt(0);
 											this.nameColours.RemoveAt(0);
-											bool flag61 = this.DLines.Count > 0;
-											if (flag61)
+											if (this.DLines.Count > 0)
 											{
 												this.FormatAndAdd(this.DLines[0].line);
 											}
 											else
 											{
-												bool flag62 = this.nameColours.Count > 0;
-												if (flag62)
+												if (this.nameColours.Count > 0)
 												{
 													this.nameColours.Clear();
 												}
@@ -884,15 +799,12 @@ namespace BlossomTales2
 								}
 								else
 								{
-									bool flag63 = Input.A_Menu_Pressed();
-									if (flag63)
+									if (Input.A_Menu_Pressed())
 									{
 										bool flag64 = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
-										bool flag65 = flag64 && this.printLineLength >= this.CurrentLines[this.currentLine].Length;
-										if (flag65)
+										if (flag64 && this.printLineLength >= this.CurrentLines[this.currentLine].Length)
 										{
-											bool flag66 = this.currentLine < this.CurrentLines.Count - 1;
-											if (flag66)
+											if (this.currentLine < this.CurrentLines.Count - 1)
 											{
 												this.printLineLength = 0;
 												this.currentLine++;
@@ -901,15 +813,13 @@ namespace BlossomTales2
 											}
 											else
 											{
-												bool flag67 = this.DLines[0].flag != "";
-												if (flag67)
+												if (this.DLines[0].flag != "")
 												{
 													DialogLibrary.LineTrigger(this.DLines[0].flag, 0);
 												}
 												this.DLines.RemoveAt(0);
 												this.nameColours.RemoveAt(0);
-												bool flag68 = this.DLines.Count > 0;
-												if (flag68)
+												if (this.DLines.Count > 0)
 												{
 													this.playNameSound(this.DLines[0].name);
 													this.FormatAndAdd(this.DLines[0].line);
@@ -918,8 +828,7 @@ namespace BlossomTales2
 										}
 										else
 										{
-											bool flag69 = this.topLine + 3 < this.CurrentLines.Count;
-											if (flag69)
+											if (this.topLine + 3 < this.CurrentLines.Count)
 											{
 												this.currentLine = this.topLine + 2;
 												this.printLineLength = this.CurrentLines[this.currentLine].Length;
@@ -928,8 +837,7 @@ namespace BlossomTales2
 											{
 												this.currentLine = this.CurrentLines.Count - 1;
 												this.printLineLength = this.CurrentLines[this.currentLine].Length;
-												bool flag70 = this.DLines[0].questions != null;
-												if (flag70)
+												if (this.DLines[0].questions != null)
 												{
 													this.choiceMode = true;
 													this.choices_Selected = 0;
@@ -942,15 +850,13 @@ namespace BlossomTales2
 													this.choiceXMAX = 0;
 													for (int num4 = 0; num4 < this.choices_Names.Count; num4++)
 													{
-														bool flag71 = (int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * value > this.choiceXMAX;
-														if (flag71)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * value > this.choiceXMAX)
 														{
 															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * (int)value;
 														}
 													}
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
-													bool flag72 = this.choiceXMAX < 300;
-													if (flag72)
+													if (this.choiceXMAX < 300)
 													{
 														this.choiceXMAX = 300;
 													}
@@ -967,27 +873,23 @@ namespace BlossomTales2
 			else
 			{
 				// With nothing queued, the box slides out.
-				bool flag73 = this.offsetY > 0f;
-				if (flag73)
+				if (this.offsetY > 0f)
 				{
 					this.offsetY = MathHelper.Lerp(this.offsetY, 0f, 0.3f);
 				}
 			}
 			// The answer panel slides 40 px per frame toward choiceXMAX, and back to 0 when not in
 			// choice mode.
-			bool flag74 = this.choiceMode;
-			if (flag74)
+			if (this.choiceMode)
 			{
-				bool flag75 = this.choiceX < this.choiceXMAX;
-				if (flag75)
+				if (this.choiceX < this.choiceXMAX)
 				{
 					this.choiceX += 40;
 				}
 			}
 			else
 			{
-				bool flag76 = this.choiceX > 0;
-				if (flag76)
+				if (this.choiceX > 0)
 				{
 					this.choiceX -= 40;
 				}
@@ -1002,19 +904,16 @@ namespace BlossomTales2
 			float textScale = 1f;
 			Game1.theFont = Game1.fontPS18;
 			bool flag = false;
-			bool flag2 = Game1.LevelName == "intro.tmx";
-			if (flag2)
+			if (Game1.LevelName == "intro.tmx")
 			{
 				flag = true;
 			}
-			bool flag3 = this.offsetY > 0f;
-			if (flag3)
+			if (this.offsetY > 0f)
 			{
 				// The box starts 20 px below the screen's bottom edge, so it is fully off screen
 				// at offsetY 0 and 180 px up at 200.
 				Vector2 vector = new Vector2((float)(Game1.ScreenWidth / 2 - 450), (float)(Game1.ScreenHeight - 180 + 200 - (int)this.offsetY));
-				bool flag4 = !flag;
-				if (flag4)
+				if (!flag)
 				{
 					// A nine-slice frame built from 4x4 tiles drawn at 4x scale. The edges and
 					// middle are stretched to give a 900 x 152 px box.
@@ -1028,23 +927,19 @@ namespace BlossomTales2
 					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 16f), new Rectangle?(new Rectangle(328, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
 					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 136f), new Rectangle?(new Rectangle(328, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 				}
-				bool flag5 = this.DLines.Count > 0;
-				if (flag5)
+				if (this.DLines.Count > 0)
 				{
 					// Text appears only once the box has almost finished sliding in.
-					bool flag6 = (this.offsetY > 190f && !flag) || (this.offsetY > 230f & flag);
-					if (flag6)
+					if ((this.offsetY > 190f && !flag) || (this.offsetY > 230f & flag))
 					{
 						// Keeps printLineLength within the current row in case a page change or
 						// skip left it past the end.
-						bool flag7 = this.printLineLength > this.CurrentLines[this.currentLine].Length;
-						if (flag7)
+						if (this.printLineLength > this.CurrentLines[this.currentLine].Length)
 						{
 							this.printLineLength = this.CurrentLines[this.currentLine].Length;
 						}
 						string text = this.CurrentLines[this.currentLine].Substring(0, this.printLineLength);
-						bool flag8 = !flag;
-						if (flag8)
+						if (!flag)
 						{
 							// The name tab is stretched to the name's width plus 2 px, between its
 							// two 20 px end caps.
@@ -1053,22 +948,19 @@ namespace BlossomTales2
 							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(36f, -44f), new Rectangle?(new Rectangle(328, 112, 1, 14)), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)num * textScale, 4f), SpriteEffects.None, 0f);
 							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(36f + (float)num * textScale, -44f), new Rectangle?(new Rectangle(331, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 						}
-						bool flag9 = Game1.Language == Game1.Languages.Japanese;
-						if (flag9)
+						if (Game1.Language == Game1.Languages.Japanese)
 						{
 							vector.Y -= 6f;
 						}
 						spriteBatch.DrawString(Game1.theFont, this.DLines[0].name, vector + new Vector2(38f, -26f), this.nameColours[0]);
 						Color color = new Color(31, 27, 14);
-						bool flag10 = flag;
-						if (flag10)
+						if (flag)
 						{
 							color = new Color(255, 255, 255);
 						}
 						// Earlier rows of the page are drawn in full and the current row up to
 						// printLineLength. Rows sit 40 px apart.
-						bool flag11 = this.currentLine == this.topLine;
-						if (flag11)
+						if (this.currentLine == this.topLine)
 						{
 							spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 28f), color);
 							// Icons are drawn with a zero offset, because ReplaceWithGraphic adds
@@ -1080,8 +972,7 @@ namespace BlossomTales2
 						}
 						else
 						{
-							bool flag12 = this.currentLine == this.topLine + 1;
-							if (flag12)
+							if (this.currentLine == this.topLine + 1)
 							{
 								spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], vector + new Vector2(30f, 28f), color);
 								spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 68f), color);
@@ -1096,8 +987,7 @@ namespace BlossomTales2
 							}
 							else
 							{
-								bool flag13 = this.currentLine == this.topLine + 2;
-								if (flag13)
+								if (this.currentLine == this.topLine + 2)
 								{
 									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], vector + new Vector2(30f, 28f), color);
 									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine + 1], vector + new Vector2(30f, 68f), color);
@@ -1122,35 +1012,29 @@ namespace BlossomTales2
 						// typed.
 						for (int i = 0; i < this.colourWords.Count; i++)
 						{
-							bool flag14 = this.colourWords[i].Line >= this.topLine && this.colourWords[i].Line <= this.topLine + 2;
-							if (flag14)
+							if (this.colourWords[i].Line >= this.topLine && this.colourWords[i].Line <= this.topLine + 2)
 							{
 								int num2 = 0;
-								bool flag15 = this.colourWords[i].Line == this.topLine + 1;
-								if (flag15)
+								if (this.colourWords[i].Line == this.topLine + 1)
 								{
 									num2 = 40;
 								}
 								else
 								{
-									bool flag16 = this.colourWords[i].Line == this.topLine + 2;
-									if (flag16)
+									if (this.colourWords[i].Line == this.topLine + 2)
 									{
 										num2 = 80;
 									}
 								}
-								bool flag17 = this.currentLine > this.colourWords[i].Line;
-								if (flag17)
+								if (this.currentLine > this.colourWords[i].Line)
 								{
 									spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 								}
 								else
 								{
-									bool flag18 = this.currentLine == this.colourWords[i].Line && this.printLineLength >= this.colourWords[i].StartInt;
-									if (flag18)
+									if (this.currentLine == this.colourWords[i].Line && this.printLineLength >= this.colourWords[i].StartInt)
 									{
-										bool flag19 = this.printLineLength >= this.colourWords[i].StartInt + this.colourWords[i].Length;
-										if (flag19)
+										if (this.printLineLength >= this.colourWords[i].StartInt + this.colourWords[i].Length)
 										{
 											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 										}
@@ -1165,11 +1049,9 @@ namespace BlossomTales2
 						}
 						// The marker shows once the row is fully typed and no answers are out. One
 						// sprite means more pages follow, the other means the line ends here.
-						bool flag20 = !flag && this.printLineLength == this.CurrentLines[this.currentLine].Length && this.choiceX < 1;
-						if (flag20)
+						if (!flag && this.printLineLength == this.CurrentLines[this.currentLine].Length && this.choiceX < 1)
 						{
-							bool flag21 = this.topLine < this.CurrentLines.Count - 3;
-							if (flag21)
+							if (this.topLine < this.CurrentLines.Count - 3)
 							{
 								spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(888f, 128f), new Rectangle?(new Rectangle(336, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
 							}
@@ -1181,8 +1063,7 @@ namespace BlossomTales2
 					}
 				}
 			}
-			bool flag22 = this.choiceX > 0;
-			if (flag22)
+			if (this.choiceX > 0)
 			{
 				// Answer panels stack 100 px apart, with the last one ending above the box area.
 				int num4 = Game1.ScreenHeight / 2 + Game1.ScreenHeight / 2 - 180 - this.choices_Names.Count * 100 - 16;
@@ -1190,8 +1071,7 @@ namespace BlossomTales2
 				{
 					int num5 = this.choiceX;
 					Color color2 = Color.White;
-					bool flag23 = this.choices_Selected == j;
-					if (flag23)
+					if (this.choices_Selected == j)
 					{
 						// The selected answer sticks out 48 px further and is tinted yellow.
 						num5 += 48;
@@ -1214,15 +1094,13 @@ namespace BlossomTales2
 		/// </summary>
 		private void ReplaceWithGraphic(SpriteBatch spriteBatch, string tempLine, Vector2 position, string key, float textScale)
 		{
-			bool flag = tempLine.Contains(key);
-			if (flag)
+			if (tempLine.Contains(key))
 			{
 				int num = tempLine.IndexOf(key);
 				// Turns the character index into a pixel offset within the row.
 				num = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, num)).X * textScale);
 				int num2 = 0;
-				bool flag2 = Game1.Language == Game1.Languages.Japanese;
-				if (flag2)
+				if (Game1.Language == Game1.Languages.Japanese)
 				{
 					num2 += 2;
 				}
@@ -1233,61 +1111,52 @@ namespace BlossomTales2
 					// other button falls back to column 0. The row in the sheet comes from
 					// Game1.ControllerButtonRow.
 					int num3 = 0;
-					bool flag3 = Input.A_Button == Buttons.A;
-					if (flag3)
+					if (Input.A_Button == Buttons.A)
 					{
 						num3 = 0;
 					}
 					else
 					{
-						bool flag4 = Input.A_Button == Buttons.B;
-						if (flag4)
+						if (Input.A_Button == Buttons.B)
 						{
 							num3 = 1;
 						}
 						else
 						{
-							bool flag5 = Input.A_Button == Buttons.X;
-							if (flag5)
+							if (Input.A_Button == Buttons.X)
 							{
 								num3 = 2;
 							}
 							else
 							{
-								bool flag6 = Input.A_Button == Buttons.Y;
-								if (flag6)
+								if (Input.A_Button == Buttons.Y)
 								{
 									num3 = 3;
 								}
 							}
 						}
 					}
-					bool flag7 = key == "{";
-					if (flag7)
+					if (key == "{")
 					{
-						bool flag8 = Input.C_Button == Buttons.A;
-						if (flag8)
+						if (Input.C_Button == Buttons.A)
 						{
 							num3 = 0;
 						}
 						else
 						{
-							bool flag9 = Input.C_Button == Buttons.B;
-							if (flag9)
+							if (Input.C_Button == Buttons.B)
 							{
 								num3 = 1;
 							}
 							else
 							{
-								bool flag10 = Input.C_Button == Buttons.X;
-								if (flag10)
+								if (Input.C_Button == Buttons.X)
 								{
 									num3 = 2;
 								}
 								else
 								{
-									bool flag11 = Input.C_Button == Buttons.Y;
-									if (flag11)
+									if (Input.C_Button == Buttons.Y)
 									{
 										num3 = 3;
 									}
@@ -1295,32 +1164,27 @@ namespace BlossomTales2
 							}
 						}
 					}
-					bool flag12 = key == "$";
-					if (flag12)
+					if (key == "$")
 					{
-						bool flag13 = Input.B_Button == Buttons.A;
-						if (flag13)
+						if (Input.B_Button == Buttons.A)
 						{
 							num3 = 0;
 						}
 						else
 						{
-							bool flag14 = Input.B_Button == Buttons.B;
-							if (flag14)
+							if (Input.B_Button == Buttons.B)
 							{
 								num3 = 1;
 							}
 							else
 							{
-								bool flag15 = Input.B_Button == Buttons.X;
-								if (flag15)
+								if (Input.B_Button == Buttons.X)
 								{
 									num3 = 2;
 								}
 								else
 								{
-									bool flag16 = Input.B_Button == Buttons.Y;
-									if (flag16)
+									if (Input.B_Button == Buttons.Y)
 									{
 										num3 = 3;
 									}
@@ -1328,32 +1192,27 @@ namespace BlossomTales2
 							}
 						}
 					}
-					bool flag17 = key == "^";
-					if (flag17)
+					if (key == "^")
 					{
-						bool flag18 = Input.D_Button == Buttons.A;
-						if (flag18)
+						if (Input.D_Button == Buttons.A)
 						{
 							num3 = 0;
 						}
 						else
 						{
-							bool flag19 = Input.D_Button == Buttons.B;
-							if (flag19)
+							if (Input.D_Button == Buttons.B)
 							{
 								num3 = 1;
 							}
 							else
 							{
-								bool flag20 = Input.D_Button == Buttons.X;
-								if (flag20)
+								if (Input.D_Button == Buttons.X)
 								{
 									num3 = 2;
 								}
 								else
 								{
-									bool flag21 = Input.D_Button == Buttons.Y;
-									if (flag21)
+									if (Input.D_Button == Buttons.Y)
 									{
 										num3 = 3;
 									}
@@ -1366,24 +1225,20 @@ namespace BlossomTales2
 				else
 				{
 					string val = Game1.KeyName(Input.A_Key.ToString());
-					bool flag22 = key == "$";
-					if (flag22)
+					if (key == "$")
 					{
 						val = Game1.KeyName(Input.B_Key.ToString());
 					}
-					bool flag23 = key == "{";
-					if (flag23)
+					if (key == "{")
 					{
 						val = Game1.KeyName(Input.C_Key.ToString());
 					}
-					bool flag24 = key == "^";
-					if (flag24)
+					if (key == "^")
 					{
 						val = Game1.KeyName(Input.D_Key.ToString());
 					}
 					// Keyboard icons show only the first character of the key name.
-					bool flag25 = val.Length > 1;
-					if (flag25)
+					if (val.Length > 1)
 					{
 						val = val.Substring(0, 1);
 					}
@@ -1392,18 +1247,15 @@ namespace BlossomTales2
 				}
 				// A second '#' in the same row gets its own icon at LastIndexOf. A third would get
 				// none.
-				bool flag26 = key == "#";
-				if (flag26)
+				if (key == "#")
 				{
 					num = tempLine.IndexOf("#");
 					int num4 = tempLine.LastIndexOf('#');
-					bool flag27 = num != num4;
-					if (flag27)
+					if (num != num4)
 					{
 						num = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, num4)).X * textScale);
 						num2 = 0;
-						bool flag28 = Game1.Language == Game1.Languages.Japanese;
-						if (flag28)
+						if (Game1.Language == Game1.Languages.Japanese)
 						{
 							num2 += 2;
 						}
@@ -1411,29 +1263,25 @@ namespace BlossomTales2
 						if (usingController2)
 						{
 							int num5 = 0;
-							bool flag29 = Input.A_Button == Buttons.A;
-							if (flag29)
+							if (Input.A_Button == Buttons.A)
 							{
 								num5 = 0;
 							}
 							else
 							{
-								bool flag30 = Input.A_Button == Buttons.B;
-								if (flag30)
+								if (Input.A_Button == Buttons.B)
 								{
 									num5 = 1;
 								}
 								else
 								{
-									bool flag31 = Input.A_Button == Buttons.X;
-									if (flag31)
+									if (Input.A_Button == Buttons.X)
 									{
 										num5 = 2;
 									}
 									else
 									{
-										bool flag32 = Input.A_Button == Buttons.Y;
-										if (flag32)
+										if (Input.A_Button == Buttons.Y)
 										{
 											num5 = 3;
 										}
@@ -1445,8 +1293,7 @@ namespace BlossomTales2
 						else
 						{
 							string val2 = Game1.KeyName(Input.A_Key.ToString());
-							bool flag33 = val2.Length > 1;
-							if (flag33)
+							if (val2.Length > 1)
 							{
 								val2 = val2.Substring(0, 1);
 							}
@@ -1466,34 +1313,29 @@ namespace BlossomTales2
 			string text = Name;
 			// The sound is played only when this is the first queued line. Later speakers get
 			// their sound when their line reaches the head of the queue.
-			bool flag = this.DLines.Count == 0;
-			if (flag)
+			if (this.DLines.Count == 0)
 			{
 				this.playNameSound(text);
 			}
-			bool flag2 = text.Contains("Lily");
-			if (flag2)
+			if (text.Contains("Lily"))
 			{
 				this.nameColours.Add(Globaler.ReturnColour("B"));
 			}
 			else
 			{
-				bool flag3 = text.Contains("Chrys");
-				if (flag3)
+				if (text.Contains("Chrys"))
 				{
 					this.nameColours.Add(Globaler.ReturnColour("D"));
 				}
 				else
 				{
-					bool flag4 = text == "Grandpa" || text == "Grandma";
-					if (flag4)
+					if (text == "Grandpa" || text == "Grandma")
 					{
 						this.nameColours.Add(Globaler.ReturnColour("N"));
 					}
 					else
 					{
-						bool flag5 = text == "Goblin King" || text == "Minotaur King";
-						if (flag5)
+						if (text == "Goblin King" || text == "Minotaur King")
 						{
 							this.nameColours.Add(Globaler.ReturnColour("A"));
 						}
@@ -1511,41 +1353,35 @@ namespace BlossomTales2
 		/// </summary>
 		private void playNameSound(string name)
 		{
-			bool flag = name == "Lily";
-			if (flag)
+			if (name == "Lily")
 			{
 				Game1.playSoundCue("hop_8");
-				bool flag2 = Game1.LevelName != "intro.tmx";
-				if (flag2)
+				if (Game1.LevelName != "intro.tmx")
 				{
 					Game1.player.bounce(4.2f, 0.2f, 0);
 				}
 			}
 			else
 			{
-				bool flag3 = name == "Chrys";
-				if (flag3)
+				if (name == "Chrys")
 				{
 					Game1.playSoundCue("hop_9");
 				}
 				else
 				{
-					bool flag4 = name == "Grandpa" || name == "Grandma";
-					if (flag4)
+					if (name == "Grandpa" || name == "Grandma")
 					{
 						Game1.playSoundCue("blank009");
 					}
 					else
 					{
-						bool flag5 = name == "Morkla";
-						if (flag5)
+						if (name == "Morkla")
 						{
 							Game1.playSoundCue("blank110");
 						}
 						else
 						{
-							bool flag6 = name == "King Orchid";
-							if (flag6)
+							if (name == "King Orchid")
 							{
 								Game1.playSoundCue("hop_7");
 							}

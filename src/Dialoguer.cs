@@ -71,10 +71,10 @@ namespace BlossomTales2
 		public void AddLine(string line, string flag = "", string[] thequestions = null, string color = "")
 		{
 			// Default speaker for lines that have no colon.
-			string text = "Lily";
+			string speaker = "Lily";
 			// Keeps the untranslated text so the speaker name used for colour and sound is the
 			// source-language name, even when the shown name is translated.
-			string text2 = line;
+			string sourceName = line;
 			if (Game1.Language != Game1.Languages.English)
 			{
 				line = TranslationLibrary.translate(line);
@@ -83,26 +83,26 @@ namespace BlossomTales2
 			// then cut at whichever colon it contains.
 			if (line.IndexOf('：') > -1)
 			{
-				if (text2.IndexOf('：') > -1)
+				if (sourceName.IndexOf('：') > -1)
 				{
-					text2 = text2.Substring(0, text2.IndexOf('：'));
+					sourceName = sourceName.Substring(0, sourceName.IndexOf('：'));
 				}
 				else
 				{
-					if (text2.IndexOf(':') > -1)
+					if (sourceName.IndexOf(':') > -1)
 					{
-						text2 = text2.Substring(0, text2.IndexOf(':'));
+						sourceName = sourceName.Substring(0, sourceName.IndexOf(':'));
 					}
 				}
-				text = line.Substring(0, line.IndexOf('：'));
+				speaker = line.Substring(0, line.IndexOf('：'));
 				line = line.Substring(line.IndexOf('：') + 1);
 			}
 			else
 			{
 				if (line.IndexOf(':') > -1)
 				{
-					text2 = text2.Substring(0, text2.IndexOf(':'));
-					text = line.Substring(0, line.IndexOf(':'));
+					sourceName = sourceName.Substring(0, sourceName.IndexOf(':'));
+					speaker = line.Substring(0, line.IndexOf(':'));
 					// The ASCII colon form skips the colon and one more character, expecting
 					// "Name: text" with a single space.
 					line = line.Substring(line.IndexOf(':') + 2);
@@ -116,18 +116,16 @@ namespace BlossomTales2
 			{
 				// A name that begins with '<' carries its own colour. The tag takes three
 				// characters, so the name starts at index 3. An empty name here throws.
-				if (text.Substring(0, 1) == "<")
+				if (speaker.Substring(0, 1) == "<")
 				{
-					string color2 = text.Substring(1, 1);
-					this.nameColours.Add(Globaler.ReturnColour(color2));
-					text = text.Substring(3);
+					this.nameColours.Add(Globaler.ReturnColour(speaker.Substring(1, 1)));
+					speaker = speaker.Substring(3);
 				}
 				else
 				{
-					this.processName(text2);
+					this.processName(sourceName);
 				}
 			}
-			string line2 = line;
 			// Only the first queued line is formatted at once. Later lines are formatted when they
 			// reach the head of the queue in Update.
 			if (this.DLines.Count < 1)
@@ -143,8 +141,8 @@ namespace BlossomTales2
 			}
 			// Reads the colour added just above, so every path through this method must add
 			// exactly one entry to nameColours.
-			Game1.Globals.LogSomething(text, line2, this.nameColours[this.nameColours.Count - 1]);
-			this.DLines.Add(new DialogueLine(text, line2, flag, thequestions));
+			Game1.Globals.LogSomething(speaker, line, this.nameColours[this.nameColours.Count - 1]);
+			this.DLines.Add(new DialogueLine(speaker, line, flag, thequestions));
 		}
 		/// <summary>
 		/// The action goes into DialogLibrary.completion, and the line gets the flag "f", which
@@ -163,7 +161,7 @@ namespace BlossomTales2
 		/// </summary>
 		private void FormatAndAdd(string line)
 		{
-			float num = 1f;
+			float textScale = 1f;
 			this.colourWords.Clear();
 			this.breakList.Clear();
 			// Each pass handles one tag or break and then rescans the whole string. The loop ends
@@ -172,9 +170,9 @@ namespace BlossomTales2
 			while (line.IndexOf('<') > -1 || line.IndexOf('@') > -1)
 			{
 				ColorWord item = new ColorWord("", Color.White, 0, 0);
-				int num2 = 0;
-				int num3 = 1;
-				string text = "";
+				int tagStart = 0;
+				int tagState = 1;
+				string tag = "";
 				for (int i = 0; i < line.Length; i++)
 				{
 					if (line[i] == '@')
@@ -189,39 +187,39 @@ namespace BlossomTales2
 					{
 						if (line[i] == '<')
 						{
-							num2 = i;
-							num3 = 2;
+							tagStart = i;
+							tagState = 2;
 							item.Colour = Globaler.ReturnColour(line[i + 1].ToString());
 							// A colour tag is three characters: '<', a colour letter read by
 							// Globaler.ReturnColour, and one more. All three are removed from the
 							// line, and this copy is kept so the tag can be written back in after
 							// a hyphen.
-							text = line.Substring(i, 3);
+							tag = line.Substring(i, 3);
 							if (Game1.Language == Game1.Languages.Japanese)
 							{
-								item.StartInt = num2;
-								item.Word = line.Substring(num2 + 3, 1);
+								item.StartInt = tagStart;
+								item.Word = line.Substring(tagStart + 3, 1);
 								item.Length = item.Word.Length;
 								this.colourWords.Add(item);
-								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								line = line.Substring(0, tagStart) + line.Substring(tagStart + 3);
 								break;
 							}
 						}
 						// Only characters after the tag's own '<' can end the word.
-						if (num3 == 2 && num2 != i)
+						if (tagState == 2 && tagStart != i)
 						{
 							if (line[i] == '-')
 							{
-								item.StartInt = num2;
-								item.Word = line.Substring(num2 + 3, i - (num2 + 3) + 1);
+								item.StartInt = tagStart;
+								item.Word = line.Substring(tagStart + 3, i - (tagStart + 3) + 1);
 								item.Length = item.Word.Length;
 								this.colourWords.Add(item);
-								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								line = line.Substring(0, tagStart) + line.Substring(tagStart + 3);
 								// Reads the character right after the coloured word, so a hyphen
 								// cannot be the last character of the line.
-								if (line.Substring(num2 + item.Length, 1) != "<")
+								if (line.Substring(tagStart + item.Length, 1) != "<")
 								{
-									line = line.Insert(num2 + item.Length, text);
+									line = line.Insert(tagStart + item.Length, tag);
 								}
 								break;
 							}
@@ -230,20 +228,20 @@ namespace BlossomTales2
 							// these and is closed at the last character below.
 							if (line[i] == ' ' || line[i] == ' ' || line[i] == ' ' || line[i] == '!' || line[i] == '.' || line[i] == ',' || line[i] == '?' || line[i] == '<' || line[i] == '\u00A0' || line[i] == '?')
 							{
-								item.StartInt = num2;
-								item.Word = line.Substring(num2 + 3, i - (num2 + 3));
+								item.StartInt = tagStart;
+								item.Word = line.Substring(tagStart + 3, i - (tagStart + 3));
 								item.Length = item.Word.Length;
 								this.colourWords.Add(item);
-								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								line = line.Substring(0, tagStart) + line.Substring(tagStart + 3);
 								break;
 							}
 							if (i == line.Length - 1)
 							{
-								item.StartInt = num2;
-								item.Word = line.Substring(num2 + 3, i - (num2 + 3) + 1);
+								item.StartInt = tagStart;
+								item.Word = line.Substring(tagStart + 3, i - (tagStart + 3) + 1);
 								item.Length = item.Word.Length;
 								this.colourWords.Add(item);
-								line = line.Substring(0, num2) + line.Substring(num2 + 3);
+								line = line.Substring(0, tagStart) + line.Substring(tagStart + 3);
 								break;
 							}
 						}
@@ -254,28 +252,28 @@ namespace BlossomTales2
 			this.printLineLength = 0;
 			this.topLine = 0;
 			this.CurrentLines.Clear();
-			string text2 = "";
-			int num4 = 0;
-			bool flag9 = false;
+			string rowText = "";
+			int rowEnd = 0;
+			bool needsWrap = false;
 			// 840 is the text width in pixels that fits inside the box. A line that fits is kept
 			// whole as a single row.
-			if (Game1.fontPS18.MeasureString(line).X * num > 840f)
+			if (Game1.fontPS18.MeasureString(line).X * textScale > 840f)
 			{
-				flag9 = true;
+				needsWrap = true;
 			}
 			else
 			{
 				this.CurrentLines.Add(line);
 			}
-			while (flag9)
+			while (needsWrap)
 			{
 				// Adds characters until the row is at least 840 px wide or the line runs out. The
 				// row therefore ends one character past the fit.
-				while (Game1.fontPS18.MeasureString(text2).X * num < 840f)
+				while (Game1.fontPS18.MeasureString(rowText).X * textScale < 840f)
 				{
-					text2 += line[num4].ToString();
-					num4++;
-					if (num4 >= line.Length)
+					rowText += line[rowEnd].ToString();
+					rowEnd++;
+					if (rowEnd >= line.Length)
 					{
 						break;
 					}
@@ -284,18 +282,18 @@ namespace BlossomTales2
 				{
 					// In Japanese, where there are no spaces, the row breaks right before the
 					// character that overflowed.
-					text2 = text2.Substring(0, text2.Length - 1);
-					num4--;
+					rowText = rowText.Substring(0, rowText.Length - 1);
+					rowEnd--;
 				}
 				else
 				{
 					// In other languages the row backs up to the last space or hyphen, so words
 					// are not split. A row with neither is cut back to nothing.
-					while (text2[text2.Length - 1] != ' ' && text2[text2.Length - 1] != '-')
+					while (rowText[rowText.Length - 1] != ' ' && rowText[rowText.Length - 1] != '-')
 					{
-						text2 = text2.Substring(0, text2.Length - 1);
-						num4--;
-						if (text2.Length < 1)
+						rowText = rowText.Substring(0, rowText.Length - 1);
+						rowEnd--;
+						if (rowText.Length < 1)
 						{
 							break;
 						}
@@ -303,30 +301,30 @@ namespace BlossomTales2
 				}
 				if (Game1.Language == Game1.Languages.Japanese)
 				{
-					text2 = text2.Substring(0, text2.Length);
+					rowText = rowText.Substring(0, rowText.Length);
 				}
 				else
 				{
-					// Drops the trailing space from the row. num4 still counts that space, so the
+					// Drops the trailing space from the row. rowEnd still counts that space, so the
 					// next row starts after it. As a result, every wrap outside Japanese removes
 					// exactly one character from the drawn text. After a hyphen, the hyphen itself
 					// is dropped instead.
-					text2 = text2.Substring(0, text2.Length - 1);
+					rowText = rowText.Substring(0, rowText.Length - 1);
 				}
 				// Strips a leading space left by double spacing, but only on rows longer than two
 				// characters.
-				if (text2.Length > 2 && text2[0] == ' ')
+				if (rowText.Length > 2 && rowText[0] == ' ')
 				{
-					text2 = text2.Substring(1);
+					rowText = rowText.Substring(1);
 				}
-				this.CurrentLines.Add(text2);
-				text2 = "";
-				flag9 = false;
-				line = line.Substring(num4);
-				num4 = 0;
-				if (Game1.fontPS18.MeasureString(line).X * num > 840f)
+				this.CurrentLines.Add(rowText);
+				rowText = "";
+				needsWrap = false;
+				line = line.Substring(rowEnd);
+				rowEnd = 0;
+				if (Game1.fontPS18.MeasureString(line).X * textScale > 840f)
 				{
-					flag9 = true;
+					needsWrap = true;
 				}
 				else
 				{
@@ -336,39 +334,39 @@ namespace BlossomTales2
 			// Converts each coloured word's offset in the unwrapped text into a row and a column.
 			for (int j = 0; j < this.colourWords.Count; j++)
 			{
-				int num5 = 0;
+				int row = 0;
 				if (Game1.Language == Game1.Languages.Japanese)
 				{
 					// Japanese rows lose no characters at a wrap, so the plain row lengths are
 					// subtracted.
-					while (this.colourWords[j].StartInt - num5 >= this.CurrentLines[num5].Length)
+					while (this.colourWords[j].StartInt - row >= this.CurrentLines[row].Length)
 					{
-						this.colourWords[j].StartInt -= this.CurrentLines[num5].Length;
-						num5++;
+						this.colourWords[j].StartInt -= this.CurrentLines[row].Length;
+						row++;
 					}
-					this.colourWords[j].Line = num5;
+					this.colourWords[j].Line = row;
 				}
 				else
 				{
 					// Outside Japanese, each earlier row also lost its trailing space, so one more
 					// character is removed per row passed. For example, with rows of 30 and 25
 					// characters, offset 40 gives 40 - 30 = 10, minus 1 = column 9 of row 1.
-					while (this.colourWords[j].StartInt - num5 > this.CurrentLines[num5].Length)
+					while (this.colourWords[j].StartInt - row > this.CurrentLines[row].Length)
 					{
-						this.colourWords[j].StartInt -= this.CurrentLines[num5].Length;
-						num5++;
+						this.colourWords[j].StartInt -= this.CurrentLines[row].Length;
+						row++;
 					}
-					this.colourWords[j].StartInt -= num5;
+					this.colourWords[j].StartInt -= row;
 					// A word that started on the dropped space ends up at -1. It is moved back to
 					// the end of the previous row.
 					if (this.colourWords[j].StartInt < 0)
 					{
-						this.colourWords[j].StartInt += this.CurrentLines[num5 - 1].Length + 1;
-						this.colourWords[j].Line = num5 - 1;
+						this.colourWords[j].StartInt += this.CurrentLines[row - 1].Length + 1;
+						this.colourWords[j].Line = row - 1;
 					}
 					else
 					{
-						this.colourWords[j].Line = num5;
+						this.colourWords[j].Line = row;
 					}
 				}
 			}
@@ -376,14 +374,14 @@ namespace BlossomTales2
 			// exactly at a row's length stays on that row.
 			for (int k = 0; k < this.breakList.Count; k++)
 			{
-				int num6 = 0;
-				while (this.breakList[k].StartInt > this.CurrentLines[num6].Length)
+				int row = 0;
+				while (this.breakList[k].StartInt > this.CurrentLines[row].Length)
 				{
-					this.breakList[k].StartInt -= this.CurrentLines[num6].Length;
-					num6++;
+					this.breakList[k].StartInt -= this.CurrentLines[row].Length;
+					row++;
 				}
-				this.breakList[k].StartInt -= num6;
-				this.breakList[k].Line = num6;
+				this.breakList[k].StartInt -= row;
+				this.breakList[k].Line = row;
 			}
 		}
 		/// <summary>
@@ -393,36 +391,35 @@ namespace BlossomTales2
 		/// </summary>
 		public void Update(GameTime gameTime)
 		{
-			float value = 1f;
+			float textScale = 1f;
 			if (Game1.Language == Game1.Languages.Japanese)
 			{
-				value = 1f;
+				textScale = 1f;
 			}
-			bool flag2 = false;
+			bool introLayout = false;
 			// The intro level uses a taller, frameless layout. The box slides to 240 instead of
 			// 200, and text is drawn in white.
 			if (Game1.LevelName == "intro.tmx")
 			{
-				flag2 = true;
+				introLayout = true;
 			}
 			// The box waits while the Narrator has lines or while an item-giving particle is
 			// active.
 			if (this.DLines.Count > 0 && Game1.Narrator.DLines.Count < 1)
 			{
-				bool flag5 = false;
-				foreach (Particle current in Game1.Particles)
+				bool givingItem = false;
+				foreach (Particle particle in Game1.Particles)
 				{
-					if (current is P_GiveNPCItem)
+					if (particle is P_GiveNPCItem)
 					{
-						flag5 = true;
+						givingItem = true;
 					}
 				}
-				if (!flag5)
+				if (!givingItem)
 				{
 					// Keeps the player's dialogue buffer topped up while the box is open.
 					Game1.player.noDialogBuffer = 600;
-					bool closeBox = this.CloseBox;
-					if (closeBox)
+					if (this.CloseBox)
 					{
 						// Closing slides the box to 0. The head line is removed only once the
 						// slide finishes.
@@ -458,7 +455,7 @@ namespace BlossomTales2
 					}
 					else
 					{
-						if (flag2)
+						if (introLayout)
 						{
 							if (this.offsetY < 239f)
 							{
@@ -517,10 +514,10 @@ namespace BlossomTales2
 													for (int k = 0; k < this.choices_Names.Count; k++)
 													{
 														// (int) binds only to X here, so the product is a
-														// float. Where value is 1, this makes no difference.
-														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * value > this.choiceXMAX)
+														// float. Where textScale is 1, this makes no difference.
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * textScale > this.choiceXMAX)
 														{
-															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * (int)value;
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[k]).X * (int)textScale;
 														}
 													}
 													// Adds 64 px of padding, rounds down to a multiple
@@ -604,8 +601,8 @@ namespace BlossomTales2
 										// Confirm acts on a fully typed page. It either turns to
 										// the next three rows or ends the line. Pressed mid-page,
 										// it instead shows the whole page at once.
-										bool flag34 = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
-										if (flag34 && this.printLineLength >= this.CurrentLines[this.currentLine].Length)
+										bool atPageEnd = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
+										if (atPageEnd && this.printLineLength >= this.CurrentLines[this.currentLine].Length)
 										{
 											if (this.currentLine < this.CurrentLines.Count - 1)
 											{
@@ -663,9 +660,9 @@ namespace BlossomTales2
 													this.choiceXMAX = 0;
 													for (int m = 0; m < this.choices_Names.Count; m++)
 													{
-														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * value > this.choiceXMAX)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * textScale > this.choiceXMAX)
 														{
-															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * (int)value;
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[m]).X * (int)textScale;
 														}
 													}
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
@@ -721,16 +718,16 @@ namespace BlossomTales2
 													this.choices_Selected = 0;
 													this.choiceXMAX = 300;
 													this.choices_Names.Clear();
-													for (int num = 0; num < this.DLines[0].questions.Length; num++)
+													for (int i = 0; i < this.DLines[0].questions.Length; i++)
 													{
-														this.choices_Names.Add(this.DLines[0].questions[num]);
+														this.choices_Names.Add(this.DLines[0].questions[i]);
 													}
 													this.choiceXMAX = 0;
-													for (int num2 = 0; num2 < this.choices_Names.Count; num2++)
+													for (int i = 0; i < this.choices_Names.Count; i++)
 													{
-														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * value > this.choiceXMAX)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[i]).X * textScale > this.choiceXMAX)
 														{
-															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[num2]).X * (int)value;
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[i]).X * (int)textScale;
 														}
 													}
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
@@ -801,8 +798,8 @@ namespace BlossomTales2
 								{
 									if (Input.A_Menu_Pressed())
 									{
-										bool flag64 = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
-										if (flag64 && this.printLineLength >= this.CurrentLines[this.currentLine].Length)
+										bool atPageEnd = this.currentLine == this.CurrentLines.Count - 1 || this.currentLine == this.topLine + 2;
+										if (atPageEnd && this.printLineLength >= this.CurrentLines[this.currentLine].Length)
 										{
 											if (this.currentLine < this.CurrentLines.Count - 1)
 											{
@@ -843,16 +840,16 @@ namespace BlossomTales2
 													this.choices_Selected = 0;
 													this.choiceXMAX = 300;
 													this.choices_Names.Clear();
-													for (int num3 = 0; num3 < this.DLines[0].questions.Length; num3++)
+													for (int i = 0; i < this.DLines[0].questions.Length; i++)
 													{
-														this.choices_Names.Add(this.DLines[0].questions[num3]);
+														this.choices_Names.Add(this.DLines[0].questions[i]);
 													}
 													this.choiceXMAX = 0;
-													for (int num4 = 0; num4 < this.choices_Names.Count; num4++)
+													for (int i = 0; i < this.choices_Names.Count; i++)
 													{
-														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * value > this.choiceXMAX)
+														if ((int)Game1.fontPS18.MeasureString(this.choices_Names[i]).X * textScale > this.choiceXMAX)
 														{
-															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[num4]).X * (int)value;
+															this.choiceXMAX = (int)Game1.fontPS18.MeasureString(this.choices_Names[i]).X * (int)textScale;
 														}
 													}
 													this.choiceXMAX = (this.choiceXMAX + 64) / 40 * 40 + 40;
@@ -903,34 +900,34 @@ namespace BlossomTales2
 		{
 			float textScale = 1f;
 			Game1.theFont = Game1.fontPS18;
-			bool flag = false;
+			bool introLayout = false;
 			if (Game1.LevelName == "intro.tmx")
 			{
-				flag = true;
+				introLayout = true;
 			}
 			if (this.offsetY > 0f)
 			{
 				// The box starts 20 px below the screen's bottom edge, so it is fully off screen
 				// at offsetY 0 and 180 px up at 200.
-				Vector2 vector = new Vector2((float)(Game1.ScreenWidth / 2 - 450), (float)(Game1.ScreenHeight - 180 + 200 - (int)this.offsetY));
-				if (!flag)
+				Vector2 boxPosition = new Vector2((float)(Game1.ScreenWidth / 2 - 450), (float)(Game1.ScreenHeight - 180 + 200 - (int)this.offsetY));
+				if (!introLayout)
 				{
 					// A nine-slice frame built from 4x4 tiles drawn at 4x scale. The edges and
 					// middle are stretched to give a 900 x 152 px box.
-					spriteBatch.Draw(Game1.masterTileset, vector, new Rectangle?(new Rectangle(320, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(0f, 16f), new Rectangle?(new Rectangle(320, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(0f, 136f), new Rectangle?(new Rectangle(320, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, 0f), new Rectangle?(new Rectangle(324, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, 16f), new Rectangle?(new Rectangle(324, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 30f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, 136f), new Rectangle?(new Rectangle(324, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 0f), new Rectangle?(new Rectangle(328, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 16f), new Rectangle?(new Rectangle(328, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(884f, 136f), new Rectangle?(new Rectangle(328, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition, new Rectangle?(new Rectangle(320, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(0f, 16f), new Rectangle?(new Rectangle(320, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(0f, 136f), new Rectangle?(new Rectangle(320, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 0f), new Rectangle?(new Rectangle(324, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 16f), new Rectangle?(new Rectangle(324, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 136f), new Rectangle?(new Rectangle(324, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 0f), new Rectangle?(new Rectangle(328, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 16f), new Rectangle?(new Rectangle(328, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 136f), new Rectangle?(new Rectangle(328, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 				}
 				if (this.DLines.Count > 0)
 				{
 					// Text appears only once the box has almost finished sliding in.
-					if ((this.offsetY > 190f && !flag) || (this.offsetY > 230f & flag))
+					if ((this.offsetY > 190f && !introLayout) || (this.offsetY > 230f & introLayout))
 					{
 						// Keeps printLineLength within the current row in case a page change or
 						// skip left it past the end.
@@ -938,23 +935,23 @@ namespace BlossomTales2
 						{
 							this.printLineLength = this.CurrentLines[this.currentLine].Length;
 						}
-						string text = this.CurrentLines[this.currentLine].Substring(0, this.printLineLength);
-						if (!flag)
+						string typedText = this.CurrentLines[this.currentLine].Substring(0, this.printLineLength);
+						if (!introLayout)
 						{
 							// The name tab is stretched to the name's width plus 2 px, between its
 							// two 20 px end caps.
-							int num = (int)Game1.theFont.MeasureString(this.DLines[0].name).X + 2;
-							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(16f, -44f), new Rectangle?(new Rectangle(320, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(36f, -44f), new Rectangle?(new Rectangle(328, 112, 1, 14)), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)num * textScale, 4f), SpriteEffects.None, 0f);
-							spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(36f + (float)num * textScale, -44f), new Rectangle?(new Rectangle(331, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+							int nameWidth = (int)Game1.theFont.MeasureString(this.DLines[0].name).X + 2;
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, -44f), new Rectangle?(new Rectangle(320, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f, -44f), new Rectangle?(new Rectangle(328, 112, 1, 14)), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)nameWidth * textScale, 4f), SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f + (float)nameWidth * textScale, -44f), new Rectangle?(new Rectangle(331, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 						}
 						if (Game1.Language == Game1.Languages.Japanese)
 						{
-							vector.Y -= 6f;
+							boxPosition.Y -= 6f;
 						}
-						spriteBatch.DrawString(Game1.theFont, this.DLines[0].name, vector + new Vector2(38f, -26f), this.nameColours[0]);
+						spriteBatch.DrawString(Game1.theFont, this.DLines[0].name, boxPosition + new Vector2(38f, -26f), this.nameColours[0]);
 						Color color = new Color(31, 27, 14);
-						if (flag)
+						if (introLayout)
 						{
 							color = new Color(255, 255, 255);
 						}
@@ -962,48 +959,48 @@ namespace BlossomTales2
 						// printLineLength. Rows sit 40 px apart.
 						if (this.currentLine == this.topLine)
 						{
-							spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 28f), color);
+							spriteBatch.DrawString(Game1.theFont, typedText, boxPosition + new Vector2(30f, 28f), color);
 							// Icons are drawn with a zero offset, because ReplaceWithGraphic adds
 							// the text inset itself.
-							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "#", textScale);
-							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "$", textScale);
-							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "{", textScale);
-							this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 0f), "^", textScale);
+							this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 0f), "#", textScale);
+							this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 0f), "$", textScale);
+							this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 0f), "{", textScale);
+							this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 0f), "^", textScale);
 						}
 						else
 						{
 							if (this.currentLine == this.topLine + 1)
 							{
-								spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], vector + new Vector2(30f, 28f), color);
-								spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 68f), color);
-								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "#", textScale);
-								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "$", textScale);
-								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "{", textScale);
-								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "^", textScale);
-								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "#", textScale);
-								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "$", textScale);
-								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "{", textScale);
-								this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 40f), "^", textScale);
+								spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], boxPosition + new Vector2(30f, 28f), color);
+								spriteBatch.DrawString(Game1.theFont, typedText, boxPosition + new Vector2(30f, 68f), color);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "#", textScale);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "$", textScale);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "{", textScale);
+								this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "^", textScale);
+								this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 40f), "#", textScale);
+								this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 40f), "$", textScale);
+								this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 40f), "{", textScale);
+								this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 40f), "^", textScale);
 							}
 							else
 							{
 								if (this.currentLine == this.topLine + 2)
 								{
-									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], vector + new Vector2(30f, 28f), color);
-									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine + 1], vector + new Vector2(30f, 68f), color);
-									spriteBatch.DrawString(Game1.theFont, text, vector + new Vector2(30f, 108f), color);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "#", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "$", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "{", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], vector + new Vector2(0f, 0f), "^", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "#", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "$", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "{", textScale);
-									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], vector + new Vector2(0f, 40f), "^", textScale);
-									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "#", textScale);
-									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "$", textScale);
-									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "{", textScale);
-									this.ReplaceWithGraphic(spriteBatch, text, vector + new Vector2(0f, 80f), "^", textScale);
+									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine], boxPosition + new Vector2(30f, 28f), color);
+									spriteBatch.DrawString(Game1.theFont, this.CurrentLines[this.topLine + 1], boxPosition + new Vector2(30f, 68f), color);
+									spriteBatch.DrawString(Game1.theFont, typedText, boxPosition + new Vector2(30f, 108f), color);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "#", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "$", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "{", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine], boxPosition + new Vector2(0f, 0f), "^", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], boxPosition + new Vector2(0f, 40f), "#", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], boxPosition + new Vector2(0f, 40f), "$", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], boxPosition + new Vector2(0f, 40f), "{", textScale);
+									this.ReplaceWithGraphic(spriteBatch, this.CurrentLines[this.topLine + 1], boxPosition + new Vector2(0f, 40f), "^", textScale);
+									this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 80f), "#", textScale);
+									this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 80f), "$", textScale);
+									this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 80f), "{", textScale);
+									this.ReplaceWithGraphic(spriteBatch, typedText, boxPosition + new Vector2(0f, 80f), "^", textScale);
 								}
 							}
 						}
@@ -1014,21 +1011,21 @@ namespace BlossomTales2
 						{
 							if (this.colourWords[i].Line >= this.topLine && this.colourWords[i].Line <= this.topLine + 2)
 							{
-								int num2 = 0;
+								int rowOffset = 0;
 								if (this.colourWords[i].Line == this.topLine + 1)
 								{
-									num2 = 40;
+									rowOffset = 40;
 								}
 								else
 								{
 									if (this.colourWords[i].Line == this.topLine + 2)
 									{
-										num2 = 80;
+										rowOffset = 80;
 									}
 								}
 								if (this.currentLine > this.colourWords[i].Line)
 								{
-									spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+									spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, boxPosition + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 								}
 								else
 								{
@@ -1036,12 +1033,12 @@ namespace BlossomTales2
 									{
 										if (this.printLineLength >= this.colourWords[i].StartInt + this.colourWords[i].Length)
 										{
-											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, boxPosition + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 										}
 										else
 										{
-											int num3 = this.printLineLength - this.colourWords[i].StartInt;
-											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word.Substring(0, num3), vector + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)num2), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+											int typedLength = this.printLineLength - this.colourWords[i].StartInt;
+											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word.Substring(0, typedLength), boxPosition + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 										}
 									}
 								}
@@ -1049,15 +1046,15 @@ namespace BlossomTales2
 						}
 						// The marker shows once the row is fully typed and no answers are out. One
 						// sprite means more pages follow, the other means the line ends here.
-						if (!flag && this.printLineLength == this.CurrentLines[this.currentLine].Length && this.choiceX < 1)
+						if (!introLayout && this.printLineLength == this.CurrentLines[this.currentLine].Length && this.choiceX < 1)
 						{
 							if (this.topLine < this.CurrentLines.Count - 3)
 							{
-								spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(888f, 128f), new Rectangle?(new Rectangle(336, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
+								spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(888f, 128f), new Rectangle?(new Rectangle(336, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
 							}
 							else
 							{
-								spriteBatch.Draw(Game1.masterTileset, vector + new Vector2(888f, 128f), new Rectangle?(new Rectangle(349, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
+								spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(888f, 128f), new Rectangle?(new Rectangle(349, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
 							}
 						}
 					}
@@ -1066,24 +1063,24 @@ namespace BlossomTales2
 			if (this.choiceX > 0)
 			{
 				// Answer panels stack 100 px apart, with the last one ending above the box area.
-				int num4 = Game1.ScreenHeight / 2 + Game1.ScreenHeight / 2 - 180 - this.choices_Names.Count * 100 - 16;
+				int choicesTop = Game1.ScreenHeight / 2 + Game1.ScreenHeight / 2 - 180 - this.choices_Names.Count * 100 - 16;
 				for (int j = 0; j < this.choices_Names.Count; j++)
 				{
-					int num5 = this.choiceX;
-					Color color2 = Color.White;
+					int panelWidth = this.choiceX;
+					Color panelColour = Color.White;
 					if (this.choices_Selected == j)
 					{
 						// The selected answer sticks out 48 px further and is tinted yellow.
-						num5 += 48;
-						color2 = new Color(255, 255, 100);
+						panelWidth += 48;
+						panelColour = new Color(255, 255, 100);
 					}
-					Vector2 vector2 = new Vector2((float)(Game1.ScreenWidth - num5), (float)(num4 + j * 100));
-					spriteBatch.Draw(Game1.masterTileset, vector2 + new Vector2(0f, 0f), new Rectangle?(new Rectangle(368, 96, 4, 22)), color2, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					Vector2 panelPosition = new Vector2((float)(Game1.ScreenWidth - panelWidth), (float)(choicesTop + j * 100));
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(0f, 0f), new Rectangle?(new Rectangle(368, 96, 4, 22)), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 					// The middle strip is stretched to fill the panel minus its two 16 px end
 					// caps.
-					spriteBatch.Draw(Game1.masterTileset, vector2 + new Vector2(16f, 0f), new Rectangle?(new Rectangle(372, 96, 4, 22)), color2, 0f, new Vector2(0f, 0f), new Vector2((float)((num5 - 48) / 4), 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, vector2 + new Vector2((float)(num5 - 32), 0f), new Rectangle?(new Rectangle(376, 96, 4, 22)), color2, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.DrawString(Game1.theFont, this.choices_Names[j], vector2 + new Vector2(32f, 48f), Color.Black, 0f, new Vector2(0f, Game1.theFont.MeasureString(this.choices_Names[j]).Y / 2f), textScale, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(16f, 0f), new Rectangle?(new Rectangle(372, 96, 4, 22)), panelColour, 0f, new Vector2(0f, 0f), new Vector2((float)((panelWidth - 48) / 4), 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2((float)(panelWidth - 32), 0f), new Rectangle?(new Rectangle(376, 96, 4, 22)), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.DrawString(Game1.theFont, this.choices_Names[j], panelPosition + new Vector2(32f, 48f), Color.Black, 0f, new Vector2(0f, Game1.theFont.MeasureString(this.choices_Names[j]).Y / 2f), textScale, SpriteEffects.None, 0f);
 				}
 			}
 		}
@@ -1096,42 +1093,41 @@ namespace BlossomTales2
 		{
 			if (tempLine.Contains(key))
 			{
-				int num = tempLine.IndexOf(key);
+				int iconX = tempLine.IndexOf(key);
 				// Turns the character index into a pixel offset within the row.
-				num = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, num)).X * textScale);
-				int num2 = 0;
+				iconX = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, iconX)).X * textScale);
+				int yShift = 0;
 				if (Game1.Language == Game1.Languages.Japanese)
 				{
-					num2 += 2;
+					yShift += 2;
 				}
-				bool usingController = Input.UsingController;
-				if (usingController)
+				if (Input.UsingController)
 				{
 					// The icon column is 0 to 3 for face buttons A, B, X and Y. A binding to any
 					// other button falls back to column 0. The row in the sheet comes from
 					// Game1.ControllerButtonRow.
-					int num3 = 0;
+					int buttonColumn = 0;
 					if (Input.A_Button == Buttons.A)
 					{
-						num3 = 0;
+						buttonColumn = 0;
 					}
 					else
 					{
 						if (Input.A_Button == Buttons.B)
 						{
-							num3 = 1;
+							buttonColumn = 1;
 						}
 						else
 						{
 							if (Input.A_Button == Buttons.X)
 							{
-								num3 = 2;
+								buttonColumn = 2;
 							}
 							else
 							{
 								if (Input.A_Button == Buttons.Y)
 								{
-									num3 = 3;
+									buttonColumn = 3;
 								}
 							}
 						}
@@ -1140,25 +1136,25 @@ namespace BlossomTales2
 					{
 						if (Input.C_Button == Buttons.A)
 						{
-							num3 = 0;
+							buttonColumn = 0;
 						}
 						else
 						{
 							if (Input.C_Button == Buttons.B)
 							{
-								num3 = 1;
+								buttonColumn = 1;
 							}
 							else
 							{
 								if (Input.C_Button == Buttons.X)
 								{
-									num3 = 2;
+									buttonColumn = 2;
 								}
 								else
 								{
 									if (Input.C_Button == Buttons.Y)
 									{
-										num3 = 3;
+										buttonColumn = 3;
 									}
 								}
 							}
@@ -1168,25 +1164,25 @@ namespace BlossomTales2
 					{
 						if (Input.B_Button == Buttons.A)
 						{
-							num3 = 0;
+							buttonColumn = 0;
 						}
 						else
 						{
 							if (Input.B_Button == Buttons.B)
 							{
-								num3 = 1;
+								buttonColumn = 1;
 							}
 							else
 							{
 								if (Input.B_Button == Buttons.X)
 								{
-									num3 = 2;
+									buttonColumn = 2;
 								}
 								else
 								{
 									if (Input.B_Button == Buttons.Y)
 									{
-										num3 = 3;
+										buttonColumn = 3;
 									}
 								}
 							}
@@ -1196,109 +1192,108 @@ namespace BlossomTales2
 					{
 						if (Input.D_Button == Buttons.A)
 						{
-							num3 = 0;
+							buttonColumn = 0;
 						}
 						else
 						{
 							if (Input.D_Button == Buttons.B)
 							{
-								num3 = 1;
+								buttonColumn = 1;
 							}
 							else
 							{
 								if (Input.D_Button == Buttons.X)
 								{
-									num3 = 2;
+									buttonColumn = 2;
 								}
 								else
 								{
 									if (Input.D_Button == Buttons.Y)
 									{
-										num3 = 3;
+										buttonColumn = 3;
 									}
 								}
 							}
 						}
 					}
-					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 20), (float)(19 + num2)), new Rectangle?(new Rectangle(num3 * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle?(new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 				}
 				else
 				{
-					string val = Game1.KeyName(Input.A_Key.ToString());
+					string keyName = Game1.KeyName(Input.A_Key.ToString());
 					if (key == "$")
 					{
-						val = Game1.KeyName(Input.B_Key.ToString());
+						keyName = Game1.KeyName(Input.B_Key.ToString());
 					}
 					if (key == "{")
 					{
-						val = Game1.KeyName(Input.C_Key.ToString());
+						keyName = Game1.KeyName(Input.C_Key.ToString());
 					}
 					if (key == "^")
 					{
-						val = Game1.KeyName(Input.D_Key.ToString());
+						keyName = Game1.KeyName(Input.D_Key.ToString());
 					}
 					// Keyboard icons show only the first character of the key name.
-					if (val.Length > 1)
+					if (keyName.Length > 1)
 					{
-						val = val.Substring(0, 1);
+						keyName = keyName.Substring(0, 1);
 					}
-					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 16), (float)(18 + num2)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
-					spriteBatch.DrawString(Game1.font0b, Game1.KeyName(val), position + new Vector2((float)(num + 16 + 22), (float)(44 + num2)), Color.Black, 0f, Game1.font0b.MeasureString(val) / 2f, 2f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2((float)(iconX + 16 + 22), (float)(44 + yShift)), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
 				}
 				// A second '#' in the same row gets its own icon at LastIndexOf. A third would get
 				// none.
 				if (key == "#")
 				{
-					num = tempLine.IndexOf("#");
-					int num4 = tempLine.LastIndexOf('#');
-					if (num != num4)
+					iconX = tempLine.IndexOf("#");
+					int secondIndex = tempLine.LastIndexOf('#');
+					if (iconX != secondIndex)
 					{
-						num = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, num4)).X * textScale);
-						num2 = 0;
+						iconX = (int)(Game1.fontPS18.MeasureString(tempLine.Substring(0, secondIndex)).X * textScale);
+						yShift = 0;
 						if (Game1.Language == Game1.Languages.Japanese)
 						{
-							num2 += 2;
+							yShift += 2;
 						}
-						bool usingController2 = Input.UsingController;
-						if (usingController2)
+						if (Input.UsingController)
 						{
-							int num5 = 0;
+							int buttonColumn = 0;
 							if (Input.A_Button == Buttons.A)
 							{
-								num5 = 0;
+								buttonColumn = 0;
 							}
 							else
 							{
 								if (Input.A_Button == Buttons.B)
 								{
-									num5 = 1;
+									buttonColumn = 1;
 								}
 								else
 								{
 									if (Input.A_Button == Buttons.X)
 									{
-										num5 = 2;
+										buttonColumn = 2;
 									}
 									else
 									{
 										if (Input.A_Button == Buttons.Y)
 										{
-											num5 = 3;
+											buttonColumn = 3;
 										}
 									}
 								}
 							}
-							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 20), (float)(19 + num2)), new Rectangle?(new Rectangle(num5 * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle?(new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 						}
 						else
 						{
-							string val2 = Game1.KeyName(Input.A_Key.ToString());
-							if (val2.Length > 1)
+							string keyName = Game1.KeyName(Input.A_Key.ToString());
+							if (keyName.Length > 1)
 							{
-								val2 = val2.Substring(0, 1);
+								keyName = keyName.Substring(0, 1);
 							}
-							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(num + 16), (float)(18 + num2)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
-							spriteBatch.DrawString(Game1.font0b, Game1.KeyName(val2), position + new Vector2((float)(num + 16 + 22), (float)(44 + num2)), Color.Black, 0f, Game1.font0b.MeasureString(val2) / 2f, 2f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+							spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2((float)(iconX + 16 + 22), (float)(44 + yShift)), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
 						}
 					}
 				}
@@ -1310,32 +1305,31 @@ namespace BlossomTales2
 		/// </summary>
 		private void processName(string Name)
 		{
-			string text = Name;
 			// The sound is played only when this is the first queued line. Later speakers get
 			// their sound when their line reaches the head of the queue.
 			if (this.DLines.Count == 0)
 			{
-				this.playNameSound(text);
+				this.playNameSound(Name);
 			}
-			if (text.Contains("Lily"))
+			if (Name.Contains("Lily"))
 			{
 				this.nameColours.Add(Globaler.ReturnColour("B"));
 			}
 			else
 			{
-				if (text.Contains("Chrys"))
+				if (Name.Contains("Chrys"))
 				{
 					this.nameColours.Add(Globaler.ReturnColour("D"));
 				}
 				else
 				{
-					if (text == "Grandpa" || text == "Grandma")
+					if (Name == "Grandpa" || Name == "Grandma")
 					{
 						this.nameColours.Add(Globaler.ReturnColour("N"));
 					}
 					else
 					{
-						if (text == "Goblin King" || text == "Minotaur King")
+						if (Name == "Goblin King" || Name == "Minotaur King")
 						{
 							this.nameColours.Add(Globaler.ReturnColour("A"));
 						}

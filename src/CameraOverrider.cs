@@ -43,7 +43,7 @@ namespace BlossomTales2
 
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
-			spriteBatch.Draw(Game1.square, new Vector2((int)position.X + 0, (int)position.Y + 0), new Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), new Color(123, 0, 255) * .8f, 0f, new Vector2(8, 8), 4, SpriteEffects.None, 5999f);
+			spriteBatch.Draw(Game1.square, new Vector2((int)position.X + 0, (int)position.Y + 0), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), new Color(123, 0, 255) * .8f, 0f, new Vector2(8, 8), 4, SpriteEffects.None, 5999f);
 			spriteBatch.DrawString(Game1.font0b, "Cam\nOvride", new Vector2((int)position.X + 0, (int)position.Y + 0), Color.White, 0f, Game1.font0b.MeasureString("Cam\nOvride") / 2, 3, SpriteEffects.None, 5999.100f);
 		}
 	}
@@ -285,7 +285,7 @@ namespace BlossomTales2
 
 		public override void Draw(SpriteBatch spriteBatch, Vector2 position)
 		{
-			spriteBatch.Draw(Game1.square, new Vector2((int)position.X + 0, (int)position.Y + 0), new Rectangle?(new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z)), Color.Yellow * .2f, 0f, Vector2.Zero, 4, SpriteEffects.None, 5999f);
+			spriteBatch.Draw(Game1.square, new Vector2((int)position.X + 0, (int)position.Y + 0), new Rectangle(0, 0, (int)this.Size.X, (int)this.Size.Z), Color.Yellow * .2f, 0f, Vector2.Zero, 4, SpriteEffects.None, 5999f);
 			spriteBatch.DrawString(Game1.font0b, "Cam\nOvride", new Vector2((int)position.X + 0, (int)position.Y + 0) + new Vector2(this.Size.X * 2, this.Size.Z * 2), Color.Black, 0f, Game1.font0b.MeasureString("Cam\nOvride") / 2, 3, SpriteEffects.None, 5999.100f);
 		}
 	}

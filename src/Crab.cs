@@ -205,7 +205,7 @@ namespace BlossomTales2
                 // sorts apart from ground objects.
                 ypos = (3) + Zdepth / 100;
             }
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * 16), TextureOffset.Y + DamageHeight + (Row * 16), 16, 16)), Color.White, 0.0f, new Vector2(8, 10), Scale, Se, ypos);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle(TextureOffset.X + (Frame * 16), TextureOffset.Y + DamageHeight + (Row * 16), 16, 16), Color.White, 0.0f, new Vector2(8, 10), Scale, Se, ypos);
 
         }
 
@@ -217,7 +217,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) //also, hold shift to snap to 16
                 ypos = (float)Math.Floor(ypos / 16) * 16;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 16)), Color.White, 0f, new Vector2(8, 10), Scale, SpriteEffects.None, ypos); //I'm looking for a way to make that z depth thing not get crazy small
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 16, 16), Color.White, 0f, new Vector2(8, 10), Scale, SpriteEffects.None, ypos); //I'm looking for a way to make that z depth thing not get crazy small
 
         }
 

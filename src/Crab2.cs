@@ -146,7 +146,7 @@ namespace BlossomTales2
 
 
 
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle?(new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + DamageHeight + (Row * 16), 32, 16)), Color.White, 0.0f, new Vector2(16, 12), Scale, Se, Position.Z + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, ((int)Position.Z - ((int)Position.Y))), new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + DamageHeight + (Row * 16), 32, 16), Color.White, 0.0f, new Vector2(16, 12), Scale, Se, Position.Z + Zdepth);
 
         }
 
@@ -157,7 +157,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) //also, hold shift to snap to 16
                 ypos = (float)Math.Floor(ypos / 16) * 16;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 16)), Color.White, 0f, new Vector2(16, 12), Scale, SpriteEffects.None, ypos); //I'm looking for a way to make that z depth thing not get crazy small
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 16), Color.White, 0f, new Vector2(16, 12), Scale, SpriteEffects.None, ypos); //I'm looking for a way to make that z depth thing not get crazy small
 
         }
 

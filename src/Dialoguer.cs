@@ -914,15 +914,15 @@ namespace BlossomTales2
 				{
 					// A nine-slice frame built from 4x4 tiles drawn at 4x scale. The edges and
 					// middle are stretched to give a 900 x 152 px box.
-					spriteBatch.Draw(Game1.masterTileset, boxPosition, new Rectangle?(new Rectangle(320, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(0f, 16f), new Rectangle?(new Rectangle(320, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(0f, 136f), new Rectangle?(new Rectangle(320, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 0f), new Rectangle?(new Rectangle(324, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 16f), new Rectangle?(new Rectangle(324, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 30f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 136f), new Rectangle?(new Rectangle(324, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 0f), new Rectangle?(new Rectangle(328, 96, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 16f), new Rectangle?(new Rectangle(328, 100, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 136f), new Rectangle?(new Rectangle(328, 104, 4, 4)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition, new Rectangle(320, 96, 4, 4), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(0f, 16f), new Rectangle(320, 100, 4, 4), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(0f, 136f), new Rectangle(320, 104, 4, 4), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 0f), new Rectangle(324, 96, 4, 4), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 16f), new Rectangle(324, 100, 4, 4), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, 136f), new Rectangle(324, 104, 4, 4), Color.White, 0f, new Vector2(0f, 0f), new Vector2(217f, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 0f), new Rectangle(328, 96, 4, 4), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 16f), new Rectangle(328, 100, 4, 4), Color.White, 0f, new Vector2(0f, 0f), new Vector2(4f, 30f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(884f, 136f), new Rectangle(328, 104, 4, 4), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 				}
 				if (this.DLines.Count > 0)
 				{
@@ -941,9 +941,9 @@ namespace BlossomTales2
 							// The name tab is stretched to the name's width plus 2 px, between its
 							// two 20 px end caps.
 							int nameWidth = (int)Game1.theFont.MeasureString(this.DLines[0].name).X + 2;
-							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, -44f), new Rectangle?(new Rectangle(320, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f, -44f), new Rectangle?(new Rectangle(328, 112, 1, 14)), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)nameWidth * textScale, 4f), SpriteEffects.None, 0f);
-							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f + (float)nameWidth * textScale, -44f), new Rectangle?(new Rectangle(331, 112, 5, 14)), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, -44f), new Rectangle(320, 112, 5, 14), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f, -44f), new Rectangle(328, 112, 1, 14), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)nameWidth * textScale, 4f), SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f + (float)nameWidth * textScale, -44f), new Rectangle(331, 112, 5, 14), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 						}
 						if (Game1.Language == Game1.Languages.Japanese)
 						{
@@ -1050,11 +1050,11 @@ namespace BlossomTales2
 						{
 							if (this.topLine < this.CurrentLines.Count - 3)
 							{
-								spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(888f, 128f), new Rectangle?(new Rectangle(336, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
+								spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(888f, 128f), new Rectangle(336, 96, 13, 14), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
 							}
 							else
 							{
-								spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(888f, 128f), new Rectangle?(new Rectangle(349, 96, 13, 14)), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
+								spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(888f, 128f), new Rectangle(349, 96, 13, 14), Color.White, 0f, new Vector2(4f), 4f, SpriteEffects.None, 0f);
 							}
 						}
 					}
@@ -1075,11 +1075,11 @@ namespace BlossomTales2
 						panelColour = new Color(255, 255, 100);
 					}
 					Vector2 panelPosition = new Vector2((float)(Game1.ScreenWidth - panelWidth), (float)(choicesTop + j * 100));
-					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(0f, 0f), new Rectangle?(new Rectangle(368, 96, 4, 22)), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(0f, 0f), new Rectangle(368, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 					// The middle strip is stretched to fill the panel minus its two 16 px end
 					// caps.
-					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(16f, 0f), new Rectangle?(new Rectangle(372, 96, 4, 22)), panelColour, 0f, new Vector2(0f, 0f), new Vector2((float)((panelWidth - 48) / 4), 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2((float)(panelWidth - 32), 0f), new Rectangle?(new Rectangle(376, 96, 4, 22)), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(16f, 0f), new Rectangle(372, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), new Vector2((float)((panelWidth - 48) / 4), 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2((float)(panelWidth - 32), 0f), new Rectangle(376, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 					spriteBatch.DrawString(Game1.theFont, this.choices_Names[j], panelPosition + new Vector2(32f, 48f), Color.Black, 0f, new Vector2(0f, Game1.theFont.MeasureString(this.choices_Names[j]).Y / 2f), textScale, SpriteEffects.None, 0f);
 				}
 			}
@@ -1216,7 +1216,7 @@ namespace BlossomTales2
 							}
 						}
 					}
-					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle?(new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 				}
 				else
 				{
@@ -1238,7 +1238,7 @@ namespace BlossomTales2
 					{
 						keyName = keyName.Substring(0, 1);
 					}
-					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 					spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2((float)(iconX + 16 + 22), (float)(44 + yShift)), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
 				}
 				// A second '#' in the same row gets its own icon at LastIndexOf. A third would get
@@ -1283,7 +1283,7 @@ namespace BlossomTales2
 									}
 								}
 							}
-							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle?(new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12)), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 						}
 						else
 						{
@@ -1292,7 +1292,7 @@ namespace BlossomTales2
 							{
 								keyName = keyName.Substring(0, 1);
 							}
-							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle?(new Rectangle(464, 101, 11, 11)), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
 							spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2((float)(iconX + 16 + 22), (float)(44 + yShift)), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
 						}
 					}

@@ -134,14 +134,14 @@ namespace BlossomTales2
             // Y is subtracted from the screen Z so height lifts the sprite; layer depth uses Z for
             // sorting.
             spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y),
-                new Rectangle?(new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y + DamageHeight, 32, 18)), Color.White, 0, new Vector2(16, 12), Scale, Se, Position.Z + Zdepth);
+                new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y + DamageHeight, 32, 18), Color.White, 0, new Vector2(16, 12), Scale, Se, Position.Z + Zdepth);
         }
         public override void Draw_Lights(SpriteBatch spriteBatch)
         {
             // Glow sprite sits at ground level, one row below the body frames, at reduced scale
             // and 30% opacity.
             spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z),
-                new Rectangle?(new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y + 18, 32, 18)), Color.White * 0.3f, 0, new Vector2(16, 5), Scale - 0.5f, Se, 0);
+                new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y + 18, 32, 18), Color.White * 0.3f, 0, new Vector2(16, 5), Scale - 0.5f, Se, 0);
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
@@ -151,7 +151,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) { mouse = ((int)mouse / 64) * 64; }
             mouse = ((int)mouse / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 32), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 18)), Color.White, 0, new Vector2(16, 12),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y - 32), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 18), Color.White, 0, new Vector2(16, 12),
                 Scale, SpriteEffects.None, mouse);
         }
 

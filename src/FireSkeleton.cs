@@ -228,9 +228,9 @@ namespace BlossomTales2
             if (Row != 1 || Frame != 0)
             {
                 spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y),
-                    new Rectangle?(new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y + DamageHeight + Row * 23, 32, 23)), Color.White, 0, new Vector2(16, 20), Scale, Se, Position.Z);
+                    new Rectangle(TextureOffset.X + Frame * 32, TextureOffset.Y + DamageHeight + Row * 23, 32, 23), Color.White, 0, new Vector2(16, 20), Scale, Se, Position.Z);
             }
-            if (Game1.enemyEditor.debugging) { spriteBatch.Draw(Sprite, new Vector2((int)StartPosition.X, (int)StartPosition.Z), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y + DamageHeight, 32, 23)),
+            if (Game1.enemyEditor.debugging) { spriteBatch.Draw(Sprite, new Vector2((int)StartPosition.X, (int)StartPosition.Z), new Rectangle(TextureOffset.X, TextureOffset.Y + DamageHeight, 32, 23),
                                                     Color.White * 0.5f, 0, new Vector2(16, 20), Scale, Se, Position.Z); }
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
@@ -239,7 +239,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) { mouse = ((int)mouse / 64) * 64; }
             mouse = ((int)mouse / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 23)),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 23),
                 Color.White, 0, new Vector2(16, 20), 4, SpriteEffects.None, mouse);
         }
 

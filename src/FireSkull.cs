@@ -125,10 +125,10 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle?(new Rectangle(TextureOffset.X + Frame * 15, TextureOffset.Y + DamageHeight, 15, 35)),
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + Frame * 15, TextureOffset.Y + DamageHeight, 15, 35),
                 Color.White, 0, new Vector2(7, 28), Scale, Se, Position.Z + Zdepth);
             // Shadow stays at ground level and draws just behind the body in depth.
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z), new Rectangle?(new Rectangle(786, 74, 12, 5)),
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(786, 74, 12, 5),
                 Color.White * 0.4f, 0, new Vector2(6, 2), Scale, Se, Position.Z + Zdepth - 1.1f);
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
@@ -137,7 +137,7 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift)) { mouse = ((int)mouse / 64) * 64; }
             mouse = ((int)mouse / 4) * 4;
 
-            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle?(new Rectangle(TextureOffset.X, TextureOffset.Y, 15, 35)),
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 15, 35),
                 Color.White, 0, new Vector2(7, 28), Scale, SpriteEffects.None, mouse);
         }
     }

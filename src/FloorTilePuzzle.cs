@@ -131,7 +131,7 @@ namespace BlossomTales2
         {
             // Velocity.X picks the sprite column and Row picks the unlit or lit row; the depth
             // only grows with Z and stays just above 5.
-            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) ((int) Position.Z - (int) Position.Y)), new Rectangle?(new Rectangle(TextureOffset.X + (int) Velocity.X * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, new Vector2(8f), Scale, SpriteEffects.None, 5f + Position.Z / 10000f);
+            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) ((int) Position.Z - (int) Position.Y)), new Rectangle(TextureOffset.X + (int) Velocity.X * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, new Vector2(8f), Scale, SpriteEffects.None, 5f + Position.Z / 10000f);
         }
     }
 }

@@ -167,7 +167,7 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) ((int) Position.Z - (int) Position.Y)), new Rectangle?(new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + IDNumber * FrameSize.Y, FrameSize.X, FrameSize.Y)), Color.White, 0.0f, Center, Scale, Se, Position.Z + Position.Y + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) ((int) Position.Z - (int) Position.Y)), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + IDNumber * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + Position.Y + Zdepth);
         }
     }
 }

@@ -227,11 +227,11 @@ namespace BlossomTales2
 		
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-			spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 
 			// Shadow drawn at ground level, ignoring height Y, at 30% opacity and a depth behind
 			// the body.
-			spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle(this.TextureOffset.X + 152, this.TextureOffset.Y + 16, 38, 16), Color.White * 0.3f, 0f, new Vector2(19f, 7f), this.Scale, this.Se, 4f + this.Zdepth);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + 152, this.TextureOffset.Y + 16, 38, 16), Color.White * 0.3f, 0f, new Vector2(19f, 7f), this.Scale, this.Se, 4f + this.Zdepth);
 
 			for (int i = 0; i < this.armBallPositions.Count; i++)
 			{
@@ -241,7 +241,7 @@ namespace BlossomTales2
 				{
 					adjust = this.Position.Z + 1f + (float)i + this.Zdepth;
 				}
-				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.armBallPositions[i].X), (float)((int)this.armBallPositions[i].Z - 16)), new Rectangle(this.TextureOffset.X + 160 - 16, this.TextureOffset.Y + this.DamageHeight, 16, 16), Color.White, 0f, new Vector2(8f), this.Scale, this.Se, adjust);
+				spriteBatch.Draw(this.Sprite, new Vector2((int)this.armBallPositions[i].X, (int)this.armBallPositions[i].Z - 16), new Rectangle(this.TextureOffset.X + 160 - 16, this.TextureOffset.Y + this.DamageHeight, 16, 16), Color.White, 0f, new Vector2(8f), this.Scale, this.Se, adjust);
 			}
 			if (this.handState > 0)
 			{
@@ -252,7 +252,7 @@ namespace BlossomTales2
 				{
 					adjustHand = this.Position.Z + 1f + this.Zdepth;
 				}
-				spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.handPosition.X), (float)((int)this.handPosition.Z - 16)), new Rectangle(this.TextureOffset.X + 160, this.TextureOffset.Y + this.DamageHeight, 16, 16), Color.White, 0f, new Vector2(8f), this.Scale, this.Se, adjustHand);
+				spriteBatch.Draw(this.Sprite, new Vector2((int)this.handPosition.X, (int)this.handPosition.Z - 16), new Rectangle(this.TextureOffset.X + 160, this.TextureOffset.Y + this.DamageHeight, 16, 16), Color.White, 0f, new Vector2(8f), this.Scale, this.Se, adjustHand);
 			}
 		}
 		

@@ -163,12 +163,12 @@ namespace BlossomTales2
 		
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-			spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 
 			// Shadow frame is the sixth column of the first row, drawn at ground level at 30%
 			// opacity.
 			spriteBatch.Draw(this.Sprite,
-				new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)),
+				new Vector2((int)this.Position.X, (int)this.Position.Z),
 				new Rectangle(this.TextureOffset.X + 5 * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight, this.FrameSize.X, this.FrameSize.Y),
 				Color.White * 0.3f, 0f, this.Center, this.Scale, this.Se, 6f + this.Zdepth);
 		}

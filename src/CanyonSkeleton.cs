@@ -179,7 +179,7 @@ namespace BlossomTales2
 		
 		public override void Draw(SpriteBatch spriteBatch)
 		{
-			spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y + this.DamageHeight + this.Row * this.FrameSize.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
 		}
 		
 		public override void Die()
@@ -188,7 +188,7 @@ namespace BlossomTales2
 			{
 				this.Alive = false;
 				Game1.playSoundCue("poof");
-				Game1.Particles.Add(new SmokePuff(new Vector3((float)((int)this.Position.X), (float)((int)this.Position.Y + this.puffOffset), (float)((int)this.Position.Z)), this.puffScale, this.puffScale, false));
+				Game1.Particles.Add(new SmokePuff(new Vector3((int)this.Position.X, (int)this.Position.Y + this.puffOffset, (int)this.Position.Z), this.puffScale, this.puffScale, false));
 				for (int i = 0; i < 6; i++)
 				{
 					Game1.Particles.Add(new Giblet(new Vector3(this.Position.X, (float)Game1.RandomNumber.Next(32), this.Position.Z), this.DamageVelocity * 0.7f + this.GetRandomVelocity(2, 5, 2, 6), 140 + Game1.RandomNumber.Next(6), true, true, 1f));

@@ -149,8 +149,8 @@ public class CrystalMage : Enemy
         {
             // Origin is at the bottom of the rectangle, so the beam extends from the hand along
             // laserRotation.
-            spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z - 32), new Rectangle(0, 0, 24, laserLength), new Color(60, 188, 252), laserRotation, new Vector2(12f, (float)laserLength), 1f, SpriteEffects.None, Position.Z + Zdepth + 1f);
-            spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z - 32), new Rectangle(0, 0, 12, laserLength), Color.White, laserRotation, new Vector2(6f, (float)laserLength), 1f, SpriteEffects.None, Position.Z + Zdepth + 2f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z - 32), new Rectangle(0, 0, 24, laserLength), new Color(60, 188, 252), laserRotation, new Vector2(12f, laserLength), 1f, SpriteEffects.None, Position.Z + Zdepth + 1f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z - 32), new Rectangle(0, 0, 12, laserLength), Color.White, laserRotation, new Vector2(6f, laserLength), 1f, SpriteEffects.None, Position.Z + Zdepth + 2f);
             // The flare at the end point shows only once the beam has reached its full length.
             if (laserLength == desLL)
             {

@@ -22,7 +22,7 @@ namespace BlossomTales2
         /// created after its level has loaded.
         /// </summary>
         public int mapHeight = Game1.CurrentLevel.Height * 64;
-        public Vector2 mapCenter = new Vector2((float)(Game1.CurrentLevel.Width * 64 / 2), (float)(Game1.CurrentLevel.Height * 64 / 2));
+        public Vector2 mapCenter = new Vector2(Game1.CurrentLevel.Width * 64 / 2, Game1.CurrentLevel.Height * 64 / 2);
         public List<Puppet> puppetList = new List<Puppet>();
 
         public CutScene()

@@ -309,7 +309,7 @@ namespace BlossomTales2
         {
             // Frame picks the column and Row picks the line within the sheet region at
             // TextureOffset.
-            spriteBatch.Draw(Sprite, new Vector2((float)(int)Position.X, (float)(int)Position.Z), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White * alpha, 0f, Center, Scale, SpriteEffects.None, Position.Z + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White * alpha, 0f, Center, Scale, SpriteEffects.None, Position.Z + Zdepth);
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
@@ -320,7 +320,7 @@ namespace BlossomTales2
                 depth = depth / 64f * 64f;
             if (Input.IsKeyDown(Keys.RightShift))
                 depth = (float)((double)depth / 64.0 * 64.0 + 32.0);
-            spriteBatch.Draw(Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0f, Center, Scale, Se, depth);
+            spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0f, Center, Scale, Se, depth);
         }
     }
 }

@@ -82,7 +82,7 @@ namespace BlossomTales2
             {
                 this.Alive = false;
                 Game1.playSoundCue("poof");
-                Game1.Particles.Add(new BlackSmokeA(new Vector3((float)((int)this.Position.X), (float)(((int)this.Position.Y) + this.puffOffset), (float)((int)this.Position.Z)), 4f, false));
+                Game1.Particles.Add(new BlackSmokeA(new Vector3((int)this.Position.X, ((int)this.Position.Y) + this.puffOffset, (int)this.Position.Z), 4f, false));
                 // Next(100) above 90 is 91..99, so this branch runs 9 times in 100.
                 if (Game1.RandomNumber.Next(100) > 90)
                 {
@@ -130,15 +130,15 @@ namespace BlossomTales2
         {
             // Body row is Row plus HelmetRow times two rows, so each helmet variant has its own
             // idle row and attack row pair below the base pair.
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)(((int)this.Position.Z) - ((int)this.Position.Y))), new Rectangle(this.TextureOffset.X + (this.Frame * this.FrameSize.X), (this.TextureOffset.Y + this.DamageHeight) + (this.Row * this.FrameSize.Y) + (this.HelmetRow * (this.FrameSize.Y * 2)), this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, ((int)this.Position.Z) - ((int)this.Position.Y)), new Rectangle(this.TextureOffset.X + (this.Frame * this.FrameSize.X), (this.TextureOffset.Y + this.DamageHeight) + (this.Row * this.FrameSize.Y) + (this.HelmetRow * (this.FrameSize.Y * 2)), this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, this.Position.Z + this.Zdepth);
             // Shadow frame 8 of row 0, drawn flat at ground Z with a fixed low depth.
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle(this.TextureOffset.X + (8 * this.FrameSize.X), this.TextureOffset.Y + 0, this.FrameSize.X, this.FrameSize.Y), Color.White * 0.3f, 0f, this.Center, this.Scale, this.Se, 6f + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + (8 * this.FrameSize.X), this.TextureOffset.Y + 0, this.FrameSize.X, this.FrameSize.Y), Color.White * 0.3f, 0f, this.Center, this.Scale, this.Se, 6f + this.Zdepth);
             if (this.boomerangState > 0)
             {
                 // Airborne axe drawn 24 pixels above its ground point, with the shadow drawn at
                 // the point itself.
-                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.boomerangPosition.X), (float)(((int)this.boomerangPosition.Y) - 0x18)), new Rectangle(this.TextureOffset.X + 0x156, this.TextureOffset.Y, 0x12, 0x12), Color.White, this.boomerangRotation, new Vector2(9f), this.Scale, this.Se, this.boomerangPosition.Y + 0.1f + this.Zdepth);
-                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.boomerangPosition.X), (float)((int)this.boomerangPosition.Y)), new Rectangle(this.TextureOffset.X + 0x156, this.TextureOffset.Y, 0x12, 0x12), Color.Black * 0.3f, this.boomerangRotation, new Vector2(9f), this.Scale, this.Se, 5.1f + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((int)this.boomerangPosition.X, ((int)this.boomerangPosition.Y) - 0x18), new Rectangle(this.TextureOffset.X + 0x156, this.TextureOffset.Y, 0x12, 0x12), Color.White, this.boomerangRotation, new Vector2(9f), this.Scale, this.Se, this.boomerangPosition.Y + 0.1f + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((int)this.boomerangPosition.X, (int)this.boomerangPosition.Y), new Rectangle(this.TextureOffset.X + 0x156, this.TextureOffset.Y, 0x12, 0x12), Color.Black * 0.3f, this.boomerangRotation, new Vector2(9f), this.Scale, this.Se, 5.1f + this.Zdepth);
             }
         }
 

@@ -89,11 +89,11 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)(((int)this.Position.Z) - ((int)this.Position.Y))), new Rectangle(this.TextureOffset.X + (this.Frame * this.FrameSize.X), this.TextureOffset.Y + this.DamageHeight, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, (this.Position.Z + this.Position.Y) + this.Zdepth);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, ((int)this.Position.Z) - ((int)this.Position.Y)), new Rectangle(this.TextureOffset.X + (this.Frame * this.FrameSize.X), this.TextureOffset.Y + this.DamageHeight, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, (this.Position.Z + this.Position.Y) + this.Zdepth);
             // Asleep bats draw no shadow.
             if (this.Frame != 2)
             {
-                spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle(this.TextureOffset.X + (3 * this.FrameSize.X), this.TextureOffset.Y + 0, this.FrameSize.X, this.FrameSize.Y), Color.White * 0.3f, 0f, this.Center, this.Scale, this.Se, 5f + this.Zdepth);
+                spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + (3 * this.FrameSize.X), this.TextureOffset.Y + 0, this.FrameSize.X, this.FrameSize.Y), Color.White * 0.3f, 0f, this.Center, this.Scale, this.Se, 5f + this.Zdepth);
             }
         }
 
@@ -110,7 +110,7 @@ namespace BlossomTales2
             {
                 y = y / 64f * 64f + 32f;
             }
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)position.X), (float)(((int)position.Y) - 0x40)), new Rectangle(this.TextureOffset.X + ((int)this.Frame) * ((int)this.FrameSize.X), this.TextureOffset.Y, ((int)this.FrameSize.X), ((int)this.FrameSize.Y)), Color.White, 0f, this.Center, this.Scale, this.Se, y + 64f);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, ((int)position.Y) - 0x40), new Rectangle(this.TextureOffset.X + ((int)this.Frame) * ((int)this.FrameSize.X), this.TextureOffset.Y, ((int)this.FrameSize.X), ((int)this.FrameSize.Y)), Color.White, 0f, this.Center, this.Scale, this.Se, y + 64f);
         }
 
         public override void LevelObjectColl(string xy)

@@ -909,7 +909,7 @@ namespace BlossomTales2
 			{
 				// The box starts 20 px below the screen's bottom edge, so it is fully off screen
 				// at offsetY 0 and 180 px up at 200.
-				Vector2 boxPosition = new Vector2((float)(Game1.ScreenWidth / 2 - 450), (float)(Game1.ScreenHeight - 180 + 200 - (int)this.offsetY));
+				Vector2 boxPosition = new Vector2(Game1.ScreenWidth / 2 - 450, Game1.ScreenHeight - 180 + 200 - (int)this.offsetY);
 				if (!introLayout)
 				{
 					// A nine-slice frame built from 4x4 tiles drawn at 4x scale. The edges and
@@ -1025,7 +1025,7 @@ namespace BlossomTales2
 								}
 								if (this.currentLine > this.colourWords[i].Line)
 								{
-									spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, boxPosition + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+									spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, boxPosition + new Vector2(30f, 28f) + new Vector2((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale), rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 								}
 								else
 								{
@@ -1033,12 +1033,12 @@ namespace BlossomTales2
 									{
 										if (this.printLineLength >= this.colourWords[i].StartInt + this.colourWords[i].Length)
 										{
-											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, boxPosition + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word, boxPosition + new Vector2(30f, 28f) + new Vector2((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale), rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 										}
 										else
 										{
 											int typedLength = this.printLineLength - this.colourWords[i].StartInt;
-											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word.Substring(0, typedLength), boxPosition + new Vector2(30f, 28f) + new Vector2((float)((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale)), (float)rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
+											spriteBatch.DrawString(Game1.theFont, this.colourWords[i].Word.Substring(0, typedLength), boxPosition + new Vector2(30f, 28f) + new Vector2((int)(Game1.theFont.MeasureString(this.CurrentLines[this.colourWords[i].Line].Substring(0, this.colourWords[i].StartInt)).X * textScale), rowOffset), this.colourWords[i].Colour, 0f, Vector2.Zero, textScale, SpriteEffects.None, 0f);
 										}
 									}
 								}
@@ -1074,12 +1074,12 @@ namespace BlossomTales2
 						panelWidth += 48;
 						panelColour = new Color(255, 255, 100);
 					}
-					Vector2 panelPosition = new Vector2((float)(Game1.ScreenWidth - panelWidth), (float)(choicesTop + j * 100));
+					Vector2 panelPosition = new Vector2(Game1.ScreenWidth - panelWidth, choicesTop + j * 100);
 					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(0f, 0f), new Rectangle(368, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 					// The middle strip is stretched to fill the panel minus its two 16 px end
 					// caps.
-					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(16f, 0f), new Rectangle(372, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), new Vector2((float)((panelWidth - 48) / 4), 4f), SpriteEffects.None, 0f);
-					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2((float)(panelWidth - 32), 0f), new Rectangle(376, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(16f, 0f), new Rectangle(372, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), new Vector2((panelWidth - 48) / 4, 4f), SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, panelPosition + new Vector2(panelWidth - 32, 0f), new Rectangle(376, 96, 4, 22), panelColour, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 					spriteBatch.DrawString(Game1.theFont, this.choices_Names[j], panelPosition + new Vector2(32f, 48f), Color.Black, 0f, new Vector2(0f, Game1.theFont.MeasureString(this.choices_Names[j]).Y / 2f), textScale, SpriteEffects.None, 0f);
 				}
 			}
@@ -1216,7 +1216,7 @@ namespace BlossomTales2
 							}
 						}
 					}
-					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2(iconX + 20, 19 + yShift), new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 				}
 				else
 				{
@@ -1238,8 +1238,8 @@ namespace BlossomTales2
 					{
 						keyName = keyName.Substring(0, 1);
 					}
-					spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
-					spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2((float)(iconX + 16 + 22), (float)(44 + yShift)), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
+					spriteBatch.Draw(Game1.masterTileset, position + new Vector2(iconX + 16, 18 + yShift), new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+					spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2(iconX + 16 + 22, 44 + yShift), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
 				}
 				// A second '#' in the same row gets its own icon at LastIndexOf. A third would get
 				// none.
@@ -1283,7 +1283,7 @@ namespace BlossomTales2
 									}
 								}
 							}
-							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 20), (float)(19 + yShift)), new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2(iconX + 20, 19 + yShift), new Rectangle(buttonColumn * 11, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White, 0f, Vector2.Zero, 3f, SpriteEffects.None, 0f);
 						}
 						else
 						{
@@ -1292,8 +1292,8 @@ namespace BlossomTales2
 							{
 								keyName = keyName.Substring(0, 1);
 							}
-							spriteBatch.Draw(Game1.masterTileset, position + new Vector2((float)(iconX + 16), (float)(18 + yShift)), new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
-							spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2((float)(iconX + 16 + 22), (float)(44 + yShift)), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, position + new Vector2(iconX + 16, 18 + yShift), new Rectangle(464, 101, 11, 11), Color.White, 0f, new Vector2(0f), 4f, SpriteEffects.None, 1f);
+							spriteBatch.DrawString(Game1.font0b, Game1.KeyName(keyName), position + new Vector2(iconX + 16 + 22, 44 + yShift), Color.Black, 0f, Game1.font0b.MeasureString(keyName) / 2f, 2f, SpriteEffects.None, 0f);
 						}
 					}
 				}

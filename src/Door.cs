@@ -220,14 +220,14 @@ namespace BlossomTales2
         {
             if (Game1.objectEditor.debugging)
             {
-                spriteBatch.Draw(Game1.square, new Vector2((float)(int)Position.X, (float)(int)Position.Z), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.White * 0.5f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-                spriteBatch.DrawString((SpriteFont)Game1.font0b, "Door", new Vector2((float)(int)Position.X, (float)(int)Position.Z) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.White * 0.5f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
+                spriteBatch.DrawString((SpriteFont)Game1.font0b, "Door", new Vector2((int)Position.X, (int)Position.Z) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
             }
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-            spriteBatch.DrawString((SpriteFont)Game1.font0b, "Door", new Vector2((float)(int)position.X, (float)(int)position.Y) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
+            spriteBatch.Draw(Game1.square, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
+            spriteBatch.DrawString((SpriteFont)Game1.font0b, "Door", new Vector2((int)position.X, (int)position.Y) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
         }
         /// <summary>
         /// Only teleport doors give off light: a beam and a base glow from the master tileset, at
@@ -237,8 +237,8 @@ namespace BlossomTales2
         {
             if ((int)Velocity.Y != 7)
                 return;
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)Position.X, (float)(int)Position.Z) + new Vector2(32f), new Rectangle(1024, 696, 32, 141), Color.White * 0.8f, 0.0f, new Vector2(16f, 105f), 4f, SpriteEffects.None, 0.0f);
-            spriteBatch.Draw(Game1.masterTileset, new Vector2((float)(int)Position.X, (float)(int)Position.Z) + new Vector2(32f), new Rectangle(1024, 840, 32, 15), Color.White * 0.8f, 0.0f, new Vector2(16f, 7f), 4f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z) + new Vector2(32f), new Rectangle(1024, 696, 32, 141), Color.White * 0.8f, 0.0f, new Vector2(16f, 105f), 4f, SpriteEffects.None, 0.0f);
+            spriteBatch.Draw(Game1.masterTileset, new Vector2((int)Position.X, (int)Position.Z) + new Vector2(32f), new Rectangle(1024, 840, 32, 15), Color.White * 0.8f, 0.0f, new Vector2(16f, 7f), 4f, SpriteEffects.None, 0.0f);
         }
 
         public enum DoorTypes

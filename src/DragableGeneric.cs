@@ -199,11 +199,11 @@ namespace BlossomTales2
                 // in front.
                 if (this.Row < 20)
                 {
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + (this.Row * 32), 32, 32), Color.White, 0f, this.Center, 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
+                    spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + (this.Row * 32), 32, 32), Color.White, 0f, this.Center, 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
                 }
                 else
                 {
-                    spriteBatch.Draw(this.Sprite, new Vector2((float)((int)this.Position.X), (float)((int)this.Position.Z)), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + ((this.Row - 20) * 48), 48, 48), Color.White, 0f, this.Center, 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
+                    spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X + 32, this.TextureOffset.Y + ((this.Row - 20) * 48), 48, 48), Color.White, 0f, this.Center, 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
                 }
             }
         }
@@ -220,7 +220,7 @@ namespace BlossomTales2
             z = (z / 4f) * 4f;
             // Reads the sprite from (0, Row * 32) of its region, without the 48px layout used for
             // rows 20 and up.
-            spriteBatch.Draw(this.Sprite, new Vector2((float)((int)position.X), (float)((int)position.Y)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + this.Row * 0x20, 0x20, 0x20), Color.White, 0f, this.Center, 4f, SpriteEffects.None, z);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + this.Row * 0x20, 0x20, 0x20), Color.White, 0f, this.Center, 4f, SpriteEffects.None, z);
         }
 
         /// <summary>

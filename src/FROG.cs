@@ -212,7 +212,7 @@ namespace BlossomTales2
                             for (int i = 0; i < 20; i++)
                             {
                                 int num5 = Game1.RandomNumber.Next(1, 3);
-                                Game1.Particles.Add(new P_WaterSquare(Position + new Vector3(Game1.RandomNumber.Next(-8, 9), 0f, Game1.RandomNumber.Next(4, 8)), new Vector3(Game1.RandomNumber.Next(-3, 4), Game1.RandomNumber.Next(3, 6), Game1.RandomNumber.Next(2, 4)), new Vector3((float)num5, 0f, (float)num5), Color.LightBlue));
+                                Game1.Particles.Add(new P_WaterSquare(Position + new Vector3(Game1.RandomNumber.Next(-8, 9), 0f, Game1.RandomNumber.Next(4, 8)), new Vector3(Game1.RandomNumber.Next(-3, 4), Game1.RandomNumber.Next(3, 6), Game1.RandomNumber.Next(2, 4)), new Vector3(num5, 0f, num5), Color.LightBlue));
                             }
                             Game1.Particles.Add(new WaterRipple(new Vector3(Position.X + 0f, 0f, Position.Z + 0f), 3, 4f));
                         }

@@ -125,18 +125,18 @@ namespace BlossomTales2
 			if ((double)this.Position.Y < 800.0) {
 				// Twelve 52-pixel links stack above the rock, with depth dropping by 1 per link.
 				for (int index = 0; index < 12; ++index) { 
-					spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y - 716 + index * 52)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 10, 13), Color.White, 0.0f, new Vector2(5f, 0.0f), 4f, SpriteEffects.None, this.Position.Z - (float)index + this.Zdepth);
+					spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y - 716 + index * 52), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 10, 13), Color.White, 0.0f, new Vector2(5f, 0.0f), 4f, SpriteEffects.None, this.Position.Z - (float)index + this.Zdepth);
 				}
 
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)((int)this.Position.Z - (int)this.Position.Y)), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White, 0.0f, new Vector2(13f, 23f), 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
+				spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White, 0.0f, new Vector2(13f, 23f), 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
 
 				if ((double)this.shadowAlpha > 0.05000000074505806) {
-					spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 43, 26, 13), Color.White * this.shadowAlpha, 0.0f, new Vector2(13f, 5f), this.shadowScale, SpriteEffects.None, 5f + this.Zdepth);
+					spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 43, 26, 13), Color.White * this.shadowAlpha, 0.0f, new Vector2(13f, 5f), this.shadowScale, SpriteEffects.None, 5f + this.Zdepth);
 				}
 			}
 
 			if (Game1.objectEditor.debugging) {
-				spriteBatch.Draw(this.Sprite, new Vector2((float)(int)this.Position.X, (float)(int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White * 0.5f, 0.0f, new Vector2(13f, 23f), 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
+				spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White * 0.5f, 0.0f, new Vector2(13f, 23f), 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
 			}
 		}
 
@@ -154,7 +154,7 @@ namespace BlossomTales2
 				depth = (int)depth / 64 * 64 + 32;
 			}
 
-			spriteBatch.Draw(this.Sprite, new Vector2((float)(int)position.X, (float)(int)position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White, 0.0f, new Vector2(13f, 23f), this.Scale, this.Se, depth);
+			spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White, 0.0f, new Vector2(13f, 23f), this.Scale, this.Se, depth);
 		}
 	}
 }

@@ -82,7 +82,7 @@ namespace BlossomTales2
                     Game1.player.ClearPlayer();
                     // Snaps the player to the centre of the 64-unit cell holding this tile, so
                     // X=150 gives 128+32=160.
-                    Game1.player.Position = new Vector3((float) ((int) Position.X / 64 * 64 + 32), 0.0f, (float) ((int) Position.Z / 64 * 64 + 32));
+                    Game1.player.Position = new Vector3((int) Position.X / 64 * 64 + 32, 0.0f, (int) Position.Z / 64 * 64 + 32);
                     Game1.player.CurrentAnimation = Player.Animations.Fall;
                     Game1.player.PitDeathTimer = 0;
                     Game1.player.Timer = 0;
@@ -101,7 +101,7 @@ namespace BlossomTales2
                 if (walkState != 2)
                     return;
                 Game1.player.ClearPlayer();
-                Game1.player.Position = new Vector3((float) ((int) Position.X / 64 * 64 + 32), 0.0f, (float) ((int) Position.Z / 64 * 64 + 32));
+                Game1.player.Position = new Vector3((int) Position.X / 64 * 64 + 32, 0.0f, (int) Position.Z / 64 * 64 + 32);
                 Game1.player.CurrentAnimation = Player.Animations.Fall;
                 Game1.player.PitDeathTimer = 0;
                 Game1.player.Timer = 0;
@@ -131,7 +131,7 @@ namespace BlossomTales2
         {
             // Velocity.X picks the sprite column and Row picks the unlit or lit row; the depth
             // only grows with Z and stays just above 5.
-            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) ((int) Position.Z - (int) Position.Y)), new Rectangle(TextureOffset.X + (int) Velocity.X * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, new Vector2(8f), Scale, SpriteEffects.None, 5f + Position.Z / 10000f);
+            spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z - (int) Position.Y), new Rectangle(TextureOffset.X + (int) Velocity.X * FrameSize.X, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, new Vector2(8f), Scale, SpriteEffects.None, 5f + Position.Z / 10000f);
         }
     }
 }

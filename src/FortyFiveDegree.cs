@@ -62,14 +62,14 @@ namespace BlossomTales2
                 return;
             // The square is drawn at a scale of 4, so the label is placed at Size*2, the middle of
             // the scaled square.
-            spriteBatch.Draw(Game1.square, new Vector2((float) (int) Position.X, (float) (int) Position.Z), new Rectangle(0, 0, (int) Size.X, (int) Size.Z), Color.White * 0.3f, 0.0f, Vector2.Zero, 4f, SpriteEffects.None, 5997f);
-            spriteBatch.DrawString(Game1.font0b, "45", new Vector2((float) (int) Position.X, (float) (int) Position.Z) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0.0f, Game1.font0b.MeasureString("45") / 2f, 1f, SpriteEffects.None, 5999.1f);
+            spriteBatch.Draw(Game1.square, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(0, 0, (int) Size.X, (int) Size.Z), Color.White * 0.3f, 0.0f, Vector2.Zero, 4f, SpriteEffects.None, 5997f);
+            spriteBatch.DrawString(Game1.font0b, "45", new Vector2((int) Position.X, (int) Position.Z) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0.0f, Game1.font0b.MeasureString("45") / 2f, 1f, SpriteEffects.None, 5999.1f);
         }
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
-            spriteBatch.Draw(Game1.square, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle(0, 0, (int) Size.X, (int) Size.Z), Color.White * 0.3f, 0.0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-            spriteBatch.DrawString(Game1.font0b, "45", new Vector2((float) (int) position.X, (float) (int) position.Y) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0.0f, Game1.font0b.MeasureString("45") / 2f, 1f, SpriteEffects.None, 5999.1f);
+            spriteBatch.Draw(Game1.square, new Vector2((int) position.X, (int) position.Y), new Rectangle(0, 0, (int) Size.X, (int) Size.Z), Color.White * 0.3f, 0.0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
+            spriteBatch.DrawString(Game1.font0b, "45", new Vector2((int) position.X, (int) position.Y) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0.0f, Game1.font0b.MeasureString("45") / 2f, 1f, SpriteEffects.None, 5999.1f);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace BlossomTales2
             if (!Input.A_Button_Pressed())
                 return;
             PickUpableGeneric pickupableGeneric = new PickUpableGeneric(Game1.player.Position);
-            pickupableGeneric.Position = new Vector3((float) (int) Game1.player.Position.X, 48f, (float) (int) Game1.player.Position.Z);
+            pickupableGeneric.Position = new Vector3((int) Game1.player.Position.X, 48f, (int) Game1.player.Position.Z);
             // These pickup rows are the sprite rows that show the fruit being offered.
             if (IDNumber == 0)
                 pickupableGeneric.Row = 51;
@@ -167,7 +167,7 @@ namespace BlossomTales2
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) ((int) Position.Z - (int) Position.Y)), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + IDNumber * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + Position.Y + Zdepth);
+            spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z - (int) Position.Y), new Rectangle(TextureOffset.X + Frame * FrameSize.X, TextureOffset.Y + IDNumber * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + Position.Y + Zdepth);
         }
     }
 }

@@ -234,10 +234,10 @@ namespace BlossomTales2
                 int num2 = Row + 3;
                 if (Game1.objectEditor.debugging)
                     num2 = 0;
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + num2 * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + num + Zdepth);
+                spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + num2 * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + num + Zdepth);
             }
             // The tree itself is drawn 0.1 deeper so the fruit sprite sorts on top of it.
-            spriteBatch.Draw(Sprite, new Vector2((float) (int) Position.X, (float) (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + num + Zdepth - 0.1f);
+            spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + num + Zdepth - 0.1f);
         }
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
@@ -250,15 +250,15 @@ namespace BlossomTales2
             if (Input.IsKeyDown(Keys.RightShift))
                 num = (float) ((int) num / 64 * 64 + 32);
             if (Frame == 0)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
             else if (Frame == 1)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle(TextureOffset.X + 60, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 60, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
             else if (Frame == 2)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle(TextureOffset.X + 92, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 92, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
             else if (Frame == 3)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle(TextureOffset.X + 140, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 40f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 140, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 40f);
             else if (Frame == 4)
-                spriteBatch.Draw(Sprite, new Vector2((float) (int) position.X, (float) (int) position.Y), new Rectangle(TextureOffset.X + 191, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 44f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 191, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 44f);
         }
     }
 }

@@ -307,76 +307,76 @@ namespace BlossomTales2 {
 					// Layers are drawn in this order: empty containers, then full hearts, then the
 					// half heart for odd health. Each layer draws over the one before it.
 					for (i = 0; i < Game1.player.MaxHealth - 1; i += 2) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (396, 80 + newY, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (396, 80 + newY, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					for (i = 0; i < Game1.player.Health - 1; i += 2) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (368, 80 + newY, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (368, 80 + newY, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					// Odd health draws a half heart in the last slot. For example, health 5 puts
 					// it at (5 - 1) * 22 = 88 px, the third heart.
 					if (Game1.player.Health % 2 != 0) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + (Game1.player.Health - 1) * jump), (float)yPos), new Rectangle (382, 80 + newY, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + (Game1.player.Health - 1) * jump, yPos), new Rectangle (382, 80 + newY, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					for (i = 0; i < whFlashTime.Count; i++) {
 						// Shows the flash during the 100 ms windows at 0, 200, 400, 600 and 800
 						// ms. whNumber / 2 * 2 rounds down to the heart's first point, and
 						// whNumber % 2 picks the full or half sprite 14 px along.
 						if ((whFlashTime [i] > 0 && whFlashTime [i] < 100) || (whFlashTime [i] > 200 && whFlashTime [i] < 300) || (whFlashTime [i] > 400 && whFlashTime [i] < 500) || (whFlashTime [i] > 600 && whFlashTime [i] < 700) || (whFlashTime [i] > 800 && whFlashTime [i] < 900)) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + whNumber [i] / 2 * 2 * jump), (float)yPos), new Rectangle (424 + whNumber [i] % 2 * 14, 80, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + whNumber [i] / 2 * 2 * jump, yPos), new Rectangle (424 + whNumber [i] % 2 * 14, 80, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 					}
 					if ((FlashHeartsTimer > 100 && FlashHeartsTimer < 200) || (FlashHeartsTimer > 300 && FlashHeartsTimer < 400) || (FlashHeartsTimer > 500 && FlashHeartsTimer < 600) || (FlashHeartsTimer > 700 && FlashHeartsTimer < 800) || (FlashHeartsTimer > 900 && FlashHeartsTimer < 1000) || (FlashHeartsTimer > 1100 && FlashHeartsTimer < 1200) || (FlashHeartsTimer > 1300 && FlashHeartsTimer < 1400) || (FlashHeartsTimer > 1500 && FlashHeartsTimer < 1600) || (FlashHeartsTimer > 1700 && FlashHeartsTimer < 1800) || (FlashHeartsTimer > 1900 && FlashHeartsTimer < 2000)) {
 						for (i = FlashHeartsStart; i < Game1.player.MaxHealth - 1; i += 2) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (410, 80, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (410, 80, 10, 11), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 					}
 					// The following rows start below one heart row, or two in the else branch.
 					yPos += 48; 
 				} else {
 					for (i = 0; i < 20; i += 2) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (396, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (396, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					// Second-row containers. For example, MaxHealth 26 gives 26 - 21 = 5, so i
 					// takes 0, 2, 4 and draws 3 hearts.
 					for (i = 0; i < Game1.player.MaxHealth - 21; i += 2) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)(yPos + 44)), new Rectangle (396, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos + 44), new Rectangle (396, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					if (Game1.player.Health < 21) {
 						for (i = 0; i < Game1.player.Health - 1; i += 2) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 					} else {
 						for (i = 0; i < 20; i += 2) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 						for (i = 0; i < Game1.player.Health - 21; i += 2) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)(yPos + 44)), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos + 44), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 					}
 					if (Game1.player.Health < 21) {
 						if ((int)Game1.player.Health % 2 != 0) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + (Game1.player.Health - 1) * jump), (float)yPos), new Rectangle (382, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + (Game1.player.Health - 1) * jump, yPos), new Rectangle (382, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 					} else if ((int)Game1.player.Health % 2 != 0) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + (Game1.player.Health - 21) * jump), (float)(yPos + 44)), new Rectangle (382, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + (Game1.player.Health - 21) * jump, yPos + 44), new Rectangle (382, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					for (i = 0; i < whFlashTime.Count; i++) {
 						if ((whFlashTime [i] > 0 && whFlashTime [i] < 100) || (whFlashTime [i] > 200 && whFlashTime [i] < 300) || (whFlashTime [i] > 400 && whFlashTime [i] < 500) || (whFlashTime [i] > 600 && whFlashTime [i] < 700) || (whFlashTime [i] > 800 && whFlashTime [i] < 900)) {
 							// Health points from 20 up are on the second row, so the index is
 							// taken from 20.
 							if (whNumber [i] < 20) {
-								spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + whNumber [i] / 2 * 2 * jump), (float)yPos), new Rectangle (424 + whNumber [i] % 2 * 14, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+								spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + whNumber [i] / 2 * 2 * jump, yPos), new Rectangle (424 + whNumber [i] % 2 * 14, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 							} else {
-								spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + (whNumber [i] - 20) / 2 * 2 * jump), (float)(yPos + 44)), new Rectangle (424 + whNumber [i] % 2 * 14, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+								spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + (whNumber [i] - 20) / 2 * 2 * jump, yPos + 44), new Rectangle (424 + whNumber [i] % 2 * 14, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 							}
 						}
 					}
 					if ((FlashHeartsTimer > 100 && FlashHeartsTimer < 200) || (FlashHeartsTimer > 300 && FlashHeartsTimer < 400) || (FlashHeartsTimer > 500 && FlashHeartsTimer < 600) || (FlashHeartsTimer > 700 && FlashHeartsTimer < 800) || (FlashHeartsTimer > 900 && FlashHeartsTimer < 1000) || (FlashHeartsTimer > 1100 && FlashHeartsTimer < 1200) || (FlashHeartsTimer > 1300 && FlashHeartsTimer < 1400) || (FlashHeartsTimer > 1500 && FlashHeartsTimer < 1600) || (FlashHeartsTimer > 1700 && FlashHeartsTimer < 1800) || (FlashHeartsTimer > 1900 && FlashHeartsTimer < 2000)) {
 						for (i = FlashHeartsStart; i < 19; i += 2) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)yPos), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 						for (i = 0; i < Game1.player.MaxHealth - 21; i += 2) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * jump), (float)(yPos + 44)), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * jump, yPos + 44), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
 					}
 					yPos += 92;
@@ -389,11 +389,11 @@ namespace BlossomTales2 {
 						yPos -= 48;
 						// Two layers are drawn. The first is the burst, which fades while growing
 						// to 16. The second is the heart, which grows to 4.
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + Game1.player.MaxHealth * jump + jump - 2), (float)(yPos + 24)), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + Game1.player.MaxHealth * jump + jump - 2), (float)(yPos + 24)), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + Game1.player.MaxHealth * jump + jump - 2, yPos + 24), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + Game1.player.MaxHealth * jump + jump - 2, yPos + 24), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
 						if ((FlashHeartsTimer > 100 && FlashHeartsTimer < 200) || (FlashHeartsTimer > 300 && FlashHeartsTimer < 400) || (FlashHeartsTimer > 500 && FlashHeartsTimer < 600) || (FlashHeartsTimer > 700 && FlashHeartsTimer < 800) || (FlashHeartsTimer > 900 && FlashHeartsTimer < 1000) || (FlashHeartsTimer > 1100 && FlashHeartsTimer < 1200) || (FlashHeartsTimer > 1300 && FlashHeartsTimer < 1400) || (FlashHeartsTimer > 1500 && FlashHeartsTimer < 1600) || (FlashHeartsTimer > 1700 && FlashHeartsTimer < 1800) || (FlashHeartsTimer > 1900 && FlashHeartsTimer < 2000)) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + Game1.player.MaxHealth * jump + jump - 2), (float)(yPos + 24)), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + Game1.player.MaxHealth * jump + jump - 2), (float)(yPos + 24)), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + Game1.player.MaxHealth * jump + jump - 2, yPos + 24), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + Game1.player.MaxHealth * jump + jump - 2, yPos + 24), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
 						}
 						yPos += 48;
 					} else {
@@ -405,17 +405,17 @@ namespace BlossomTales2 {
 							yPos -= 4;
 						}
 						int xdif = (Game1.player.MaxHealth - 20) * jump;
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + xdif + jump - 2), (float)(yPos + 24)), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + xdif + jump - 2), (float)(yPos + 24)), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + xdif + jump - 2, yPos + 24), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + xdif + jump - 2, yPos + 24), new Rectangle (368, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
 						if ((FlashHeartsTimer > 100 && FlashHeartsTimer < 200) || (FlashHeartsTimer > 300 && FlashHeartsTimer < 400) || (FlashHeartsTimer > 500 && FlashHeartsTimer < 600) || (FlashHeartsTimer > 700 && FlashHeartsTimer < 800) || (FlashHeartsTimer > 900 && FlashHeartsTimer < 1000) || (FlashHeartsTimer > 1100 && FlashHeartsTimer < 1200) || (FlashHeartsTimer > 1300 && FlashHeartsTimer < 1400) || (FlashHeartsTimer > 1500 && FlashHeartsTimer < 1600) || (FlashHeartsTimer > 1700 && FlashHeartsTimer < 1800) || (FlashHeartsTimer > 1900 && FlashHeartsTimer < 2000)) {
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + xdif + jump - 2), (float)(yPos + 24)), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
-							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + xdif + jump - 2), (float)(yPos + 24)), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + xdif + jump - 2, yPos + 24), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity * heart1Opacity, 0f, new Vector2 (5, 6), heart1Size, SpriteEffects.None, 1f);
+							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + xdif + jump - 2, yPos + 24), new Rectangle (410, 80, 14, 14), Color.White * HudOpacity, 0f, new Vector2 (5, 6), NewHeartSize, SpriteEffects.None, 1f);
 						}
 						yPos += 48;
 					}
 				}
 				if (NewEnergyShow) {
-					spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + 4), (float)(yPos + 20)), new Rectangle (0, 976, 50, 10), Color.White * HudOpacity * energyOpacity, 0f, new Vector2 (1, 5), new Vector2 (energySize, energySize), SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + 4, yPos + 20), new Rectangle (0, 976, 50, 10), Color.White * HudOpacity * energyOpacity, 0f, new Vector2 (1, 5), new Vector2 (energySize, energySize), SpriteEffects.None, 1f);
 				}
 				// The bar and its frame get longer with MaxEnergy. Each 10 points adds 4 px to the
 				// frame width and moves down one 10 px strip of the frame sprites. Any value not
@@ -446,19 +446,19 @@ namespace BlossomTales2 {
 				// The white fill underneath also counts EnergySubtraction, so the amount just used
 				// stays visible behind the coloured fill.
 				barWIncludingPickup *= ((float)(Game1.player.Energy + Game1.player.EnergySubtraction) / (float)Game1.player.MaxEnergy);
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)(xPos + 4), (float)(yPos + 4)) + scrollPos, new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 ((float)width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
-				spriteBatch.Draw (Game1.square, new Vector2 ((float)(xPos + 4), (float)(yPos + 4)) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, (new Vector2 ((float)(int)barWIncludingPickup, 4f)) * energySize, SpriteEffects.None, 1f);
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)(xPos + 4), (float)(yPos + 4)) + scrollPos, new Rectangle (448, 128, 1, 9), Color.White * HudOpacity, 0f, Vector2.Zero, (new Vector2 ((float)(int)barW, 4f)) * energySize, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 ((float)width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.square, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, (new Vector2 ((int)barWIncludingPickup, 4f)) * energySize, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (448, 128, 1, 9), Color.White * HudOpacity, 0f, Vector2.Zero, (new Vector2 ((int)barW, 4f)) * energySize, SpriteEffects.None, 1f);
 				// Energy blinks in four 100 ms windows up to 800 ms.
 				if ((FlashEnergyTimer > 100 && FlashEnergyTimer < 200) || (FlashEnergyTimer > 300 && FlashEnergyTimer < 400) || (FlashEnergyTimer > 500 && FlashEnergyTimer < 600) || (FlashEnergyTimer > 700 && FlashEnergyTimer < 800)) {
-					spriteBatch.Draw (Game1.square, new Vector2 ((float)(xPos + 4), (float)(yPos + 4)) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, new Vector2 ((float)width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.square, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, new Vector2 ((float)width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
 				}
 				if (EnergyGrow > 0) {
 					// Covers the end of the bar with grey while EnergyGrow is counting down, so a
 					// new bar segment appears to grow in.
-					spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + 4 + (float)width * 4f - (int)EnergyGrow, (float)(yPos + 4)), new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 (EnergyGrow, 4f), SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + 4 + (float)width * 4f - (int)EnergyGrow, yPos + 4), new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 (EnergyGrow, 4f), SpriteEffects.None, 1f);
 				}
-				spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)xPos, (float)yPos), new Rectangle (0, heightt, (int)width + 5, 10), Color.White * HudOpacity, 0f, Vector2.Zero, 4f * energySize, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos, yPos), new Rectangle (0, heightt, (int)width + 5, 10), Color.White * HudOpacity, 0f, Vector2.Zero, 4f * energySize, SpriteEffects.None, 1f);
 				yPos += 40;
 				xPos += 4;
 				// The flower is drawn at its own screen position, which the resurrection tweens
@@ -472,7 +472,7 @@ namespace BlossomTales2 {
 				if (Game1.player.Keys_Gold > 0) {
 					yPos += 24;
 					for (i = 0; i < Game1.player.Keys_Gold; i++) {
-						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 ((float)(xPos + i * 64), (float)yPos), new Rectangle (800, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16, 16), 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + i * 64, yPos), new Rectangle (800, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16, 16), 4f, SpriteEffects.None, 1f);
 					}
 					yPos += 24;
 				}
@@ -533,14 +533,14 @@ namespace BlossomTales2 {
 					}
 					// Two overlapping rectangles make a box with notched corners. One is taller,
 					// and the other is 8 px wider and shorter.
-					spriteBatch.Draw (Game1.square, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(88 + (int)thingae.xOffset), (float)(yPos + (int)thingae.yPosition)), new Rectangle (0, 0, length, 40), new Color (84, 51, 23) * GoldOpacity * thingae.alpha, 0f, new Vector2 (24, 20), 1f, SpriteEffects.None, 1f);
-					spriteBatch.Draw (Game1.square, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(88 + (int)thingae.xOffset), (float)(yPos + (int)thingae.yPosition)), new Rectangle (0, 0, length + 8, 32), new Color (84, 51, 23) * GoldOpacity * thingae.alpha, 0f, new Vector2 (28, 16), 1f, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.square, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (88 + (int)thingae.xOffset, yPos + (int)thingae.yPosition), new Rectangle (0, 0, length, 40), new Color (84, 51, 23) * GoldOpacity * thingae.alpha, 0f, new Vector2 (24, 20), 1f, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.square, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (88 + (int)thingae.xOffset, yPos + (int)thingae.yPosition), new Rectangle (0, 0, length + 8, 32), new Color (84, 51, 23) * GoldOpacity * thingae.alpha, 0f, new Vector2 (28, 16), 1f, SpriteEffects.None, 1f);
 					if (Game1.Language == Game1.Languages.English) {
-						spriteBatch.DrawString (Game1.font0b, text, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(thingae.extraWidth + 56 + 40 + (int)thingae.xOffset), (float)(yPos + (int)thingae.yPosition - 15)), Color.White * GoldOpacity * thingae.alpha, 0f, Vector2.Zero, 2f, SpriteEffects.None, 1f);
+						spriteBatch.DrawString (Game1.font0b, text, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (thingae.extraWidth + 56 + 40 + (int)thingae.xOffset, yPos + (int)thingae.yPosition - 15), Color.White * GoldOpacity * thingae.alpha, 0f, Vector2.Zero, 2f, SpriteEffects.None, 1f);
 					} else if (Game1.Language == Game1.Languages.Japanese) {
-						spriteBatch.DrawString (Game1.fontPS18, text, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(thingae.extraWidth + 56 + 40 + (int)thingae.xOffset), (float)(yPos + (int)thingae.yPosition - heightEye)), Color.White * GoldOpacity * thingae.alpha, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						spriteBatch.DrawString (Game1.fontPS18, text, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (thingae.extraWidth + 56 + 40 + (int)thingae.xOffset, yPos + (int)thingae.yPosition - heightEye), Color.White * GoldOpacity * thingae.alpha, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					} else {
-						spriteBatch.DrawString (Game1.fontPS12, text, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(thingae.extraWidth + 56 + 40 + (int)thingae.xOffset), (float)(yPos + (int)thingae.yPosition - 14 + 8)), Color.White * GoldOpacity * thingae.alpha, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						spriteBatch.DrawString (Game1.fontPS12, text, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (thingae.extraWidth + 56 + 40 + (int)thingae.xOffset, yPos + (int)thingae.yPosition - 14 + 8), Color.White * GoldOpacity * thingae.alpha, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 					float scalyy = 4f;
 					// Item 0 uses a smaller icon scale.
@@ -549,7 +549,7 @@ namespace BlossomTales2 {
 					}
 					// Item icons are in one sprite row, each 20 px wide, and are found by the enum
 					// value.
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(64 + (int)thingae.xOffset), (float)(yPos + (int)thingae.yPosition)), new Rectangle ((int)(thingae.thing) * 20, 624, 20, 20), Color.White * GoldOpacity * thingae.alpha, 0f, new Vector2 (10), scalyy, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (64 + (int)thingae.xOffset, yPos + (int)thingae.yPosition), new Rectangle ((int)(thingae.thing) * 20, 624, 20, 20), Color.White * GoldOpacity * thingae.alpha, 0f, new Vector2 (10), scalyy, SpriteEffects.None, 1f);
 				}
 				int xx = Game1.ScreenWidth - 308;
 				int yNormal = 24;
@@ -565,9 +565,9 @@ namespace BlossomTales2 {
 				yNormal2 = 24 + 16;
 				xx3 = Game1.ScreenWidth - 120;
 				yNormal3 = 24 + 16;
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)xx, (float)yNormal), new Rectangle (400, 128, 18, 18), Color.White * 1f * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)xx2, (float)yNormal2), new Rectangle (400, 128, 18, 18), Color.White * 1f * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)xx3, (float)yNormal3), new Rectangle (400, 128, 18, 18), Color.White * 1f * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx, yNormal), new Rectangle (400, 128, 18, 18), Color.White * 1f * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx2, yNormal2), new Rectangle (400, 128, 18, 18), Color.White * 1f * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx3, yNormal3), new Rectangle (400, 128, 18, 18), Color.White * 1f * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 				// The first flag that is set chooses the action icon, in the order written. Riding
 				// the horse overrides all of them. -1 shows the sword icon instead.
 				int signPos = -1;
@@ -614,7 +614,7 @@ namespace BlossomTales2 {
 				if (signPos != -1) {
 					// The action icon is hidden once the sword pull has gone past 300.
 					if (Game1.player.pullingSwordTimerTimer <= 300) {
-						spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx + 36), (float)(yNormal + 28)), new Rectangle (signPos * 32, 560, 32, 32), Color.White * 1f * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
+						spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx + 36, yNormal + 28), new Rectangle (signPos * 32, 560, 32, 32), Color.White * 1f * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
 					}
 				} else {
 					int swordAnim = 46;
@@ -624,10 +624,10 @@ namespace BlossomTales2 {
 					if (Game1.player.SwordLevel == 3) {
 						swordAnim = 52;
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx + 36), (float)(yNormal + 28)), new Rectangle (swordAnim * 32, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx + 36, yNormal + 28), new Rectangle (swordAnim * 32, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
 				}
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx2 + 36), (float)(yNormal2 + 28)), new Rectangle ((int)Game1.player.Ability [0].ListType * 32, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx3 + 36), (float)(yNormal3 + 28)), new Rectangle ((int)Game1.player.Ability [1].ListType * 32, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx2 + 36, yNormal2 + 28), new Rectangle ((int)Game1.player.Ability [0].ListType * 32, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx3 + 36, yNormal3 + 28), new Rectangle ((int)Game1.player.Ability [1].ListType * 32, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16), 4f, SpriteEffects.None, 1f);
 				if (Input.UsingController) {
 					int buttonNum = 0;
 					// Controller glyphs are 11 px apart in the sheet, in the order A, B, X, Y.
@@ -641,7 +641,7 @@ namespace BlossomTales2 {
 					} else if (Input.A_Button == Microsoft.Xna.Framework.Input.Buttons.Y) {
 						buttonNum = 33;
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx + 42), (float)(yNormal + 41)), new Rectangle (buttonNum, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White * HudOpacity, 0f, Vector2.Zero, 3f, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx + 42, yNormal + 41), new Rectangle (buttonNum, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White * HudOpacity, 0f, Vector2.Zero, 3f, SpriteEffects.None, 1f);
 					if (Input.B_Button == Microsoft.Xna.Framework.Input.Buttons.A) {
 						buttonNum = 0;
 					} else if (Input.B_Button == Microsoft.Xna.Framework.Input.Buttons.B) {
@@ -651,7 +651,7 @@ namespace BlossomTales2 {
 					} else if (Input.B_Button == Microsoft.Xna.Framework.Input.Buttons.Y) {
 						buttonNum = 33;
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx2 + 42), (float)(yNormal2 + 41)), new Rectangle (buttonNum, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White * HudOpacity, 0f, Vector2.Zero, 3f, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx2 + 42, yNormal2 + 41), new Rectangle (buttonNum, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White * HudOpacity, 0f, Vector2.Zero, 3f, SpriteEffects.None, 1f);
 					if (Input.C_Button == Microsoft.Xna.Framework.Input.Buttons.A) {
 						buttonNum = 0;
 					} else if (Input.C_Button == Microsoft.Xna.Framework.Input.Buttons.B) {
@@ -661,7 +661,7 @@ namespace BlossomTales2 {
 					} else if (Input.C_Button == Microsoft.Xna.Framework.Input.Buttons.Y) {
 						buttonNum = 33;
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx3 + 42), (float)(yNormal3 + 41)), new Rectangle (buttonNum, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White * HudOpacity, 0f, Vector2.Zero, 3f, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx3 + 42, yNormal3 + 41), new Rectangle (buttonNum, 672 + Game1.ControllerButtonRow * 16, 11, 12), Color.White * HudOpacity, 0f, Vector2.Zero, 3f, SpriteEffects.None, 1f);
 				} else {
 					string keyA = Game1.KeyName (Input.A_Key.ToString ());
 					// The key cap only has room for one character, so longer key names are cut to
@@ -669,20 +669,20 @@ namespace BlossomTales2 {
 					if (keyA.Length > 1) {
 						keyA = keyA.Substring (0, 1);
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx + 28 + 8), (float)(yNormal + 20 + 20)), new Rectangle (464, 101, 11, 11), Color.White * HudOpacity, 0f, new Vector2 (0), 4f, SpriteEffects.None, 1f);
-					spriteBatch.DrawString (Game1.font0b, Game1.KeyName (keyA), new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx + 28 + 30), (float)(yNormal + 20 + 46)), Color.Black * HudOpacity, 0f, Game1.font0b.MeasureString (keyA) / 2, 2f, SpriteEffects.None, 0f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx + 28 + 8, yNormal + 20 + 20), new Rectangle (464, 101, 11, 11), Color.White * HudOpacity, 0f, new Vector2 (0), 4f, SpriteEffects.None, 1f);
+					spriteBatch.DrawString (Game1.font0b, Game1.KeyName (keyA), new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx + 28 + 30, yNormal + 20 + 46), Color.Black * HudOpacity, 0f, Game1.font0b.MeasureString (keyA) / 2, 2f, SpriteEffects.None, 0f);
 					string keyB = Game1.KeyName (Input.B_Key.ToString ());
 					if (keyB.Length > 1) {
 						keyB = keyB.Substring (0, 1);
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx2 + 28 + 8), (float)(yNormal2 + 20 + 20)), new Rectangle (464, 101, 11, 11), Color.White * HudOpacity, 0f, new Vector2 (0), 4f, SpriteEffects.None, 1f);
-					spriteBatch.DrawString (Game1.font0b, Game1.KeyName (keyB), new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx2 + 28 + 30), (float)(yNormal2 + 20 + 46)), Color.Black * HudOpacity, 0f, Game1.font0b.MeasureString (keyB) / 2, 2f, SpriteEffects.None, 0f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx2 + 28 + 8, yNormal2 + 20 + 20), new Rectangle (464, 101, 11, 11), Color.White * HudOpacity, 0f, new Vector2 (0), 4f, SpriteEffects.None, 1f);
+					spriteBatch.DrawString (Game1.font0b, Game1.KeyName (keyB), new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx2 + 28 + 30, yNormal2 + 20 + 46), Color.Black * HudOpacity, 0f, Game1.font0b.MeasureString (keyB) / 2, 2f, SpriteEffects.None, 0f);
 					string keyC = Game1.KeyName (Input.C_Key.ToString ());
 					if (keyC.Length > 1) {
 						keyC = keyC.Substring (0, 1);
 					}
-					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx3 + 28 + 8), (float)(yNormal3 + 20 + 20)), new Rectangle (464, 101, 11, 11), Color.White * HudOpacity, 0f, new Vector2 (0), 4f, SpriteEffects.None, 1f);
-					spriteBatch.DrawString (Game1.font0b, Game1.KeyName (keyC), new Vector2 ((float)((int)scrollPos.X), (float)((int)scrollPos.Y)) + new Vector2 ((float)(xx3 + 28 + 30), (float)(yNormal3 + 20 + 46)), Color.Black * HudOpacity, 0f, Game1.font0b.MeasureString (keyC) / 2, 2f, SpriteEffects.None, 0f);
+					spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx3 + 28 + 8, yNormal3 + 20 + 20), new Rectangle (464, 101, 11, 11), Color.White * HudOpacity, 0f, new Vector2 (0), 4f, SpriteEffects.None, 1f);
+					spriteBatch.DrawString (Game1.font0b, Game1.KeyName (keyC), new Vector2 ((int)scrollPos.X, (int)scrollPos.Y) + new Vector2 (xx3 + 28 + 30, yNormal3 + 20 + 46), Color.Black * HudOpacity, 0f, Game1.font0b.MeasureString (keyC) / 2, 2f, SpriteEffects.None, 0f);
 				}
 				// Each note value chooses both the sprite column (11 px per value) and the height
 				// on the staff (32 px per value). Notes are 60 px apart.

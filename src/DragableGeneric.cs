@@ -75,39 +75,39 @@ namespace BlossomTales2
                     // The target's Y pairs with Position.Z, so the direction vector is built as
                     // (dX, dZ).
                     float angle = VectorToAngle(new Vector2(this.MoveToPosition.X - this.Position.X, this.MoveToPosition.Y - this.Position.Z));
-                    Vector2 vector = AngleToVector(angle) * 1f;
+                    Vector2 step = AngleToVector(angle) * 1f;
                     // X and Z are stepped separately, each followed by its own overlap test, so
                     // the player is shoved out along the axis that just caused the overlap.
                     // Testing once after both moves could not tell which axis to push along.
-                    this.Position.X += vector.X;
-                    Rectangle rectangle4 = this.GetRectangle();
-                    Rectangle rectangle = Game1.player.GetRectangle();
-                    if (rectangle4.Intersects(rectangle))
+                    this.Position.X += step.X;
+                    Rectangle blockRect = this.GetRectangle();
+                    Rectangle playerRect = Game1.player.GetRectangle();
+                    if (blockRect.Intersects(playerRect))
                     {
                         // The player goes to the side they are already on, with their own
                         // half-width (Size.X * 2) added past the block's edge so the two boxes no
                         // longer touch.
                         if (Game1.player.Position.X > this.Position.X)
                         {
-                            Game1.player.Position.X = rectangle4.Right + Game1.player.Size.X*2f;
+                            Game1.player.Position.X = blockRect.Right + Game1.player.Size.X*2f;
                         }
                         else
                         {
-                            Game1.player.Position.X = rectangle4.Left - Game1.player.Size.X*2f;
+                            Game1.player.Position.X = blockRect.Left - Game1.player.Size.X*2f;
                         }
                     }
-                    this.Position.Z += vector.Y;
-                    rectangle4 = this.GetRectangle();
-                    rectangle = Game1.player.GetRectangle();
-                    if (rectangle4.Intersects(rectangle))
+                    this.Position.Z += step.Y;
+                    blockRect = this.GetRectangle();
+                    playerRect = Game1.player.GetRectangle();
+                    if (blockRect.Intersects(playerRect))
                     {
                         if (Game1.player.Position.Z > this.Position.Z)
                         {
-                            Game1.player.Position.Z = rectangle4.Bottom + Game1.player.Size.Z*2f;
+                            Game1.player.Position.Z = blockRect.Bottom + Game1.player.Size.Z*2f;
                         }
                         else
                         {
-                            Game1.player.Position.Z = rectangle4.Top - Game1.player.Size.Z*2f;
+                            Game1.player.Position.Z = blockRect.Top - Game1.player.Size.Z*2f;
                         }
                     }
                 }
@@ -116,31 +116,31 @@ namespace BlossomTales2
                     // Final snap, with the same per-axis player shove as the gliding step, because
                     // the snap can move the block up to 1 unit into the player.
                     this.Position.X = this.MoveToPosition.X;
-                    Rectangle rectangle5 = this.GetRectangle();
-                    Rectangle rectangle2 = Game1.player.GetRectangle();
-                    if (rectangle5.Intersects(rectangle2))
+                    Rectangle blockRect = this.GetRectangle();
+                    Rectangle playerRect = Game1.player.GetRectangle();
+                    if (blockRect.Intersects(playerRect))
                     {
                         if (Game1.player.Position.X > this.Position.X)
                         {
-                            Game1.player.Position.X = rectangle5.Right + Game1.player.Size.X * 2f;
+                            Game1.player.Position.X = blockRect.Right + Game1.player.Size.X * 2f;
                         }
                         else
                         {
-                            Game1.player.Position.X = rectangle5.Left - Game1.player.Size.X * 2f;
+                            Game1.player.Position.X = blockRect.Left - Game1.player.Size.X * 2f;
                         }
                     }
                     this.Position.Z = this.MoveToPosition.Y;
-                    rectangle5 = this.GetRectangle();
-                    rectangle2 = Game1.player.GetRectangle();
-                    if (rectangle5.Intersects(rectangle2))
+                    blockRect = this.GetRectangle();
+                    playerRect = Game1.player.GetRectangle();
+                    if (blockRect.Intersects(playerRect))
                     {
                         if (Game1.player.Position.Z > this.Position.Z)
                         {
-                            Game1.player.Position.Z = rectangle5.Bottom + Game1.player.Size.Z * 2f;
+                            Game1.player.Position.Z = blockRect.Bottom + Game1.player.Size.Z * 2f;
                         }
                         else
                         {
-                            Game1.player.Position.Z = rectangle5.Top - Game1.player.Size.Z * 2f;
+                            Game1.player.Position.Z = blockRect.Top - Game1.player.Size.Z * 2f;
                         }
                     }
                     // Set only after the snap, so a locked block always sits exactly on
@@ -230,40 +230,40 @@ namespace BlossomTales2
         /// </summary>
         public override void CollisionX()
         {
-            int length = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            int num2 = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
             // Scans a 3x3 tile window around the block's tile: one tile before it and up to two
             // after it, exclusive. For example, X = 200 gives tile 3, so columns 2 to 4 are
             // scanned.
-            int num3 = (int)(this.Position.X / 64f) - 1;
-            int num4 = (int)(this.Position.X / 64f) + 2;
-            int num5 = (int)(this.Position.Z / 64f) - 1;
-            int num6 = (int)(this.Position.Z / 64f) + 2;
+            int startColumn = (int)(this.Position.X / 64f) - 1;
+            int endColumn = (int)(this.Position.X / 64f) + 2;
+            int startRow = (int)(this.Position.Z / 64f) - 1;
+            int endRow = (int)(this.Position.Z / 64f) + 2;
             // The bounds are clamped to the grid. The upper bounds are exclusive, so clamping them
             // to GetLength keeps the last row and column in range.
-            if (num3 < 0)
+            if (startColumn < 0)
             {
-                num3 = 0;
+                startColumn = 0;
             }
-            if (num4 > num2)
+            if (endColumn > columns)
             {
-                num4 = num2;
+                endColumn = columns;
             }
-            if (num5 < 0)
+            if (startRow < 0)
             {
-                num5 = 0;
+                startRow = 0;
             }
-            if (num6 > length)
+            if (endRow > rows)
             {
-                num6 = length;
+                endRow = rows;
             }
 
-            Rectangle rectangle2;
-            Rectangle rectangle = this.GetRectangle();
+            Rectangle solidRect;
+            Rectangle blockRect = this.GetRectangle();
             // Grid_Collision is indexed [row, column], with i as the Z tile and j as the X tile.
-            for (int i = num5; i < num6; i++)
+            for (int i = startRow; i < endRow; i++)
             {
-                for (int j = num3; j < num4; j++)
+                for (int j = startColumn; j < endColumn; j++)
                 {
                     // Zero is empty. Codes from CollisionInts are tested first as full tiles, and
                     // after that 2 to 9 are partial shapes: 2 is the top half, 3 the right half, 4
@@ -273,12 +273,12 @@ namespace BlossomTales2
                     {
                         if (this.CollisionInts.Contains<int>(Game1.CurrentLevel.Grid_Collision[i, j]))
                         {
-                            // The rectangle for this tile is fixed once at the start (line 201)
-                            // and is not refreshed after a push. A block pushed out of one tile
+                            // The block's rectangle is taken once before the scan and is not
+                            // refreshed after a push. A block pushed out of one tile
                             // can therefore still be tested against its old spot for the rest of
                             // the scan.
-                            rectangle2 = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x40);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x40);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 // The side is chosen by comparing the block center to the center
                                 // of the solid shape. The block is then placed its half-width (32)
@@ -298,8 +298,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 2)
                         {
-                            rectangle2 = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x20);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.X > ((j * 0x40) + 0x20))
                                 {
@@ -315,8 +315,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 3)
                         {
-                            rectangle2 = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x40);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x40);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 // The right-half shapes (3, 7, 8) span 32 to 64 within the tile,
                                 // so their center is at +48 and the near edge is at +32.
@@ -334,8 +334,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                         {
-                            rectangle2 = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x40, 0x20);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x40, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.X > ((j * 0x40) + 0x20))
                                 {
@@ -351,8 +351,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 5)
                         {
-                            rectangle2 = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x40);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x40);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 // The left-half shapes (5, 6, 9) span 0 to 32 within the tile, so
                                 // their center is at +16 and the far edge is at +32.
@@ -370,8 +370,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 6)
                         {
-                            rectangle2 = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x20);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.X > ((j * 0x40) + 0x10))
                                 {
@@ -387,8 +387,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                         {
-                            rectangle2 = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x20);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.X > ((j * 0x40) + 0x30))
                                 {
@@ -404,8 +404,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                         {
-                            rectangle2 = new Rectangle((j * 0x40) + 0x20, (i * 0x40) + 0x20, 0x20, 0x20);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle((j * 0x40) + 0x20, (i * 0x40) + 0x20, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.X > ((j * 0x40) + 0x30))
                                 {
@@ -421,8 +421,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                         {
-                            rectangle2 = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x20, 0x20);
-                            if (rectangle.Intersects(rectangle2))
+                            solidRect = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.X > ((j * 0x40) + 0x10))
                                 {
@@ -439,20 +439,20 @@ namespace BlossomTales2
                     }
                 }
             }
-            rectangle = this.GetRectangle();
+            blockRect = this.GetRectangle();
             // Coll_Anims are extra solid rectangles in world units, resolved the same way by their
             // own center.
-            foreach (Rectangle rectangle3 in Game1.CurrentLevel.Coll_Anims)
+            foreach (Rectangle animRect in Game1.CurrentLevel.Coll_Anims)
             {
-                if (rectangle3.Intersects(rectangle))
+                if (animRect.Intersects(blockRect))
                 {
-                    if (this.Position.X > (rectangle3.X + (rectangle3.Width / 2)))
+                    if (this.Position.X > (animRect.X + (animRect.Width / 2)))
                     {
-                        this.Position.X = rectangle3.Right + (this.Size.X * 2f);
+                        this.Position.X = animRect.Right + (this.Size.X * 2f);
                     }
                     else
                     {
-                        this.Position.X = rectangle3.X - (this.Size.X * 2f);
+                        this.Position.X = animRect.X - (this.Size.X * 2f);
                     }
                     // After the block is stopped, the player is set flush against the block on the
                     // side facing their Direction. This keeps the pushing player from walking into
@@ -476,43 +476,43 @@ namespace BlossomTales2
                     }
                 }
             }
-            rectangle = this.GetRectangle();
-            foreach (LevelObject obj2 in Game1.CurrentLevel.LevelObjects)
+            blockRect = this.GetRectangle();
+            foreach (LevelObject other in Game1.CurrentLevel.LevelObjects)
             {
                 // This considers every object that blocks enemies, plus RaisingWall and
                 // CuttableGeneric even when they are not Enemy_Collidable. SwitchHit objects and
                 // the block itself never block it.
-                if (((obj2.Enemy_Collidable || (obj2 is RaisingWall)) || (obj2 is CuttableGeneric)) && ((obj2 != this) && !(obj2 is SwitchHit)))
+                if (((other.Enemy_Collidable || (other is RaisingWall)) || (other is CuttableGeneric)) && ((other != this) && !(other is SwitchHit)))
                 {
                     // Doors with Velocity.Y of 3 or 4 are passed through, and chests of either
                     // size never stop the block.
-                    if ((!(obj2 is Door) || ((obj2.Velocity.Y != 3f) && (obj2.Velocity.Y != 4f))) && (!(obj2 is Chest) && !(obj2 is Chest_Small)))
+                    if ((!(other is Door) || ((other.Velocity.Y != 3f) && (other.Velocity.Y != 4f))) && (!(other is Chest) && !(other is Chest_Small)))
                     {
-                        rectangle2 = obj2.GetRectangle();
-                        if (rectangle2.Intersects(rectangle))
+                        solidRect = other.GetRectangle();
+                        if (solidRect.Intersects(blockRect))
                         {
                             // A TwoDimentional object's box runs from Position to Position + Size
                             // * 4, so it is anchored at its corner. Other objects are centered on
                             // Position with half-extent Size * 2. The block is placed flush
                             // against whichever of these edges applies.
-                            if (obj2.TwoDimentional)
+                            if (other.TwoDimentional)
                             {
-                                if (this.Position.X > obj2.Position.X)
+                                if (this.Position.X > other.Position.X)
                                 {
-                                    this.Position.X = (obj2.Position.X + (obj2.Size.X * 4f)) + (this.Size.X * 2f);
+                                    this.Position.X = (other.Position.X + (other.Size.X * 4f)) + (this.Size.X * 2f);
                                 }
                                 else
                                 {
-                                    this.Position.X = (obj2.Position.X - (this.Size.X * 2f));
+                                    this.Position.X = (other.Position.X - (this.Size.X * 2f));
                                 }
                             }
-                            else if (this.Position.X > obj2.Position.X)
+                            else if (this.Position.X > other.Position.X)
                             {
-                                this.Position.X = (obj2.Position.X + (obj2.Size.X * 2f)) + (this.Size.X * 2f);
+                                this.Position.X = (other.Position.X + (other.Size.X * 2f)) + (this.Size.X * 2f);
                             }
                             else
                             {
-                                this.Position.X = (obj2.Position.X - (obj2.Size.X * 2f)) - (this.Size.X * 2f);
+                                this.Position.X = (other.Position.X - (other.Size.X * 2f)) - (this.Size.X * 2f);
                             }
                             if (Game1.player.Direction == 1)
                             {
@@ -542,41 +542,41 @@ namespace BlossomTales2
         /// </summary>
         public override void CollisionZ()
         {
-            int length = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            int num2 = Game1.CurrentLevel.Grid_Collision.GetLength(1);
-            int num3 = (int)(this.Position.X / 64f) - 1;
-            int num4 = (int)(this.Position.X / 64f) + 2;
-            int num5 = (int)(this.Position.Z / 64f) - 1;
-            int num6 = (int)(this.Position.Z / 64f) + 2;
-            if (num3 < 0)
+            int rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            int columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            int startColumn = (int)(this.Position.X / 64f) - 1;
+            int endColumn = (int)(this.Position.X / 64f) + 2;
+            int startRow = (int)(this.Position.Z / 64f) - 1;
+            int endRow = (int)(this.Position.Z / 64f) + 2;
+            if (startColumn < 0)
             {
-                num3 = 0;
+                startColumn = 0;
             }
-            if (num4 > num2)
+            if (endColumn > columns)
             {
-                num4 = num2;
+                endColumn = columns;
             }
-            if (num5 < 0)
+            if (startRow < 0)
             {
-                num5 = 0;
+                startRow = 0;
             }
-            if (num6 > length)
+            if (endRow > rows)
             {
-                num6 = length;
+                endRow = rows;
             }
 
-            Rectangle rectangle;
-            Rectangle rectangle2 = this.GetRectangle();
-            for (int i = num5; i < num6; i++)
+            Rectangle solidRect;
+            Rectangle blockRect = this.GetRectangle();
+            for (int i = startRow; i < endRow; i++)
             {
-                for (int j = num3; j < num4; j++)
+                for (int j = startColumn; j < endColumn; j++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] > 0)
                     {
                         if (this.CollisionInts.Contains<int>(Game1.CurrentLevel.Grid_Collision[i, j]))
                         {
-                            rectangle = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x40);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x40);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 Console.WriteLine("hitting drag obj collision");
                                 // For full-height shapes (full, 3, 5), the split is at +32 and the
@@ -595,8 +595,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 2)
                         {
-                            rectangle = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x20);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x40, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 // Top-half shapes (2, 6, 7) span Z 0 to 32, so the split is at +16
                                 // and the lower face is at +32.
@@ -614,8 +614,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 3)
                         {
-                            rectangle = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x40);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x40);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.Z > ((i * 0x40) + 0x20))
                                 {
@@ -631,8 +631,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                         {
-                            rectangle = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x40, 0x20);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x40, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 // Bottom-half shapes (4, 8, 9) span Z 32 to 64, so the split is at
                                 // +48 and the upper face is at +32.
@@ -650,8 +650,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 5)
                         {
-                            rectangle = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x40);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x40);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.Z > ((i * 0x40) + 0x20))
                                 {
@@ -667,8 +667,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 6)
                         {
-                            rectangle = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x20);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle(j * 0x40, i * 0x40, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.Z > ((i * 0x40) + 0x10))
                                 {
@@ -684,8 +684,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                         {
-                            rectangle = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x20);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle((j * 0x40) + 0x20, i * 0x40, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.Z > ((i * 0x40) + 0x10))
                                 {
@@ -701,8 +701,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                         {
-                            rectangle = new Rectangle((j * 0x40) + 0x20, (i * 0x40) + 0x20, 0x20, 0x20);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle((j * 0x40) + 0x20, (i * 0x40) + 0x20, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.Z > ((i * 0x40) + 0x30))
                                 {
@@ -718,8 +718,8 @@ namespace BlossomTales2
                         }
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                         {
-                            rectangle = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x20, 0x20);
-                            if (rectangle2.Intersects(rectangle))
+                            solidRect = new Rectangle(j * 0x40, (i * 0x40) + 0x20, 0x20, 0x20);
+                            if (blockRect.Intersects(solidRect))
                             {
                                 if (this.Position.Z > ((i * 0x40) + 0x30))
                                 {
@@ -736,20 +736,20 @@ namespace BlossomTales2
                     }
                 }
             }
-            rectangle2 = this.GetRectangle();
-            foreach (Rectangle rectangle3 in Game1.CurrentLevel.Coll_Anims)
+            blockRect = this.GetRectangle();
+            foreach (Rectangle animRect in Game1.CurrentLevel.Coll_Anims)
             {
-                if (rectangle3.Intersects(rectangle2))
+                if (animRect.Intersects(blockRect))
                 {
                     // As in CollisionX, but split at the rectangle's vertical middle. Afterwards
                     // the player is again placed flush against the block by Direction.
-                    if (this.Position.Z > (rectangle3.Y + (rectangle3.Height / 2)))
+                    if (this.Position.Z > (animRect.Y + (animRect.Height / 2)))
                     {
-                        this.Position.Z = rectangle3.Bottom + (this.Size.Z * 2f);
+                        this.Position.Z = animRect.Bottom + (this.Size.Z * 2f);
                     }
                     else
                     {
-                        this.Position.Z = rectangle3.Y - (this.Size.Z * 2f);
+                        this.Position.Z = animRect.Y - (this.Size.Z * 2f);
                     }
                     if (Game1.player.Direction == 1)
                     {
@@ -769,37 +769,37 @@ namespace BlossomTales2
                     }
                 }
             }
-            rectangle2 = this.GetRectangle();
-            foreach (LevelObject obj2 in Game1.CurrentLevel.LevelObjects)
+            blockRect = this.GetRectangle();
+            foreach (LevelObject other in Game1.CurrentLevel.LevelObjects)
             {
-                if (((obj2.Enemy_Collidable || (obj2 is RaisingWall)) || (obj2 is CuttableGeneric)) && ((obj2 != this) && !(obj2 is SwitchHit)))
+                if (((other.Enemy_Collidable || (other is RaisingWall)) || (other is CuttableGeneric)) && ((other != this) && !(other is SwitchHit)))
                 {
-                    if ((!(obj2 is Door) || ((obj2.Velocity.Y != 3f) && (obj2.Velocity.Y != 4f))) && (!(obj2 is Chest) && !(obj2 is Chest_Small)))
+                    if ((!(other is Door) || ((other.Velocity.Y != 3f) && (other.Velocity.Y != 4f))) && (!(other is Chest) && !(other is Chest_Small)))
                     {
-                        rectangle = obj2.GetRectangle();
-                        if (rectangle.Intersects(rectangle2))
+                        solidRect = other.GetRectangle();
+                        if (solidRect.Intersects(blockRect))
                         {
                             // A TwoDimentional object extends Size.Z * 4 below its Position.Z, and
                             // other objects extend Size.Z * 2 each way. The block is placed its
                             // own half-depth (Size.Z * 2) beyond that edge.
-                            if (obj2.TwoDimentional)
+                            if (other.TwoDimentional)
                             {
-                                if (this.Position.Z > obj2.Position.Z)
+                                if (this.Position.Z > other.Position.Z)
                                 {
-                                    this.Position.Z = (obj2.Position.Z + (obj2.Size.Z * 4f)) + (this.Size.Z * 2f);
+                                    this.Position.Z = (other.Position.Z + (other.Size.Z * 4f)) + (this.Size.Z * 2f);
                                 }
                                 else
                                 {
-                                    this.Position.Z = (obj2.Position.Z - (this.Size.Z * 2f)) + 0f;
+                                    this.Position.Z = (other.Position.Z - (this.Size.Z * 2f)) + 0f;
                                 }
                             }
-                            else if (this.Position.Z > obj2.Position.Z)
+                            else if (this.Position.Z > other.Position.Z)
                             {
-                                this.Position.Z = (obj2.Position.Z + (obj2.Size.Z * 2f)) + (this.Size.Z * 2f) + 0f;
+                                this.Position.Z = (other.Position.Z + (other.Size.Z * 2f)) + (this.Size.Z * 2f) + 0f;
                             }
                             else
                             {
-                                this.Position.Z = (obj2.Position.Z - (obj2.Size.Z * 2f)) - (this.Size.Z * 2f);
+                                this.Position.Z = (other.Position.Z - (other.Size.Z * 2f)) - (this.Size.Z * 2f);
                             }
                             if (Game1.player.Direction == 1)
                             {

@@ -54,7 +54,7 @@ namespace BlossomTales2
                 Die();
                 // Damage is applied even on a block. A block only skips setting DamageTimer below.
                 Game1.player.DamageMe(Position, 0, 5f, false);
-                var flag = false;
+                var blocked = false;
                 // A block needs a "Shield_" animation and a Direction that faces into the arrow's
                 // travel. Direction 2 with X < -1, 4 with X > 1, and 1 with Z > 1 count as blocks.
                 // Nothing blocks an arrow moving in -Z.
@@ -62,18 +62,18 @@ namespace BlossomTales2
                 {
                     if (Game1.player.Direction == 2 && Velocity.X < -1f)
                     {
-                        flag = true;
+                        blocked = true;
                     }
                     if (Game1.player.Direction == 4 && Velocity.X > 1f)
                     {
-                        flag = true;
+                        blocked = true;
                     }
                     if (Game1.player.Direction == 1 && Velocity.Z > 1f)
                     {
-                        flag = true;
+                        blocked = true;
                     }
                     // Blocks are counted only while the tent shield cutscene controller is active.
-                    if (flag && Game1.CutSceneController != null && Game1.CutSceneController is CS_Tent_Shield)
+                    if (blocked && Game1.CutSceneController != null && Game1.CutSceneController is CS_Tent_Shield)
                     {
                         var cutsceneController = (CS_Tent_Shield)Game1.CutSceneController;
                         cutsceneController.Total_Blocked++;
@@ -81,7 +81,7 @@ namespace BlossomTales2
                 }
                 // An unblocked hit sets DamageTimer to 700. A blocked hit leaves the timer as
                 // DamageMe set it.
-                if (!flag)
+                if (!blocked)
                 {
                     Game1.player.DamageTimer = 700;
                 }
@@ -132,33 +132,33 @@ namespace BlossomTales2
         /// </summary>
         public override void CollisionX()
         {
-            var num = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            var num2 = Game1.CurrentLevel.Grid_Collision.GetLength(1);
-            var num3 = (int)(Position.X / 64f) - 1;
-            var num4 = (int)(Position.X / 64f) + 2;
-            var num5 = (int)(Position.Z / 64f) - 1;
-            var num6 = (int)(Position.Z / 64f) + 2;
-            if (num3 < 0)
+            var rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            var columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            var startColumn = (int)(Position.X / 64f) - 1;
+            var endColumn = (int)(Position.X / 64f) + 2;
+            var startRow = (int)(Position.Z / 64f) - 1;
+            var endRow = (int)(Position.Z / 64f) + 2;
+            if (startColumn < 0)
             {
-                num3 = 0;
+                startColumn = 0;
             }
-            if (num4 > num2)
+            if (endColumn > columns)
             {
-                num4 = num2;
+                endColumn = columns;
             }
-            if (num5 < 0)
+            if (startRow < 0)
             {
-                num5 = 0;
+                startRow = 0;
             }
-            if (num6 > num)
+            if (endRow > rows)
             {
-                num6 = num;
+                endRow = rows;
             }
             // The probe box is 8×8 and centred on the position. It is larger than the 4×4 Size.
             var enemyRectangle = new Rectangle((int)Position.X - 4, (int)Position.Z - 4, 8, 8);
-            for (var i = num5; i < num6; i++)
+            for (var i = startRow; i < endRow; i++)
             {
-                for (var j = num3; j < num4; j++)
+                for (var j = startColumn; j < endColumn; j++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] <= 0)
                     {
@@ -170,8 +170,8 @@ namespace BlossomTales2
                     // branch snaps X to whichever side of that shape is nearer its centre.
                     if (Game1.CurrentLevel.Grid_Collision[i, j] == 1)
                     {
-                        var rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                        if (!enemyRectangle.Intersects(rectangle))
+                        var cellRect = new Rectangle(j * 64, i * 64, 64, 64);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -188,8 +188,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 2)
                     {
-                        var rectangle2 = new Rectangle(j * 64, i * 64, 64, 32);
-                        if (!enemyRectangle.Intersects(rectangle2))
+                        var cellRect = new Rectangle(j * 64, i * 64, 64, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -206,8 +206,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 3)
                     {
-                        var rectangle3 = new Rectangle(j * 64 + 32, i * 64, 32, 64);
-                        if (!enemyRectangle.Intersects(rectangle3))
+                        var cellRect = new Rectangle(j * 64 + 32, i * 64, 32, 64);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -225,8 +225,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                     {
-                        var rectangle4 = new Rectangle(j * 64, i * 64 + 32, 64, 32);
-                        if (!enemyRectangle.Intersects(rectangle4))
+                        var cellRect = new Rectangle(j * 64, i * 64 + 32, 64, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -243,8 +243,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 5)
                     {
-                        var rectangle5 = new Rectangle(j * 64, i * 64, 32, 64);
-                        if (!enemyRectangle.Intersects(rectangle5))
+                        var cellRect = new Rectangle(j * 64, i * 64, 32, 64);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -262,8 +262,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 6)
                     {
-                        var rectangle6 = new Rectangle(j * 64, i * 64, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle6))
+                        var cellRect = new Rectangle(j * 64, i * 64, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -280,8 +280,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                     {
-                        var rectangle7 = new Rectangle(j * 64 + 32, i * 64, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle7))
+                        var cellRect = new Rectangle(j * 64 + 32, i * 64, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -298,8 +298,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                     {
-                        var rectangle8 = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle8))
+                        var cellRect = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -316,8 +316,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                     {
-                        var rectangle9 = new Rectangle(j * 64, i * 64 + 32, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle9))
+                        var cellRect = new Rectangle(j * 64, i * 64 + 32, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -342,32 +342,32 @@ namespace BlossomTales2
         /// </summary>
         public override void CollisionZ()
         {
-            var num = Game1.CurrentLevel.Grid_Collision.GetLength(0);
-            var num2 = Game1.CurrentLevel.Grid_Collision.GetLength(1);
-            var num3 = (int)(Position.X / 64f) - 1;
-            var num4 = (int)(Position.X / 64f) + 2;
-            var num5 = (int)(Position.Z / 64f) - 1;
-            var num6 = (int)(Position.Z / 64f) + 2;
-            if (num3 < 0)
+            var rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
+            var columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
+            var startColumn = (int)(Position.X / 64f) - 1;
+            var endColumn = (int)(Position.X / 64f) + 2;
+            var startRow = (int)(Position.Z / 64f) - 1;
+            var endRow = (int)(Position.Z / 64f) + 2;
+            if (startColumn < 0)
             {
-                num3 = 0;
+                startColumn = 0;
             }
-            if (num4 > num2)
+            if (endColumn > columns)
             {
-                num4 = num2;
+                endColumn = columns;
             }
-            if (num5 < 0)
+            if (startRow < 0)
             {
-                num5 = 0;
+                startRow = 0;
             }
-            if (num6 > num)
+            if (endRow > rows)
             {
-                num6 = num;
+                endRow = rows;
             }
             var enemyRectangle = new Rectangle((int)Position.X - 4, (int)Position.Z - 4, 8, 8);
-            for (var i = num5; i < num6; i++)
+            for (var i = startRow; i < endRow; i++)
             {
-                for (var j = num3; j < num4; j++)
+                for (var j = startColumn; j < endColumn; j++)
                 {
                     if (Game1.CurrentLevel.Grid_Collision[i, j] <= 0)
                     {
@@ -375,8 +375,8 @@ namespace BlossomTales2
                     }
                     if (Game1.CurrentLevel.Grid_Collision[i, j] == 1)
                     {
-                        var rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                        if (!enemyRectangle.Intersects(rectangle))
+                        var cellRect = new Rectangle(j * 64, i * 64, 64, 64);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -397,8 +397,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 2)
                     {
-                        var rectangle2 = new Rectangle(j * 64, i * 64, 64, 32);
-                        if (!enemyRectangle.Intersects(rectangle2))
+                        var cellRect = new Rectangle(j * 64, i * 64, 64, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -416,8 +416,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 3)
                     {
-                        var rectangle3 = new Rectangle(j * 64 + 32, i * 64, 32, 64);
-                        if (!enemyRectangle.Intersects(rectangle3))
+                        var cellRect = new Rectangle(j * 64 + 32, i * 64, 32, 64);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -435,8 +435,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                     {
-                        var rectangle4 = new Rectangle(j * 64, i * 64 + 32, 64, 32);
-                        if (!enemyRectangle.Intersects(rectangle4))
+                        var cellRect = new Rectangle(j * 64, i * 64 + 32, 64, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -454,8 +454,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 5)
                     {
-                        var rectangle5 = new Rectangle(j * 64, i * 64, 32, 64);
-                        if (!enemyRectangle.Intersects(rectangle5))
+                        var cellRect = new Rectangle(j * 64, i * 64, 32, 64);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -473,8 +473,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 6)
                     {
-                        var rectangle6 = new Rectangle(j * 64, i * 64, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle6))
+                        var cellRect = new Rectangle(j * 64, i * 64, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -492,8 +492,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                     {
-                        var rectangle7 = new Rectangle(j * 64 + 32, i * 64, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle7))
+                        var cellRect = new Rectangle(j * 64 + 32, i * 64, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -511,8 +511,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                     {
-                        var rectangle8 = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle8))
+                        var cellRect = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }
@@ -530,8 +530,8 @@ namespace BlossomTales2
                     }
                     else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                     {
-                        var rectangle9 = new Rectangle(j * 64, i * 64 + 32, 32, 32);
-                        if (!enemyRectangle.Intersects(rectangle9))
+                        var cellRect = new Rectangle(j * 64, i * 64 + 32, 32, 32);
+                        if (!enemyRectangle.Intersects(cellRect))
                         {
                             continue;
                         }

@@ -51,29 +51,29 @@ namespace BlossomTales2
             base.Position.X += Game1.RandomNumber.Next(0x10, 0x31);
             base.Position.Z = (((int) base.Position.Z) / 0x40) * 0x40;
             base.Position.Z += Game1.RandomNumber.Next(0x10, 0x31);
-            int num = ((int) base.Position.X) / 0x40;
-            int num2 = ((int) base.Position.Z) / 0x40;
+            int column = ((int) base.Position.X) / 0x40;
+            int row = ((int) base.Position.Z) / 0x40;
             // Border tiles are rejected so the neighbour lookups below stay inside the grid; a
             // frog spawned on the outer ring is removed.
-            if (((num > 0) && (num2 > 0)) && ((num < (Game1.CurrentLevel.Width - 1)) && (num2 < (Game1.CurrentLevel.Height - 1))))
+            if (((column > 0) && (row > 0)) && ((column < (Game1.CurrentLevel.Width - 1)) && (row < (Game1.CurrentLevel.Height - 1))))
             {
                 // On a blocked tile, shift one tile to the first open neighbour in order right,
                 // left, down, up; if all four are blocked the frog is removed.
-                if (Game1.CurrentLevel.Grid_Collision[num2, num] != 0)
+                if (Game1.CurrentLevel.Grid_Collision[row, column] != 0)
                 {
-                    if (Game1.CurrentLevel.Grid_Collision[num2, num + 1] == 0)
+                    if (Game1.CurrentLevel.Grid_Collision[row, column + 1] == 0)
                     {
                         base.Position.X += 64f;
                     }
-                    else if (Game1.CurrentLevel.Grid_Collision[num2, num - 1] == 0)
+                    else if (Game1.CurrentLevel.Grid_Collision[row, column - 1] == 0)
                     {
                         base.Position.X -= 64f;
                     }
-                    else if (Game1.CurrentLevel.Grid_Collision[num2 + 1, num] == 0)
+                    else if (Game1.CurrentLevel.Grid_Collision[row + 1, column] == 0)
                     {
                         base.Position.Z += 64f;
                     }
-                    else if (Game1.CurrentLevel.Grid_Collision[num2 - 1, num] == 0)
+                    else if (Game1.CurrentLevel.Grid_Collision[row - 1, column] == 0)
                     {
                         base.Position.Z -= 64f;
                     }
@@ -106,15 +106,15 @@ namespace BlossomTales2
                     this.animation = Animations.Walk;
                     this.SecondTimer = Game1.RandomNumber.Next(1, 4);
                     // Random heading in about -3.14..3.14 radians, a full circle.
-                    float num = Game1.RandomFloat(-314, 0x13a, 100f);
+                    float heading = Game1.RandomFloat(-314, 0x13a, 100f);
                     // More than 130 units from home, the heading is replaced by one pointing back
                     // toward home, keeping frogs near their spawn.
                     if (Vector2.Distance(new Vector2((int)Position.X, (int)Position.Z), new Vector2(startPosition.X, startPosition.Z)) > 130f)
                     {
-                        num = VectorToAngle(new Vector2(startPosition.X - Position.X, startPosition.Z - Position.Z));
+                        heading = VectorToAngle(new Vector2(startPosition.X - Position.X, startPosition.Z - Position.Z));
                     }
-                    Vector2 vector = AngleToVector(num) * 1.5f;
-                    base.Velocity = new Vector3(vector.X, 0f, vector.Y);
+                    Vector2 direction = AngleToVector(heading) * 1.5f;
+                    base.Velocity = new Vector3(direction.X, 0f, direction.Y);
                 }
             }
             else if (this.animation == Animations.Walk)
@@ -198,11 +198,11 @@ namespace BlossomTales2
                 // happens on landing.
                 if (base.Frame > 7)
                 {
-                    int num2 = ((int)base.Position.X) / 0x40;
-                    int num3 = ((int)base.Position.Z) / 0x40;
+                    int column = ((int)base.Position.X) / 0x40;
+                    int row = ((int)base.Position.Z) / 0x40;
                     // Off the grid the frog is removed rather than indexing outside
                     // Grid_Collision.
-                    if (((num2 > -1) && (num3 > -1)) && ((num2 < Game1.CurrentLevel.Width) && (num3 < Game1.CurrentLevel.Height)))
+                    if (((column > -1) && (row > -1)) && ((column < Game1.CurrentLevel.Width) && (row < Game1.CurrentLevel.Height)))
                     {
                         if (Game1.CurrentLevel.Grid_Collision[((int)base.Position.Z) / 0x40, ((int)base.Position.X) / 0x40] == 0x15)
                         {
@@ -211,8 +211,8 @@ namespace BlossomTales2
                             // spread, plus one ripple.
                             for (int i = 0; i < 20; i++)
                             {
-                                int num5 = Game1.RandomNumber.Next(1, 3);
-                                Game1.Particles.Add(new P_WaterSquare(Position + new Vector3(Game1.RandomNumber.Next(-8, 9), 0f, Game1.RandomNumber.Next(4, 8)), new Vector3(Game1.RandomNumber.Next(-3, 4), Game1.RandomNumber.Next(3, 6), Game1.RandomNumber.Next(2, 4)), new Vector3(num5, 0f, num5), Color.LightBlue));
+                                int size = Game1.RandomNumber.Next(1, 3);
+                                Game1.Particles.Add(new P_WaterSquare(Position + new Vector3(Game1.RandomNumber.Next(-8, 9), 0f, Game1.RandomNumber.Next(4, 8)), new Vector3(Game1.RandomNumber.Next(-3, 4), Game1.RandomNumber.Next(3, 6), Game1.RandomNumber.Next(2, 4)), new Vector3(size, 0f, size), Color.LightBlue));
                             }
                             Game1.Particles.Add(new WaterRipple(new Vector3(Position.X + 0f, 0f, Position.Z + 0f), 3, 4f));
                         }
@@ -232,182 +232,182 @@ namespace BlossomTales2
             // Flee check runs only when not already fleeing, so the target is picked once.
             if (this.animation != Animations.RunToTree)
             {
-                float num7 = Vector2.Distance(PositionV2(), Game1.player.PositionV2());
-                if (num7 < 160f)
+                float distance = Vector2.Distance(PositionV2(), Game1.player.PositionV2());
+                if (distance < 160f)
                 {
-                    bool flag = false;
-                    Point zero = Point.Zero;
+                    bool foundWater = false;
+                    Point waterTile = Point.Zero;
                     // Water search starts as a 3x3 tile box around the frog, clamped to the grid.
-                    int num9 = ((int)Position.X) / 0x40;
-                    int num10 = ((int)Position.Z) / 0x40;
-                    num9--;
-                    num10--;
-                    int num11 = num9 + 3;
-                    int num12 = num10 + 3;
-                    if (num9 < 0)
+                    int startColumn = ((int)Position.X) / 0x40;
+                    int startRow = ((int)Position.Z) / 0x40;
+                    startColumn--;
+                    startRow--;
+                    int endColumn = startColumn + 3;
+                    int endRow = startRow + 3;
+                    if (startColumn < 0)
                     {
-                        num9 = 0;
+                        startColumn = 0;
                     }
-                    if (num11 > Game1.CurrentLevel.Width)
+                    if (endColumn > Game1.CurrentLevel.Width)
                     {
-                        num11 = Game1.CurrentLevel.Width;
+                        endColumn = Game1.CurrentLevel.Width;
                     }
-                    if (num10 < 0)
+                    if (startRow < 0)
                     {
-                        num10 = 0;
+                        startRow = 0;
                     }
-                    if (num12 > Game1.CurrentLevel.Height)
+                    if (endRow > Game1.CurrentLevel.Height)
                     {
-                        num12 = Game1.CurrentLevel.Height;
+                        endRow = Game1.CurrentLevel.Height;
                     }
                     // Up to 10 rounds, each growing the box by one tile per side, so water up to
                     // about 11 tiles away can be found; the first water tile in row order wins,
                     // not the nearest.
                     for (int j = 0; j < 10; j++)
                     {
-                        for (int k = num10; k < num12; k++)
+                        for (int k = startRow; k < endRow; k++)
                         {
-                            for (int m = num9; m < num11; m++)
+                            for (int m = startColumn; m < endColumn; m++)
                             {
                                 if (Game1.CurrentLevel.Grid_Collision[k, m] == 0x15)
                                 {
-                                    zero = new Point(m, k);
-                                    flag = true;
+                                    waterTile = new Point(m, k);
+                                    foundWater = true;
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (foundWater)
                             {
                                 break;
                             }
                         }
-                        if (flag)
+                        if (foundWater)
                         {
                             break;
                         }
-                        num9--;
-                        num11 += 2;
-                        if (num9 < 0)
+                        startColumn--;
+                        endColumn += 2;
+                        if (startColumn < 0)
                         {
-                            num9 = 0;
+                            startColumn = 0;
                         }
-                        if (num11 > Game1.CurrentLevel.Width)
+                        if (endColumn > Game1.CurrentLevel.Width)
                         {
-                            num11 = Game1.CurrentLevel.Width;
+                            endColumn = Game1.CurrentLevel.Width;
                         }
-                        num10--;
-                        num12 += 2;
-                        if (num10 < 0)
+                        startRow--;
+                        endRow += 2;
+                        if (startRow < 0)
                         {
-                            num10 = 0;
+                            startRow = 0;
                         }
-                        if (num12 > Game1.CurrentLevel.Height)
+                        if (endRow > Game1.CurrentLevel.Height)
                         {
-                            num12 = Game1.CurrentLevel.Height;
+                            endRow = Game1.CurrentLevel.Height;
                         }
                     }
-                    if (flag)
+                    if (foundWater)
                     {
-                        Vector2 zero2 = Vector2.Zero;
+                        Vector2 waterCentre = Vector2.Zero;
                         // Aim at the centre of the water tile, e.g. tile (3,5) gives (224,352).
-                        zero2.X = (zero.X * 0x40) + 0x20;
-                        zero2.Y = (zero.Y * 0x40) + 0x20;
-                        float num14 = VectorToAngle(new Vector2(zero2.X - Position.X, zero2.Y - Position.Z));
-                        Vector2 vector2 = AngleToVector(num14) * 5f;
-                        Velocity = new Vector3(vector2.X, 0f, vector2.Y);
+                        waterCentre.X = (waterTile.X * 0x40) + 0x20;
+                        waterCentre.Y = (waterTile.Y * 0x40) + 0x20;
+                        float angle = VectorToAngle(new Vector2(waterCentre.X - Position.X, waterCentre.Y - Position.Z));
+                        Vector2 direction = AngleToVector(angle) * 5f;
+                        Velocity = new Vector3(direction.X, 0f, direction.Y);
                         // Zero target so the tree-arrival check does not fire; the frog is removed
                         // by the water check instead.
                         this.treePosition = Vector2.Zero;
                         this.animation = Animations.RunToTree;
                     }
-                    if (!flag)
+                    if (!foundWater)
                     {
                         // Quadrant of the player relative to the frog: 1 right-above, 2
                         // right-below, 3 left-below, 4 left-above.
-                        int num15 = 0;
+                        int playerQuadrant = 0;
                         if (Game1.player.Position.X > Position.X)
                         {
                             if (Game1.player.Position.Z < Position.Z)
                             {
-                                num15 = 1;
+                                playerQuadrant = 1;
                             }
                             else
                             {
-                                num15 = 2;
+                                playerQuadrant = 2;
                             }
                         }
                         else if (Game1.player.Position.Z < Position.Z)
                         {
-                            num15 = 4;
+                            playerQuadrant = 4;
                         }
                         else
                         {
-                            num15 = 3;
+                            playerQuadrant = 3;
                         }
-                        int num16 = -1;
+                        int bestTree = -1;
                         // Reset as the best distance so far; a tree farther than 10000 is never
                         // chosen.
-                        num7 = 10000f;
-                        Vector2 vector3 = Vector2.Zero;
+                        distance = 10000f;
+                        Vector2 treeBase = Vector2.Zero;
                         for (int n = 0; n < Game1.CurrentLevel.Animations.Count; n++)
                         {
                             if (Game1.CurrentLevel.Animations[n].name.ToLower().Contains("tree"))
                             {
                                 // Anchor near the tree's base: horizontal middle and 64 above the
                                 // bottom, assuming sprites drawn at 4x.
-                                vector3.X = Game1.CurrentLevel.Animations[n].position.X + (Game1.CurrentLevel.Animations[n].width * 2);
-                                vector3.Y = Game1.CurrentLevel.Animations[n].position.Y + (Game1.CurrentLevel.Animations[n].height * 4) - 64f;
+                                treeBase.X = Game1.CurrentLevel.Animations[n].position.X + (Game1.CurrentLevel.Animations[n].width * 2);
+                                treeBase.Y = Game1.CurrentLevel.Animations[n].position.Y + (Game1.CurrentLevel.Animations[n].height * 4) - 64f;
                                 // Keeps only trees not on the player's side on both axes; a tree
                                 // on either the far X or far Z side is allowed.
-                                if ((num15 == 1) && ((vector3.X < Position.X) || (vector3.Y > Position.Z)))
+                                if ((playerQuadrant == 1) && ((treeBase.X < Position.X) || (treeBase.Y > Position.Z)))
                                 {
-                                    float num18 = Vector2.Distance(PositionV2(), vector3);
-                                    if (num18 < num7)
+                                    float treeDistance = Vector2.Distance(PositionV2(), treeBase);
+                                    if (treeDistance < distance)
                                     {
-                                        num7 = num18;
-                                        num16 = n;
+                                        distance = treeDistance;
+                                        bestTree = n;
                                     }
                                 }
-                                else if ((num15 == 2) && ((vector3.X < Position.X) || (vector3.Y < Position.Z)))
+                                else if ((playerQuadrant == 2) && ((treeBase.X < Position.X) || (treeBase.Y < Position.Z)))
                                 {
-                                    float num19 = Vector2.Distance(PositionV2(), vector3);
-                                    if (num19 < num7)
+                                    float treeDistance = Vector2.Distance(PositionV2(), treeBase);
+                                    if (treeDistance < distance)
                                     {
-                                        num7 = num19;
-                                        num16 = n;
+                                        distance = treeDistance;
+                                        bestTree = n;
                                     }
                                 }
-                                else if ((num15 == 3) && ((vector3.X > Position.X) || (vector3.Y < Position.Z)))
+                                else if ((playerQuadrant == 3) && ((treeBase.X > Position.X) || (treeBase.Y < Position.Z)))
                                 {
-                                    float num20 = Vector2.Distance(PositionV2(), vector3);
-                                    if (num20 < num7)
+                                    float treeDistance = Vector2.Distance(PositionV2(), treeBase);
+                                    if (treeDistance < distance)
                                     {
-                                        num7 = num20;
-                                        num16 = n;
+                                        distance = treeDistance;
+                                        bestTree = n;
                                     }
                                 }
-                                else if ((num15 == 4) && ((vector3.X > Position.X) || (vector3.Y > Position.Z)))
+                                else if ((playerQuadrant == 4) && ((treeBase.X > Position.X) || (treeBase.Y > Position.Z)))
                                 {
-                                    float num21 = Vector2.Distance(PositionV2(), vector3);
-                                    if (num21 < num7)
+                                    float treeDistance = Vector2.Distance(PositionV2(), treeBase);
+                                    if (treeDistance < distance)
                                     {
-                                        num7 = num21;
-                                        num16 = n;
+                                        distance = treeDistance;
+                                        bestTree = n;
                                     }
                                 }
                             }
                         }
                         // With no water and no allowed tree the frog stays where it is and checks
                         // again next frame.
-                        if (num16 != -1)
+                        if (bestTree != -1)
                         {
-                            vector3.X = Game1.CurrentLevel.Animations[num16].position.X + (Game1.CurrentLevel.Animations[num16].width * 2);
-                            vector3.Y = Game1.CurrentLevel.Animations[num16].position.Y + (Game1.CurrentLevel.Animations[num16].height * 4) - 64f;
-                            float num22 = VectorToAngle(new Vector2(vector3.X - Position.X, vector3.Y - Position.Z));
+                            treeBase.X = Game1.CurrentLevel.Animations[bestTree].position.X + (Game1.CurrentLevel.Animations[bestTree].width * 2);
+                            treeBase.Y = Game1.CurrentLevel.Animations[bestTree].position.Y + (Game1.CurrentLevel.Animations[bestTree].height * 4) - 64f;
+                            float angle = VectorToAngle(new Vector2(treeBase.X - Position.X, treeBase.Y - Position.Z));
                             // Fleeing speed 5 versus 1.5 for wandering.
-                            Vector2 vector4 = AngleToVector(num22) * 5f;
-                            Velocity = new Vector3(vector4.X, 0f, vector4.Y);
-                            this.treePosition = vector3;
+                            Vector2 direction = AngleToVector(angle) * 5f;
+                            Velocity = new Vector3(direction.X, 0f, direction.Y);
+                            this.treePosition = treeBase;
                             this.animation = Animations.RunToTree;
                         }
                     }

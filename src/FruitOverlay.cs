@@ -77,7 +77,7 @@ namespace BlossomTales2
         {
             // Hits of 2 damage or less do nothing, and fruit drops only once and only while it is
             // shown.
-            if (damage <= 2 || droppedFruit || (double) Alpha <= 0.0)
+            if (damage <= 2 || droppedFruit || Alpha <= 0.0)
                 return;
             bounce(4.2f, 0.3f, 1);
             Game1.player.DamageMe(Position, 0, 6f, false);
@@ -96,17 +96,17 @@ namespace BlossomTales2
         public override void Update(GameTime gameTime)
         {
             // Only a rolling or dashing player can shake the tree; walking into it does nothing.
-            if ((!Game1.player.Rolling && Game1.player.DashTimer <= 0) || droppedFruit || (double) Alpha <= 0.0)
+            if ((!Game1.player.Rolling && Game1.player.DashTimer <= 0) || droppedFruit || Alpha <= 0.0)
                 return;
-            Rectangle rectangle1 = Game1.player.GetRectangle();
+            Rectangle playerRect = Game1.player.GetRectangle();
             // The trigger area is the tree's footprint at scale 4 plus a margin, shifted toward
             // lower Z; types 1 and 2 use a narrower, slightly moved margin.
-            Rectangle rectangle2 = new Rectangle((int) Position.X - (int) Size.X * 2 - 32, (int) Position.Z - (int) Size.Z * 2 - 32 - 32, (int) Size.X * 4 + 64, (int) Size.Z * 4 + 64 + 32);
+            Rectangle triggerRect = new Rectangle((int) Position.X - (int) Size.X * 2 - 32, (int) Position.Z - (int) Size.Z * 2 - 32 - 32, (int) Size.X * 4 + 64, (int) Size.Z * 4 + 64 + 32);
             if (Frame == 1)
-                rectangle2 = new Rectangle((int) Position.X - (int) Size.X * 2 - 20, (int) Position.Z - (int) Size.Z * 2 - 44 - 32, (int) Size.X * 4 + 40, (int) Size.Z * 4 + 64 + 32);
+                triggerRect = new Rectangle((int) Position.X - (int) Size.X * 2 - 20, (int) Position.Z - (int) Size.Z * 2 - 44 - 32, (int) Size.X * 4 + 40, (int) Size.Z * 4 + 64 + 32);
             else if (Frame == 2)
-                rectangle2 = new Rectangle((int) Position.X - (int) Size.X * 2 - 20, (int) Position.Z - (int) Size.Z * 2 - 44 - 32, (int) Size.X * 4 + 40, (int) Size.Z * 4 + 64 + 32 + 12);
-            if (!rectangle2.Intersects(rectangle1) || !Game1.player.IsFacing(Position, 0.3f))
+                triggerRect = new Rectangle((int) Position.X - (int) Size.X * 2 - 20, (int) Position.Z - (int) Size.Z * 2 - 44 - 32, (int) Size.X * 4 + 40, (int) Size.Z * 4 + 64 + 32 + 12);
+            if (!triggerRect.Intersects(playerRect) || !Game1.player.IsFacing(Position, 0.3f))
                 return;
             Game1.player.ClearPlayer();
             Game1.player.DamageMe(Position, 0, 6f, false);
@@ -123,18 +123,18 @@ namespace BlossomTales2
             Alpha = 0.0f;
             // This offset stays zero when Row is not 1 to 3, so the fruit spawns at the tree's
             // position.
-            Vector3 zero = Vector3.Zero;
+            Vector3 fruitOffset = Vector3.Zero;
             Game1.playSoundCue("land");
             Game1.Camera.Shake(6f, 0.97f);
             if (Frame == 0)
             {
                 if (Row == 1)
-                    zero = new Vector3(-64f, 100f, 80f);
+                    fruitOffset = new Vector3(-64f, 100f, 80f);
                 if (Row == 2)
-                    zero = new Vector3(0.0f, 100f, 80f);
+                    fruitOffset = new Vector3(0.0f, 100f, 80f);
                 if (Row == 3)
-                    zero = new Vector3(72f, 100f, 80f);
-                PickUpItem pickUpItem = new PickUpItem(Position + zero);
+                    fruitOffset = new Vector3(72f, 100f, 80f);
+                PickUpItem pickUpItem = new PickUpItem(Position + fruitOffset);
                 // Each tree type drops its own item ID.
                 pickUpItem.IDNumber = 8;
                 pickUpItem.Velocity = new Vector3(Game1.RandomFloat(-20, 20, 8f), 0.0f, Game1.RandomFloat(5, 15, 4f));
@@ -144,12 +144,12 @@ namespace BlossomTales2
             else if (Frame == 1)
             {
                 if (Row == 1)
-                    zero = new Vector3(-90f, 70f, 0.0f);
+                    fruitOffset = new Vector3(-90f, 70f, 0.0f);
                 if (Row == 2)
-                    zero = new Vector3(-30f, 40f, 64f);
+                    fruitOffset = new Vector3(-30f, 40f, 64f);
                 if (Row == 3)
-                    zero = new Vector3(50f, 55f, 64f);
-                PickUpItem pickUpItem = new PickUpItem(Position + zero);
+                    fruitOffset = new Vector3(50f, 55f, 64f);
+                PickUpItem pickUpItem = new PickUpItem(Position + fruitOffset);
                 pickUpItem.IDNumber = 14;
                 pickUpItem.Velocity = new Vector3(Game1.RandomFloat(-20, 20, 8f), 0.0f, Game1.RandomFloat(5, 15, 5f));
                 // Row 1 on type 1 throws the fruit toward negative X with a Z speed that can go
@@ -162,12 +162,12 @@ namespace BlossomTales2
             else if (Frame == 2)
             {
                 if (Row == 1)
-                    zero = new Vector3(-80f, 100f, 60f);
+                    fruitOffset = new Vector3(-80f, 100f, 60f);
                 if (Row == 2)
-                    zero = new Vector3(32f, 100f, 60f);
+                    fruitOffset = new Vector3(32f, 100f, 60f);
                 if (Row == 3)
-                    zero = new Vector3(72f, 100f, 60f);
-                PickUpItem pickUpItem = new PickUpItem(Position + zero);
+                    fruitOffset = new Vector3(72f, 100f, 60f);
+                PickUpItem pickUpItem = new PickUpItem(Position + fruitOffset);
                 pickUpItem.IDNumber = 24;
                 pickUpItem.Velocity = new Vector3(Game1.RandomFloat(-20, 20, 8f), 0.0f, Game1.RandomFloat(5, 15, 4f));
                 Game1.CurrentLevel.LevelObjects.Add(pickUpItem);
@@ -176,12 +176,12 @@ namespace BlossomTales2
             else if (Frame == 3)
             {
                 if (Row == 1)
-                    zero = new Vector3(-64f, 100f, 80f);
+                    fruitOffset = new Vector3(-64f, 100f, 80f);
                 if (Row == 2)
-                    zero = new Vector3(0.0f, 100f, 80f);
+                    fruitOffset = new Vector3(0.0f, 100f, 80f);
                 if (Row == 3)
-                    zero = new Vector3(72f, 100f, 80f);
-                PickUpItem pickUpItem = new PickUpItem(Position + zero);
+                    fruitOffset = new Vector3(72f, 100f, 80f);
+                PickUpItem pickUpItem = new PickUpItem(Position + fruitOffset);
                 pickUpItem.IDNumber = 20;
                 pickUpItem.Velocity = new Vector3(Game1.RandomFloat(-20, 20, 8f), 0.0f, Game1.RandomFloat(5, 15, 4f));
                 Game1.CurrentLevel.LevelObjects.Add(pickUpItem);
@@ -192,12 +192,12 @@ namespace BlossomTales2
                 if (Frame != 4)
                     return;
                 if (Row == 1)
-                    zero = new Vector3(-64f, 100f, 80f);
+                    fruitOffset = new Vector3(-64f, 100f, 80f);
                 if (Row == 2)
-                    zero = new Vector3(0.0f, 100f, 80f);
+                    fruitOffset = new Vector3(0.0f, 100f, 80f);
                 if (Row == 3)
-                    zero = new Vector3(72f, 100f, 80f);
-                PickUpItem pickUpItem = new PickUpItem(Position + zero);
+                    fruitOffset = new Vector3(72f, 100f, 80f);
+                PickUpItem pickUpItem = new PickUpItem(Position + fruitOffset);
                 pickUpItem.IDNumber = 36;
                 pickUpItem.Velocity = new Vector3(Game1.RandomFloat(-20, 20, 8f), 0.0f, Game1.RandomFloat(5, 15, 4f));
                 Game1.CurrentLevel.LevelObjects.Add(pickUpItem);
@@ -209,10 +209,10 @@ namespace BlossomTales2
         {
             if (hide && !Game1.objectEditor.debugging)
                 return;
-            // x is the sprite column where each tree type starts, and num is that type's depth
+            // x is the sprite column where each tree type starts, and depthBias is that type's depth
             // bias.
             int x = 0;
-            int num = 32;
+            int depthBias = 32;
             if (Frame == 1)
                 x = 60;
             else if (Frame == 2)
@@ -220,45 +220,45 @@ namespace BlossomTales2
             else if (Frame == 3)
             {
                 x = 140;
-                num = 64;
+                depthBias = 64;
             }
             else if (Frame == 4)
             {
                 x = 191;
-                num = 56;
+                depthBias = 56;
             }
-            if ((double) Alpha > 0.0 || Game1.objectEditor.debugging)
+            if (Alpha > 0.0 || Game1.objectEditor.debugging)
             {
                 // Fruit sprites sit 3 rows below the matching tree rows; the debug view shows row
                 // 0.
-                int num2 = Row + 3;
+                int fruitRow = Row + 3;
                 if (Game1.objectEditor.debugging)
-                    num2 = 0;
-                spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + num2 * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + num + Zdepth);
+                    fruitRow = 0;
+                spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + fruitRow * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + depthBias + Zdepth);
             }
             // The tree itself is drawn 0.1 deeper so the fruit sprite sorts on top of it.
-            spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + num + Zdepth - 0.1f);
+            spriteBatch.Draw(Sprite, new Vector2((int) Position.X, (int) Position.Z), new Rectangle(TextureOffset.X + x, TextureOffset.Y + Row * FrameSize.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, Position.Z + depthBias + Zdepth - 0.1f);
         }
 
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
             // An editor preview whose depth follows the mouse; Shift snaps it to the 64-unit grid,
             // left to a multiple and right to a multiple plus 32.
-            float num = (float) ((int) Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
+            float depth = (float) ((int) Game1.Camera.Center.Y - 360 + Input.MousePosition.Y);
             if (Input.IsKeyDown(Keys.LeftShift))
-                num = (float) ((int) num / 64 * 64);
+                depth = (float) ((int) depth / 64 * 64);
             if (Input.IsKeyDown(Keys.RightShift))
-                num = (float) ((int) num / 64 * 64 + 32);
+                depth = (float) ((int) depth / 64 * 64 + 32);
             if (Frame == 0)
-                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, depth + 32f);
             else if (Frame == 1)
-                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 60, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 60, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, depth + 32f);
             else if (Frame == 2)
-                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 92, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 32f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 92, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, depth + 32f);
             else if (Frame == 3)
-                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 140, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 40f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 140, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, depth + 40f);
             else if (Frame == 4)
-                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 191, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, num + 44f);
+                spriteBatch.Draw(Sprite, new Vector2((int) position.X, (int) position.Y), new Rectangle(TextureOffset.X + 191, TextureOffset.Y, FrameSize.X, FrameSize.Y), Color.White, 0.0f, Center, Scale, Se, depth + 44f);
         }
     }
 }

@@ -65,13 +65,13 @@ namespace BlossomTales2
                             Game1.TransRectDistance = Game1.ScreenWidth / 2 + (int)Game1.Camera.Center.X - Game1.TransRectPosition.X;
                         else
                             Game1.TransRectDistance = Game1.ScreenWidth / 2 + Game1.TransRectPosition.X - (int)Game1.Camera.Center.X;
-                        int num = 0;
+                        int distanceY = 0;
                         if ((double)Game1.TransRectPosition.Y < (double)Game1.Camera.Center.Y)
-                            num = Game1.ScreenHeight / 2 + (int)Game1.Camera.Center.Y - Game1.TransRectPosition.Y;
+                            distanceY = Game1.ScreenHeight / 2 + (int)Game1.Camera.Center.Y - Game1.TransRectPosition.Y;
                         else
-                            num = Game1.ScreenHeight / 2 + Game1.TransRectPosition.Y - (int)Game1.Camera.Center.Y;
-                        if (num > Game1.TransRectDistance)
-                            Game1.TransRectDistance = num;
+                            distanceY = Game1.ScreenHeight / 2 + Game1.TransRectPosition.Y - (int)Game1.Camera.Center.Y;
+                        if (distanceY > Game1.TransRectDistance)
+                            Game1.TransRectDistance = distanceY;
                     }
                     Game1.player.DamageVelocity = Vector3.Zero;
                     Game1.player.Velocity = Vector3.Zero;
@@ -149,12 +149,12 @@ namespace BlossomTales2
                         Game1.player.EnteringDoorAmount = 64;
                         // Maps side 1 to 3 to side 3 to 1 and 4 to 2, giving the opposite side.
                         // For example X=3 gives 5, then 1.
-                        int num = (int)Velocity.X + 2;
-                        if (num > 4)
-                            num -= 4;
+                        int oppositeSide = (int)Velocity.X + 2;
+                        if (oppositeSide > 4)
+                            oppositeSide -= 4;
                         // For exits out of sides 2 and 4, DoorZ centers the hero on the door with
                         // a 16 px downward shift.
-                        if (num == 2 || num == 4)
+                        if (oppositeSide == 2 || oppositeSide == 4)
                             Game1.player.DoorZ = (int)Position.Z + (int)Size.Z * 2 + 16;
                     }
                     Game1.FadeNewLevelName = nextLevelName;
@@ -200,16 +200,16 @@ namespace BlossomTales2
             // pad does not send the hero straight back.
             if ((int)Velocity.Y == 7 && !steppedOut)
             {
-                Rectangle rectangle = new Rectangle((int)Position.X - 16, (int)Position.Z - 16, (int)Size.X * 4 + 32, (int)Size.Z * 4 + 32);
-                if (!rectangle.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
+                Rectangle teleportArea = new Rectangle((int)Position.X - 16, (int)Position.Z - 16, (int)Size.X * 4 + 32, (int)Size.Z * 4 + 32);
+                if (!teleportArea.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
                     steppedOut = true;
             }
             if ((int)Velocity.Y != 4 || steppedOut)
                 return;
             // Once the hero steps more than 4 px off a trap door, that grid cell's collision is
             // set to 27 and the door stays shut from then on.
-            Rectangle rectangle1 = new Rectangle((int)Position.X - 4, (int)Position.Z - 4, (int)Size.X * 4 + 8, (int)Size.Z * 4 + 8);
-            if (!rectangle1.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
+            Rectangle trapDoorArea = new Rectangle((int)Position.X - 4, (int)Position.Z - 4, (int)Size.X * 4 + 8, (int)Size.Z * 4 + 8);
+            if (!trapDoorArea.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z))
             {
                 steppedOut = true;
                 Game1.CurrentLevel.Grid_Collision[(int)Position.Z / 64, (int)Position.X / 64] = 27;

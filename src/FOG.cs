@@ -16,8 +16,8 @@ namespace BlossomTales2
             base.Size = new Vector3(64f, 0f, 64f);
             // Same random value on X and Z, so every fog bank drifts diagonally up and to the left
             // at a per-instance speed.
-            float num = Game1.RandomFloat(-15, -10, 100f);
-            base.Velocity = new Vector3(num, 0f, num);
+            float speed = Game1.RandomFloat(-15, -10, 100f);
+            base.Velocity = new Vector3(speed, 0f, speed);
             base.Zdepth = Game1.RandomFloat(0, 1000, 1000f);
             base.Frame = Game1.RandomNumber.Next(3);
             base.SaveToMap = false;
@@ -54,22 +54,22 @@ namespace BlossomTales2
                 base.Position.Z = Game1.RandomNumber.Next((Game1.CurrentLevel.Height * 0x40) + 100, (Game1.CurrentLevel.Height * 0x40) + 400);
             }
             // Manhattan distance to the player, not Euclidean.
-            float num = Game1.player.Position.X - base.Position.X;
-            float num2 = Game1.player.Position.Z - base.Position.Z;
-            if (num < 0f)
+            float distance = Game1.player.Position.X - base.Position.X;
+            float distanceZ = Game1.player.Position.Z - base.Position.Z;
+            if (distance < 0f)
             {
-                num *= -1f;
+                distance *= -1f;
             }
-            if (num2 < 0f)
+            if (distanceZ < 0f)
             {
-                num2 *= -1f;
+                distanceZ *= -1f;
             }
-            num += num2;
+            distance += distanceZ;
             // Alpha ramps from 0 at the player to 1 at 800 units; e.g. 200 units away gives 0.25,
             // raised to the 0.4 floor below.
-            if (num < 800f)
+            if (distance < 800f)
             {
-                base.Alpha = num / 800f;
+                base.Alpha = distance / 800f;
             }
             else
             {

@@ -38,9 +38,9 @@ namespace BlossomTales2
             // once per feather.
             if (Position.Y < 32f)
             {
-                var rectangle = Game1.player.GetRectangle();
-                var rectangle2 = GetRectangle();
-                if (rectangle.Intersects(rectangle2))
+                var playerRect = Game1.player.GetRectangle();
+                var featherRect = GetRectangle();
+                if (playerRect.Intersects(featherRect))
                 {
                     Die();
                     // The hit source is set one step back along the fall.

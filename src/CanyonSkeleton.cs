@@ -191,7 +191,7 @@ namespace BlossomTales2
 				Game1.Particles.Add(new SmokePuff(new Vector3((int)this.Position.X, (int)this.Position.Y + this.puffOffset, (int)this.Position.Z), this.puffScale, this.puffScale, false));
 				for (int i = 0; i < 6; i++)
 				{
-					Game1.Particles.Add(new Giblet(new Vector3(this.Position.X, (float)Game1.RandomNumber.Next(32), this.Position.Z), this.DamageVelocity * 0.7f + this.GetRandomVelocity(2, 5, 2, 6), 140 + Game1.RandomNumber.Next(6), true, true, 1f));
+					Game1.Particles.Add(new Giblet(new Vector3(this.Position.X, Game1.RandomNumber.Next(32), this.Position.Z), this.DamageVelocity * 0.7f + this.GetRandomVelocity(2, 5, 2, 6), 140 + Game1.RandomNumber.Next(6), true, true, 1f));
 				}
 			}
 		}

@@ -115,7 +115,7 @@ namespace BlossomTales2
                     // 400 ms of flicker, which Update counts down to produce the hit flashing.
                     DamageTimer = 400;
                     for (int index = 0; index < 4; ++index)
-                        Game1.Particles.Add((Particle)new P_GrassSquare(Position + new Vector3((float)Game1.RandomNumber.Next(-32, 32), (float)Game1.RandomNumber.Next(8), (float)Game1.RandomNumber.Next(-24, 24)), GetRandomVelocity(1, 3, 2, 3), new Vector3(1f, 0f, 2f), new Color(2130, 240, 200)));
+                        Game1.Particles.Add((Particle)new P_GrassSquare(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(8), Game1.RandomNumber.Next(-24, 24)), GetRandomVelocity(1, 3, 2, 3), new Vector3(1f, 0f, 2f), new Color(2130, 240, 200)));
                 }
                 // Every break path ends at the shared Alive = false and coin drop below, so each
                 // branch only adds its own debris and leftovers.
@@ -256,9 +256,9 @@ namespace BlossomTales2
                 if (burnTimer > 10)
                 {
                     burnTimer = 1;
-                    Game1.Particles.Add((Particle)new P_Fire(Position + new Vector3((float)Game1.RandomNumber.Next(-32, 32), (float)Game1.RandomNumber.Next(0, 48), (float)Game1.RandomNumber.Next(0, 24)), new Vector3((float)Game1.RandomFloat(-100, 100, 100), (float)Game1.RandomFloat(10, 200, 100), (float)Game1.RandomFloat(-100, 100, 100)), 0));
-                    Game1.Particles.Add((Particle)new P_Fire(Position + new Vector3((float)Game1.RandomNumber.Next(-32, 32), (float)Game1.RandomNumber.Next(0, 48), (float)Game1.RandomNumber.Next(0, 24)), new Vector3((float)Game1.RandomFloat(-100, 100, 100), (float)Game1.RandomFloat(10, 200, 100), (float)Game1.RandomFloat(-100, 100, 100)), 0));
-                    Game1.Particles.Add((Particle)new P_Dust(Position + new Vector3((float)Game1.RandomNumber.Next(-32, 32), (float)Game1.RandomNumber.Next(0, 48), (float)Game1.RandomNumber.Next(0, 24)), new Vector3((float)Game1.RandomFloat(-100, 100, 100), (float)Game1.RandomFloat(10, 200, 100), (float)Game1.RandomFloat(-100, 100, 100)), new Vector3(1f, 0f, 1f), new Color(255, 200, 100), 1, 0));
+                    Game1.Particles.Add((Particle)new P_Fire(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
+                    Game1.Particles.Add((Particle)new P_Fire(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
+                    Game1.Particles.Add((Particle)new P_Dust(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), new Vector3(1f, 0f, 1f), new Color(255, 200, 100), 1, 0));
                     // Every 11 ember bursts cost one health; with health 1, the object burns out
                     // after about 11 bursts.
                     ++burnCount;

@@ -221,13 +221,13 @@ namespace BlossomTales2
             if (Game1.objectEditor.debugging)
             {
                 spriteBatch.Draw(Game1.square, new Vector2((int)Position.X, (int)Position.Z), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.White * 0.5f, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-                spriteBatch.DrawString((SpriteFont)Game1.font0b, "Door", new Vector2((int)Position.X, (int)Position.Z) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
+                spriteBatch.DrawString(Game1.font0b, "Door", new Vector2((int)Position.X, (int)Position.Z) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
             }
         }
         public override void Draw(SpriteBatch spriteBatch, Vector2 position)
         {
             spriteBatch.Draw(Game1.square, new Vector2((int)position.X, (int)position.Y), new Rectangle(0, 0, (int)Size.X, (int)Size.Z), Color.White, 0f, Vector2.Zero, 4f, SpriteEffects.None, 5999f);
-            spriteBatch.DrawString((SpriteFont)Game1.font0b, "Door", new Vector2((int)position.X, (int)position.Y) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
+            spriteBatch.DrawString(Game1.font0b, "Door", new Vector2((int)position.X, (int)position.Y) + new Vector2(Size.X * 2f, Size.Z * 2f), Color.Black, 0f, Game1.font0b.MeasureString("Door") / 2f, 2f, SpriteEffects.None, 5999.1f);
         }
         /// <summary>
         /// Only teleport doors give off light: a beam and a base glow from the master tileset, at

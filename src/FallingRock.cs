@@ -47,7 +47,7 @@ namespace BlossomTales2
 					this.Position.Y += this.Velocity.Y * Game1.TimeDelta;
 				} else {
 					Game1.Camera.Shake(10f, 0.97000003f);
-					Game1.Particles.Add((Particle)new T_Shockwave(this.Position, 40, 30, 6, 0.0f, 0));
+					Game1.Particles.Add(new T_Shockwave(this.Position, 40, 30, 6, 0.0f, 0));
 					this.Position.Y = 0.0f;
 					this.stage = 2;
 					Game1.playSoundCue("blank019");

@@ -115,7 +115,7 @@ namespace BlossomTales2
                     // 400 ms of flicker, which Update counts down to produce the hit flashing.
                     DamageTimer = 400;
                     for (int index = 0; index < 4; ++index)
-                        Game1.Particles.Add((Particle)new P_GrassSquare(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(8), Game1.RandomNumber.Next(-24, 24)), GetRandomVelocity(1, 3, 2, 3), new Vector3(1f, 0f, 2f), new Color(2130, 240, 200)));
+                        Game1.Particles.Add(new P_GrassSquare(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(8), Game1.RandomNumber.Next(-24, 24)), GetRandomVelocity(1, 3, 2, 3), new Vector3(1f, 0f, 2f), new Color(2130, 240, 200)));
                 }
                 // Every break path ends at the shared Alive = false and coin drop below, so each
                 // branch only adds its own debris and leftovers.
@@ -130,7 +130,7 @@ namespace BlossomTales2
                     }
                     else if (Row == 2)
                     {
-                        Game1.Particles.Add((Particle)new Giblet(Position, GetRandomVelocity(3, 9, 5, 7), 650, true, true, 1f));
+                        Game1.Particles.Add(new Giblet(Position, GetRandomVelocity(3, 9, 5, 7), 650, true, true, 1f));
                         Alive = false;
                         // The stump tile is placed at a fixed offset from the object so the
                         // remaining art lines up, and it is left out of the saved map.
@@ -142,17 +142,15 @@ namespace BlossomTales2
                         Game1.CurrentLevel.Animations.Add(animTile);
                         // The tile's collision box is in tile pixels; multiplying offset and size
                         // by 4 matches the 4x world scale.
-                        Rectangle rectangle1 = new Rectangle((int)animTile.position.X + (int)animTile.offset.X * 4, (int)animTile.position.Y + (int)animTile.offset.Y * 4, (int)animTile.collWidth * 4, (int)animTile.collHeight * 4);
-                        Game1.CurrentLevel.Coll_Anims.Add(rectangle1);
+                        Rectangle stumpRect = new Rectangle((int)animTile.position.X + (int)animTile.offset.X * 4, (int)animTile.position.Y + (int)animTile.offset.Y * 4, (int)animTile.collWidth * 4, (int)animTile.collHeight * 4);
+                        Game1.CurrentLevel.Coll_Anims.Add(stumpRect);
                         // Any sign that overlaps the new stump's collision box is removed so it
                         // does not sit inside solid ground.
                         foreach (LevelObject levelObject in Game1.CurrentLevel.LevelObjects)
                         {
                             if (levelObject is Sign)
                             {
-                                Rectangle rectangle2 = rectangle1;
-                                Rectangle rectangle3 = levelObject.GetRectangle();
-                                if (rectangle2.Intersects(rectangle3))
+                                if (stumpRect.Intersects(levelObject.GetRectangle()))
                                     levelObject.Alive = false;
                             }
                         }
@@ -160,39 +158,39 @@ namespace BlossomTales2
                     else if (Row == 3)
                     {
                         Alive = false;
-                        Game1.Particles.Add((Particle)new SmokePuff(Position, 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position, 4f, 4f, false));
                         AnimTile animTile = new AnimTile();
                         animTile = AnimationsTypes.ReturnTile("darklands/brokeEgg1-30x20x1");
                         animTile.position = new Vector2(Position.X - 68f, Position.Z - 48f);
                         animTile.zDepth = Position.Z + 0.246f;
                         animTile.saveToMap = false;
-                        Game1.Particles.Add((Particle)new SmokePuff(Position, 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position, 4f, 4f, false));
                         Game1.CurrentLevel.Animations.Add(animTile);
-                        Rectangle rectangle = new Rectangle((int)animTile.position.X + (int)animTile.offset.X * 4, (int)animTile.position.Y + (int)animTile.offset.Y * 4, (int)animTile.collWidth * 4, (int)animTile.collHeight * 4);
-                        Game1.CurrentLevel.Coll_Anims.Add(rectangle);
+                        Rectangle eggRect = new Rectangle((int)animTile.position.X + (int)animTile.offset.X * 4, (int)animTile.position.Y + (int)animTile.offset.Y * 4, (int)animTile.collWidth * 4, (int)animTile.collHeight * 4);
+                        Game1.CurrentLevel.Coll_Anims.Add(eggRect);
                     }
                     else if (Row == 4)
                     {
                         Alive = false;
-                        Game1.Particles.Add((Particle)new SmokePuff(Position, 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position, 4f, 4f, false));
                         AnimTile animTile = new AnimTile();
                         animTile = AnimationsTypes.ReturnTile("darklands/brokeEgg2-28x22x1");
                         animTile.position = new Vector2(Position.X - 56f, Position.Z - 56f);
                         animTile.zDepth = Position.Z + 0.246f;
                         animTile.saveToMap = false;
                         Game1.CurrentLevel.Animations.Add(animTile);
-                        Rectangle rectangle = new Rectangle((int)animTile.position.X + (int)animTile.offset.X * 4, (int)animTile.position.Y + (int)animTile.offset.Y * 4, (int)animTile.collWidth * 4, (int)animTile.collHeight * 4);
-                        Game1.CurrentLevel.Coll_Anims.Add(rectangle);
+                        Rectangle eggRect = new Rectangle((int)animTile.position.X + (int)animTile.offset.X * 4, (int)animTile.position.Y + (int)animTile.offset.Y * 4, (int)animTile.collWidth * 4, (int)animTile.collHeight * 4);
+                        Game1.CurrentLevel.Coll_Anims.Add(eggRect);
                     }
                     else if (Row == 10)
                     {
-                        Game1.Particles.Add((Particle)new SmokePuff(Position, 4f, 4f, false));
-                        Game1.Particles.Add((Particle)new Shockwave(new Vector3(Position.X, 0f, Position.Z), 0f, 6, 0));
+                        Game1.Particles.Add(new SmokePuff(Position, 4f, 4f, false));
+                        Game1.Particles.Add(new Shockwave(new Vector3(Position.X, 0f, Position.Z), 0f, 6, 0));
                         Alive = false;
                     }
                     else if (Row == 19)
                     {
-                        Game1.Particles.Add((Particle)new SmokePuff(Position + new Vector3(0f, 16f, 0f), 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position + new Vector3(0f, 16f, 0f), 4f, 4f, false));
                         // Next(10) > 5 is true for 6 to 9, so loot drops 40% of the time.
                         if (Game1.RandomNumber.Next(10) > 5)
                         {
@@ -203,7 +201,7 @@ namespace BlossomTales2
                     }
                     else if (Row == 20)
                     {
-                        Game1.Particles.Add((Particle)new SmokePuff(Position + new Vector3(0f, 16f, 0f), 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position + new Vector3(0f, 16f, 0f), 4f, 4f, false));
                         if (Game1.RandomNumber.Next(10) > 5)
                         {
                             PickUpItem pickUpItem = new PickUpItem(Position + new Vector3(0f, 32f, 0f));
@@ -213,22 +211,22 @@ namespace BlossomTales2
                     }
                     else if (Row == 25)
                     {
-                        Game1.Particles.Add((Particle)new SmokePuff(Position, 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position, 4f, 4f, false));
                         for (int index = 0; index < 6; ++index)
-                            Game1.Particles.Add((Particle)new Giblet(Position, GetRandomVelocity(3, 8, 5, 7), 485 + Game1.RandomNumber.Next(6), true, true, 1f));
+                            Game1.Particles.Add(new Giblet(Position, GetRandomVelocity(3, 8, 5, 7), 485 + Game1.RandomNumber.Next(6), true, true, 1f));
                     }
                     else if (Row == 28)
                     {
                         for (int index = 0; index < 6; ++index)
-                            Game1.Particles.Add((Particle)new Giblet(Position, GetRandomVelocity(3, 8, 5, 7), 675 + Game1.RandomNumber.Next(5), true, true, 1f));
+                            Game1.Particles.Add(new Giblet(Position, GetRandomVelocity(3, 8, 5, 7), 675 + Game1.RandomNumber.Next(5), true, true, 1f));
                     }
                     else if (Row == 29)
                     {
                         for (int index = 0; index < 6; ++index)
-                            Game1.Particles.Add((Particle)new Giblet(Position, GetRandomVelocity(3, 8, 5, 7), 465 + Game1.RandomNumber.Next(6), true, true, 1f));
+                            Game1.Particles.Add(new Giblet(Position, GetRandomVelocity(3, 8, 5, 7), 465 + Game1.RandomNumber.Next(6), true, true, 1f));
                     }
                     else
-                        Game1.Particles.Add((Particle)new SmokePuff(Position, 4f, 4f, false));
+                        Game1.Particles.Add(new SmokePuff(Position, 4f, 4f, false));
                     Alive = false;
                     Game1.dropItem(Position, 1, 5, "coin");
                 }
@@ -256,9 +254,9 @@ namespace BlossomTales2
                 if (burnTimer > 10)
                 {
                     burnTimer = 1;
-                    Game1.Particles.Add((Particle)new P_Fire(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
-                    Game1.Particles.Add((Particle)new P_Fire(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
-                    Game1.Particles.Add((Particle)new P_Dust(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), new Vector3(1f, 0f, 1f), new Color(255, 200, 100), 1, 0));
+                    Game1.Particles.Add(new P_Fire(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
+                    Game1.Particles.Add(new P_Fire(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), 0));
+                    Game1.Particles.Add(new P_Dust(Position + new Vector3(Game1.RandomNumber.Next(-32, 32), Game1.RandomNumber.Next(0, 48), Game1.RandomNumber.Next(0, 24)), new Vector3(Game1.RandomFloat(-100, 100, 100), Game1.RandomFloat(10, 200, 100), Game1.RandomFloat(-100, 100, 100)), new Vector3(1f, 0f, 1f), new Color(255, 200, 100), 1, 0));
                     // Every 11 ember bursts cost one health; with health 1, the object burns out
                     // after about 11 bursts.
                     ++burnCount;

@@ -265,16 +265,16 @@ namespace BlossomTales2 {
 			// Keeps a gold ticker on screen. It refreshes an existing one or adds one showing the
 			// current gold.
 			if (ForceShowGold) {
-				bool shouldAdd = false;
+				bool hasGoldTicker = false;
 				foreach (GUI_Ticker g in gui_ticker) {
 					if (g.thing == EquipableItem.IngredientList.GoldCoin) {
-						shouldAdd = true;
+						hasGoldTicker = true;
 						if (g.timer > 0 && g.timer < 2500) {
 							g.timer = 0;
 						}
 					}
 				}
-				if(!shouldAdd) {
+				if(!hasGoldTicker) {
 					Game1.Gui.AddGuiTicker(EquipableItem.IngredientList.GoldCoin, Game1.player.Gold);
 				}
 			}
@@ -354,10 +354,10 @@ namespace BlossomTales2 {
 						}
 					}
 					if (Game1.player.Health < 21) {
-						if ((int)Game1.player.Health % 2 != 0) {
+						if (Game1.player.Health % 2 != 0) {
 							spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + (Game1.player.Health - 1) * jump, yPos), new Rectangle (382, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 						}
-					} else if ((int)Game1.player.Health % 2 != 0) {
+					} else if (Game1.player.Health % 2 != 0) {
 						spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + (Game1.player.Health - 21) * jump, yPos + 44), new Rectangle (382, 80, 14, 14), Color.White * HudOpacity, 0f, Vector2.Zero, 4f, SpriteEffects.None, 1f);
 					}
 					for (i = 0; i < whFlashTime.Count; i++) {
@@ -440,23 +440,23 @@ namespace BlossomTales2 {
 				}
 				// The fill width is scaled by the energy fraction. For example, at MaxEnergy 100
 				// the width is 56 * 4 = 224 px, and with 50 energy the fill is 112 px.
-				float barW = (float)width * 4f;
-				float barWIncludingPickup = (float)width * 4;
-				barW *= ((float)Game1.player.Energy / (float)Game1.player.MaxEnergy);
+				float barW = width * 4f;
+				float barWIncludingPickup = width * 4;
+				barW *= (Game1.player.Energy / Game1.player.MaxEnergy);
 				// The white fill underneath also counts EnergySubtraction, so the amount just used
 				// stays visible behind the coloured fill.
-				barWIncludingPickup *= ((float)(Game1.player.Energy + Game1.player.EnergySubtraction) / (float)Game1.player.MaxEnergy);
-				spriteBatch.Draw (Game1.masterTileset, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 ((float)width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
+				barWIncludingPickup *= ((Game1.player.Energy + Game1.player.EnergySubtraction) / Game1.player.MaxEnergy);
+				spriteBatch.Draw (Game1.masterTileset, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 (width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
 				spriteBatch.Draw (Game1.square, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, (new Vector2 ((int)barWIncludingPickup, 4f)) * energySize, SpriteEffects.None, 1f);
 				spriteBatch.Draw (Game1.masterTileset, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (448, 128, 1, 9), Color.White * HudOpacity, 0f, Vector2.Zero, (new Vector2 ((int)barW, 4f)) * energySize, SpriteEffects.None, 1f);
 				// Energy blinks in four 100 ms windows up to 800 ms.
 				if ((FlashEnergyTimer > 100 && FlashEnergyTimer < 200) || (FlashEnergyTimer > 300 && FlashEnergyTimer < 400) || (FlashEnergyTimer > 500 && FlashEnergyTimer < 600) || (FlashEnergyTimer > 700 && FlashEnergyTimer < 800)) {
-					spriteBatch.Draw (Game1.square, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, new Vector2 ((float)width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.square, new Vector2 (xPos + 4, yPos + 4) + scrollPos, new Rectangle (0, 0, 1, 7), Color.White * HudOpacity, 0f, Vector2.Zero, new Vector2 (width * 4f, 4f) * energySize, SpriteEffects.None, 1f);
 				}
 				if (EnergyGrow > 0) {
 					// Covers the end of the bar with grey while EnergyGrow is counting down, so a
 					// new bar segment appears to grow in.
-					spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + 4 + (float)width * 4f - (int)EnergyGrow, yPos + 4), new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 (EnergyGrow, 4f), SpriteEffects.None, 1f);
+					spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos + 4 + width * 4f - (int)EnergyGrow, yPos + 4), new Rectangle (448, 128, 1, 9), new Color (50, 50, 50) * HudOpacity, 0f, Vector2.Zero, new Vector2 (EnergyGrow, 4f), SpriteEffects.None, 1f);
 				}
 				spriteBatch.Draw (Game1.masterTileset, scrollPos + new Vector2 (xPos, yPos), new Rectangle (0, heightt, (int)width + 5, 10), Color.White * HudOpacity, 0f, Vector2.Zero, 4f * energySize, SpriteEffects.None, 1f);
 				yPos += 40;
@@ -525,11 +525,11 @@ namespace BlossomTales2 {
 					// Box width is the icon space, plus extraWidth, plus the text width. English
 					// text is drawn at scale 2, so its measured width is doubled. The other fonts
 					// are drawn at scale 1.
-					int length = 42 + (int)(thingae.extraWidth) + (int)(Game1.font0b.MeasureString (text).X) * 2;
+					int length = 42 + thingae.extraWidth + (int)(Game1.font0b.MeasureString (text).X) * 2;
 					if (Game1.Language == Game1.Languages.Japanese) {
-						length = 42 + (int)(thingae.extraWidth) + (int)((Game1.fontPS18.MeasureString (text).X));
+						length = 42 + thingae.extraWidth + (int)((Game1.fontPS18.MeasureString (text).X));
 					} else if (Game1.Language != Game1.Languages.English) {
-						length = 42 + (int)(thingae.extraWidth) + (int)((Game1.fontPS12.MeasureString (text).X));
+						length = 42 + thingae.extraWidth + (int)((Game1.fontPS12.MeasureString (text).X));
 					}
 					// Two overlapping rectangles make a box with notched corners. One is taller,
 					// and the other is 8 px wider and shorter.
@@ -689,9 +689,9 @@ namespace BlossomTales2 {
 				if (sheetAlpha > 0 && Game1.Dialoger.DLines.Count < 1) {
 					spriteBatch.Draw (Game1.masterTileset, new Vector2 (Game1.ScreenWidth / 2, Game1.ScreenHeight - 150), new Rectangle (304, 656, 90, 39), Color.White * sheetAlpha, 0f, new Vector2 (45f, 20f), 4f, SpriteEffects.None, 1f);
 					for (int i2 = 0; i2 < Game1.player.MusicSong.Count; i2++) {
-						int yPos2 = 389 + 11 * Game1.player.MusicSong [i2];
-						int yPos3 = -32 + 32 * Game1.player.MusicSong [i2];
-						spriteBatch.Draw (Game1.masterTileset, new Vector2 (Game1.ScreenWidth / 2 - 130 + i2 * 60, Game1.ScreenHeight - 202 + yPos3), new Rectangle (yPos2, 656, 11, 11), Color.White * sheetAlpha, 0f, new Vector2 (5, 5), 4f, SpriteEffects.None, 1f);
+						int noteSourceX = 389 + 11 * Game1.player.MusicSong [i2];
+						int noteY = -32 + 32 * Game1.player.MusicSong [i2];
+						spriteBatch.Draw (Game1.masterTileset, new Vector2 (Game1.ScreenWidth / 2 - 130 + i2 * 60, Game1.ScreenHeight - 202 + noteY), new Rectangle (noteSourceX, 656, 11, 11), Color.White * sheetAlpha, 0f, new Vector2 (5, 5), 4f, SpriteEffects.None, 1f);
 					}
 				}
 				
@@ -701,7 +701,7 @@ namespace BlossomTales2 {
 					spriteBatch.Draw (Game1.square, new Vector2 (Game1.ScreenWidth / 2, 80), new Rectangle (0, 0, 176, 40), new Color (84, 51, 23) * HudOpacity, 0f, new Vector2 (88, 20), 1f, SpriteEffects.None, 1f);
 					spriteBatch.Draw (Game1.square, new Vector2 (Game1.ScreenWidth / 2, 80), new Rectangle (0, 0, 176 + 8, 32), new Color (84, 51, 23) * HudOpacity, 0f, new Vector2 (88 + 4, 16), 1f, SpriteEffects.None, 1f);
 					spriteBatch.Draw (Game1.masterTileset, new Vector2 (Game1.ScreenWidth / 2 - 50, 80), new Rectangle (1216, 592, 32, 32), Color.White * HudOpacity, 0f, new Vector2 (16, 16), 4f, SpriteEffects.None, 1f);
-					string text2 = "";
+					string timeText = "";
 					// Splits milliseconds into minutes and zero-padded seconds. For example,
 					// 125000 ms gives "2:05".
 					int min = Game1.Globals.Postal_DeliveryTimer / 60000;
@@ -709,11 +709,11 @@ namespace BlossomTales2 {
 					if (seconds.Length < 2) {
 						seconds = "0" + seconds;
 					}
-					text2 = min.ToString () + ":" + seconds;
+					timeText = min.ToString () + ":" + seconds;
 					if (Game1.Globals.Postal_DeliveryTimer < 0) {
-						text2 = "0:00";
+						timeText = "0:00";
 					}
-					spriteBatch.DrawString (Game1.font0b, text2, new Vector2 (Game1.ScreenWidth / 2, 80 + 20) + new Vector2 (0, -33), Color.White * HudOpacity, 0f, Vector2.Zero, 2f, SpriteEffects.None, 0f);
+					spriteBatch.DrawString (Game1.font0b, timeText, new Vector2 (Game1.ScreenWidth / 2, 80 + 20) + new Vector2 (0, -33), Color.White * HudOpacity, 0f, Vector2.Zero, 2f, SpriteEffects.None, 0f);
 
 				}
 			}

@@ -62,11 +62,11 @@ namespace BlossomTales2
 			{
 				// Game time is scaled by Game1.TimeDelta and truncated to int, so every timer here
 				// counts scaled milliseconds.
-				this.AttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 			}
 			if (this.animation == CanyonBoxer.Animations.Idle)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 100)
 				{
 					this.Timer = 0;
@@ -83,8 +83,8 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonBoxer.Animations.Walk)
 			{
-				this.SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 80)
 				{
 					this.Timer = 0;
@@ -112,7 +112,7 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonBoxer.Animations.PunchLeft || this.animation == CanyonBoxer.Animations.PunchRight)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 100)
 				{
 					this.Timer = 0;
@@ -196,9 +196,9 @@ namespace BlossomTales2
 				this.armBallPositions.Clear();
 				// One arm ball every 32 units of reach, e.g. velPower 300 gives 10 balls at 0, 32,
 				// ..., 288.
-				for (int i = 0; (float)i < this.velPower; i = i + 32)
+				for (int i = 0; i < this.velPower; i = i + 32)
 				{
-					this.armBallPositions.Add(this.Position + this.handOGOffset + this.handVelocity * (float)i);
+					this.armBallPositions.Add(this.Position + this.handOGOffset + this.handVelocity * i);
 				}
 				// A 40 by 30 box in X/Z centred on the hand; it damages the player on every frame
 				// of overlap.
@@ -239,7 +239,7 @@ namespace BlossomTales2
 				// The first 80 balls sort just in front of the body instead of by their own Z.
 				if (i < 80)
 				{
-					adjust = this.Position.Z + 1f + (float)i + this.Zdepth;
+					adjust = this.Position.Z + 1f + i + this.Zdepth;
 				}
 				spriteBatch.Draw(this.Sprite, new Vector2((int)this.armBallPositions[i].X, (int)this.armBallPositions[i].Z - 16), new Rectangle(this.TextureOffset.X + 160 - 16, this.TextureOffset.Y + this.DamageHeight, 16, 16), Color.White, 0f, new Vector2(8f), this.Scale, this.Se, adjust);
 			}

@@ -38,11 +38,11 @@ namespace BlossomTales2
 			this.tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
 			if (this.AttackTimer > 0)
 			{
-				this.AttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 			}
 			if (this.animation == CanyonPounder.Animations.Idle)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 250)
 				{
 					this.Timer = 0;
@@ -61,8 +61,8 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonPounder.Animations.Walk)
 			{
-				this.SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 80)
 				{
 					this.Timer = 0;
@@ -108,7 +108,7 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonPounder.Animations.Attack)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 80)
 				{
 					this.Timer = 0;
@@ -122,7 +122,7 @@ namespace BlossomTales2
 						Vector3 vel = base.GetVelocityToPlayer(55f, 0, 0);
 						this.tweener.Timer(0.15f, 0f).OnBegin(delegate()
 						{
-							Game1.Particles.Add(new P_SandPillar(Position + vel * (float)stage));
+							Game1.Particles.Add(new P_SandPillar(Position + vel * stage));
 							int stage2 = stage;
 							stage = stage2 + 1;
 							// After the fourth pillar stage hits 5 and the endless repeat is

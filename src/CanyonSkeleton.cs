@@ -52,7 +52,7 @@ namespace BlossomTales2
 		{
 			if (this.animation == CanyonSkeleton.Animations.Idle)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 250)
 				{
 					this.Timer = 0;
@@ -70,8 +70,8 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonSkeleton.Animations.Walk)
 			{
-				this.SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 80)
 				{
 					this.Timer = 0;
@@ -106,7 +106,7 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonSkeleton.Animations.Break)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 80)
 				{
 					this.Timer = 0;
@@ -123,7 +123,7 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonSkeleton.Animations.Make)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				if (this.Timer > 80)
 				{
 					this.Timer = 0;
@@ -141,7 +141,7 @@ namespace BlossomTales2
 			}
 			else if (this.animation == CanyonSkeleton.Animations.Broken)
 			{
-				this.Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+				this.Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 				// Stays in pieces for 3 seconds.
 				if (this.Timer > 3000)
 				{

@@ -38,7 +38,7 @@ public class CanyonSwords : Enemy
             VelocityToZero(0.15f);
             // Elapsed milliseconds are scaled by TimeDelta, so every timer in this class follows
             // game speed rather than wall time.
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 250)
             {
                 Timer = 0;
@@ -58,8 +58,8 @@ public class CanyonSwords : Enemy
         }
         else if (animation == CanyonSwords.Animations.Walk)
         {
-            SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 80)
             {
                 Timer = 0;
@@ -84,7 +84,7 @@ public class CanyonSwords : Enemy
                 }
                 // Checked after the timeout, so a nearby player overrides a return to Idle on the
                 // same tick.
-                if ((float)GetDistanceToPlayer() < 200f)
+                if (GetDistanceToPlayer() < 200f)
                 {
                     animation = CanyonSwords.Animations.Attack;
                     Row = 1;
@@ -97,7 +97,7 @@ public class CanyonSwords : Enemy
         }
         else if (animation == CanyonSwords.Animations.Attack)
         {
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 60)
             {
                 Timer = 0;
@@ -136,7 +136,7 @@ public class CanyonSwords : Enemy
             // apply for the whole swing from frame 7 on.
             if (Frame > 6)
             {
-                if ((float)GetDistanceToPlayer() < 80f)
+                if (GetDistanceToPlayer() < 80f)
                 {
                     Game1.player.DamageMe(Position, 2, 8f);
                     // Landing a hit raises the loop count to 8, which ends the attack after about
@@ -149,7 +149,7 @@ public class CanyonSwords : Enemy
                 foreach (Projectile current in Game1.Projectiles)
                 {
                     // Compares X and Z in the ground plane; the arrow's height is ignored.
-                    if (current is Arrow && (float)(int)Vector2.Distance(PositionV2(), new Vector2(current.Position.X, current.Position.Z)) < 90f)
+                    if (current is Arrow && (int)Vector2.Distance(PositionV2(), new Vector2(current.Position.X, current.Position.Z)) < 90f)
                     {
                         current.Die();
                     }

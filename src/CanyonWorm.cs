@@ -50,9 +50,9 @@ public class CanyonWorm : Enemy
             // After sinking, Timer holds a 3000 ms cooldown before the worm can surface again.
             if (Timer > 0)
             {
-                Timer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             }
-            else if ((float)GetDistanceToPlayer() < 400f)
+            else if (GetDistanceToPlayer() < 400f)
             {
                 state = 1;
                 Game1.playSoundCue("blank050", Position);
@@ -101,7 +101,7 @@ public class CanyonWorm : Enemy
         {
             if (attacking)
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 80)
                 {
                     Timer = 0;
@@ -123,7 +123,7 @@ public class CanyonWorm : Enemy
             }
             else
             {
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 140)
                 {
                     Timer = 0;
@@ -134,7 +134,7 @@ public class CanyonWorm : Enemy
                         SecondTimer++;
                         // The attack only starts when the idle loop count is exactly 4, so it
                         // happens at most once per surfacing.
-                        if (SecondTimer == 4 && (float)GetDistanceToPlayer() < 400f)
+                        if (SecondTimer == 4 && GetDistanceToPlayer() < 400f)
                         {
                             attacking = true;
                             Frame = 4;

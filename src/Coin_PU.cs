@@ -131,7 +131,7 @@ namespace BlossomTales2
             {
                 // Frame time in ms, scaled by TimeDelta, drives the animation; the frame advances
                 // once past 80 ms and wraps through 0 to 7.
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 80)
                 {
                     Timer = 0;

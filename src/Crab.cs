@@ -114,7 +114,7 @@ namespace BlossomTales2
                 {
                     if (DamageTimer < 1)
                     {
-                        Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         if (Timer > 100)
                         {
                             Timer = 0;
@@ -133,7 +133,7 @@ namespace BlossomTales2
 
                     if (DazedTimer < 1)
                     {
-                        AttackTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                        AttackTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                         // Stops at 800 and picks a new move after 1000, giving a 200 ms stand
                         // before each step.
                         if (AttackTimer > 800)

@@ -67,7 +67,7 @@ namespace BlossomTales2
             {
                 if (DazedTimer < 1)
                 {
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 100)
                     {
                         Timer = 0;
@@ -82,7 +82,7 @@ namespace BlossomTales2
                         }
                     }
 
-                    AttackTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    AttackTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     // The tick counter SecondTimer only advances while not dazed.
                     if (AttackTimer > attacktimerFPS)
                     {

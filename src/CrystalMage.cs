@@ -36,7 +36,7 @@ public class CrystalMage : Enemy
         tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
         if (Row == 0)
         {
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 100)
             {
                 Timer = 0;
@@ -50,7 +50,7 @@ public class CrystalMage : Enemy
             {
                 Frame = 0;
             }
-            AttackTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            AttackTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             // From 1500 ms on the mage stands still; at 2000 ms it switches to the beam row.
             if (AttackTimer > 1500)
             {
@@ -67,7 +67,7 @@ public class CrystalMage : Enemy
         }
         else if (Row == 1)
         {
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 80)
             {
                 Timer = 0;
@@ -77,7 +77,7 @@ public class CrystalMage : Enemy
                     Frame = 4;
                 }
             }
-            laserTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            laserTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             // After 5 s the beam shrinks by 32 per step, then the mage resets and walks off in a
             // new direction.
             if (laserTimer > 5000)

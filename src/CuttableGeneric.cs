@@ -45,8 +45,8 @@ namespace BlossomTales2
             {
                 // RandomFloat(60, 90, 100) reads as a range scaled by 100, so alpha starts between
                 // about 0.6 and 0.9 and then tweens endlessly down to about 0.3 to 0.55 and back.
-                alpha = (float)Game1.RandomFloat(60, 90, 100);
-                tweener.Tween(this, new { alpha = (float)Game1.RandomFloat(30, 55, 100) }, Game1.RandomNumber.Next(3, 5), 0)
+                alpha = Game1.RandomFloat(60, 90, 100);
+                tweener.Tween(this, new { alpha = Game1.RandomFloat(30, 55, 100) }, Game1.RandomNumber.Next(3, 5), 0)
                     .Repeat(-1)
                     .Reflect();
             }

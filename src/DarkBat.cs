@@ -110,7 +110,7 @@ namespace BlossomTales2
             {
                 y = y / 64f * 64f + 32f;
             }
-            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, ((int)position.Y) - 0x40), new Rectangle(this.TextureOffset.X + ((int)this.Frame) * ((int)this.FrameSize.X), this.TextureOffset.Y, ((int)this.FrameSize.X), ((int)this.FrameSize.Y)), Color.White, 0f, this.Center, this.Scale, this.Se, y + 64f);
+            spriteBatch.Draw(this.Sprite, new Vector2((int)position.X, ((int)position.Y) - 0x40), new Rectangle(this.TextureOffset.X + this.Frame * this.FrameSize.X, this.TextureOffset.Y, this.FrameSize.X, this.FrameSize.Y), Color.White, 0f, this.Center, this.Scale, this.Se, y + 64f);
         }
 
         public override void LevelObjectColl(string xy)

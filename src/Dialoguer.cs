@@ -463,7 +463,7 @@ namespace BlossomTales2
 							}
 							else
 							{
-								this.typingTimer += (float)gameTime.ElapsedGameTime.Milliseconds;
+								this.typingTimer += gameTime.ElapsedGameTime.Milliseconds;
 								if (this.printLineLength < this.CurrentLines[this.currentLine].Length)
 								{
 									// One character every 20 ms or more. The timer is reset to 0,
@@ -685,7 +685,7 @@ namespace BlossomTales2
 							}
 							else
 							{
-								this.typingTimer += (float)gameTime.ElapsedGameTime.Milliseconds;
+								this.typingTimer += gameTime.ElapsedGameTime.Milliseconds;
 								if (this.printLineLength < this.CurrentLines[this.currentLine].Length)
 								{
 									if (this.typingTimer > 20f)
@@ -942,8 +942,8 @@ namespace BlossomTales2
 							// two 20 px end caps.
 							int nameWidth = (int)Game1.theFont.MeasureString(this.DLines[0].name).X + 2;
 							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(16f, -44f), new Rectangle(320, 112, 5, 14), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
-							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f, -44f), new Rectangle(328, 112, 1, 14), Color.White, 0f, new Vector2(0f, 0f), new Vector2((float)nameWidth * textScale, 4f), SpriteEffects.None, 0f);
-							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f + (float)nameWidth * textScale, -44f), new Rectangle(331, 112, 5, 14), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f, -44f), new Rectangle(328, 112, 1, 14), Color.White, 0f, new Vector2(0f, 0f), new Vector2(nameWidth * textScale, 4f), SpriteEffects.None, 0f);
+							spriteBatch.Draw(Game1.masterTileset, boxPosition + new Vector2(36f + nameWidth * textScale, -44f), new Rectangle(331, 112, 5, 14), Color.White, 0f, new Vector2(0f, 0f), 4f, SpriteEffects.None, 0f);
 						}
 						if (Game1.Language == Game1.Languages.Japanese)
 						{

@@ -43,7 +43,7 @@ public class Djinn : Enemy
     {
         tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
         // The lower-body animation has its own 6-frame, 100 ms cycle that runs in every state.
-        bottomTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+        bottomTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
         if (bottomTimer > 100)
         {
             bottomTimer = 0;
@@ -55,12 +55,12 @@ public class Djinn : Enemy
         }
         if (AttackTimer > 0)
         {
-            AttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
         }
         if (animation == Djinn.Animations.Idle)
         {
             VelocityToZero(0.1f);
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 180)
             {
                 Timer = 0;
@@ -83,8 +83,8 @@ public class Djinn : Enemy
         }
         else if (animation == Djinn.Animations.Walk)
         {
-            SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 80)
             {
                 Timer = 0;
@@ -104,7 +104,7 @@ public class Djinn : Enemy
             }
             // Checked every update, not just on frame ticks, so a ready Djinn within 400 units
             // stops at once to cast.
-            if ((float)GetDistanceToPlayer() < 400f && AttackTimer < 1)
+            if (GetDistanceToPlayer() < 400f && AttackTimer < 1)
             {
                 Velocity = Vector3.Zero;
                 animation = Djinn.Animations.Attack;
@@ -127,7 +127,7 @@ public class Djinn : Enemy
         }
         else if (animation == Djinn.Animations.Attack)
         {
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
             if (Timer > 100)
             {
                 Timer = 0;
@@ -188,7 +188,7 @@ public class Djinn : Enemy
     public override void Die()
     {
         // Next(100) gives 0 to 99, so values 91 to 99 win: a 9% drop chance.
-        if ((float)Game1.RandomNumber.Next(100) > 90f)
+        if (Game1.RandomNumber.Next(100) > 90f)
         {
             PickUpItem pickUpItem = new PickUpItem(Position);
             pickUpItem.Position.Y = 16f;

@@ -316,14 +316,14 @@ namespace BlossomTales2
                 spriteBatch.Draw(Sprite, new Vector2(
                     (int)Position.X, (int)Position.Z - (int)Position.Y),
                     new Rectangle(TextureOffset.X + (Frame * 32), TextureOffset.Y + DamageHeight + (int)Animation * 32, 32, 32),
-                    (Color.White * Alpha), 0, new Vector2(16, 26), Scale, Se, (float)(Position.Z + Zdepth));
+                    (Color.White * Alpha), 0, new Vector2(16, 26), Scale, Se, Position.Z + Zdepth);
 
                 // The shadow stays at ground Z on row 5 with a fixed depth of 6 plus Zdepth, so it
                 // sorts below the body.
                 spriteBatch.Draw(Sprite, new Vector2(
                     (int)Position.X, (int)Position.Z),
                     new Rectangle(TextureOffset.X, TextureOffset.Y + DamageHeight + 5 * 32, 32, 32),
-                    (Color.White * Alpha), 0, new Vector2(16, 26), Scale, Se, (float)(6 + Zdepth));
+                    (Color.White * Alpha), 0, new Vector2(16, 26), Scale, Se, 6 + Zdepth);
             }
         }
 

@@ -146,7 +146,7 @@ namespace BlossomTales2
 
                         // Vertical bridges use 16x8 pieces from the row below the 18-pixel frames.
                         // Each segment is spaced 32 pixels from the last.
-                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (i * 32)), new Rectangle(TextureOffset.X + (x * 16), TextureOffset.Y + 18, 16, 8), Color.White, 0f, new Vector2(8, 0), Scale, SpriteEffects.None, 5 + (float)Zdepth);
+                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (i * 32)), new Rectangle(TextureOffset.X + (x * 16), TextureOffset.Y + 18, 16, 8), Color.White, 0f, new Vector2(8, 0), Scale, SpriteEffects.None, 5 + Zdepth);
                     }
                 }
             }
@@ -161,7 +161,7 @@ namespace BlossomTales2
                         if (x > 7) { x -= 8; }
 
                         // Horizontal bridges use 8x18 slices from the top row.
-                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X + (i * 32), (int)Position.Z), new Rectangle(TextureOffset.X + (x * 8), TextureOffset.Y, 8, 18), Color.White, 0f, new Vector2(8, 9), Scale, SpriteEffects.None, 5 + (float)Zdepth);
+                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X + (i * 32), (int)Position.Z), new Rectangle(TextureOffset.X + (x * 8), TextureOffset.Y, 8, 18), Color.White, 0f, new Vector2(8, 9), Scale, SpriteEffects.None, 5 + Zdepth);
                     }
                 }
             }
@@ -175,7 +175,7 @@ namespace BlossomTales2
                         if (x > 7) { x -= 8; }
                         if (x > 7) { x -= 8; }
 
-                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z + (i * 32)), new Rectangle(TextureOffset.X + (x * 16), TextureOffset.Y + 18, 16, 8), Color.White, 0f, new Vector2(8, 8), Scale, SpriteEffects.None, 5 + (float)Zdepth);
+                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z + (i * 32)), new Rectangle(TextureOffset.X + (x * 16), TextureOffset.Y + 18, 16, 8), Color.White, 0f, new Vector2(8, 8), Scale, SpriteEffects.None, 5 + Zdepth);
                     }
                 }
             }
@@ -189,7 +189,7 @@ namespace BlossomTales2
                         if (x > 7) { x -= 8; }
                         if (x > 7) { x -= 8; }
 
-                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X - (i * 32), (int)Position.Z), new Rectangle(TextureOffset.X + (x * 8), TextureOffset.Y, 8, 18), Color.White, 0f, new Vector2(0, 9), Scale, SpriteEffects.None, 5 + (float)Zdepth);
+                        spriteBatch.Draw(Sprite, new Vector2((int)Position.X - (i * 32), (int)Position.Z), new Rectangle(TextureOffset.X + (x * 8), TextureOffset.Y, 8, 18), Color.White, 0f, new Vector2(0, 9), Scale, SpriteEffects.None, 5 + Zdepth);
                     }
                 }
             }

@@ -80,7 +80,7 @@ namespace BlossomTales2
             }
 
             tweener.Update((float)gameTime.ElapsedGameTime.TotalSeconds * Game1.TimeDelta);
-            Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+            Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
 
             // Four frames at roughly 40 ms each, so one spin cycle takes about 160 ms.
             if (Timer > 40)

@@ -64,7 +64,7 @@ namespace BlossomTales2
             // Delay State
             if (triggerTimer > 0)
             {
-                triggerTimer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                triggerTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 // After about 500 ms, the rise starts at frame 1.
                 if (triggerTimer > 500)
                 {
@@ -79,7 +79,7 @@ namespace BlossomTales2
             {
                 // Frames advance every ~70 ms. Rising from frames 1 to 6 therefore takes about 350
                 // ms.
-                Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (Timer > 70)
                 {
                     Timer = 0;

@@ -64,7 +64,7 @@ namespace BlossomTales2
                 if (animation == Animations.Idle)
                 {
                     VelocityToZero(0.2f);
-                    SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (SecondTimer < 0)
                     {
                         Timer = 0;
@@ -77,8 +77,8 @@ namespace BlossomTales2
                 }
                 else if (animation == Animations.Walk)
                 {
-                    SecondTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    SecondTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 100)
                     {
                         Timer = 0;
@@ -106,7 +106,7 @@ namespace BlossomTales2
                 else if (animation == Animations.TailSwipe)
                 {
                     VelocityToZero(0.25f);
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -134,7 +134,7 @@ namespace BlossomTales2
                 }
                 else if (animation == Animations.TailSlap)
                 {
-                    Timer += (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    Timer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                     if (Timer > 80)
                     {
                         Timer = 0;
@@ -152,7 +152,7 @@ namespace BlossomTales2
                 // including mid-swipe once the cooldown ends.
                 if (AttackTimer > 0)
                 {
-                    AttackTimer -= (int)((float)gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
+                    AttackTimer -= (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 }
                 else if (GetDistanceToPlayer() < 128)
                 {

@@ -155,8 +155,8 @@ public class CrystalMage : Enemy
             if (laserLength == desLL)
             {
                 float num = Game1.RandomFloat(10, 15, 5f);
-                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 6, 6), new Color(60, 188, 252), 1.5707964f, new Vector2(3f, 3f), Scale + num, Se, Position.Z + Zdepth + 1.1f);
-                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 4, 4), Color.White, 1.5707964f, new Vector2(2f, 2f), Scale + num, Se, Position.Z + Zdepth + 1.2f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 6, 6), new Color(60, 188, 252), MathHelper.PiOver2, new Vector2(3f, 3f), Scale + num, Se, Position.Z + Zdepth + 1.1f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 4, 4), Color.White, MathHelper.PiOver2, new Vector2(2f, 2f), Scale + num, Se, Position.Z + Zdepth + 1.2f);
             }
         }
     }

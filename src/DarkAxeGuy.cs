@@ -300,7 +300,7 @@ namespace BlossomTales2
                 {
                     this.boomerangTimer = 0;
                     // Spins 45 degrees every 40 ms.
-                    this.boomerangRotation += 0.7853982f;
+                    this.boomerangRotation += MathHelper.PiOver4;
                 }
                 this.boomerangSFXTimer += (int)(gameTime.ElapsedGameTime.Milliseconds * Game1.TimeDelta);
                 if (this.boomerangSFXTimer > 250)

@@ -28,17 +28,17 @@ namespace BlossomTales2
             // X is checked before Z, so a diagonal velocity with |X| > 3 always faces sideways.
             if (velocity.X > 3f)
             {
-                Rotation = 1.5707964f;
+                Rotation = MathHelper.PiOver2;
                 return;
             }
             if (velocity.X < -3f)
             {
-                Rotation = -1.5707964f;
+                Rotation = -MathHelper.PiOver2;
                 return;
             }
             if (velocity.Z > 3f)
             {
-                Rotation = 3.1415927f;
+                Rotation = MathHelper.Pi;
             }
         }
 

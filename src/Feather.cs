@@ -19,7 +19,7 @@ namespace BlossomTales2
             Position = position;
             Position.Y = 700f;
             Velocity = new Vector3(0f, 0f, 0f);
-            Rotation = -1.5707964f;
+            Rotation = -MathHelper.PiOver2;
         }
 
         public override void Update(GameTime gameTime)

@@ -32,21 +32,21 @@ namespace BlossomTales2
 		{
 			if (this.stage == 0) {
 				// A player in water never triggers the drop.
-				if ((double)this.GetDistanceToPlayer() < 150.0 && !Game1.player.InWater) {
+				if (this.GetDistanceToPlayer() < 150.0 && !Game1.player.InWater) {
 					this.stage = 1;
 					Game1.playSoundCue("blank036");
 				}
 			} else if (this.stage == 1) {
-				if ((double)this.Position.Y > 0.0) {
+				if (this.Position.Y > 0.0) {
 					// Acceleration is capped at about -14 per scaled frame. The landing branch
 					// snaps Y to 0, so overshoot below the ground is never kept.
-					if ((double)this.Velocity.Y > -14.0) {
+					if (this.Velocity.Y > -14.0) {
 						this.Velocity.Y -= 0.2f * Game1.TimeDelta;
 					}
 
 					this.Position.Y += this.Velocity.Y * Game1.TimeDelta;
 				} else {
-					Game1.Camera.Shake(10f, 0.97000003f);
+					Game1.Camera.Shake(10f, 0.97f);
 					Game1.Particles.Add(new T_Shockwave(this.Position, 40, 30, 6, 0.0f, 0));
 					this.Position.Y = 0.0f;
 					this.stage = 2;
@@ -78,8 +78,8 @@ namespace BlossomTales2
 					Game1.player.DamageMe(this.Position, 1, 8f, true);
 				}
 			} else if (this.stage == 3) {
-				if ((double)this.Position.Y < 800.0) {
-					if ((double)this.Velocity.Y < 8.0) {
+				if (this.Position.Y < 800.0) {
+					if (this.Velocity.Y < 8.0) {
 						this.Velocity.Y += 0.1f * Game1.TimeDelta;
 					}
 
@@ -101,19 +101,19 @@ namespace BlossomTales2
 			// While rising, the shadow fades twice as fast with height. At Y = 400 alpha is 0.0
 			// rising against 0.2 falling, and both are clamped to 0.05.
 			if (this.stage > 2) {
-				this.shadowAlpha = (float)(0.40000000596046448 - (double)this.Position.Y / 1000.0);
+				this.shadowAlpha = (float)(0.4f - this.Position.Y / 1000.0);
 			} else {
-				this.shadowAlpha = (float)(0.40000000596046448 - (double)this.Position.Y / 2000.0);
+				this.shadowAlpha = (float)(0.4f - this.Position.Y / 2000.0);
 			}
 
 			// The shadow scale grows with height: 4 on the ground and about 9.3 at Y = 800.
-			this.shadowScale = (float)(4.0 + (double)this.Position.Y / 150.0);
+			this.shadowScale = (float)(4.0 + this.Position.Y / 150.0);
 
-			if ((double)this.shadowAlpha < 0.05000000074505806) {
+			if (this.shadowAlpha < 0.05f) {
 				this.shadowAlpha = 0.05f;
 			}
 
-			if ((double)this.shadowScale < 1.0) {
+			if (this.shadowScale < 1.0) {
 				this.shadowScale = 1f;
 			}
 		}
@@ -122,15 +122,15 @@ namespace BlossomTales2
 		{
 			// At Y = 800 the rock counts as offscreen and draws nothing. Draw skips the shadow at
 			// the 0.05 floor.
-			if ((double)this.Position.Y < 800.0) {
+			if (this.Position.Y < 800.0) {
 				// Twelve 52-pixel links stack above the rock, with depth dropping by 1 per link.
 				for (int index = 0; index < 12; ++index) { 
-					spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y - 716 + index * 52), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 10, 13), Color.White, 0.0f, new Vector2(5f, 0.0f), 4f, SpriteEffects.None, this.Position.Z - (float)index + this.Zdepth);
+					spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y - 716 + index * 52), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y, 10, 13), Color.White, 0.0f, new Vector2(5f, 0.0f), 4f, SpriteEffects.None, this.Position.Z - index + this.Zdepth);
 				}
 
 				spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z - (int)this.Position.Y), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 13, 26, 30), Color.White, 0.0f, new Vector2(13f, 23f), 4f, SpriteEffects.None, this.Position.Z + this.Zdepth);
 
-				if ((double)this.shadowAlpha > 0.05000000074505806) {
+				if (this.shadowAlpha > 0.05f) {
 					spriteBatch.Draw(this.Sprite, new Vector2((int)this.Position.X, (int)this.Position.Z), new Rectangle(this.TextureOffset.X, this.TextureOffset.Y + 43, 26, 13), Color.White * this.shadowAlpha, 0.0f, new Vector2(13f, 5f), this.shadowScale, SpriteEffects.None, 5f + this.Zdepth);
 				}
 			}

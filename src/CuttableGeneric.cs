@@ -234,7 +234,7 @@ namespace BlossomTales2
                 {
                     // Surviving hits only give feedback at the default scale of 4; otherwise
                     // nothing happens.
-                    if ((double)Scale != 4.0)
+                    if (Scale != 4.0)
                         return;
                     bounce(4.2f, 0.1f, 1);
                     // Zero damage with force 4 pushes the hero back off the object without hurting

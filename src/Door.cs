@@ -47,8 +47,8 @@ namespace BlossomTales2
                     if ((int)Velocity.Y != 7)
                         base.onCollision(xz, entity);
                 }
-                else if (!Game1.FadeOut && Game1.FadeAlpha < 1 && Game1.player.Position.X - 19f > Position.X && (double)Game1.player.Position.X + 19.0 < (double)Position.X + (double)Size.X * 4.0 && Game1.player.Position.Z - 7f > Position.Z &&
-                    (double)Game1.player.Position.Z + 7.0 < (double)Position.Z + (double)Size.Z * 4.0)
+                else if (!Game1.FadeOut && Game1.FadeAlpha < 1 && Game1.player.Position.X - 19f > Position.X && Game1.player.Position.X + 19.0 < Position.X + Size.X * 4.0 && Game1.player.Position.Z - 7f > Position.Z &&
+                    Game1.player.Position.Z + 7.0 < Position.Z + Size.Z * 4.0)
                 {
                     if ((int)Velocity.Y == 1)
                     {
@@ -87,7 +87,7 @@ namespace BlossomTales2
                     // Stairs: the hero always runs up and faces the way the stair side says.
                     if ((int)Velocity.Y == 2)
                     {
-                        if ((double)Velocity.X == 1.0 || (double)Velocity.X == 3.0)
+                        if (Velocity.X == 1.0 || Velocity.X == 3.0)
                             Game1.player.Se = SpriteEffects.None;
                         else
                             Game1.player.Se = SpriteEffects.FlipHorizontally;
@@ -104,7 +104,7 @@ namespace BlossomTales2
                     }
                     else if ((int)Velocity.Y != 8)
                     {
-                        if ((double)Velocity.X == 1.0)
+                        if (Velocity.X == 1.0)
                         {
                             // The hero's offset along the door is stored so the next level can
                             // place them at the same point across the door they enter.
@@ -112,20 +112,20 @@ namespace BlossomTales2
                             Game1.player.Direction = 3;
                             Game1.player.CurrentAnimation = Player.Animations.Run_Down;
                         }
-                        else if ((double)Velocity.X == 3.0)
+                        else if (Velocity.X == 3.0)
                         {
                             Game1.FadeNewDoorSidePosition = (int)Game1.player.Position.X - (int)Position.X;
                             Game1.player.Direction = 1;
                             Game1.player.CurrentAnimation = Player.Animations.Run_Up;
                         }
-                        else if ((double)Velocity.X == 2.0)
+                        else if (Velocity.X == 2.0)
                         {
                             Game1.FadeNewDoorSidePosition = (int)Game1.player.Position.Z - (int)Position.Z;
                             Game1.player.Direction = 4;
                             Game1.player.CurrentAnimation = Player.Animations.Run_Side;
                             Game1.player.Se = SpriteEffects.FlipHorizontally;
                         }
-                        else if ((double)Velocity.X == 4.0)
+                        else if (Velocity.X == 4.0)
                         {
                             Game1.FadeNewDoorSidePosition = (int)Game1.player.Position.Z - (int)Position.Z;
                             Game1.player.Direction = 2;

@@ -54,7 +54,7 @@ namespace BlossomTales2
                         Game1.player.FloorTilePuzzleInt = 0;
                     // Only a tile with a nonzero Size.Y ends the puzzle; on any other tile the
                     // correct step just lights it.
-                    if ((double) Size.Y <= 0.0)
+                    if (Size.Y <= 0.0)
                         return;
                     Game1.playSoundCue("blank148");
                     // Filling the sequence with -1 means no tile can match it again, so every

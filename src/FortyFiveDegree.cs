@@ -26,26 +26,26 @@ namespace BlossomTales2
                 return;
             // Size.Y selects which way the slope runs; with 0, moving right pushes up in Z and
             // moving left pushes down, and any other value gives the reverse.
-            if ((double) Size.Y == 0.0)
+            if (Size.Y == 0.0)
             {
-                if ((double) Game1.player.Velocity.X > 0.0)
+                if (Game1.player.Velocity.X > 0.0)
                 {
                     Game1.player.Velocity.Z = -2f;
                 }
                 else
                 {
-                    if ((double) Game1.player.Velocity.X >= 0.0)
+                    if (Game1.player.Velocity.X >= 0.0)
                         return;
                     Game1.player.Velocity.Z = 2f;
                 }
             }
-            else if ((double) Game1.player.Velocity.X > 0.0)
+            else if (Game1.player.Velocity.X > 0.0)
             {
                 Game1.player.Velocity.Z = 2f;
             }
             else
             {
-                if ((double) Game1.player.Velocity.X >= 0.0)
+                if (Game1.player.Velocity.X >= 0.0)
                     return;
                 Game1.player.Velocity.Z = -2f;
             }

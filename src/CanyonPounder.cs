@@ -123,8 +123,7 @@ namespace BlossomTales2
 						this.tweener.Timer(0.15f, 0f).OnBegin(delegate()
 						{
 							Game1.Particles.Add(new P_SandPillar(Position + vel * stage));
-							int stage2 = stage;
-							stage = stage2 + 1;
+							stage++;
 							// After the fourth pillar stage hits 5 and the endless repeat is
 							// cancelled.
 							if (stage == 5)

@@ -61,12 +61,12 @@ namespace BlossomTales2
                         // half the screen plus how far that point is from the camera center along
                         // the larger axis, so it fills the screen.
                         Game1.TransRectPosition = new Point((int)Position.X + (int)Size.X * 2, (int)Position.Z + (int)Size.Z * 2);
-                        if ((double)Game1.TransRectPosition.X < (double)Game1.Camera.Center.X)
+                        if (Game1.TransRectPosition.X < Game1.Camera.Center.X)
                             Game1.TransRectDistance = Game1.ScreenWidth / 2 + (int)Game1.Camera.Center.X - Game1.TransRectPosition.X;
                         else
                             Game1.TransRectDistance = Game1.ScreenWidth / 2 + Game1.TransRectPosition.X - (int)Game1.Camera.Center.X;
                         int distanceY = 0;
-                        if ((double)Game1.TransRectPosition.Y < (double)Game1.Camera.Center.Y)
+                        if (Game1.TransRectPosition.Y < Game1.Camera.Center.Y)
                             distanceY = Game1.ScreenHeight / 2 + (int)Game1.Camera.Center.Y - Game1.TransRectPosition.Y;
                         else
                             distanceY = Game1.ScreenHeight / 2 + Game1.TransRectPosition.Y - (int)Game1.Camera.Center.Y;

@@ -29,30 +29,30 @@ namespace BlossomTales2
 
 		public override void Update(GameTime gameTime)
 		{
-			float num = 0.05f;
+			float friction = 0.05f;
 			if (Velocity.X > 0f)
 			{
-				Velocity.X -= num * Game1.TimeDelta;
+				Velocity.X -= friction * Game1.TimeDelta;
 			}
 			if (Velocity.X < 0f)
 			{
-				Velocity.X += num * Game1.TimeDelta;
+				Velocity.X += friction * Game1.TimeDelta;
 			}
 			if (Velocity.Z > 0f)
 			{
-				Velocity.Z -= num * Game1.TimeDelta * 0.5f;
+				Velocity.Z -= friction * Game1.TimeDelta * 0.5f;
 			}
 			if (Velocity.Z < 0f)
 			{
-				Velocity.Z += num * Game1.TimeDelta * 0.5f;
+				Velocity.Z += friction * Game1.TimeDelta * 0.5f;
 			}
 			// Snap small speeds to zero so the fixed per-frame step cannot overshoot and flip
 			// sign, which would make the rock jitter around a standstill.
-			if (Velocity.Z > 0f - num && Velocity.Z < num)
+			if (Velocity.Z > 0f - friction && Velocity.Z < friction)
 			{
 				Velocity.Z = 0f;
 			}
-			if (Velocity.X > 0f - num && Velocity.X < num)
+			if (Velocity.X > 0f - friction && Velocity.X < friction)
 			{
 				Velocity.X = 0f;
 			}
@@ -94,8 +94,7 @@ namespace BlossomTales2
 					rot = 3;
 				}
 			}
-			Rectangle rectangle = GetRectangle();
-			if (rectangle.Intersects(Game1.player.GetRectangle()))
+			if (GetRectangle().Intersects(Game1.player.GetRectangle()))
 			{
 				Game1.player.DamageMe(Position, 1, 8f, showblood: true);
 			}

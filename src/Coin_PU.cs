@@ -331,7 +331,7 @@ namespace BlossomTales2
                 max_z = map_width;
 
             Rectangle gridrect;
-            Rectangle obj = GetRectangle();
+            Rectangle coinRect = GetRectangle();
 
             for (int z = min_z; z < max_z; ++z)
             {
@@ -344,7 +344,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 64, 64);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 Velocity.X = 0;
                             }
@@ -356,7 +356,7 @@ namespace BlossomTales2
                             // size, and its X speed is zeroed.
                             gridrect = new Rectangle(x * 64, z * 64, 64, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 32)
                                     Position.X = (x * 64) + 64 + (int)Size.X * 2;
@@ -368,7 +368,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64 + 32, z * 64, 32, 64);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 48)
                                     Position.X = (x * 64) + 64 + (int)Size.X * 2;
@@ -380,7 +380,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64 + 32, 64, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 32)
                                     Position.X = (x * 64) + 64 + (int)Size.X * 2;
@@ -392,7 +392,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 32, 64);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 16)
                                     Position.X = (x * 64) + 32 + (int)Size.X * 2;
@@ -404,7 +404,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 16)
                                     Position.X = (x * 64) + 32 + (int)Size.X * 2;
@@ -416,7 +416,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64 + 32, z * 64, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 48)
                                     Position.X = (x * 64) + 64 + (int)Size.X * 2;
@@ -428,7 +428,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64 + 32, z * 64 + 32, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 48)
                                     Position.X = (x * 64) + 64 + (int)Size.X * 2;
@@ -440,7 +440,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64 + 32, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.X > (x * 64) + 16)
                                     Position.X = (x * 64) + 32 + (int)Size.X * 2;
@@ -453,12 +453,12 @@ namespace BlossomTales2
             }
 
             // The rectangle is rebuilt because the tile pass may have moved the coin.
-            obj = GetRectangle();
+            coinRect = GetRectangle();
 
             // Animated collision rectangles push the coin out along X toward the nearer side.
             foreach (Rectangle rect in Game1.CurrentLevel.Coll_Anims)
             {
-                if (rect.Intersects(obj))
+                if (rect.Intersects(coinRect))
                 {
                     if (Position.X > rect.X + (rect.Width / 2))
                         Position.X = rect.Right + (Size.X * 2);
@@ -495,7 +495,7 @@ namespace BlossomTales2
                 max_z = map_width;
 
             Rectangle gridrect;
-            Rectangle obj = GetRectangle();
+            Rectangle coinRect = GetRectangle();
 
             for (int z = min_z; z < max_z; ++z)
             {
@@ -507,7 +507,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 64, 64);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 Velocity.Z = 0;
                             }
@@ -516,7 +516,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 64, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 16))
                                     Position.Z = (z * 64) + 32 + (int)Size.Z * 2;
@@ -528,7 +528,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64 + 32, z * 64, 32, 64);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 32))
                                     Position.Z = (z * 64) + 64 + (int)Size.Z * 2;
@@ -540,7 +540,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64 + 32, 64, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 48))
                                     Position.Z = (z * 64) + 64 + (int)Size.Z * 2;
@@ -552,7 +552,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 32, 64);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 32))
                                     Position.Z = (z * 64) + 64 + (int)Size.Z * 2;
@@ -564,7 +564,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 16))
                                     Position.Z = (z * 64) + 32 + (int)Size.Z * 2;
@@ -576,7 +576,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64 + 32, z * 64, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 16))
                                     Position.Z = (z * 64) + 32 + (int)Size.Z * 2;
@@ -588,7 +588,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64 + 32, z * 64 + 32, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 48))
                                     Position.Z = (z * 64) + 64 + (int)Size.Z * 2;
@@ -600,7 +600,7 @@ namespace BlossomTales2
                         {
                             gridrect = new Rectangle(x * 64, z * 64 + 32, 32, 32);
 
-                            if (obj.Intersects(gridrect))
+                            if (coinRect.Intersects(gridrect))
                             {
                                 if (Position.Z > ((z * 64) + 48))
                                     Position.Z = (z * 64) + 64 + (int)Size.Z * 2;
@@ -612,11 +612,11 @@ namespace BlossomTales2
                 }
             }
 
-            obj = GetRectangle();
+            coinRect = GetRectangle();
 
             foreach (Rectangle rect in Game1.CurrentLevel.Coll_Anims)
             {
-                if (rect.Intersects(obj))
+                if (rect.Intersects(coinRect))
                 {
                     if (Position.Z > rect.Y + (rect.Height / 2))
                         Position.Z = rect.Bottom + (Size.Z * 2);

@@ -108,11 +108,11 @@ public class CrystalMage : Enemy
                 if (laserTimer > 1500)
                 {
                     float angle = VectorToAngle(new Vector2(Game1.player.Position.X - laserEnd.X, Game1.player.Position.Z - laserEnd.Y));
-                    Vector2 vector = AngleToVector(angle) * 3f;
+                    Vector2 step = AngleToVector(angle) * 3f;
                     if ((int)Vector2.Distance(Game1.player.PositionV2(), laserEnd) > 16)
                     {
-                        laserEnd.X += +vector.X * Game1.TimeDelta;
-                        laserEnd.Y += +vector.Y * Game1.TimeDelta;
+                        laserEnd.X += +step.X * Game1.TimeDelta;
+                        laserEnd.Y += +step.Y * Game1.TimeDelta;
                     }
                 }
                 if (laserTimer > 1000)
@@ -154,20 +154,20 @@ public class CrystalMage : Enemy
             // The flare at the end point shows only once the beam has reached its full length.
             if (laserLength == desLL)
             {
-                float num = Game1.RandomFloat(10, 15, 5f);
-                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 6, 6), new Color(60, 188, 252), MathHelper.PiOver2, new Vector2(3f, 3f), Scale + num, Se, Position.Z + Zdepth + 1.1f);
-                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 4, 4), Color.White, MathHelper.PiOver2, new Vector2(2f, 2f), Scale + num, Se, Position.Z + Zdepth + 1.2f);
+                float flareSize = Game1.RandomFloat(10, 15, 5f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 6, 6), new Color(60, 188, 252), MathHelper.PiOver2, new Vector2(3f, 3f), Scale + flareSize, Se, Position.Z + Zdepth + 1.1f);
+                spriteBatch.Draw(Game1.square, new Vector2((int)laserEnd.X, (int)laserEnd.Y), new Rectangle(0, 0, 4, 4), Color.White, MathHelper.PiOver2, new Vector2(2f, 2f), Scale + flareSize, Se, Position.Z + Zdepth + 1.2f);
             }
         }
     }
     public override void Draw(SpriteBatch spriteBatch, Vector2 position)
     {
-        float num = (float)((int)Game1.Camera.Center.Y - Game1.CameraHeight / 2) + (float)Input.MousePosition.Y / 1f;
+        float depth = (float)((int)Game1.Camera.Center.Y - Game1.CameraHeight / 2) + (float)Input.MousePosition.Y / 1f;
         if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
         {
-            // Both operations are float, so this rounding step leaves num unchanged.
-            num = num / 64f * 64f;
+            // Both operations are float, so this rounding step leaves depth unchanged.
+            depth = depth / 64f * 64f;
         }
-        spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 25f), Scale, SpriteEffects.None, num);
+        spriteBatch.Draw(Sprite, new Vector2((int)position.X, (int)position.Y), new Rectangle(TextureOffset.X, TextureOffset.Y, 32, 32), Color.White, 0f, new Vector2(16f, 25f), Scale, SpriteEffects.None, depth);
     }
 }

@@ -322,18 +322,18 @@ namespace BlossomTales2
             {
                 Game1.TransRectDistance = Game1.ScreenWidth / 2 + Game1.TransRectPosition.X - (int)Game1.Camera.Center.X;
             }
-            int num = 0;
+            int distanceY = 0;
             if (Game1.TransRectPosition.Y < Game1.Camera.Center.Y)
             {
-                num = Game1.ScreenHeight / 2 + (int)Game1.Camera.Center.Y - Game1.TransRectPosition.Y;
+                distanceY = Game1.ScreenHeight / 2 + (int)Game1.Camera.Center.Y - Game1.TransRectPosition.Y;
             }
             else
             {
-                num = Game1.ScreenHeight / 2 + Game1.TransRectPosition.Y - (int)Game1.Camera.Center.Y;
+                distanceY = Game1.ScreenHeight / 2 + Game1.TransRectPosition.Y - (int)Game1.Camera.Center.Y;
             }
-            if (num > Game1.TransRectDistance)
+            if (distanceY > Game1.TransRectDistance)
             {
-                Game1.TransRectDistance = num;
+                Game1.TransRectDistance = distanceY;
             }
             Game1.FadeOut = true;
             Game1.FadeAlpha = 1;

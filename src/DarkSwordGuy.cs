@@ -401,20 +401,20 @@ namespace BlossomTales2
 
         /// <summary>
         /// Returns false if the rectangle overlaps a solid collision tile, an animated collision
-        /// area, a collidable level object, another enemy or any puppet. Despite the parameter
-        /// name, the caller passes this enemy's own rectangle.
+        /// area, a collidable level object, another enemy or any puppet. The caller passes this
+        /// enemy's own rectangle.
         /// </summary>
-        public bool PositionClear(Rectangle playerRect)
+        public bool PositionClear(Rectangle area)
         {
             Rectangle rectangle;
             int rows = Game1.CurrentLevel.Grid_Collision.GetLength(0);
             int columns = Game1.CurrentLevel.Grid_Collision.GetLength(1);
             // Tiles are 64 units square. The end bounds are exclusive, and one is added so the
             // tile holding the right and bottom edges is also scanned.
-            int startColumn = playerRect.X / 64;
-            int endColumn = playerRect.Right / 64 + 1;
-            int startRow = playerRect.Y / 64;
-            int endRow = playerRect.Bottom / 64 + 1;
+            int startColumn = area.X / 64;
+            int endColumn = area.Right / 64 + 1;
+            int startRow = area.Y / 64;
+            int endRow = area.Bottom / 64 + 1;
             // Clamping keeps the scan inside the grid, so rectangles partly or fully off the map
             // never index out of range. An off-map area with no other obstacles counts as clear.
             if (startColumn < 0)
@@ -444,7 +444,7 @@ namespace BlossomTales2
                         if (Game1.CurrentLevel.Grid_Collision[i, j] == 1 || Game1.CurrentLevel.Grid_Collision[i, j] == 19 || Game1.CurrentLevel.Grid_Collision[i, j] == 21 || Game1.CurrentLevel.Grid_Collision[i, j] == 22 || Game1.CurrentLevel.Grid_Collision[i, j] == 25 || Game1.CurrentLevel.Grid_Collision[i, j] == 27 || Game1.CurrentLevel.Grid_Collision[i, j] == 28 || Game1.CurrentLevel.Grid_Collision[i, j] == 37 || Game1.CurrentLevel.Grid_Collision[i, j] == 40)
                         {
                             rectangle = new Rectangle(j * 64, i * 64, 64, 64);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -452,7 +452,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 2)
                         {
                             rectangle = new Rectangle(j * 64, i * 64, 64, 32);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -460,7 +460,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 3)
                         {
                             rectangle = new Rectangle(j * 64 + 32, i * 64, 32, 64);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -468,7 +468,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 4)
                         {
                             rectangle = new Rectangle(j * 64, i * 64 + 32, 64, 32);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -476,7 +476,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 5)
                         {
                             rectangle = new Rectangle(j * 64, i * 64, 32, 64);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -484,7 +484,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 6)
                         {
                             rectangle = new Rectangle(j * 64, i * 64, 32, 32);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -492,7 +492,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 7)
                         {
                             rectangle = new Rectangle(j * 64 + 32, i * 64, 32, 32);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -500,7 +500,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 8)
                         {
                             rectangle = new Rectangle(j * 64 + 32, i * 64 + 32, 32, 32);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -508,7 +508,7 @@ namespace BlossomTales2
                         else if (Game1.CurrentLevel.Grid_Collision[i, j] == 9)
                         {
                             rectangle = new Rectangle(j * 64, i * 64 + 32, 32, 32);
-                            if (playerRect.Intersects(rectangle))
+                            if (area.Intersects(rectangle))
                             {
                                 return false;
                             }
@@ -518,7 +518,7 @@ namespace BlossomTales2
             }
             foreach (Rectangle animRectangle in Game1.CurrentLevel.Coll_Anims)
             {
-                if (animRectangle.Intersects(playerRect))
+                if (animRectangle.Intersects(area))
                 {
                     return false;
                 }
@@ -528,7 +528,7 @@ namespace BlossomTales2
                 if (levelObject.Collidable)
                 {
                     rectangle = levelObject.GetRectangle();
-                    if (rectangle.Intersects(playerRect))
+                    if (rectangle.Intersects(area))
                     {
                         return false;
                     }
@@ -541,7 +541,7 @@ namespace BlossomTales2
                 if (enemy != this)
                 {
                     rectangle = enemy.GetRectangle();
-                    if (rectangle.Intersects(playerRect))
+                    if (rectangle.Intersects(area))
                     {
                         return false;
                     }
@@ -552,7 +552,7 @@ namespace BlossomTales2
                 foreach (Puppet puppet in Game1.CutSceneController.puppets)
                 {
                     rectangle = puppet.GetRectangle();
-                    if (rectangle.Intersects(playerRect))
+                    if (rectangle.Intersects(area))
                     {
                         return false;
                     }
@@ -561,7 +561,7 @@ namespace BlossomTales2
             foreach (Puppet levelPuppet in Game1.LOPuppets)
             {
                 rectangle = levelPuppet.GetRectangle();
-                if (rectangle.Intersects(playerRect))
+                if (rectangle.Intersects(area))
                 {
                     return false;
                 }

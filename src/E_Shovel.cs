@@ -47,7 +47,7 @@ namespace BlossomTales2
                         Microsoft.Xna.Framework.Rectangle Shovel_Location = Game1.CurrentLevel.LevelObjects[y].GetRectangle();
 
                         // The dig point is the player's X and Z+32, in front of the feet.
-                        if (Shovel_Location.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z + (int)32))
+                        if (Shovel_Location.Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z + 32))
                         {
                             Cancel = true;
                         }
@@ -56,7 +56,7 @@ namespace BlossomTales2
 
                 for (int y = 0; y < Game1.CurrentLevel.Coll_Anims.Count; y++)
                 {
-                    if (Game1.CurrentLevel.Coll_Anims[y].Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z + (int)32))
+                    if (Game1.CurrentLevel.Coll_Anims[y].Contains((int)Game1.player.Position.X, (int)Game1.player.Position.Z + 32))
                     {
                         Cancel = true;
                     }
@@ -64,7 +64,7 @@ namespace BlossomTales2
 
                 // Tile index from 64-unit tiles; X=130 gives 2, and Z=100 gives (100+32)/64 = 2.
                 int RowToCheck = (int)Game1.player.Position.X / 64;
-                int ColumnToCheck = ((int)Game1.player.Position.Z + (int)32) / 64;
+                int ColumnToCheck = ((int)Game1.player.Position.Z + 32) / 64;
 
                 // Points off the grid fail silently with the same refusal sound as a blocked tile.
                 if (RowToCheck > -1 && ColumnToCheck > -1 && RowToCheck < Game1.CurrentLevel.Width && ColumnToCheck < Game1.CurrentLevel.Height)

@@ -262,10 +262,10 @@ namespace BlossomTales2
                 }
 
                 //Get center tile.
-                int tileX = ((int)Position.X + (int)32) / 64;
+                int tileX = ((int)Position.X + 32) / 64;
                 // Adding half a 64 pixel tile before dividing picks the tile under the emitter's
                 // center. Position 100 gives (100+32)/64 = tile 2.
-                int tileZ = ((int)Position.Z + (int)32) / 64;
+                int tileZ = ((int)Position.Z + 32) / 64;
                 Rectangle r;
 
                 // Only the player's origin point is tested against each beam, not the player's

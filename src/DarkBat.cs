@@ -101,7 +101,7 @@ namespace BlossomTales2
         {
             // Placement preview: depth follows the mouse's world Y. Shift keys are meant to snap
             // it to 64-unit rows, but float division leaves y unchanged apart from the added 32.
-            float y = (((float)((int)Game1.Camera.Center.Y)) - 360f) + Input.MousePosition.Y;
+            float y = (((int)Game1.Camera.Center.Y) - 360f) + Input.MousePosition.Y;
             if (Input.IsKeyDown(Keys.LeftShift))
             {
                 y = y / 64f * 64f;

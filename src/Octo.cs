@@ -231,39 +231,39 @@ namespace BlossomTales2
                             // free gives the target (4*64+32, 2*64+32) = (288, 160).
                             x = (int)Position.X / 64;
                             y = (int)Position.Z / 64;
-                            if(x > -1 && y > -1 && x < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x] == 0 || Game1.CurrentLevel.Grid_Collision[y, x] == 30))
+                            if(IsOpenTile(x, y))
                             {
                                 moveto = new Vector2(x * 64 + 32, y * 64 + 32);
                             }
-                            else if (x + 1 > -1 && y > -1 && x + 1 < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y, x + 1] == 30))
+                            else if (IsOpenTile(x + 1, y))
                             {
                                 moveto = new Vector2((x + 1) * 64 + 32, y * 64 + 32);
                             }
-                            else if (x - 1 > -1 && y > -1 && x - 1 < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y, x - 1] == 30))
+                            else if (IsOpenTile(x - 1, y))
                             {
                                 moveto = new Vector2((x - 1) * 64 + 32, y * 64 + 32);
                             }
-                            else if (x > -1 && y - 1 > -1 && x < Game1.CurrentLevel.Width && y - 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y - 1, x] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x] == 30))
+                            else if (IsOpenTile(x, y - 1))
                             {
                                 moveto = new Vector2(x * 64 + 32, (y - 1) * 64 + 32);
                             }
-                            else if (x > -1 && y + 1 > -1 && x < Game1.CurrentLevel.Width && y + 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y + 1, x] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x] == 30))
+                            else if (IsOpenTile(x, y + 1))
                             {
                                 moveto = new Vector2(x * 64 + 32, (y + 1) * 64 + 32);
                             }
-                            else if (x + 1 > -1 && y + 1 > -1 && x + 1 < Game1.CurrentLevel.Width && y + 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y + 1, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x + 1] == 30))
+                            else if (IsOpenTile(x + 1, y + 1))
                             {
                                 moveto = new Vector2((x + 1) * 64 + 32, (y + 1) * 64 + 32);
                             }
-                            else if (x - 1 > -1 && y + 1 > -1 && x - 1 < Game1.CurrentLevel.Width && y + 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y + 1, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y + 1, x - 1] == 30))
+                            else if (IsOpenTile(x - 1, y + 1))
                             {
                                 moveto = new Vector2((x - 1) * 64 + 32, (y + 1) * 64 + 32);
                             }
-                            else if (x + 1 > -1 && y - 1 > -1 && x + 1 < Game1.CurrentLevel.Width && y - 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y - 1, x + 1] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x + 1] == 30))
+                            else if (IsOpenTile(x + 1, y - 1))
                             {
                                 moveto = new Vector2((x + 1) * 64 + 32, (y - 1) * 64 + 32);
                             }
-                            else if (x - 1 > -1 && y - 1 > -1 && x - 1 < Game1.CurrentLevel.Width && y - 1 < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y - 1, x - 1] == 0 || Game1.CurrentLevel.Grid_Collision[y - 1, x - 1] == 30))
+                            else if (IsOpenTile(x - 1, y - 1))
                             {
                                 moveto = new Vector2((x - 1) * 64 + 32, (y - 1) * 64 + 32);
                             }
@@ -312,6 +312,15 @@ namespace BlossomTales2
                 //In Water
                 spriteBatch.Draw(Sprite, new Vector2((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle(TextureOffset.X + (Frame * FrameSize.X), TextureOffset.Y + (2 * FrameSize.Y), FrameSize.X, FrameSize.Y), Color.White * Game1.WaterLevelAlpha, 0, Center, Scale, Se, Position.Z + 1.1f + Zdepth);
             }
+        }
+
+        /// <summary>
+        /// True when (x, y) lies inside the collision grid and holds a tile the octo can stand on
+        /// (0 or 30).
+        /// </summary>
+        private bool IsOpenTile(int x, int y)
+        {
+            return x > -1 && y > -1 && x < Game1.CurrentLevel.Width && y < Game1.CurrentLevel.Height && (Game1.CurrentLevel.Grid_Collision[y, x] == 0 || Game1.CurrentLevel.Grid_Collision[y, x] == 30);
         }
     }
 }

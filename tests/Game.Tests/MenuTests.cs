@@ -51,18 +51,7 @@ namespace BlossomTales2.Tests
         [Fact]
         public void BackInControlsLeavesOptionsOpen()
         {
-            Game1.PLAY_SFX = false;
-            Game1.FadeOut = false;
-            Input.UsingController = false;
-            Game1.OSDir = Path.Combine(Path.GetTempPath(), "menutests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Game1.CurrentLevel = (Level)RuntimeHelpers.GetUninitializedObject(typeof(Level));
-            Game1.CurrentLevel.Animations = new System.Collections.Generic.List<AnimTile>();
-            Game1.CurrentLevel.Lights = new System.Collections.Generic.List<Light>();
-            Game1.Camera = new Camera2D();
-            Game1.CutSceneController = null;
-            GameState_Menu menu = GameState_Menu.GetInstance(null);
-            menu.splashStage = 10;
-            FieldInfo menuState = typeof(GameState_Menu).GetField("menuState", BindingFlags.NonPublic | BindingFlags.Instance);
+            GameState_Menu menu = TitleMenu();
 
             Press(menu, Input.A_Key); // title to the main menu
             for (int i = 0; i < 100; i++)

@@ -89,8 +89,7 @@ namespace BlossomTales2
 
         public override void Draw (SpriteBatch spriteBatch)
         {
-            // The source rectangle is empty, so this draws no texels as written.
-            spriteBatch.Draw (Game1.masterTileset, new Vector2 ((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle (), Colour * Alpha, 0, new Vector2 (1), 4f, SpriteEffects.None, (int)Position.Z + Zdepth);
+            spriteBatch.Draw (Game1.square, new Vector2 ((int)Position.X, (int)Position.Z - (int)Position.Y), new Rectangle (0, 0, (int)Size.X, (int)Size.Z), Colour * Alpha, 0, new Vector2 (1), 4f, SpriteEffects.None, (int)Position.Z + Zdepth);
         }
 
     }

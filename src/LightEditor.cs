@@ -72,11 +72,11 @@ namespace BlossomTales2
 
                 if (Input.KeyPressed(Keys.F5))
                 {
-                    // Screen to world: the camera centre minus half of a 1280x720 view, plus the
-                    // mouse position. The same formula is used wherever the code needs the world
-                    // point under the cursor.
-                    int snapX = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                    int snapY = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                    // Screen to world: the camera centre plus the mouse's offset from the middle
+                    // of a 1280x720 view, divided by the zoom. The same formula is used wherever
+                    // the code needs the world point under the cursor.
+                    int snapX = (int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom);
+                    int snapY = (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom);
                     if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                     {
                         // Shift snaps to the 64 px grid. Integer division truncates toward zero,
@@ -681,7 +681,7 @@ namespace BlossomTales2
 
                                         // The world point under the cursor, snapped to 4 px, or to
                                         // the 64 px grid with Shift.
-                                        Vector2 newPaste = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                        Vector2 newPaste = new Vector2((int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom), (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom));
                                         int newX = (int)(newPaste.X / 4) * 4;
                                         int newY = (int)(newPaste.Y / 4) * 4;
                                         if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
@@ -1155,8 +1155,8 @@ namespace BlossomTales2
 
                                     // Paste position is the cursor's world point plus the stored
                                     // offset, snapped to 64 with Shift and then to 4.
-                                    int newX = (int)((int)Game1.Camera.Center.X - 640 + Input.MousePosition.X + index.position.X);
-                                    int newY = (int)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y + index.position.Y);
+                                    int newX = (int)((int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom) + index.position.X);
+                                    int newY = (int)((int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom) + index.position.Y);
                                     if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                                     {
                                         newX = (newX / 64) * 64;
@@ -1210,8 +1210,8 @@ namespace BlossomTales2
                                 newEntry.saveVariables = LightTypes.cursorTarget.saveVariables;
 
                                 // Same snapping as for the player teleport: 64 with Shift, then 4.
-                                int newX = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                                int newY = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                                int newX = (int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom);
+                                int newY = (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom);
                                 if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                                 {
                                     newX = (newX / 64) * 64;
@@ -1257,7 +1257,7 @@ namespace BlossomTales2
                         if (Game1.pasteLights.Count > 0) Game1.pasteLights.Clear();
 
                         Game1.selectedIndexes.Clear();
-                        selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                        selectingRectStart = new Vector2((int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom), (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom));
                         for (int i = 0; i < Game1.CurrentLevel.Lights.Count; i++)
                         {
                             // Hit box is the light's width and height times 4, anchored at its
@@ -1278,7 +1278,7 @@ namespace BlossomTales2
                     // empty.
                     if (Input.MouseRightButtonReleased)
                     {
-                        Vector2 newEnd = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                        Vector2 newEnd = new Vector2((int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom), (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom));
                         Game1.selectedIndexes.Clear();
                         int x, y, w;
                         int h = 0;
@@ -1346,7 +1346,7 @@ namespace BlossomTales2
             {
                 if (Input.MouseRightButtonDown)
                 {
-                    Vector2 newEnd = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                    Vector2 newEnd = new Vector2((int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom), (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom));
                     int x, y, w;
                     int h = 0;
                     x = (int)selectingRectStart.X;
@@ -1362,7 +1362,7 @@ namespace BlossomTales2
                 }
                 if (debugging)
                 {
-                    Vector2 newSpot = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                    Vector2 newSpot = new Vector2((int)(Game1.Camera.Center.X + (Input.MousePosition.X - 640) / Game1.Camera.Zoom), (int)(Game1.Camera.Center.Y + (Input.MousePosition.Y - 360) / Game1.Camera.Zoom));
                     newSpot.X = (int)(newSpot.X / 4) * 4;
                     newSpot.Y = (int)(newSpot.Y / 4) * 4;
                     int newX = (int)newSpot.X;

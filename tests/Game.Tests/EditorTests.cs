@@ -53,5 +53,26 @@ namespace BlossomTales2.Tests
             LightTypes.cursorTarget = null;
             AnimationsTypes.cursorTarget = null;
         }
+
+        [Fact]
+        public void LightEditorTeleportAtZoomTwoLandsUnderTheCursor()
+        {
+            Game1.Camera = new Camera2D();
+            Player oldPlayer = Game1.player;
+            Game1.player = (Player)RuntimeHelpers.GetUninitializedObject(typeof(Player));
+            LightEditor editor = new LightEditor { debugging = true, debugCameraTarget = new Vector2(1000, 500), debugZoom = 2f };
+            FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
+            mouse.SetValue(null, new MouseState(808, 456, 0, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Keys.F5, Keys.D3); // D3 keeps the rest of the frame to palette picking
+
+            editor.Update(new GameTime());
+
+            // 168 and 96 screen pixels right of and below the middle are 84 and 48 world units at zoom 2.
+            Assert.Equal(new Vector2(1084, 548), new Vector2(Game1.player.Position.X, Game1.player.Position.Z));
+            Input.kbs = new KeyboardState();
+            mouse.SetValue(null, new MouseState());
+            Game1.player = oldPlayer;
+        }
     }
 }

@@ -17,15 +17,14 @@ namespace BlossomTales2
             // Size must be set before doonce, because GetRectangle uses it for the damage check.
             Size = new Vector3(10, 10, 8);
 
-            // doonce runs before Row is assigned, so Row still holds its default value during the
-            // damage check.
+            // Row must be set before doonce too, because the damage check reads it.
+            Row = 432;
+            if (Game1.LevelName == "castle-minotaurThrone.tmx")
+                Row = 732;
             doonce();
 
             // Alpha starts above 1 so the fade tween stays near full opacity for longer.
             Alpha = 2f;
-            Row = 432;
-            if (Game1.LevelName == "castle-minotaurThrone.tmx")
-                Row = 732;
         }
 
         void doonce()

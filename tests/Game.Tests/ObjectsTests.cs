@@ -202,5 +202,20 @@ namespace BlossomTales2.Tests
 
             Assert.Equal(40f, npc.Position.X);
         }
+
+        [Fact]
+        public void ASandPillarInTheThroneLevelDealsTwoDamageToThePlayerInsideIt()
+        {
+            Game1.LevelName = "castle-minotaurThrone.tmx";
+            Game1.Gui = new GUI();
+            Game1.ControllerShaker = new ControllerShake();
+            Game1.player = new Player();
+            Game1.player.Position = new Vector3(200, 0, 200);
+            Game1.player.Health = 10;
+
+            new P_SandPillar(Game1.player.Position);
+
+            Assert.Equal(8, Game1.player.Health);
+        }
     }
 }

@@ -40,8 +40,8 @@ namespace BlossomTales2
 
         public override void PlayerCollision(string xz, int damage = 1)
         {
-            //Only can damage player if Y < 2
-            if (Position.Y < 2)
+            //Only reacts to the player at or below its flying height of 48
+            if (Position.Y <= 48)
             {
                 float angle = VectorToAngle(new Vector2(Position.X - Game1.player.Position.X, Position.Z - Game1.player.Position.Z));
                 Vector2 vel = AngleToVector(angle) * 6;

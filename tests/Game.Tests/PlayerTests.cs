@@ -342,5 +342,32 @@ namespace BlossomTales2.Tests
             Assert.False(hook.Alive);
             Assert.Equal(0, enemy.GrapplePause);
         }
+
+        // The hero stepping into a wasp at its flying height hurts the hero and knocks the wasp
+        // back; the wasp's own pass alone hurts the hero without the knock-back.
+        [Fact]
+        public void AHeroTouchingAFlyingWasp2IsHurtAndTheWaspRecoils()
+        {
+            Game1.USE_TAOS = true;
+            Game1.PLAY_SFX = false;
+            Game1.TimeDelta = 1f;
+            Game1.Gui = new GUI();
+            Game1.ControllerShaker = new ControllerShake();
+            Game1.TextureOffsets_Enemies["Wasp2.png"] = Point.Zero;
+            Wasp2 wasp = new Wasp2(new Vector3(210f, 0f, 128f));
+            EmptyRoom(8, 4).Enemies.Add(wasp);
+            Player player = new Player();
+            Game1.player = player;
+            player.Position = new Vector3(200f, 0f, 128f);
+            Input.thumbstick_Rotation = -1f;
+            Input.kbs = new KeyboardState();
+            Input.pkbs = Input.kbs;
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
+
+            player.Update(frame);
+            wasp.Update(frame);
+            Assert.Equal(5, player.Health);
+            Assert.True(wasp.DamageVelocity.X > 0);
+        }
     }
 }

@@ -66,12 +66,13 @@ namespace BlossomTales2
                 Game1.Camera.Snap(debugCameraTarget, debugZoom);
                 if (Input.KeyPressed(Microsoft.Xna.Framework.Input.Keys.T))
                 {                   
-                    // Screen-to-world conversion assumes a 1280x720 view centered on the camera.
-                    // Example: with the center at (2000, 1000) and the mouse at (100, 50), the
-                    // world point is (1460, 690). The same formula is repeated wherever the mouse
-                    // is turned into a world point.
-                    int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                    int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                    // Screen-to-world conversion assumes a 1280x720 view centered on the camera
+                    // and scaled by its Zoom. Example: with the center at (2000, 1000) and the
+                    // mouse at (100, 50), the world point is (1460, 690) at zoom 1 and (1730, 845)
+                    // at zoom 2. The same formula is repeated wherever the mouse is turned into a
+                    // world point.
+                    int x = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom);
+                    int y = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom);
                     if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift) || Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
                     {
                         // Shift snaps to the 64-pixel tile grid first. Integer division truncates
@@ -337,8 +338,8 @@ namespace BlossomTales2
                                                         // to 4. With Shift held it is snapped to the center
                                                         // of the 64-pixel tile instead. Example: 1460
                                                         // becomes 1408 + 32 = 1440.
-                                                        Vector2 mouseTargetLin = new Vector2((int)Game1.Camera.Center.X - 640,
-                                                            (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                                        Vector2 mouseTargetLin = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom,
+                                                            (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                                                         mouseTargetLin.X = (int)(mouseTargetLin.X / 4) * 4;
                                                         mouseTargetLin.Y = (int)(mouseTargetLin.Y / 4) * 4;
 
@@ -525,8 +526,8 @@ namespace BlossomTales2
                                             // The cursor is snapped the same way as for placement,
                                             // to 4 pixels or to the 64-pixel grid with Shift, so
                                             // offsets measured here match where a paste will land.
-                                            Vector2 mouseTarget = new Vector2((int)Game1.Camera.Center.X - 640,
-                                                (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                            Vector2 mouseTarget = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom,
+                                                (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                                             int x = (int)(mouseTarget.X / 4) * 4;
                                             int y = (int)(mouseTarget.Y / 4) * 4;
                                             if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift) || Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
@@ -701,8 +702,8 @@ namespace BlossomTales2
                                     // Each pasted enemy lands at the cursor plus its stored
                                     // offset. The 64-pixel snap is applied to that sum, so with
                                     // Shift held each copy snaps to its own tile independently.
-                                    int x = (int)((int)Game1.Camera.Center.X - 640 + Input.MousePosition.X + e.Position.X);
-                                    int y = (int)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y + e.Position.Z);
+                                    int x = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom + e.Position.X);
+                                    int y = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom + e.Position.Z);
 
                                     if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift)
                                         || Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
@@ -725,8 +726,8 @@ namespace BlossomTales2
                                 // The cursor is snapped as in Draw's crosshair, so the enemy
                                 // appears where the crosshair was shown.
                                 Enemy newEnemy = new Enemy();
-                                int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                                int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                                int x = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom);
+                                int y = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom);
                                 if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift)
                                     || Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.RightShift))
                                 {
@@ -893,8 +894,8 @@ namespace BlossomTales2
                         Game1.selectedIndexes.Clear();
                         Game1.subSelectedIndex = -1;
                         //record x,y where pressed
-                        selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640,
-                            (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                        selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom,
+                            (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 
 
                         // Hit test at the press point. An enemy's pick box is centered on its
@@ -920,8 +921,8 @@ namespace BlossomTales2
                     if (Input.MouseRightButtonReleased)
                     {
                         //record x,y where released
-                        Vector2 currentPos = new Vector2((int)Game1.Camera.Center.X - 640,
-                            (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                        Vector2 currentPos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom,
+                            (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                         Game1.selectedIndexes.Clear();
                         Game1.subSelectedIndex = -1;
 
@@ -1006,8 +1007,8 @@ namespace BlossomTales2
                 // way as the rectangle in Update. A small white marker sits at its center.
                 if (Input.MouseRightButtonDown)
                 {
-                    Vector2 currentPos = new Vector2((int)Game1.Camera.Center.X - 640,
-                        (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                    Vector2 currentPos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom,
+                        (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 
                     int sx = 0, sy = 0, wwww = 0, hhhh = 0;
                     sx = (int)selectingRectStart.X;
@@ -1039,8 +1040,8 @@ namespace BlossomTales2
                 {
                     // Crosshair at the snapped cursor. The snapping matches placement in Update: 4
                     // pixels, the tile corner with Shift, and the tile center with Right Shift.
-                    Vector2 mouseStuff = new Vector2((int)Game1.Camera.Center.X - 640,
-                        (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                    Vector2 mouseStuff = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom,
+                        (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                     mouseStuff.X = (int)(mouseStuff.X / 4) * 4;
                     mouseStuff.Y = (int)(mouseStuff.Y / 4) * 4;
 

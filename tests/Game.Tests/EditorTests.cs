@@ -74,5 +74,26 @@ namespace BlossomTales2.Tests
             mouse.SetValue(null, new MouseState());
             Game1.player = oldPlayer;
         }
+
+        [Fact]
+        public void ZoomedEnemyEditorPastesAtTheWorldPointUnderTheCursor()
+        {
+            Game1.Camera = new Camera2D();
+            PlayerTests.EmptyRoom(20, 20);
+            Game1.selectedIndexes.Clear();
+            Game1.pasteEnemies.Add(new Enemy()); // offset (0, 0) from the cursor
+            EnemyEditor editor = new EnemyEditor { debugging = true, debugCameraTarget = new Vector2(1000, 1000), debugZoom = 2f };
+            Input.pkbs = Input.kbs = new KeyboardState();
+            FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
+            mouse.SetValue(null, new MouseState(904, 504, 0, ButtonState.Pressed, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+
+            editor.Update(new GameTime());
+
+            mouse.SetValue(null, new MouseState());
+            Game1.pasteEnemies.Clear();
+            // At zoom 2 the view spans 640x360 world pixels around (1000, 1000).
+            Assert.Equal(1000 - 320 + 904 / 2, Game1.CurrentLevel.Enemies[0].Position.X);
+            Assert.Equal(1000 - 180 + 504 / 2, Game1.CurrentLevel.Enemies[0].Position.Z);
+        }
     }
 }

@@ -22,9 +22,10 @@ namespace BlossomTales2
 						{
 							// Converts the mouse from screen space to world space. The camera
 							// centre is truncated to int and then shifted by half of a 1280x720
-							// view. Example: a camera centre of (1000.7, 500.2) and a mouse at
-							// (10, 20) give (370, 160).
-							Microsoft.Xna.Framework.Vector2 mousePosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+							// view, and the mouse is added, both divided by the zoom. Example: a
+							// camera centre of (1000.7, 500.2) and a mouse at (10, 20) give (370,
+							// 160) at zoom 1.
+							Microsoft.Xna.Framework.Vector2 mousePosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 							// Direction codes for the FlipRect drag: 4 means dragged left, 2 means
 							// dragged right, 1 means dragged up, and 3 means dragged right and
 							// wider than tall. The code becomes the label drawn on the rectangle.
@@ -79,7 +80,7 @@ namespace BlossomTales2
 							// Collision rectangles snap the mouse to a 4-pixel grid, or to a
 							// 64-pixel grid while LeftShift is held. The start point
 							// selectingRectStart is used as it is, without snapping here.
-							Microsoft.Xna.Framework.Vector2 snappedPosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+							Microsoft.Xna.Framework.Vector2 snappedPosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 							snappedPosition.X = (int)(snappedPosition.X / 4) * 4;
 							snappedPosition.Y = (int)(snappedPosition.Y / 4) * 4;
 							if (Input.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.LeftShift))
@@ -109,7 +110,7 @@ namespace BlossomTales2
 					// as the FlipRect drag, but with no grid snapping.
 					if (Input.MouseRightButtonDown)
 					{
-						Microsoft.Xna.Framework.Vector2 selectionEnd = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+						Microsoft.Xna.Framework.Vector2 selectionEnd = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 						int selectionX = (int)selectingRectStart.X;
 						int selectionY = (int)selectingRectStart.Y;
 						int selectionWidth = (int)(selectionEnd.X - selectingRectStart.X);
@@ -138,7 +139,7 @@ namespace BlossomTales2
 						// The cursor marker snaps to a 4-pixel grid by truncation. The float
 						// divide and the int cast round toward zero, so negative world coordinates
 						// snap toward zero.
-						Microsoft.Xna.Framework.Vector2 pixelPerfectPosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+						Microsoft.Xna.Framework.Vector2 pixelPerfectPosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 						pixelPerfectPosition.X = (int)(pixelPerfectPosition.X / 4f) * 4;
 						pixelPerfectPosition.Y = (int)(pixelPerfectPosition.Y / 4f) * 4;
 						int x = (int)pixelPerfectPosition.X;
@@ -173,7 +174,7 @@ namespace BlossomTales2
 					{
 						// This snapped cursor value is computed but not used by any of the panel
 						// drawing that follows.
-						Microsoft.Xna.Framework.Vector2 cursorPosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+						Microsoft.Xna.Framework.Vector2 cursorPosition = new Microsoft.Xna.Framework.Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Microsoft.Xna.Framework.Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 						cursorPosition.X = (int)(cursorPosition.X / 4f) * 4;
 						cursorPosition.Y = (int)(cursorPosition.Y / 4f) * 4;
 						// The side panel's left text edge is camera centre + 465. The background

@@ -83,12 +83,13 @@ namespace BlossomTales2
                 // Moves the player to the world point under the mouse.
                 if (Input.KeyPressed(Keys.T))//"Snapshot". moves player to mouse position when you press T
                 {
-                    // 640 and 360 are half of a 1280x720 view. Subtracting them from the camera
-                    // center gives the world position of the screen's top-left corner, and the
-                    // mouse offset is added to that. Example: center (2000, 1000) and mouse (100,
-                    // 50) give world (1460, 690).
-                    int SnapX = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                    int SnapZ = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                    // 640 and 360 are half of a 1280x720 view. Divided by the zoom and subtracted
+                    // from the camera center they give the world position of the screen's top-left
+                    // corner, and the mouse offset, also divided by the zoom, is added to that.
+                    // Example: center (2000, 1000) and mouse (100, 50) give world (1460, 690) at
+                    // zoom 1 and (1730, 845) at zoom 2.
+                    int SnapX = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom);
+                    int SnapZ = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom);
                     if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                     {
                         // Shift snaps to the 64 grid. Integer division truncates toward zero, so
@@ -767,7 +768,7 @@ namespace BlossomTales2
                                                 {
                                                     // Screen-to-world conversion as in the snapshot
                                                     // command, then rounded to a multiple of 4.
-                                                    Vector2 pos = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                                    Vector2 pos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                                                     pos.X = (int)(pos.X / 4) * 4;
                                                     pos.Y = (int)(pos.Y / 4) * 4;
 
@@ -1629,8 +1630,8 @@ namespace BlossomTales2
                                                     // H held, W, E, R and T set path points 0..3, and
                                                     // changeTarget runs so the new point applies right
                                                     // away.
-                                                    int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                                                    int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                                                    int x = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom);
+                                                    int y = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom);
                                                     if (Input.KeyPressed(Keys.W))
                                                     { ((Firefly)Game1.CurrentLevel.LevelObjects[i]).positions[0] = new Vector2(x, y); ((Firefly)Game1.CurrentLevel.LevelObjects[i]).changeTarget(); }
                                                     else if (Input.KeyPressed(Keys.E))
@@ -1648,8 +1649,8 @@ namespace BlossomTales2
                                                 else if (Input.IsKeyDown(Keys.H) && Game1.CurrentLevel.LevelObjects[i] is Butterfly)
                                                 {
                                                     // The same point placement as Firefly.
-                                                    int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                                                    int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                                                    int x = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom);
+                                                    int y = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom);
                                                     if (Input.KeyPressed(Keys.W))
                                                     { ((Butterfly)Game1.CurrentLevel.LevelObjects[i]).positions[0] = new Vector2(x, y); ((Butterfly)Game1.CurrentLevel.LevelObjects[i]).changeTarget(); }
                                                     else if (Input.KeyPressed(Keys.E))
@@ -1998,7 +1999,7 @@ namespace BlossomTales2
                                         copyObj.Breakable = Game1.CurrentLevel.LevelObjects[c].Breakable;
                                         // The mouse world point, rounded to 4 and, with Shift,
                                         // snapped to 64.
-                                        Vector2 pos = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                        Vector2 pos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                                         int curX = (int)(pos.X / 4) * 4;
                                         int curY = (int)(pos.Y / 4) * 4;
                                         if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
@@ -2164,14 +2165,14 @@ namespace BlossomTales2
                                 Game1.selectedIndexes.Clear();
                                 // The FlipRect start is not rounded here, because the release
                                 // rounds to the 32 grid.
-                                selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                             }
                             else if (ObjectTypes.cursorTarget is CollisionRect)
                             {
                                 if (Game1.pasteObjects.Count > 0)
                                 { Game1.pasteObjects.Clear(); }
                                 Game1.selectedIndexes.Clear();
-                                selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                                selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 
                                 // The CollisionRect start is rounded to 4, or snapped to 64 with
                                 // Left Shift, to match the end point rounding on release.
@@ -2214,8 +2215,8 @@ namespace BlossomTales2
                                         // The new position is the mouse world point plus the
                                         // stored offset, snapped to 64 with Shift and then rounded
                                         // to 4.
-                                        int tempX = (int)((int)Game1.Camera.Center.X - 640 + Input.MousePosition.X + c.Position.X);
-                                        int tempY = (int)((int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y + c.Position.Z);
+                                        int tempX = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom + c.Position.X);
+                                        int tempY = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom + c.Position.Z);
                                         if (Input.IsKeyDown(Keys.LeftShift) || Input.IsKeyDown(Keys.RightShift))
                                         {
                                             tempX = (int)(tempX / 64) * 64;
@@ -2237,8 +2238,8 @@ namespace BlossomTales2
                                     // If no entry in the chain below matches, this plain
                                     // LevelObject is the one that gets added.
                                     LevelObject cursor = new LevelObject();
-                                    int curX = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                                    int curY = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                                    int curX = (int)((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + Input.MousePosition.X / Game1.Camera.Zoom);
+                                    int curY = (int)((int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + Input.MousePosition.Y / Game1.Camera.Zoom);
                                     // Either Shift snaps to the tile corner. Right Shift then
                                     // moves to the tile center (+32), which overrides the corner
                                     // snap. Example: 130 becomes 128 with Left Shift and 96 with
@@ -2389,7 +2390,7 @@ namespace BlossomTales2
                     {
                         if (ObjectTypes.cursorTarget is FlipRect)
                         {
-                            Vector2 MousePos = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                            Vector2 MousePos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
 
                             Game1.selectedIndexes.Clear();
 
@@ -2453,7 +2454,7 @@ namespace BlossomTales2
                         else if (ObjectTypes.cursorTarget is CollisionRect)
                         {
                             Game1.selectedIndexes.Clear();
-                            Vector2 MousePos = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                            Vector2 MousePos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                             // The end point gets the same 4 and Left Shift 64 rounding as the
                             // start.
                             MousePos.X = (int)MousePos.X / 4 * 4;
@@ -2501,7 +2502,7 @@ namespace BlossomTales2
                         }
                         Game1.selectedIndexes.Clear();
                         Game1.subSelectedIndex = -1;
-                        selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                        selectingRectStart = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                         for (int i = 0; i < Game1.CurrentLevel.LevelObjects.Count; i++)
                         {
                             Rectangle selBox = Game1.CurrentLevel.LevelObjects[i].GetRectangle();
@@ -2518,7 +2519,7 @@ namespace BlossomTales2
 
                     if (Input.MouseRightButtonReleased)
                     {
-                        Vector2 MousePos = new Vector2((int)Game1.Camera.Center.X - 640, (int)Game1.Camera.Center.Y - 360) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y);
+                        Vector2 MousePos = new Vector2((int)Game1.Camera.Center.X - 640 / Game1.Camera.Zoom, (int)Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom) + new Vector2(Input.MousePosition.X, Input.MousePosition.Y) / Game1.Camera.Zoom;
                         Game1.selectedIndexes.Clear();
                         int xx, yy, ww;
                         int hh = 0;

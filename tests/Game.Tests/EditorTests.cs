@@ -95,5 +95,27 @@ namespace BlossomTales2.Tests
             Assert.Equal(1000 - 320 + 904 / 2, Game1.CurrentLevel.Enemies[0].Position.X);
             Assert.Equal(1000 - 180 + 504 / 2, Game1.CurrentLevel.Enemies[0].Position.Z);
         }
+
+        [Fact]
+        public void ZoomedObjectEditorSnapshotMovesThePlayerToTheWorldPointUnderTheMouse()
+        {
+            FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
+            Game1.Camera = new Camera2D();
+            Game1.player = new Player();
+            Game1.selectedIndexes.Clear();
+            ObjectsEditor editor = new ObjectsEditor { debugging = true, debugCameraTarget = new Vector2(1000, 600), debugZoom = 2f };
+            mouse.SetValue(null, new MouseState(1040, 560, 0, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+            Input.pkbs = new KeyboardState();
+            Input.kbs = new KeyboardState(Keys.T);
+
+            editor.Update(new GameTime());
+            Input.kbs = new KeyboardState();
+            mouse.SetValue(null, new MouseState());
+
+            // At zoom 2 the view spans 640x360 world units around (1000, 600), so the screen
+            // point (1040, 560) is the world point (1200, 700).
+            Assert.Equal(1200, Game1.player.Position.X);
+            Assert.Equal(700, Game1.player.Position.Z);
+        }
     }
 }

@@ -1392,10 +1392,10 @@ namespace BlossomTales2
 
                 if (Game1.objectEditor.debugging)
                 {
-                    // Unlike the animation editor, this ignores zoom, so the cursor only lines up
-                    // at zoom 1.
-                    int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                    int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                    // Screen to world as for the animation editor: the mouse offset is divided by
+                    // zoom.
+                    int x = (int)(Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + (Input.MousePosition.X / Game1.Camera.Zoom));
+                    int y = (int)(Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + (Input.MousePosition.Y / Game1.Camera.Zoom));
                     Vector2 cursorPos = new Vector2(x, y);
                     cursorPos.X = (int)(cursorPos.X / 4) * 4;
                     cursorPos.Y = (int)(cursorPos.Y / 4) * 4;
@@ -1480,8 +1480,8 @@ namespace BlossomTales2
                     }
                     if (Game1.enemyEditor.debugging)
                     {
-                        int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                        int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                        int x = (int)(Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + (Input.MousePosition.X / Game1.Camera.Zoom));
+                        int y = (int)(Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + (Input.MousePosition.Y / Game1.Camera.Zoom));
                         Vector2 cursorPos = new Vector2(x, y);
                         cursorPos.X = (int)(cursorPos.X / 4) * 4;
                         cursorPos.Y = (int)(cursorPos.Y / 4) * 4;
@@ -1629,8 +1629,8 @@ namespace BlossomTales2
                         // A SHOWCOLL of -1 hides the whole editor overlay.
                         if(Game1.SHOWCOLL != -1)
                         {
-                            int x = (int)Game1.Camera.Center.X - 640 + Input.MousePosition.X;
-                            int y = (int)Game1.Camera.Center.Y - 360 + Input.MousePosition.Y;
+                            int x = (int)(Game1.Camera.Center.X - 640 / Game1.Camera.Zoom + (Input.MousePosition.X / Game1.Camera.Zoom));
+                            int y = (int)(Game1.Camera.Center.Y - 360 / Game1.Camera.Zoom + (Input.MousePosition.Y / Game1.Camera.Zoom));
                             Vector2 cursorPos = new Vector2(x, y);
                             cursorPos.X = (int)(cursorPos.X / 4) * 4;
                             cursorPos.Y = (int)(cursorPos.Y / 4) * 4;

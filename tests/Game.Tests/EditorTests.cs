@@ -10,6 +10,7 @@ namespace BlossomTales2.Tests
     public class EditorTests
     {
         static readonly MethodInfo toggleEditor = typeof(Game1).GetMethod("ToggleEditor", BindingFlags.NonPublic | BindingFlags.Static);
+        static readonly FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
 
         /// <summary>
         /// One frame with key newly down, as Game1.Update hands each editor's key to ToggleEditor;
@@ -61,7 +62,6 @@ namespace BlossomTales2.Tests
             Player oldPlayer = Game1.player;
             Game1.player = (Player)RuntimeHelpers.GetUninitializedObject(typeof(Player));
             LightEditor editor = new LightEditor { debugging = true, debugCameraTarget = new Vector2(1000, 500), debugZoom = 2f };
-            FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
             mouse.SetValue(null, new MouseState(808, 456, 0, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
             Input.pkbs = new KeyboardState();
             Input.kbs = new KeyboardState(Keys.F5, Keys.D3); // D3 keeps the rest of the frame to palette picking
@@ -84,7 +84,6 @@ namespace BlossomTales2.Tests
             Game1.pasteEnemies.Add(new Enemy()); // offset (0, 0) from the cursor
             EnemyEditor editor = new EnemyEditor { debugging = true, debugCameraTarget = new Vector2(1000, 1000), debugZoom = 2f };
             Input.pkbs = Input.kbs = new KeyboardState();
-            FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
             mouse.SetValue(null, new MouseState(904, 504, 0, ButtonState.Pressed, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
 
             editor.Update(new GameTime());
@@ -99,7 +98,6 @@ namespace BlossomTales2.Tests
         [Fact]
         public void ZoomedObjectEditorSnapshotMovesThePlayerToTheWorldPointUnderTheMouse()
         {
-            FieldInfo mouse = typeof(Input).GetField("mouse", BindingFlags.NonPublic | BindingFlags.Static);
             Game1.Camera = new Camera2D();
             Game1.player = new Player();
             Game1.selectedIndexes.Clear();
